@@ -1,0 +1,7 @@
+namespace Web.MobileLogin
+{
+    public partial class Login
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

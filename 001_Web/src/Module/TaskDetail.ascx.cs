@@ -1,0 +1,63 @@
+using System;
+using DataAccess.Model.Task;
+
+namespace web.Module
+{
+    /// <summary>
+    /// 任务详细显示
+    /// </summary>
+    public class TaskDetail : ModuleBase
+    {
+        protected System.Web.UI.WebControls.TextBox itemParameters;
+        protected System.Web.UI.WebControls.CheckBoxList TxtFinalResultsExpected;
+        public Tasks _task = null;
+        public int _tid;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                getAparams();
+                init();
+            }
+        }
+        protected void init()
+        {
+            _task = Tasks.Search(_tid);
+            if (_task == null)
+            {
+                Response.End();
+                return;
+            }
+            if (_task.Status == DataAccess.Model.Task.Enum.TaskStatus.Assign || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.InProcess || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Return || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Callback || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Passed)
+            {
+                if (UserId <= 0)
+                {
+                    Response.Write("<script>history.go(-1);</script>");
+                    Response.End();
+                }
+            }
+            InitCheckBoxList(this.TxtFinalResultsExpected, (int)_task.FinalResultsExpected);
+        }
+        public void InitCheckBoxList(System.Web.UI.WebControls.CheckBoxList checkBoxList, int p)
+        {
+            char[] b = Common.StringHelper.DecimalToBinary(p);
+            for (int i = 0; i < b.Length; i++)
+            {
+                checkBoxList.Items[b.Length - i - 1].Selected = b[i] == '1' ? true : false;
+            }
+        }
+        private void getAparams()
+        {
+            string[] Parameters = itemParameters.Text.Trim().Split('@');
+            int outParametersCount = Parameters.Length;
+            string[] paramName = new string[outParametersCount], paramValue = new string[outParametersCount];
+            for (int i = 0; i < outParametersCount; i++)
+            {
+                string[] temp = Parameters[i].Split('=');
+                paramName[i] = temp[0];
+                paramValue[i] = temp[1];
+            }
+            _tid = Convert.ToInt32(paramValue[0]);
+        }
+    }
+}

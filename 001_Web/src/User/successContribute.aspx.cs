@@ -1,0 +1,51 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using webBase;
+namespace web.User
+{
+	public class successContribute : UserPageBase
+	{
+		protected Label info;
+		protected Button Button1;
+
+		protected void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if(!IsPostBack)
+			{
+				info.Text="恭喜您，投稿审核成功！";
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+
+		}
+		#endregion
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+
+            Response.Write("<script>window.opener.location.reload();</script>");
+            Response.Write("<script>window.close()</script>");
+            Response.End();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using DataAccess;
+
+public class User_viewAuditRemark : web.User.UserPageBase
+{
+    protected HtmlForm form1;
+    protected Label RemarkLabel;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!Page.IsPostBack)
+        {
+            init();
+        }
+    }
+
+    private void init()
+    {
+        GetData get = new GetData();
+        DataSet ds = get.ContributeByPkId(PkId);
+        DataRow dr = ds.Tables[0].Rows[0];
+        RemarkLabel.Text = dr["auditRemark"].ToString();
+    }
+
+    private int PkId
+    {
+        get
+        {
+            return Convert.ToInt32(Request.QueryString[0]);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace DataAccess.Model
+{
+    /// <summary>
+    /// 结束标识
+    /// </summary>
+    public enum CymeVoIsOver
+    {
+        /// <summary>
+        /// 未结束
+        /// </summary>
+        未结束 = 1,
+        /// <summary>
+        /// 已结束
+        /// </summary>
+        已结束 = 2
+    }
+}
