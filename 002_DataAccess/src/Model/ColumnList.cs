@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web;
-using SystemFramework.Security;
 
 namespace DataAccess.Model
 {

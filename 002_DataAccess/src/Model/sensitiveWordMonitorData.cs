@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Web;
-using SystemFramework.SensitiveWords;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 
