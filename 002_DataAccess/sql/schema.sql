@@ -1,0 +1,182 @@
+-- area: start and home page (stat, messageBoardProperty, grade, usersGroup, special, template, mode,
+-- bigClass, menu, layoutTemplate, menuSet, banner, librariesTemplate, popWindow).
+-- Columns in the order ModifyData reads them back by position (row[i]).
+
+CREATE TABLE stat (
+    time INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE messageBoardProperty (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    allowAnonymityAppear INT NOT NULL DEFAULT 0,
+    isAllowAnonymityAppearSecrecy INT NOT NULL DEFAULT 0,
+    isAnonymityAuditing INT NOT NULL DEFAULT 0,
+    isRegisterAuditing INT NOT NULL DEFAULT 0,
+    isShowIp INT NOT NULL DEFAULT 0,
+    suspendUseMessageBoard INT NOT NULL DEFAULT 0,
+    isShowRespondFlag INT NOT NULL DEFAULT 0,
+    showParticularListWidth INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE grade (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE usersGroup (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    readInfoType INT NOT NULL DEFAULT 0,
+    Auditing INT NOT NULL DEFAULT 0,
+    topRight INT NOT NULL DEFAULT 0,
+    recommandRight INT NOT NULL DEFAULT 0,
+    allowLogin INT NOT NULL DEFAULT 0,
+    `explain` VARCHAR(100) NOT NULL DEFAULT '',
+    groupName VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE special (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL
+);
+
+-- 栏目模块：code is the module's file name under Module/ (code.ascx)
+CREATE TABLE template (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL,
+    code VARCHAR(100) NOT NULL,
+    typeId INT NOT NULL DEFAULT 0
+);
+
+-- 菜单模式：频道、菜单、链接、栏目
+CREATE TABLE mode (
+    pkId INT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE bigClass (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL,
+    remark VARCHAR(100) NOT NULL DEFAULT '',
+    templateId INT NOT NULL,
+    adminId INT NOT NULL DEFAULT 0,
+    updateTime DATETIME NULL,
+    isSystemItem INT NOT NULL DEFAULT 0,
+    cssName VARCHAR(100) NOT NULL DEFAULT '',
+    morePageSize INT NOT NULL DEFAULT 0
+);
+
+-- gradeId: lowest grade that sees the menu; gate: 0 everyone, 1 only the internal network,
+-- 2 only outside it (the pages pass as gateId the gate a visitor may not see)
+CREATE TABLE menu (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    parentId INT NOT NULL DEFAULT 0,
+    name VARCHAR(100) NOT NULL,
+    remark VARCHAR(100) NOT NULL DEFAULT '',
+    ordering INT NOT NULL DEFAULT 0,
+    address VARCHAR(100) NOT NULL DEFAULT '',
+    bigClassId INT NOT NULL DEFAULT 0,
+    modeId INT NOT NULL,
+    gradeId INT NOT NULL DEFAULT 1,
+    gate INT NOT NULL DEFAULT 0,
+    recorderNum INT NOT NULL DEFAULT 0,
+    menuPic VARCHAR(100) NOT NULL DEFAULT '',
+    itemId VARCHAR(100) NOT NULL DEFAULT '',
+    layoutTemplateId INT NOT NULL DEFAULT 0,
+    adminId INT NOT NULL DEFAULT 0,
+    displayRoot INT NOT NULL DEFAULT 0,
+    userIntercept INT NOT NULL DEFAULT 0,
+    interceptNums INT NOT NULL DEFAULT 0,
+    columnNum INT NOT NULL DEFAULT 1,
+    artDesignTemplateId INT NOT NULL DEFAULT 0,
+    contributeSortType INT NOT NULL DEFAULT 0,
+    navigate INT NOT NULL DEFAULT 0
+);
+
+-- layoutTemplateType: 0 新闻网页, 1 更多网页, 2 频道网页
+CREATE TABLE layoutTemplate (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL,
+    template MEDIUMTEXT NOT NULL,
+    simple MEDIUMTEXT NOT NULL,
+    itemNum INT NOT NULL DEFAULT 0,
+    itemName VARCHAR(8000) NOT NULL DEFAULT '',
+    isArtDesign INT NOT NULL DEFAULT 0,
+    layoutTemplateType INT NOT NULL DEFAULT 0,
+    isSystem INT NOT NULL DEFAULT 0,
+    adminId INT NOT NULL DEFAULT 0,
+    bgpic VARCHAR(100) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE menuSet (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL,
+    BgPic VARCHAR(100) NOT NULL DEFAULT '',
+    backGroundPic VARCHAR(100) NOT NULL DEFAULT '',
+    width INT NOT NULL DEFAULT 0,
+    Effect VARCHAR(100) NOT NULL DEFAULT '',
+    BackgroundColor VARCHAR(100) NOT NULL DEFAULT '',
+    SelectedColor VARCHAR(100) NOT NULL DEFAULT '',
+    OuterHighlightColor VARCHAR(100) NOT NULL DEFAULT '',
+    InnerShadowColor VARCHAR(100) NOT NULL DEFAULT '',
+    InnerHighlightColor VARCHAR(100) NOT NULL DEFAULT '',
+    OuterShadowColor VARCHAR(100) NOT NULL DEFAULT '',
+    SelectedTextColor VARCHAR(100) NOT NULL DEFAULT '',
+    fontSize VARCHAR(100) NOT NULL DEFAULT '',
+    fontColor VARCHAR(100) NOT NULL DEFAULT '',
+    Direction VARCHAR(100) NOT NULL DEFAULT '',
+    menuDirection VARCHAR(100) NOT NULL DEFAULT '',
+    itemBgPic VARCHAR(100) NOT NULL DEFAULT '',
+    itemIconWidth INT NOT NULL DEFAULT 0,
+    itemIconHeight INT NOT NULL DEFAULT 0,
+    itemIconRightWidth INT NOT NULL DEFAULT 0,
+    PaddingLeft INT NOT NULL DEFAULT 0,
+    DividerHeight INT NOT NULL DEFAULT 0,
+    DividerColor VARCHAR(100) NOT NULL DEFAULT '',
+    DividerImageAlignment VARCHAR(100) NOT NULL DEFAULT '',
+    MenuShow INT NOT NULL DEFAULT 0,
+    adminId INT NOT NULL DEFAULT 0,
+    isSystem INT NOT NULL DEFAULT 0,
+    rowNum INT NOT NULL DEFAULT 0,
+    fontWeight VARCHAR(100) NOT NULL DEFAULT '',
+    subMenuFontSize VARCHAR(100) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE banner (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL,
+    `explain` VARCHAR(100) NOT NULL DEFAULT '',
+    material VARCHAR(100) NOT NULL DEFAULT '',
+    background VARCHAR(100) NOT NULL DEFAULT '',
+    url VARCHAR(100) NOT NULL DEFAULT '',
+    notInRandom INT NOT NULL DEFAULT 0,
+    grouping INT NOT NULL DEFAULT 0,
+    isSystem INT NOT NULL DEFAULT 0,
+    adminId INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE librariesTemplate (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(100) NOT NULL,
+    library MEDIUMTEXT NOT NULL,
+    adminId INT NOT NULL DEFAULT 0,
+    isSystem INT NOT NULL DEFAULT 0
+);
+
+-- passed 1 = 已审核; popDay: days after updateTime during which the window pops up
+CREATE TABLE popWindow (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    title VARCHAR(100) NOT NULL,
+    content MEDIUMTEXT NOT NULL,
+    ordering INT NOT NULL DEFAULT 0,
+    popDay INT NOT NULL DEFAULT 0,
+    passed INT NOT NULL DEFAULT 0,
+    popLocation VARCHAR(100) NOT NULL DEFAULT '',
+    width INT NOT NULL DEFAULT 0,
+    height INT NOT NULL DEFAULT 0,
+    gradeId INT NOT NULL DEFAULT 1,
+    gate INT NOT NULL DEFAULT 0,
+    userId INT NOT NULL DEFAULT 0,
+    updateTime DATETIME NULL,
+    updateIp VARCHAR(100) NOT NULL DEFAULT '',
+    isTop INT NOT NULL DEFAULT 0
+);
