@@ -67,7 +67,7 @@ CREATE TABLE bigClass (
 
 -- gradeId: lowest grade that sees the menu; gate: 0 everyone, 1 only the internal network,
 -- 2 only outside it (the pages pass as gateId the gate a visitor may not see)
-CREATE TABLE menu (
+CREATE TABLE IF NOT EXISTS menu (
     pkId INT AUTO_INCREMENT PRIMARY KEY,
     parentId INT NOT NULL DEFAULT 0,
     name VARCHAR(100) NOT NULL,
@@ -162,7 +162,7 @@ CREATE TABLE librariesTemplate (
     isSystem INT NOT NULL DEFAULT 0
 );
 
--- passed 1 = 已审核; popDay: days after updateTime during which the window pops up
+-- passed 1 = 已审核; popDay: days the window still pops up (Common.Utility.oneDay counts it down)
 CREATE TABLE popWindow (
     pkId INT AUTO_INCREMENT PRIMARY KEY,
     title VARCHAR(100) NOT NULL,

@@ -1,11 +1,10 @@
--- 弹出窗口：the home page opens every passed window still within its popDay days
+-- 弹出窗口：the home page opens every passed window with days left (popDay, counted down daily)
 DELIMITER //
 
 CREATE PROCEDURE GetPopWindowByPassed(IN gradeId INT, IN gateId INT)
 BEGIN
     SELECT p.* FROM popWindow p
-    WHERE p.passed = 1 AND p.gradeId <= gradeId AND p.gate <> gateId
-        AND DATEDIFF(NOW(), p.updateTime) < p.popDay
+    WHERE p.passed = 1 AND p.popDay > 0 AND p.gradeId <= gradeId AND p.gate <> gateId
     ORDER BY p.isTop DESC, p.ordering, p.pkId;
 END //
 
