@@ -1,0 +1,86 @@
+-- area: site properties
+-- One-row settings tables edited by the admin settings pages and read by webBase.Config
+-- (aspProperty is in its own block). Column order is the order ModifyData passes the row.
+CREATE TABLE siteBasicProperty (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    grade int NOT NULL DEFAULT 0,
+    defaultPassed int NOT NULL DEFAULT 1,
+    review int NOT NULL DEFAULT 1,
+    showIp int NOT NULL DEFAULT 0,
+    reviewCheck int NOT NULL DEFAULT 1,
+    reviewFiltrate varchar(100) NOT NULL DEFAULT '',
+    reviewAlternation int NOT NULL DEFAULT 0,
+    showClick int NOT NULL DEFAULT 1,
+    navGate int NOT NULL DEFAULT 0,
+    navPage varchar(100) NOT NULL DEFAULT '',
+    pageSize int NOT NULL DEFAULT 20,
+    shareNewsUrl varchar(100) NOT NULL DEFAULT '',
+    shareNewsLayoutTemplateID int NOT NULL DEFAULT 0,
+    outputCacheTime int NOT NULL DEFAULT 0,
+    newsOpenMode int NOT NULL DEFAULT 0,
+    IsAllowContribute int NOT NULL DEFAULT 0,
+    IsAllowCopy int NOT NULL DEFAULT 1,
+    SensitiveWordMonitorEnable tinyint(1) NULL,
+    SensitiveWordMonitorPostPlatform tinyint(1) NULL,
+    SensitiveWordMonitorPostPlatformServiceUrl varchar(100) NULL
+);
+
+CREATE TABLE siteOtherProperty (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    newsDefaultClick int NOT NULL DEFAULT 0,
+    showNewHours int NOT NULL DEFAULT 24,
+    showHotClick int NOT NULL DEFAULT 100
+);
+
+-- Sizes in KB, 0 = no limit; types are "|"-separated extensions. The two watermark sizes are
+-- text (ModifyData passes them as VarChar).
+CREATE TABLE uploadFilesProperty (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    picSize int NOT NULL DEFAULT 0,
+    flashSize int NOT NULL DEFAULT 0,
+    mediaSize int NOT NULL DEFAULT 0,
+    otherSize int NOT NULL DEFAULT 0,
+    remoteSize int NOT NULL DEFAULT 0,
+    picType varchar(1000) NOT NULL DEFAULT '',
+    flashType varchar(1000) NOT NULL DEFAULT '',
+    mediaType varchar(1000) NOT NULL DEFAULT '',
+    otherType varchar(1000) NOT NULL DEFAULT '',
+    remoteType varchar(1000) NOT NULL DEFAULT '',
+    watermarkStat int NOT NULL DEFAULT 0,
+    watermarkText varchar(100) NOT NULL DEFAULT '',
+    watermarkFontColor varchar(100) NOT NULL DEFAULT '#FFFFFF',
+    watermarkShadowColor varchar(100) NOT NULL DEFAULT '#000000',
+    watermarkShadowSize varchar(100) NOT NULL DEFAULT '1',
+    watermarkFontSize varchar(100) NOT NULL DEFAULT '12',
+    watermarkFont varchar(100) NOT NULL DEFAULT 'Arial',
+    watermarkPic varchar(100) NOT NULL DEFAULT '',
+    watermarkPlace varchar(100) NOT NULL DEFAULT 'RB',
+    watermarkUseMode int NOT NULL DEFAULT 0,
+    watermarkClarity int NOT NULL DEFAULT 10
+);
+
+CREATE TABLE unitInfo (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    siteName varchar(100) NOT NULL DEFAULT '',
+    siteUrl varchar(100) NOT NULL DEFAULT '',
+    unitName varchar(100) NOT NULL DEFAULT '',
+    unitAddress varchar(100) NOT NULL DEFAULT '',
+    Phone varchar(100) NOT NULL DEFAULT '',
+    mailName varchar(100) NOT NULL DEFAULT '',
+    mail varchar(100) NOT NULL DEFAULT '',
+    copyright varchar(100) NOT NULL DEFAULT '',
+    version varchar(100) NOT NULL DEFAULT '',
+    versionId varchar(100) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE regUserInfo (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    regProtocol longtext NOT NULL,
+    forbidLoginExplain longtext NOT NULL,
+    allowReg int NOT NULL DEFAULT 1,
+    point int NOT NULL DEFAULT 0,
+    days int NOT NULL DEFAULT 0,
+    allowLogin int NOT NULL DEFAULT 1,
+    examine int NOT NULL DEFAULT 0,
+    readInfoType int NOT NULL DEFAULT 0
+);
