@@ -850,7 +850,7 @@ namespace web
 		
 		protected int authorizationCommonUser()
 		{
-    int checkCustomerRs = calderoFunctionControle.validateCopyright(ApplicationConfiguration.SerialNo, ApplicationConfiguration.CompanyName, ApplicationConfiguration.UserName);
+    int checkCustomerRs = sbwFunctionControle.validateCopyright(ApplicationConfiguration.SerialNo, ApplicationConfiguration.CompanyName, ApplicationConfiguration.UserName);
     if (checkCustomerRs != -5)
     {
         Response.Write("<script>location='ErrorInfo.aspx?type=5'</script>");
@@ -871,10 +871,10 @@ namespace web
     int errNo = 0;
     try
     {
-        DateTime dtLogin = calderoFunctionControle.GetSerialTime();
+        DateTime dtLogin = sbwFunctionControle.GetSerialTime();
         TimeSpan ts = DateTime.Now - dtLogin;
         int days = ts.Days;
-        int checkSystemDate = calderoFunctionControle.validateCopyright();
+        int checkSystemDate = sbwFunctionControle.validateCopyright();
         // The date result counts only while fewer than 10 days have passed. A value of -2 gives 1
         // and any other failing value gives 2. The values -5 and 1 are treated as passing.
         if (checkSystemDate != -5 && checkSystemDate != 1

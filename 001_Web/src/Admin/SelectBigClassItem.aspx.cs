@@ -37,7 +37,7 @@ namespace web.Admin
                 ddlTemplate.DataSource = tempTemplate;
                 DataView tempTemplateList = new DataView();
                 tempTemplateList.Table = tempTemplate.Tables["table"];
-                tempTemplateList = calderoFunctionControle.itemControle(tempTemplateList);
+                tempTemplateList = sbwFunctionControle.itemControle(tempTemplateList);
 				tempTemplateList = CustomizeFunctionControle.ItemControle(tempTemplateList);
 
 				ddlTemplate.DataBind();

@@ -63,11 +63,11 @@ namespace web.Admin
                 loginName = AdminName;   //获取登录名
                 if (loginName != "")
                 {
-                    int validate =calderoFunctionControle.validateCopyright();
+                    int validate =sbwFunctionControle.validateCopyright();
                     if (validate != -5 && validate != 1)
                     {
                         //超过日期
-                        DateTime serialDate = calderoFunctionControle.GetSerialTime();
+                        DateTime serialDate = sbwFunctionControle.GetSerialTime();
                         TimeSpan Days = DateTime.Now - serialDate;
                         int dayCount = Days.Days;
                         TimeSpan tenDays = new TimeSpan(10, 0, 0, 0, 0);

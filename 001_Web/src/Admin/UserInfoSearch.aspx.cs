@@ -12,7 +12,7 @@ using webBase;
 
 namespace web.Admin
 {
-	public class UserInfoSearch : web.AdminPageBase
+	public class UserInfoSearch : AdminPageBase
 	{
 		private int recordCount;
 		private int pageCount;

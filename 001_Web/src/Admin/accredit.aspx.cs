@@ -122,7 +122,7 @@ namespace web.Admin
 
             // When SupportASP is not 1 the "子站投稿" menu is left out by copying every other row into
             // a new table.
-            if (calderoFunctionControle.SupportASP() != 1)
+            if (sbwFunctionControle.SupportASP() != 1)
             {
                 DataRow[] rowArray = mybinddata.Tables[0].Select("name<>'子站投稿'");
                 ds = new DataSet();

@@ -39,14 +39,14 @@ namespace web.Admin
             try
             {
                 //支持任务功能时的需求
-                if (calderoFunctionControle.IsSupportTasks())
+                if (sbwFunctionControle.IsSupportTasks())
                 {
                     LinkAdminAddUser.HRef = "adminAddUsers2.aspx";
                     DepartmentBox.Visible = false;
                 }
 
                 //开通微地市需求
-                if (calderoFunctionControle.IsSupportShuZiXiaoYuan())
+                if (sbwFunctionControle.IsSupportShuZiXiaoYuan())
                 {
                     TrDomainToLayout.Visible = true;
                 }
@@ -55,7 +55,7 @@ namespace web.Admin
                     TrDomainToLayout.Visible = false;
                 }
 
-                if (AdminName == "admin" && calderoFunctionControle.SupportASP() == 1)
+                if (AdminName == "admin" && sbwFunctionControle.SupportASP() == 1)
                 {
                     ASPImage.Visible = true;
                     HyperLink1.Visible = true;
@@ -99,7 +99,7 @@ namespace web.Admin
         {
             GetData gd = new GetData();
             DataView dvTemplate = gd.Template().Tables[0].DefaultView;
-            dvTemplate = calderoFunctionControle.itemControle(dvTemplate);
+            dvTemplate = sbwFunctionControle.itemControle(dvTemplate);
             dvTemplate.RowFilter = "code='signUp'";
             if (dvTemplate.Count == 1)
             {

@@ -40,7 +40,7 @@ namespace web.Admin
 		}
 		private void initSELTAREN()
 		{
-			add.Enabled = calderoFunctionControle.IsEditUser();
+			add.Enabled = sbwFunctionControle.IsEditUser();
 		}
 
 		private void adminDataBind()
@@ -66,9 +66,9 @@ namespace web.Admin
 
 			foreach(DataGridItem item in adminDataGrid.Items)
 			{
-				((DropDownList)item.FindControl("allowLogin")).Enabled = calderoFunctionControle.IsEditUser();
-				((LinkButton)item.FindControl("edit")).Enabled = calderoFunctionControle.IsEditUser();
-				((LinkButton)item.FindControl("del")).Enabled = calderoFunctionControle.IsEditUser();
+				((DropDownList)item.FindControl("allowLogin")).Enabled = sbwFunctionControle.IsEditUser();
+				((LinkButton)item.FindControl("edit")).Enabled = sbwFunctionControle.IsEditUser();
+				((LinkButton)item.FindControl("del")).Enabled = sbwFunctionControle.IsEditUser();
 				
 				if (item.Cells[0].Text == "1")
 				{

@@ -14,7 +14,7 @@ namespace web.Admin
 	/// <summary>
 	///		menuSet 的摘要说明。
 	/// </summary>
-	public class menuSet : web.AdminPageBase
+	public class menuSet : AdminPageBase
 	{
 
 		//**********************************控件*************************************

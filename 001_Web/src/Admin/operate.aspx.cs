@@ -117,7 +117,7 @@ namespace web.Admin
 				string funCodes;
 				string oemCode;
 
-				funCodes = webBase.sbwFunctionControle.funControlCode();
+				funCodes = sbwFunctionControle.funControlCode();
 				oemCode = funCodes.Substring(31,1);
 
 				if(oemCode == "1")

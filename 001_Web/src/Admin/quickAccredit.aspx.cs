@@ -176,7 +176,7 @@ namespace web.Admin
 			}
 
 
-			if(calderoFunctionControle.SupportASP() != 1)
+			if(sbwFunctionControle.SupportASP() != 1)
 			{
 				//使名为“子站投稿”的栏目从树型导航中移除
 				DataRow[] noKill = tmpDs.Tables[0].Select("name<>'子站投稿'");

@@ -25,7 +25,7 @@ namespace web.Admin
 
         private void initSELTAREN()
         {
-            ok.Enabled = calderoFunctionControle.IsEditUser();
+            ok.Enabled = sbwFunctionControle.IsEditUser();
         }
         //初始化部门，日期
         private void init()

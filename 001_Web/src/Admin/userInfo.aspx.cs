@@ -44,7 +44,7 @@ namespace web.Admin
             this.company.Text = dr["company"].ToString();
 
             //若支持课题（组）功能，则转换下所在编辑部/课题组
-            if (calderoFunctionControle.IsSupportTasks())
+            if (sbwFunctionControle.IsSupportTasks())
             {
                 LblDepartment.Text = "所在组";
                 if (dr["departmentId"].ToString() == "1")

@@ -19,7 +19,7 @@ namespace web.Admin
 
         private void valSerial()
         {
-            int valNum = calderoFunctionControle.validateCopyright();
+            int valNum = sbwFunctionControle.validateCopyright();
             if (valNum != -5 && valNum != 1)
             {
                 Response.Redirect("manageUnitInfo.aspx");

@@ -14,7 +14,7 @@ namespace web.Module
 	/// <summary>
 	///		discuss 的摘要说明。
 	/// </summary>
-	public class discuss : webBase.ModuleBase
+	public class discuss : ModuleBase
 	{
 		protected System.Web.UI.WebControls.DataGrid newsGrid;
 		protected System.Web.UI.WebControls.HyperLink more;

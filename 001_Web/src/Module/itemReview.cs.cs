@@ -316,7 +316,7 @@ namespace web.Module
 				try
 				{
 					// Any failure while reading the application id is reported as 0.
-					return new webBase.PPService( ).AppId;
+					return new PPService( ).AppId;
 				}
 				catch
 				{

@@ -11,7 +11,7 @@ namespace web.Module
 	/// <summary>
 	///		picnews 的摘要说明。
 	/// </summary>
-	public class picnews : webBase.ModuleBase
+	public class picnews : ModuleBase
 	{
 		
 		public string titlePic;

@@ -14,7 +14,7 @@ namespace web.Module
 	/// <summary>
 	///		shareNews 的摘要说明。
 	/// </summary>
-	public class shareNews : webBase.ModuleBase
+	public class shareNews : ModuleBase
 	{
 		protected System.Web.UI.WebControls.DataGrid newsGrid;
 		protected System.Web.UI.WebControls.HyperLink more;

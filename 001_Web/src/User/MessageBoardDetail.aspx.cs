@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 
 namespace web.User
 {
-	public class MessageBoardDetail : web.UserPageBase
+	public class MessageBoardDetail : UserPageBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm Form1;
 		protected System.Web.UI.WebControls.Panel ShowPanel;

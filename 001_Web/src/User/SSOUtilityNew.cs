@@ -6,7 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Collections.Generic;
-using web.webreferenceNew;
+using webreferenceNew;
 using DataAccess;
 
 

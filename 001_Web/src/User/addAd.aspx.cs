@@ -10,7 +10,7 @@ using System.Web.UI.HtmlControls;
 namespace web.User
 {
 	//广告管理
-	public class addAd : web.UserPageBase
+	public class addAd : UserPageBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm adform;
 		protected web.Module.menuout MenuBack1;

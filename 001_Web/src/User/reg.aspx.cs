@@ -55,7 +55,7 @@ namespace web.User
 			this.authorizationUser( );
 			if(!IsPostBack)
 			{
-				this.ok.Enabled=web.Admin.calderoFunctionControle.IsEditUser();
+				this.ok.Enabled=web.Admin.sbwFunctionControle.IsEditUser();
 				if( this.checkUserRegState()  )
 				{
 					this.init();

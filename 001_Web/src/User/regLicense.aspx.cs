@@ -65,7 +65,7 @@ namespace web.User
 		/// </summary>
 		protected void ok_Click(object sender, System.EventArgs e)
 		{
-			if(web.Admin.calderoFunctionControle.IsSupportTasks())
+			if(web.Admin.sbwFunctionControle.IsSupportTasks())
 			{
 				Response.Redirect(this.PathPrefix+"reg2.aspx");
 			}

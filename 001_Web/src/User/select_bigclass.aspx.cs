@@ -37,7 +37,7 @@ namespace web.User
 				ddlTemplate.DataSource = ds;
 				DataView dataView = new DataView();
 				dataView.Table = ds.Tables["table"];
-				dataView = web.Admin.calderoFunctionControle.itemControle(dataView);//功能控制
+				dataView = web.Admin.sbwFunctionControle.itemControle(dataView);//功能控制
 				dataView = SystemFramework.CustomizeFunctionControle.ItemControle(dataView);//客户定制功能控制
 				ddlTemplate.DataBind();
 				ddlTemplate.Items.Insert(0, new ListItem("全部栏目", "0"));
