@@ -51,7 +51,7 @@ namespace web
         /// </summary>
         /// <param name="sc"></param>
         [WebMethod]
-        public void SaveContribute(SiteContribute sc)
+        public void SaveContribute(DataAccess.Model.SiteContribute sc)
         {
             if (!IsAllowContribute())
             {

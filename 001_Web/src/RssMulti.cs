@@ -36,7 +36,7 @@ namespace Web
 			if(BigClassIds=="")
 			{
 				name="所有栏目新闻";
-				ds=new DataAccess.GetData().NewsByPage("pkId>0",1,PageSize,out recordCount,out pageCount);
+				ds=new DataAccess.GetData().NewsByPage("pkId>0",1,PageSize,ref recordCount,ref pageCount);
 			}
 			else
 			{

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using webBase;
 using web.Module;
-using web.main;
 namespace Web
 {
 	public class jak : System.Web.UI.Page
@@ -145,7 +144,7 @@ namespace Web
             GetData gd1 = new GetData();
             DataSet command1 = new DataSet();
 
-            command1 = gd1.DownloadFileListBypkId(SearchStr, this.newsGrid.CurrentPageIndex + 1, 13, out recordCount, out pageCount);
+            command1 = gd1.DownloadFileListBypkId(SearchStr, this.newsGrid.CurrentPageIndex + 1, 13, ref recordCount, ref pageCount);
 
             this.Totalpage.Text = Convert.ToString(pageCount);
             this.rowcount.Text = Convert.ToString(recordCount);

@@ -65,7 +65,7 @@ namespace web.Admin
 
 			DataAccess.GetData sysData= new DataAccess.GetData();
 			DataSet ds=new DataSet();
-			ds=sysData.OperationLogByPage(strWhere,currentPageIndex,pageSize,out recordCount,out pageCount);
+			ds=sysData.OperationLogByPage(strWhere,currentPageIndex,pageSize,ref recordCount,ref pageCount);
 			logList.DataSource=ds;
 			logList.DataBind();
 

@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DataAccess;
-using SUP.Common.Base;
 
 namespace web.Admin
 {

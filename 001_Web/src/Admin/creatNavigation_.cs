@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.IO;
 using System.Text;
 using webBase;
-using sbWeb;
 
 
 

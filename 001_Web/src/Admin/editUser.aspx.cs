@@ -208,7 +208,7 @@ namespace web.Admin
 
 
             // Password editing is offered only where the feature switch allows user editing.
-            this.allow.Enabled = this.sbwFunctionControle.IsEditUser();
+            this.allow.Enabled = sbwFunctionControle.IsEditUser();
         }
 
         #region Web 窗体设计器生成的代码

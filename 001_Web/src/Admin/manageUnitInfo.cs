@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using SystemFramework;
 using Common;
-using web.Common;
 
 namespace web.Admin {
 	/// <summary>

@@ -19,7 +19,6 @@ using Upgrade;
 using ICSharpCode.SharpZipLib.Checksums;
 using SystemFramework;
 using Common;
-using sw;
 using web.User;
 
 namespace web.Admin

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using DataAccess;
 using webBase;
-using web.main;
 using System.Text.RegularExpressions;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using web.BasePage;
 using DataAccess;
 using webBase;
 

@@ -10,7 +10,7 @@ namespace web.Module
     {
         protected System.Web.UI.WebControls.TextBox itemParameters;
         protected System.Web.UI.WebControls.CheckBoxList TxtFinalResultsExpected;
-        public Tasks _task = null;
+        public DataAccess.Model.Task.Tasks _task = null;
         public int _tid;
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -22,7 +22,7 @@ namespace web.Module
         }
         protected void init()
         {
-            _task = Tasks.Search(_tid);
+            _task = DataAccess.Model.Task.Tasks.Search(_tid);
             if (_task == null)
             {
                 Response.End();

@@ -9,7 +9,6 @@ namespace web.Module
     using System.Web.UI.WebControls;
     using System.Security.Cryptography;
 
-    using ThisStringDeal;
     using Configuration = webBase.Config;
     using ConvertString = webBase.ConvertString;
     using DataAccess.Model.Task;
@@ -40,7 +39,7 @@ namespace web.Module
             getAparams();
             // recordNum, not pageSize, is passed as the page size. recordCount and pageCount are
             // filled by reference. The newest PKID comes first.
-            tasks = DataAccess.Model.Task.Tasks.Deserialize(DataAccess.Model.Task.Tasks.List(currentPage, recordNum, Condition, "[PKID] DESC", ref recordCount, ref pageCount));
+            tasks = DataAccess.Model.Task.Tasks.Deserialize(DataAccess.Model.Task.Tasks.List(currentPage, recordNum, Condition, "[PKID] DESC", out recordCount, out pageCount));
         }
 
         private void getAparams()

@@ -111,7 +111,7 @@ namespace web.Module
             DataAccess.GetData data = new DataAccess.GetData();
             DataSet set = new DataSet();
             int num = 0;
-            set = data.GetContributeStat(time.ToString("yyyy-MM-dd"), time2.ToString("yyyy-MM-dd"), pageIndex, this.PageSize, out num, this.contributeSortType);
+            set = data.GetContributeStat(time.ToString("yyyy-MM-dd"), time2.ToString("yyyy-MM-dd"), pageIndex, this.PageSize, ref num, this.contributeSortType);
             if (num == 0)
             {
                 this.lblInfo.Text = statTime.ToString("yyyy年MM月") + "无投稿记录";

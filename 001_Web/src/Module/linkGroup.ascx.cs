@@ -98,7 +98,7 @@ namespace web.Module{
 			DataSet ds;
 			DataAccess.GetData get = new DataAccess.GetData();
 			int recordCount = 0;
-			ds = get.LinkGangsByGroupId(this.GradeId, this.GateId, 1,100,int.Parse(linkGroupId),out recordCount);
+			ds = get.LinkGangsByGroupId(this.GradeId, this.GateId, 1,100,int.Parse(linkGroupId),ref recordCount);
 
 
 			foreach (DataRow dr in ds.Tables[0].Rows)

@@ -12,7 +12,7 @@ namespace web.Module
     {
         protected Group Group;
         protected Item Item;
-        protected Font ItemFont;
+        protected Coalesys.WebMenu.Font ItemFont;
         public string qaz;
         public string menupic;
         protected HtmlTable ba;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Web.UI.WebControls;
 using Coalesys.WebMenu;
-using web.BasePage;
 using DataAccess;
 using webBase;
 

@@ -6,7 +6,6 @@ namespace web.Module
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using webBase;
-	using ThisStringDeal;
 	using ConvertString = webBase.ConvertString;
 
 	/// <summary>

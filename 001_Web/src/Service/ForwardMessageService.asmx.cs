@@ -28,7 +28,7 @@ namespace Web.Service
             StringBuilder sb = new StringBuilder();
 
             DataSet MessageForwardDataSet = new DataSet();
-            MessageForwardDataSet = new GetData().MessageForwardByUserName(AccountName, Status, out totalCount);
+            MessageForwardDataSet = new GetData().MessageForwardByUserName(AccountName, Status, ref totalCount);
             DataSet usersSet = new DataSet();
             usersSet = new GetData().UsersByName(AccountName);
             if (usersSet.Tables[0].Rows.Count > 0)
@@ -69,7 +69,7 @@ namespace Web.Service
             StringBuilder sb = new StringBuilder();
 
             DataSet MessageForwardDataSet = new DataSet();
-            MessageForwardDataSet = new GetData().MessageForwardByUserName(AccountName, Status, out totalCount);
+            MessageForwardDataSet = new GetData().MessageForwardByUserName(AccountName, Status, ref totalCount);
             DataSet usersSet = new DataSet();
             usersSet = new GetData().UsersByName(AccountName);
             if (usersSet.Tables[0].Rows.Count > 0)

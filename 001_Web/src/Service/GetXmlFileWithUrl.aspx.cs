@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using webBase.DataAccess;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Text;

@@ -186,7 +186,7 @@ namespace web.User
 			dv.Table=gradeds.Tables["table"];
 			// Keeps only grades with pkId up to the user's own GradeId.
 			dv.RowFilter="pkId<="+GradeId.ToString();
-			ds=gd.AuditingBoardByUserId( GradeId,-1,GetManageAllString(),currentPage,pageSize,UserId,out recordCount);
+			ds=gd.AuditingBoardByUserId( GradeId,-1,GetManageAllString(),currentPage,pageSize,UserId,ref recordCount);
 			linkGrid.DataSource=ds;
 			linkGrid.DataBind();
 			// An empty page or no audit rights sends the user back to the main page. The redirect
@@ -338,13 +338,13 @@ namespace web.User
 			DataSet ds=new DataSet();
 			// A page size of 1 is used here only to get each out count; the returned sets are
 			// discarded.
-			ds=new GetData().AuditingNewsByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,out  newsNum);
-			ds=new GetData().AuditingReviewsByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,out reviewsNum);
-			ds=new GetData().AuditingMessageBoardByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,out boardNum);
-			ds=new GetData().AuditingLinkByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,out linkNum);
-			ds=new GetData().AuditingPeopleByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,out peopleNum);
-			ds=new GetData().AuditingBoardByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,out boardLink);
-			ds=new GetData().AuditingLinkGangByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,out boardLinkGang);
+			ds=new GetData().AuditingNewsByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,ref  newsNum);
+			ds=new GetData().AuditingReviewsByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,ref reviewsNum);
+			ds=new GetData().AuditingMessageBoardByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,ref boardNum);
+			ds=new GetData().AuditingLinkByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,ref linkNum);
+			ds=new GetData().AuditingPeopleByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,ref peopleNum);
+			ds=new GetData().AuditingBoardByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,ref boardLink);
+			ds=new GetData().AuditingLinkGangByUserId(GradeId,-1,GetManageAllString(),1,1,UserId,ref boardLinkGang);
 
 			// The boardLink count is fetched but not shown; the current board list comes from the
 			// grid.

@@ -143,7 +143,7 @@ namespace web.User
             dv = new DataView();
             dv.Table = dsGrade.Tables["table"];
             dv.RowFilter = "pkId<=" + GradeId;
-            ds = users.AuditingLinkByUserId(GradeId, -1, GetManageAllString(), currentPage, pageSize, UserId, out recordCount);
+            ds = users.AuditingLinkByUserId(GradeId, -1, GetManageAllString(), currentPage, pageSize, UserId, ref recordCount);
             linkGrid.DataSource = ds;
             linkGrid.DataBind();
             if (recordCount == 0||PurviewSet.AuditList.Count==0)
@@ -281,13 +281,13 @@ namespace web.User
             int recCountBoard = 0;
             int recCountLinkGang = 0;
             DataSet ds = new DataSet();
-            ds = new DataAccess.GetData().AuditingNewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, out recCountNews);
-            ds = new DataAccess.GetData().AuditingReviewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, out recCountReviews);
-            ds = new DataAccess.GetData().AuditingMessageBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, out recCountMessageBoard);
-            ds = new DataAccess.GetData().AuditingLinkByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, out recCountLink);
-            ds = new DataAccess.GetData().AuditingPeopleByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, out recCountPeople);
-            ds = new DataAccess.GetData().AuditingBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, out recCountBoard);
-            ds = new DataAccess.GetData().AuditingLinkGangByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, out recCountLinkGang);
+            ds = new DataAccess.GetData().AuditingNewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref recCountNews);
+            ds = new DataAccess.GetData().AuditingReviewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref recCountReviews);
+            ds = new DataAccess.GetData().AuditingMessageBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref recCountMessageBoard);
+            ds = new DataAccess.GetData().AuditingLinkByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref recCountLink);
+            ds = new DataAccess.GetData().AuditingPeopleByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref recCountPeople);
+            ds = new DataAccess.GetData().AuditingBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref recCountBoard);
+            ds = new DataAccess.GetData().AuditingLinkGangByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref recCountLinkGang);
             if (recCountNews != 0)
             {
                 newsHyper.Visible = true;

@@ -150,7 +150,7 @@ namespace web.User
             dv.RowFilter = "pkId<=" + GradeId;
             int menuId = -1;
 
-            ds = get.AuditingReviewsByUserId(GradeId, menuId, GetManageAllString(), currentPage, pageSize, UserId, out recordCount);
+            ds = get.AuditingReviewsByUserId(GradeId, menuId, GetManageAllString(), currentPage, pageSize, UserId, ref recordCount);
             DataSet dsb = ds.Clone();
             DataSet dstable = ds;
             int match = -1;
@@ -374,38 +374,38 @@ namespace web.User
             DataSet dsNews = new DataSet();
             int countTotalNews = 0;
             // Page size 1 is enough because only the total counts are used, not the rows.
-            dsNews = getNews.AuditingNewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, out countTotalNews);
+            dsNews = getNews.AuditingNewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref countTotalNews);
             
             DataAccess.GetData getReviews = new DataAccess.GetData();
             DataSet dsReviews = new DataSet();
             int countTotalReviews = 0;
-            dsReviews = getReviews.AuditingReviewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, out countTotalReviews);
+            dsReviews = getReviews.AuditingReviewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, ref countTotalReviews);
 
             DataAccess.GetData getMessageBoard = new DataAccess.GetData();
             DataSet dsmessageBoard = new DataSet();
             int countTotalMessageBoard = 0;
-            dsmessageBoard = getMessageBoard.AuditingMessageBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, out countTotalMessageBoard);
+            dsmessageBoard = getMessageBoard.AuditingMessageBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, ref countTotalMessageBoard);
 
             DataAccess.GetData getLink = new DataAccess.GetData();
             DataSet dsLink = new DataSet();
             int countTotalLink = 0;
-            dsLink = getLink.AuditingLinkByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, out countTotalLink);
+            dsLink = getLink.AuditingLinkByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, ref countTotalLink);
 
             DataAccess.GetData getPeople = new DataAccess.GetData();
             DataSet dsPeople = new DataSet();
             int countTotalPeople = 0;
-            dsPeople = getPeople.AuditingPeopleByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, out countTotalPeople);
+            dsPeople = getPeople.AuditingPeopleByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, ref countTotalPeople);
 
             DataAccess.GetData getBoard = new DataAccess.GetData();
             DataSet dsBoard = new DataSet();
             int countTotalBoard = 0;
-            dsBoard = getBoard.AuditingBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, out countTotalBoard);
+            dsBoard = getBoard.AuditingBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, ref countTotalBoard);
 
 
             DataAccess.GetData getLinkGang = new DataAccess.GetData();
             DataSet dsLinkGang = new DataSet();
             int countTotalLinkGang = 0;
-            dsLinkGang = getLinkGang.AuditingLinkGangByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, out countTotalLinkGang);
+            dsLinkGang = getLinkGang.AuditingLinkGangByUserId(GradeId, -1, GetManageAllString(), 1, 1, this.UserId, ref countTotalLinkGang);
 
             
             // Each link stays in its markup default unless there is something to review.

@@ -582,7 +582,7 @@ namespace web.User
             ListContainer.Visible = true;
 
             _tasks = Tasks.Deserialize(
-                Tasks.List(_pn, _ps, Condition, "[PKID] DESC", ref _recordCount, ref _pageCount));
+                Tasks.List(_pn, _ps, Condition, "[PKID] DESC", out _recordCount, out _pageCount));
             turnOverPage(_pn, _recordCount, Config.pageSize, currentUrl, showPage);
         }
 

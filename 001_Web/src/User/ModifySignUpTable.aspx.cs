@@ -27,7 +27,7 @@ namespace web.User
         #region 页面处理
         protected void Page_Load(object sender, EventArgs e)
         {
-            authorizationUser(menuId, out canManage);
+            authorizationUser(menuId, ref canManage);
             if (this.pkId != 0)
             {
                 this.init();

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using webBase;
 using DataAccess;
 using DataAccess.Model;
-using webBase.CommonForm;
 
 namespace web.User
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Client.CustomControl;
 using System.Text.RegularExpressions;
 using webBase;
 using SystemFramework;

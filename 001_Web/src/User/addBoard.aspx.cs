@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess;
-using WebBase;
 
 namespace web.User
 {

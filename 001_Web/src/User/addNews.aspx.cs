@@ -154,7 +154,7 @@ namespace web.User
                 itemType.SelectedValue = itemTypeTemplateId.ToString();
             }
 
-            this.defaultClick.Text = this.webBase.Config.newsDefaultClick.ToString();
+            this.defaultClick.Text = webBase.Config.newsDefaultClick.ToString();
             //绑定分站下的栏目列表
             if (webBase.Config.buildByAsp && WebServiceUtil.IsAllowSiteContribute() && !edit)
             {
@@ -174,7 +174,7 @@ namespace web.User
                 this.trContribute.Style.Add("display", "none");
             }
             // 来源单位类型修改
-            if (this.webBase.Config.IsShowSource)
+            if (webBase.Config.IsShowSource)
             {
                 this.div_old.Visible = false;
                 this.div_new.Visible = true;
@@ -530,7 +530,7 @@ namespace web.User
                 dr["showReviewLink"] = showReviewLink.Checked == true ? 1 : 0;
                 dr["author"] = author.Text.Trim();
                 dr["AuthorMail"] = authorMail.Text.Trim();
-                if (this.webBase.Config.IsShowSource)
+                if (webBase.Config.IsShowSource)
                 {
                     if (div_old.Visible)
                     {
@@ -622,7 +622,7 @@ namespace web.User
                 dr["author"] = author.Text.Trim();
                 dr["AuthorMail"] = authorMail.Text.Trim();
 
-                if (this.webBase.Config.IsShowSource)
+                if (webBase.Config.IsShowSource)
                 {
                     if (div_old.Visible)
                     {
@@ -716,7 +716,7 @@ namespace web.User
                         newsDr["isTop"] = isTop.Checked == true ? 1 : 0;
                         newsDr["author"] = author.Text.Trim();
                         newsDr["AuthorMail"] = authorMail.Text.Trim();
-                        if (this.webBase.Config.IsShowSource)
+                        if (webBase.Config.IsShowSource)
                         {
                             if (div_old.Visible)
                             {
@@ -815,7 +815,7 @@ namespace web.User
                     dr["showReviewLink"] = showReviewLink.Checked == true ? 1 : 0;
                     dr["author"] = author.Text.Trim();
                     dr["AuthorMail"] = authorMail.Text.Trim();
-                    if (this.webBase.Config.IsShowSource)
+                    if (webBase.Config.IsShowSource)
                     {
                         if (div_old.Visible)
                         {

@@ -37,7 +37,7 @@ namespace web.User
 
 		protected void Page_Load( object sender, EventArgs e )
 		{			
-			authorizationUser( menuId, out canManage );
+			authorizationUser( menuId, ref canManage );
 			if ( !IsPostBack )
 			{
 				init();

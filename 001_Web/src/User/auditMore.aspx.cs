@@ -270,7 +270,7 @@ namespace web.User
                 {
                     this.init();
                     this.newsGridDataBind(this.currentPageIndex);
-                    base.turnOverPage(this.currentPageIndex, this.recordCount, base.webBase.Config.pageSize, this.currentUrl, this.showPage);
+                    base.turnOverPage(this.currentPageIndex, this.recordCount, webBase.Config.pageSize, this.currentUrl, this.showPage);
                 }
                 else
                 {

@@ -15,7 +15,7 @@ namespace web.User {
 	
 		private bool canManage;
 	    protected void Page_Load(object sender, System.EventArgs e) {
-			authorizationUser(menuId, out canManage);
+			authorizationUser(menuId, ref canManage);
 	        ret = Request.Url.ToString();
 	        if(!IsPostBack) {
 				Button1.Enabled = canManage; 

@@ -30,7 +30,7 @@ namespace web.User {
 	    protected void Page_Load(object sender, System.EventArgs e) {
 	        ret = Request.Url.ToString();
 	        if (menuId != 0) {
-	            authorizationUser(menuId, out canManage);
+	            authorizationUser(menuId, ref canManage);
 	        }
 	        delRubbishFiles();
 	        if (!IsPostBack) {
@@ -82,18 +82,18 @@ namespace web.User {
 	        if (purData.Role==1) {
 	            if (CurrentState != -1) {
 	                ds = gd.ContributeByMenuIdAndBigClassIdAndState(menuId, currentPage, pageSize,
-	                    bigClassId, CurrentState, out recordCount);
+	                    bigClassId, CurrentState, ref recordCount);
 	            } else {
 	                ds = gd.ContributeByMenuIdAndBigClassId(menuId, currentPage, pageSize,
-	                    bigClassId, out recordCount);
+	                    bigClassId, ref recordCount);
 	            }
 	        } else if (purData.Role==2) {
 	            if (CurrentState != -1) {
 	                ds = gd.ContributeByMenuIdAndBigClassIdAndUserIdAndState(menuId, currentPage, 
-	                    pageSize, bigClassId, UserId, CurrentState, out recordCount);
+	                    pageSize, bigClassId, UserId, CurrentState, ref recordCount);
 	            } else {
 	                ds = gd.ContributeByMenuIdAndBigClassIdAndUserId(menuId, currentPage, pageSize,
-	                    bigClassId, UserId, out recordCount);
+	                    bigClassId, UserId, ref recordCount);
 	            }
 	        }
 	        DataView dv = ds.Tables[0].DefaultView;

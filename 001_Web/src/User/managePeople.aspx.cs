@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using webBase;
 using DataAccess;
 using web.Module;
-using Coalesys.WebMenuControl;
 
 namespace web.User
 {

@@ -1,5 +1,4 @@
 using System;
-using BizFactory;
 using System.Text;
 using System.Data;
 using System.Web;
@@ -7,7 +6,6 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using web.Components;
 
 namespace web.User
 {

@@ -42,7 +42,7 @@ namespace web.User
             pageUrl[0] = Request.Url.ToString();
             // This runs on every request, postbacks too, so canManage is set before any button
             // handler reads it.
-            authorizationUser(menuId, out canManage);//用户菜单权限验证
+            authorizationUser(menuId, ref canManage);//用户菜单权限验证
             this.delRubbishFiles();
             if (!IsPostBack)
             {
@@ -85,7 +85,7 @@ namespace web.User
             {
                 // Any failure here, such as the form table not having been built yet, is taken to
                 // mean no form exists, and the grid stays unbound.
-                ds = getData.SignUpTableByAll(currentPageIndex, pageSize, tableName, out recordCount);
+                ds = getData.SignUpTableByAll(currentPageIndex, pageSize, tableName, ref recordCount);
             }
             catch
             {

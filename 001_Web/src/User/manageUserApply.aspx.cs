@@ -270,7 +270,7 @@ namespace web.User
             try
             {
                 int pkid = Convert.ToInt32(UserApplyGrid.Rows[e.RowIndex].Cells[0].Text);
-                int is_count = DataAccess.Model.UserApply.Delete(pkid);
+                DataAccess.Model.UserApply.Delete(pkid);
                 alert("删除成功!");
                 UserApplyDataBind(base.pageSize, this.pageIndex);
             }

@@ -9,7 +9,6 @@ using DataAccess;
 using System.Data;
 using System.Data.SqlClient;
 using SystemFramework;
-using Common.NavigationMenu;
 using Common;
 using ICSharpCode.SharpZipLib.Zip;
 

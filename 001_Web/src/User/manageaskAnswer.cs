@@ -7,7 +7,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 
 using System.Web.UI.WebControls;
-using DataAccess.Interface;
 
 namespace web.User
 {

@@ -4,9 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using webBase;
-using authorization;
 using System.Data;
-using nrWebClass;
 using web.Module;
 using System.Text.RegularExpressions;
 

@@ -58,7 +58,7 @@ namespace web.User
 		{
 			ret = Request.Url.ToString();
 			//权限验证
-			authorizationUser(menuId,out canManage);
+			authorizationUser(menuId,ref canManage);
 			delRubbishFiles();
 			
 			if(!IsPostBack)

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
-using WebBase;
 
 namespace web.User
 {

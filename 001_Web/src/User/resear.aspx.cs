@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Web;
-using WebBase;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;

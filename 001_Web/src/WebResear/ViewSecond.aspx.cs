@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.UI;
 using System.Data.SqlClient;
-using Client.CustomControl;
 using web.User;
 using DataAccess;
 using DataAccess.Model;

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess;
-using ZipUnZip;
 
 namespace web.Admin.Backup
 {

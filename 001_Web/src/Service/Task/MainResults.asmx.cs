@@ -43,7 +43,7 @@ namespace Web.Service.Task
         {
             if (!Init(menuID))
                 return null;
-            Tasks task = Search(menuID, tid);
+            DataAccess.Model.Task.Tasks task = Search(menuID, tid);
             if (task != null)
                 return task.MainResults;
             return null;
@@ -60,12 +60,12 @@ namespace Web.Service.Task
                 return false;
             if (!MenuPurviewData.CanEdit)
                 return false;
-            Tasks task = Search(menuID, tid);
+            DataAccess.Model.Task.Tasks task = Search(menuID, tid);
             if (task == null)
                 return false;
             // Changes are allowed only while the task status permits them, for update, delete and
             // insert alike.
-            if (!Tasks.OnStatusCanModify(task))
+            if (!DataAccess.Model.Task.Tasks.OnStatusCanModify(task))
                 return false;
             // Unparseable start or end times are caught and reported as false rather than raised
             // to the script caller.
@@ -80,7 +80,7 @@ namespace Web.Service.Task
                     m.ResultsName = resultsname;
                     m.ResultsForm = resultsform;
                     m.Name = name;
-                    return Tasks.Update(m, tid);
+                    return DataAccess.Model.Task.Tasks.Update(m, tid);
                 }
                 else
                     return false;
@@ -99,16 +99,16 @@ namespace Web.Service.Task
                 return false;
             if (!MenuPurviewData.CanDelete)
                 return false;
-            Tasks task = Search(menuID, tid);
+            DataAccess.Model.Task.Tasks task = Search(menuID, tid);
             if (task == null)
                 return false;
-            if (!Tasks.OnStatusCanModify(task))
+            if (!DataAccess.Model.Task.Tasks.OnStatusCanModify(task))
                 return false;
 
             // Delete builds a result from the id alone and does not check that it exists first.
             DataAccess.Model.Task.MainResults m = new DataAccess.Model.Task.MainResults();
             m.ID = id;
-            return Tasks.Delete(m,tid);
+            return DataAccess.Model.Task.Tasks.Delete(m,tid);
         }
 
         [WebMethod(EnableSession = true)]
@@ -122,10 +122,10 @@ namespace Web.Service.Task
                 return 0;
             if (!MenuPurviewData.CanAdd)
                 return 0;
-            Tasks task = Search(menuID, tid);
+            DataAccess.Model.Task.Tasks task = Search(menuID, tid);
             if (task == null)
                 return 0;
-            if (!Tasks.OnStatusCanModify(task))
+            if (!DataAccess.Model.Task.Tasks.OnStatusCanModify(task))
                 return 0;
             try
             {
@@ -138,7 +138,7 @@ namespace Web.Service.Task
                 m.Name = name;
                 // Returns what Tasks.Insert returns; 0 is also used for a denied request or bad
                 // input.
-                return Tasks.Insert(m, tid);
+                return DataAccess.Model.Task.Tasks.Insert(m, tid);
             }
             catch
             {

@@ -45,10 +45,10 @@ namespace Web.Service.Task
             MenuPurviewData = PurviewSet.GetPurView(menuID);
             return true;
         }
-        public Tasks Search(int menuID, int id)
+        public DataAccess.Model.Task.Tasks Search(int menuID, int id)
         {
             //加载内容
-            Tasks tasks = Tasks.Search(id);
+            DataAccess.Model.Task.Tasks tasks = DataAccess.Model.Task.Tasks.Search(id);
             if(tasks==null)
                 return null;
             //权限
@@ -73,12 +73,12 @@ namespace Web.Service.Task
             if (!Init(menuID))
                 return null;
             //加载内容
-            Tasks tasks = this.Search(menuID, tid);
+            DataAccess.Model.Task.Tasks tasks = this.Search(menuID, tid);
             if (tasks != null)
             {
                 DataAccess.Model.Task.Participants participants = new DataAccess.Model.Task.Participants();
                 participants.ID = id;
-                if (Tasks.Search(participants, tid))
+                if (DataAccess.Model.Task.Tasks.Search(participants, tid))
                     return participants;
                 return null;
             }
@@ -94,7 +94,7 @@ namespace Web.Service.Task
                 return null;
             }
             //加载内容
-            Tasks tasks = this.Search(menuID, tid);
+            DataAccess.Model.Task.Tasks tasks = this.Search(menuID, tid);
             if (tasks != null)
             {
                 return tasks.Participants;
@@ -114,10 +114,10 @@ namespace Web.Service.Task
                 return false;
             }
             //加载内容
-            Tasks tasks = Search(menuID, tid);
+            DataAccess.Model.Task.Tasks tasks = Search(menuID, tid);
             if (tasks == null)
                 return false;
-            if (!Tasks.OnStatusCanModify(tasks))
+            if (!DataAccess.Model.Task.Tasks.OnStatusCanModify(tasks))
                 return false;
             try
             {
@@ -131,7 +131,7 @@ namespace Web.Service.Task
                     participants.Education = (DataAccess.Model.Task.Enum.Education)education;
                     participants.Expertise = expertise;
                     participants.Department = department;
-                    return Tasks.Update(participants, tid);
+                    return DataAccess.Model.Task.Tasks.Update(participants, tid);
                 }
                 return false;
             }
@@ -154,14 +154,14 @@ namespace Web.Service.Task
                 return false;
             }
             //加载内容
-            Tasks tasks = Search(menuID, tid);
+            DataAccess.Model.Task.Tasks tasks = Search(menuID, tid);
             if (tasks == null)
                 return false;
-            if (!Tasks.OnStatusCanModify(tasks))
+            if (!DataAccess.Model.Task.Tasks.OnStatusCanModify(tasks))
                 return false;
             DataAccess.Model.Task.Participants participants = new DataAccess.Model.Task.Participants();
             participants.ID = id;
-            return Tasks.Delete(participants, tid);
+            return DataAccess.Model.Task.Tasks.Delete(participants, tid);
         }
         [WebMethod(EnableSession = true)]
         [ScriptMethod]
@@ -176,10 +176,10 @@ namespace Web.Service.Task
                 return 0;
             }
             //加载内容
-            Tasks tasks = Search(menuID, tid);
+            DataAccess.Model.Task.Tasks tasks = Search(menuID, tid);
             if (tasks == null)
                 return 0;
-            if (!Tasks.OnStatusCanModify(tasks))
+            if (!DataAccess.Model.Task.Tasks.OnStatusCanModify(tasks))
                 return 0;
             try
             {
@@ -191,7 +191,7 @@ namespace Web.Service.Task
                 participants.Education = (DataAccess.Model.Task.Enum.Education)education;
                 participants.Expertise = expertise;
                 participants.Department = department;
-                return Tasks.Insert(participants, tid);
+                return DataAccess.Model.Task.Tasks.Insert(participants, tid);
             }
             catch
             {
