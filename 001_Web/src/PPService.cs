@@ -14,6 +14,14 @@ public class PPService
     private int appId;//网站ID
     private string appPwd;//功能模块密码
     private int type;//0表示SSO登录方式，1表示CAS登录方式
+    /// <summary>
+    /// 登录方式，与 Type 比较
+    /// </summary>
+    public static class LoginType
+    {
+        public const int Complex = 0;//SSO登录方式
+        public const int Individuation = 1;//CAS登录方式
+    }
     public PPService()
     {
         string dot = HttpContext.Current.Server.MapPath("~/SELTARENLogin/SSOConfig.xml");

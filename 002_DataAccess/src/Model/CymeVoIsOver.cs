@@ -12,6 +12,9 @@ namespace DataAccess.Model
         /// <summary>
         /// 已结束
         /// </summary>
-        已结束 = 2
+        已结束 = 2,
+        // 英文名，与上面两项同值
+        UnOver = 未结束,
+        Over = 已结束
     }
 }
