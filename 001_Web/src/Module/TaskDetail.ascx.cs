@@ -28,7 +28,7 @@ namespace web.Module
                 Response.End();
                 return;
             }
-            if (_task.Status == DataAccess.Model.Task.Enum.TaskStatus.Assign || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.InProcess || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Return || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Callback || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Passed)
+            if (_task.Status == DataAccess.Model.Task.Enum.TaskStatus.申报中 || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.待审核 || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.总课题组评审未通过 || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.全教工作领导小组审核未通过 || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.总课题组评审通过)
             {
                 if (UserId <= 0)
                 {

@@ -152,14 +152,7 @@ namespace DataAccess.Model.Task.Enum
         退回 = 总课题组评审未通过,
         校领导审批 = 全教工作领导小组审核通过,
         予会审批 = 全教工作领导小组审核未通过,
-        结题 = 已结题,
-        // 课题详细模块（Module/TaskDetail）用的英文名：这些状态的课题未公开，只有领导小组审核通过与已结题的课题
-        // 在课题列表中公开（DataAccess.Enum.TaskStatus.Passed/Published）
-        Assign = 申报中,
-        InProcess = 待审核,
-        Passed = 总课题组评审通过,
-        Return = 总课题组评审未通过,
-        Callback = 全教工作领导小组审核未通过
+        结题 = 已结题
     }
 
     public enum Title
