@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.Mail;
+using webBase;
 
 namespace web
 {

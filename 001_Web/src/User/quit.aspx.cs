@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
+using webBase;
 
 namespace web.User
 {
