@@ -19,7 +19,6 @@ using Upgrade;
 using ICSharpCode.SharpZipLib.Checksums;
 using SystemFramework;
 using Common;
-using sw;
 using web.User;
 
 namespace web.Admin
@@ -117,7 +116,7 @@ namespace web.Admin
 				string funCodes;
 				string oemCode;
 
-				funCodes = webBase.sbwFunctionControle.funControlCode();
+				funCodes = sbwFunctionControle.funControlCode();
 				oemCode = funCodes.Substring(31,1);
 
 				if(oemCode == "1")

@@ -10,7 +10,7 @@ namespace web.Module
     {
         protected System.Web.UI.WebControls.TextBox itemParameters;
         protected System.Web.UI.WebControls.CheckBoxList TxtFinalResultsExpected;
-        public Tasks _task = null;
+        public DataAccess.Model.Task.Tasks _task = null;
         public int _tid;
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -22,13 +22,13 @@ namespace web.Module
         }
         protected void init()
         {
-            _task = Tasks.Search(_tid);
+            _task = DataAccess.Model.Task.Tasks.Search(_tid);
             if (_task == null)
             {
                 Response.End();
                 return;
             }
-            if (_task.Status == DataAccess.Model.Task.Enum.TaskStatus.Assign || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.InProcess || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Return || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Callback || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.Passed)
+            if (_task.Status == DataAccess.Model.Task.Enum.TaskStatus.申报中 || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.待审核 || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.总课题组评审未通过 || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.全教工作领导小组审核未通过 || _task.Status == DataAccess.Model.Task.Enum.TaskStatus.总课题组评审通过)
             {
                 if (UserId <= 0)
                 {
