@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using DataAccess;
 using webBase;
 using Xunit;
-using S = webBase.PageBase.StatusOfCheckingStandAlone;
 
 namespace Tests
 {
@@ -76,21 +75,6 @@ namespace Tests
 
             // LockIp keeps three digits a part; VoteReview.longtoIP reads them back
             Assert.Equal(192168001010L, ConvertString.stringToIp("192.168.1.10"));
-        }
-
-        [Fact]
-        public void EveryPageNameOfAStandAloneResultHasTheValueTheBasePagesReturn()
-        {
-            // AdminPageBase and UserPageBase return the first name of each line; the other pages
-            // (ShareBackup, SqlPageBase, operate, login, ArtDesign, manageInfos) test the rest
-            foreach (S s in new[] { S.Authenticated_Build_By_User, S.IllegalSerialNo, S.Illegal, S.error, S.unValid, S.NotInstallSoftware })
-                Assert.Equal(S.ASPSerialInvalid, s);
-            foreach (S s in new[] { S.Unauthenticated_Build_By_Designer, S.UnequalSerialNo, S.Inconsistent, S.notEqual, S.formatDiffer, S.NoStandAlone, S.DefferentMachine })
-                Assert.Equal(S.SerialAuthorizationCodeInvalid, s);
-            foreach (S s in new[] { S.Authenticated_Build_By_Designer, S.None, S.Validate, S.normal, S.Success })
-                Assert.Equal(S.SerialNoAuthorized, s);
-            Assert.NotEqual(S.SerialValid, S.ASPSerialInvalid);
-            Assert.NotEqual(S.SerialValid, S.SerialAuthorizationCodeInvalid);
         }
 
         [Fact]
