@@ -83,6 +83,7 @@ CREATE TABLE regUserInfo (
     allowLogin int NOT NULL DEFAULT 1,
     examine int NOT NULL DEFAULT 0,
     readInfoType int NOT NULL DEFAULT 0
+);
 
 -- area: start and home page (stat, messageBoardProperty, grade, usersGroup, special, template, mode,
 -- bigClass, menu, layoutTemplate, menuSet, banner, librariesTemplate, popWindow).
