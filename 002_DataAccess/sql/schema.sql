@@ -267,3 +267,16 @@ CREATE TABLE popWindow (
     updateIp VARCHAR(100) NOT NULL DEFAULT '',
     isTop INT NOT NULL DEFAULT 0
 );
+
+-- area: 内网IP地址管理 (lockIp), read by Common.Utility.internalNetwork on every public page.
+-- Addresses as numbers (webBase.ConvertString.stringToIp). ModifyData.LockIp reads ipString1 and
+-- ipString2 at ordinals 6 and 7; the column at ordinal 5 is not known from the code.
+CREATE TABLE lockIp (
+    pkId INT AUTO_INCREMENT PRIMARY KEY,
+    ip1 DOUBLE NOT NULL,
+    ip2 DOUBLE NOT NULL,
+    sip1 VARCHAR(50) NOT NULL DEFAULT '',
+    sip2 VARCHAR(50) NOT NULL DEFAULT '',
+    ipString1 VARCHAR(100) NOT NULL DEFAULT '',
+    ipString2 VARCHAR(100) NOT NULL DEFAULT ''
+);
