@@ -84,7 +84,10 @@ class Session(Stream s, string dbPort)
                 w.Send(s);
             }
         }
-        catch (IOException) { }
+        catch (Exception e)
+        {
+            if (e is not IOException) Console.WriteLine(e);
+        }
         finally { tx?.Dispose(); db?.Dispose(); s.Dispose(); }
     }
 
@@ -146,13 +149,17 @@ class Session(Stream s, string dbPort)
             else if (InsertBulk.Match(sql) is { Success: true } ins) bulkTable = ins.Groups[1].Value;
             else
             {
-                sql = SetOption.Replace(sql, o =>
+                // The options hold for the statements after them in the batch.
+                int at = 0;
+                foreach (Match o in SetOption.Matches(sql).Append(null))
                 {
+                    string part = o == null ? sql[at..] : sql[at..o.Index];
+                    if (part.Trim().Length > 0) affected = Text(part, new List<Param>(), false);
+                    if (o == null) break;
                     bool on = o.Groups[2].Value.Equals("ON", StringComparison.OrdinalIgnoreCase);
                     if (o.Groups[1].Value.Equals("FMTONLY", StringComparison.OrdinalIgnoreCase)) fmtOnly = on; else browse = on;
-                    return "";
-                });
-                if (sql.Trim().Length > 0) affected = Text(sql, new List<Param>(), false);
+                    at = o.Index + o.Length;
+                }
             }
             w.Done(Tds.Done, affected >= 0 ? Tds.Count : 0, Tds.OtherCmd, Math.Max(0, affected));
         }
@@ -166,19 +173,19 @@ class Session(Stream s, string dbPort)
     {
         var r = new TdsReader(data);
         r.SkipAllHeaders();
-        int nameLen = r.U16();
-        string proc = nameLen == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "") : r.Ucs2(nameLen);
-        proc = proc.Split('.').Last().Trim('[', ']');
-        r.U16();
-        var ps = new List<Param>();
-        while (r.More && r.Peek is not (0xFF or 0x80))
-        {
-            var p = new Param { Name = r.BVarChar(), Status = r.U8(), Type = TdsType.Read(r) };
-            p.Value = p.Type.ReadValue(r);
-            ps.Add(p);
-        }
         try
         {
+            int nameLen = r.U16();
+            string proc = nameLen == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "") : r.Ucs2(nameLen);
+            proc = proc.Split('.').Last().Trim('[', ']');
+            r.U16();
+            var ps = new List<Param>();
+            while (r.More && r.Peek is not (0xFF or 0x80))
+            {
+                var p = new Param { Name = r.BVarChar(), Status = r.U8(), Type = TdsType.Read(r) };
+                p.Value = p.Type.ReadValue(r);
+                ps.Add(p);
+            }
             long affected = proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)
                 ? Text((string)ps[0].Value, ps.Skip(2).ToList(), true)
                 : Call(proc, ps);
@@ -277,7 +284,7 @@ class Session(Stream s, string dbPort)
             {
                 var c = cols[i];
                 w.I32(0);
-                w.U16((c.AllowDBNull != false ? 1 : 0) | (string.IsNullOrEmpty(c.BaseColumnName) ? 0 : 4) | (c.IsAutoIncrement == true ? 0x10 : 0));
+                w.U16((c.AllowDBNull != false ? 1 : 0) | (string.IsNullOrEmpty(c.BaseColumnName) ? 0 : 8) | (c.IsAutoIncrement == true ? 0x10 : 0));
                 types[i].Write(w);
                 w.BVarChar(c.ColumnName);
             }
@@ -285,8 +292,11 @@ class Session(Stream s, string dbPort)
             long n = 0;
             while (!fmtOnly && rd.Read())
             {
-                w.U8(0xD1);
-                for (int i = 0; i < types.Length; i++) types[i].WriteValue(w, rd.IsDBNull(i) ? null : rd.GetValue(i));
+                // A value that can't be sent fails before any byte of its row is written.
+                var row = new TdsWriter();
+                row.U8(0xD1);
+                for (int i = 0; i < types.Length; i++) types[i].WriteValue(row, rd.IsDBNull(i) ? null : rd.GetValue(i));
+                w.Append(row);
                 n++;
             }
             w.Done(done, Tds.More | Tds.Count, Tds.SelectCmd, n);

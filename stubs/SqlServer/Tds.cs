@@ -83,6 +83,7 @@ class TdsWriter
     public void I32(int v) { U16(v); U16(v >> 16); }
     public void I64(long v) { I32((int)v); I32((int)(v >> 32)); }
     public void Bytes(byte[] v) => m.Write(v);
+    public void Append(TdsWriter other) => other.m.WriteTo(m);
     public void Ucs2(string s) => Bytes(Encoding.Unicode.GetBytes(s));
     public void BVarChar(string s) { U8(s.Length); Ucs2(s); }
     public void UsVarChar(string s) { U16(s.Length); Ucs2(s); }
