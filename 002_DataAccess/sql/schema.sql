@@ -158,3 +158,23 @@ CREATE TABLE IF NOT EXISTS menu (
     contributeSortType INT NOT NULL DEFAULT 0,
     navigate INT NOT NULL DEFAULT 0
 );
+
+-- area: sign-up tables
+-- signUpBuildField: the fields of each sign-up table (signup_<n>, made at run time by User/SignUpBuild).
+-- Column order is the order ModifyData.SignUpBuildField reads the row.
+CREATE TABLE signUpBuildField (
+    PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    TableName varchar(100) NOT NULL,
+    Name varchar(50) NOT NULL,
+    Type varchar(50) NOT NULL,
+    Size int NOT NULL DEFAULT 0,
+    ShowName varchar(500) NOT NULL DEFAULT '',
+    ShowType varchar(250) NOT NULL DEFAULT '',
+    ShowValue varchar(1024) NOT NULL DEFAULT '',
+    ShowComments varchar(1024) NOT NULL DEFAULT '',
+    AllowNull int NOT NULL DEFAULT 1,
+    IsSystem int NOT NULL DEFAULT 0,
+    IsOnly int NOT NULL DEFAULT 0,
+    IsAddMark int NOT NULL DEFAULT 0,
+    AddMarkField varchar(50) NOT NULL DEFAULT ''
+);
