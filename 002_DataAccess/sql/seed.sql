@@ -17,6 +17,15 @@ VALUES ('本机测试网站', 'http://localhost/', '本机测试单位', 'v1.0')
 
 INSERT INTO regUserInfo (regProtocol, forbidLoginExplain) VALUES ('', '');
 
+-- admin: the account "admin" (pkId 1, never deleted; password "admin", stored as the upper-case MD5
+-- hex that FormsAuthentication.HashPasswordForStoringInConfigFile gives).
+INSERT INTO admin (pkId, adminName, fullName, password, allowAllAssign, allowEditOthersAdmin, isEqualAdmin, allowLogin, isSbwAdmin)
+VALUES (1, 'admin', 'admin', '21232F297A57A5A743894A0E4A801FC3', 1, 1, 1, 1, 0);
+
+-- aspProperty: the one row; buildByAsp '0' (not built by an ASP provider).
+INSERT INTO aspProperty (pkId, url, space, usedImagesSpace, usedBackupSpace, usedSpace, buildByAsp)
+VALUES (1, 'http://localhost', 0, 0, 0, 0, '0');
+
 -- area: start and home page
 INSERT INTO stat (time) VALUES (0);
 
