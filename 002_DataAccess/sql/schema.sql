@@ -132,33 +132,6 @@ CREATE TABLE board (
     duplicatedPkId INT NOT NULL DEFAULT 0
 );
 
--- menu (for QueryLayoutTemplateUsedCount): the same table as in the start page's area; IF NOT EXISTS
--- lets whichever block comes first define it.
-CREATE TABLE IF NOT EXISTS menu (
-    pkId INT AUTO_INCREMENT PRIMARY KEY,
-    parentId INT NOT NULL DEFAULT 0,
-    name VARCHAR(100) NOT NULL,
-    remark VARCHAR(100) NOT NULL DEFAULT '',
-    ordering INT NOT NULL DEFAULT 0,
-    address VARCHAR(100) NOT NULL DEFAULT '',
-    bigClassId INT NOT NULL DEFAULT 0,
-    modeId INT NOT NULL,
-    gradeId INT NOT NULL DEFAULT 1,
-    gate INT NOT NULL DEFAULT 0,
-    recorderNum INT NOT NULL DEFAULT 0,
-    menuPic VARCHAR(100) NOT NULL DEFAULT '',
-    itemId VARCHAR(100) NOT NULL DEFAULT '',
-    layoutTemplateId INT NOT NULL DEFAULT 0,
-    adminId INT NOT NULL DEFAULT 0,
-    displayRoot INT NOT NULL DEFAULT 0,
-    userIntercept INT NOT NULL DEFAULT 0,
-    interceptNums INT NOT NULL DEFAULT 0,
-    columnNum INT NOT NULL DEFAULT 1,
-    artDesignTemplateId INT NOT NULL DEFAULT 0,
-    contributeSortType INT NOT NULL DEFAULT 0,
-    navigate INT NOT NULL DEFAULT 0
-);
-
 -- area: sign-up tables
 -- signUpBuildField: the fields of each sign-up table (signup_<n>, made at run time by User/SignUpBuild).
 -- Column order is the order ModifyData.SignUpBuildField reads the row.
@@ -248,7 +221,7 @@ CREATE TABLE bigClass (
 
 -- gradeId: lowest grade that sees the menu; gate: 0 everyone, 1 only the internal network,
 -- 2 only outside it (the pages pass as gateId the gate a visitor may not see)
-CREATE TABLE IF NOT EXISTS menu (
+CREATE TABLE menu (
     pkId INT AUTO_INCREMENT PRIMARY KEY,
     parentId INT NOT NULL DEFAULT 0,
     name VARCHAR(100) NOT NULL,
