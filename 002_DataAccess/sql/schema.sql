@@ -347,3 +347,809 @@ CREATE TABLE lockIp (
     ipString1 VARCHAR(100) NOT NULL DEFAULT '',
     ipString2 VARCHAR(100) NOT NULL DEFAULT ''
 );
+
+-- area: every other table of the program, from the names its procedures and statements read and
+-- write; columns in the order ModifyData passes a row back (row[i]). Areas adjust their own tables.
+CREATE TABLE adminAssign (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    adminId int NULL DEFAULT 0,
+    menuId int NULL DEFAULT 0
+);
+
+CREATE TABLE department (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `name` varchar(100) NULL DEFAULT ''
+);
+
+CREATE TABLE users (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    userName varchar(100) NULL DEFAULT '',
+    fullName varchar(100) NULL DEFAULT '',
+    `password` varchar(100) NULL DEFAULT '',
+    question varchar(100) NULL DEFAULT '',
+    answer varchar(100) NULL DEFAULT '',
+    sex varchar(10) NULL DEFAULT '',
+    born varchar(100) NULL DEFAULT '',
+    QQ varchar(100) NULL DEFAULT '',
+    email varchar(100) NULL DEFAULT '',
+    intro varchar(100) NULL DEFAULT '',
+    loginIp varchar(100) NULL DEFAULT '',
+    loginNum int NULL DEFAULT 0,
+    loginTime datetime NULL,
+    logIp varchar(100) NULL DEFAULT '',
+    logTime datetime NULL,
+    tel varchar(100) NULL DEFAULT '',
+    photo varchar(100) NULL DEFAULT '',
+    examine int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    departmentId int NULL DEFAULT 0,
+    company varchar(100) NULL DEFAULT '',
+    appear int NULL DEFAULT 0,
+    networkTest int NULL DEFAULT 0,
+    Auditing int NULL DEFAULT 0,
+    manageAll int NULL DEFAULT 0,
+    usersGroupId int NULL DEFAULT 0,
+    readInfoType int NULL DEFAULT 0,
+    topRight int NULL DEFAULT 0,
+    recommandRight int NULL DEFAULT 0,
+    isSbwUser int NULL DEFAULT 0,
+    isDel int NULL DEFAULT 0,
+    isCalderoUser int NULL DEFAULT 0,
+    postcode varchar(1000) NULL DEFAULT '',
+    address varchar(1000) NULL DEFAULT '',
+    fax varchar(1000) NULL DEFAULT '',
+    department int NULL DEFAULT 0
+);
+
+CREATE TABLE signUpField (
+    PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `Name` varchar(50) NULL DEFAULT '',
+    `Type` varchar(50) NULL DEFAULT '',
+    Size int NULL DEFAULT 0,
+    ShowName varchar(500) NULL DEFAULT '',
+    ShowType varchar(250) NULL DEFAULT '',
+    ShowValue varchar(1024) NULL DEFAULT '',
+    ShowComments varchar(1024) NULL DEFAULT '',
+    AllowNull int NULL DEFAULT 0,
+    IsSystem int NULL DEFAULT 0,
+    IsOnly int NULL DEFAULT 0
+);
+
+CREATE TABLE signUpRelation (
+    PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    BigClassId int NULL DEFAULT 0,
+    TableName varchar(100) NULL DEFAULT ''
+);
+
+CREATE TABLE templateType (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE file (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    fileName varchar(1000) NULL DEFAULT '',
+    TableName varchar(100) NULL DEFAULT '',
+    Id int NULL DEFAULT 0
+);
+
+CREATE TABLE moduleAssign (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    usersId int NULL DEFAULT 0,
+    moduleId int NULL DEFAULT 0,
+    privilegeSet varchar(1000) NULL DEFAULT '',
+    menuId int NULL DEFAULT 0,
+    parentId int NULL DEFAULT 0,
+    `name` int NULL DEFAULT 0,
+    modeId int NULL DEFAULT 0
+);
+
+CREATE TABLE riches (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    usersId int NULL DEFAULT 0,
+    addPoint int NULL DEFAULT 0,
+    subPoint int NULL DEFAULT 0,
+    updateTime datetime NULL,
+    remark varchar(100) NULL DEFAULT '',
+    addDays int NULL DEFAULT 0,
+    subDays int NULL DEFAULT 0
+);
+
+CREATE TABLE messageBoard (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    title varchar(100) NULL DEFAULT '',
+    checked int NULL DEFAULT 0,
+    author varchar(100) NULL DEFAULT '',
+    tel varchar(100) NULL DEFAULT '',
+    isSecrecy int NULL DEFAULT 0,
+    email varchar(100) NULL DEFAULT '',
+    sex varchar(10) NULL DEFAULT '',
+    homePage varchar(100) NULL DEFAULT '',
+    `Content` longtext NULL DEFAULT '',
+    reContent longtext NULL DEFAULT '',
+    userId int NULL DEFAULT 0,
+    updateTime datetime NULL,
+    updateIp varchar(100) NULL DEFAULT '',
+    click int NULL DEFAULT 0,
+    isTop int NULL DEFAULT 0,
+    MenuId int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    username varchar(100) NULL DEFAULT '',
+    `password` varchar(50) NULL DEFAULT '',
+    retime datetime NULL
+);
+
+CREATE TABLE messageForward (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    messageId int NULL DEFAULT 0,
+    ForwardToUserName varchar(50) NULL DEFAULT '',
+    `Status` int NULL DEFAULT 0
+);
+
+CREATE TABLE news (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    specialId int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    departmentId int NULL DEFAULT 0,
+    listTitle varchar(1000) NULL DEFAULT '',
+    intactTitle varchar(500) NULL DEFAULT '',
+    subheading varchar(500) NULL DEFAULT '',
+    isRecommand int NULL DEFAULT 0,
+    isTop int NULL DEFAULT 0,
+    useListTitle int NULL DEFAULT 0,
+    showReviewLink int NULL DEFAULT 0,
+    Author varchar(100) NULL DEFAULT '',
+    AuthorMail varchar(100) NULL DEFAULT '',
+    CopyFrom varchar(100) NULL DEFAULT '',
+    copyFromLink varchar(100) NULL DEFAULT '',
+    about varchar(100) NULL DEFAULT '',
+    pageType int NULL DEFAULT 0,
+    autoPageCharNum int NULL DEFAULT 0,
+    readPoint int NULL DEFAULT 0,
+    itemType int NULL DEFAULT 0,
+    `content` longtext NULL DEFAULT '',
+    descript varchar(1000) NULL DEFAULT '',
+    usersId int NULL DEFAULT 0,
+    editor varchar(100) NULL DEFAULT '',
+    click int NULL DEFAULT 0,
+    updateTime datetime NULL,
+    passed int NULL DEFAULT 0,
+    isReview int NULL DEFAULT 0,
+    isImageNews int NULL DEFAULT 0,
+    imageName varchar(100) NULL DEFAULT '',
+    MenuId int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    width int NULL DEFAULT 0,
+    height int NULL DEFAULT 0,
+    updateIp varchar(100) NULL DEFAULT '',
+    useSubHeading int NULL DEFAULT 0,
+    isDuplicated int NULL DEFAULT 0,
+    duplicateFrom varchar(100) NULL DEFAULT '',
+    duplicatedPkId int NULL DEFAULT 0,
+    validDays int NULL DEFAULT 0,
+    mediaAutostart int NULL DEFAULT 0,
+    AuditUserID int NULL DEFAULT 0,
+    Priority int NULL DEFAULT 0,
+    specialId1 int NULL DEFAULT 0
+);
+
+CREATE TABLE todayInHistory (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    specialId int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    departmentId int NULL DEFAULT 0,
+    listTitle varchar(1000) NULL DEFAULT '',
+    intactTitle varchar(500) NULL DEFAULT '',
+    subheading varchar(500) NULL DEFAULT '',
+    isRecommand int NULL DEFAULT 0,
+    isTop int NULL DEFAULT 0,
+    useListTitle int NULL DEFAULT 0,
+    showReviewLink int NULL DEFAULT 0,
+    Author varchar(100) NULL DEFAULT '',
+    AuthorMail varchar(100) NULL DEFAULT '',
+    CopyFrom varchar(100) NULL DEFAULT '',
+    copyFromLink varchar(100) NULL DEFAULT '',
+    about varchar(100) NULL DEFAULT '',
+    pageType int NULL DEFAULT 0,
+    autoPageCharNum int NULL DEFAULT 0,
+    readPoint int NULL DEFAULT 0,
+    itemType int NULL DEFAULT 0,
+    `content` longtext NULL DEFAULT '',
+    descript varchar(1000) NULL DEFAULT '',
+    usersId int NULL DEFAULT 0,
+    editor varchar(100) NULL DEFAULT '',
+    click int NULL DEFAULT 0,
+    updateTime datetime NULL,
+    passed int NULL DEFAULT 0,
+    isReview int NULL DEFAULT 0,
+    isImageNews int NULL DEFAULT 0,
+    imageName varchar(100) NULL DEFAULT '',
+    MenuId int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    width int NULL DEFAULT 0,
+    height int NULL DEFAULT 0,
+    updateIp varchar(100) NULL DEFAULT '',
+    useSubHeading int NULL DEFAULT 0,
+    isDuplicated int NULL DEFAULT 0,
+    duplicateFrom varchar(100) NULL DEFAULT '',
+    duplicatedPkId int NULL DEFAULT 0,
+    happenType int NULL DEFAULT 0,
+    happenDate datetime NULL,
+    specialId1 int NULL DEFAULT 0,
+    validDays int NULL DEFAULT 0
+);
+
+CREATE TABLE artDesign (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `name` varchar(2000) NULL DEFAULT '',
+    leftTopFrontImageVar varchar(100) NULL DEFAULT '',
+    leftMiddleFrontImageVar varchar(100) NULL DEFAULT '',
+    leftMiddleBackImageVar varchar(100) NULL DEFAULT '',
+    leftVert varchar(100) NULL DEFAULT '',
+    leftMiddleFrontWidth varchar(100) NULL DEFAULT '',
+    leftMiddleFrontHeight varchar(100) NULL DEFAULT '',
+    leftMiddleFrontLink varchar(100) NULL DEFAULT '',
+    leftBottomFrontImageVar varchar(100) NULL DEFAULT '',
+    centerTopFrontImageVar varchar(100) NULL DEFAULT '',
+    centerTopBackImageVar varchar(100) NULL DEFAULT '',
+    centerTopFrontWidth varchar(100) NULL DEFAULT '',
+    centerTopFrontHeight varchar(100) NULL DEFAULT '',
+    centerTopFrontLink varchar(100) NULL DEFAULT '',
+    centerMiddleBackImageVar varchar(100) NULL DEFAULT '',
+    itemImageVar varchar(100) NULL DEFAULT '',
+    centerBottomBackImageVar varchar(100) NULL DEFAULT '',
+    rightTopFrontImageVar varchar(100) NULL DEFAULT '',
+    rightMiddleFrontImageVar varchar(100) NULL DEFAULT '',
+    rightMiddleBackImageVar varchar(100) NULL DEFAULT '',
+    rightVert varchar(100) NULL DEFAULT '',
+    rightMiddleFrontWidth varchar(100) NULL DEFAULT '',
+    rightMiddleFrontHeight varchar(100) NULL DEFAULT '',
+    rightMiddleFrontLink varchar(100) NULL DEFAULT '',
+    rightBottomFrontImageVar varchar(100) NULL DEFAULT '',
+    fontPosition varchar(100) NULL DEFAULT '',
+    color varchar(100) NULL DEFAULT '',
+    size varchar(100) NULL DEFAULT '',
+    space varchar(100) NULL DEFAULT '',
+    font varchar(100) NULL DEFAULT '',
+    bold varchar(100) NULL DEFAULT '',
+    italic varchar(100) NULL DEFAULT '',
+    topColor varchar(100) NULL DEFAULT '',
+    middleColor varchar(100) NULL DEFAULT '',
+    bottomColor varchar(100) NULL DEFAULT '',
+    border varchar(100) NULL DEFAULT '',
+    cellPad varchar(100) NULL DEFAULT '',
+    cellSpace varchar(100) NULL DEFAULT '',
+    brdrColor varchar(100) NULL DEFAULT '',
+    centerBottomFrontImageVar varchar(100) NULL DEFAULT '',
+    menuId int NULL DEFAULT 0,
+    centerTopBackHeight varchar(100) NULL DEFAULT '',
+    middleTableBorderColor varchar(100) NULL DEFAULT '',
+    middleTableBorderShow varchar(100) NULL DEFAULT '',
+    releaseDateVar int NULL DEFAULT 0,
+    releaseDepartmentVar int NULL DEFAULT 0,
+    click int NULL DEFAULT 0,
+    newImageVar varchar(100) NULL DEFAULT '',
+    topImageVar varchar(100) NULL DEFAULT '',
+    showTopMoreInfo int NULL DEFAULT 0,
+    topMoreInfoImageVar varchar(100) NULL DEFAULT '',
+    showBottomMoreInfo int NULL DEFAULT 0,
+    bottomMoreInfoImageVar varchar(100) NULL DEFAULT '',
+    hotImageVar varchar(100) NULL DEFAULT '',
+    parentId int NULL DEFAULT 0,
+    saveMode int NULL DEFAULT 0
+);
+
+CREATE TABLE artDesignTemplate (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `name` varchar(2000) NULL DEFAULT '',
+    leftTopFrontImageVar varchar(100) NULL DEFAULT '',
+    leftMiddleFrontImageVar varchar(100) NULL DEFAULT '',
+    leftMiddleBackImageVar varchar(100) NULL DEFAULT '',
+    leftVert varchar(100) NULL DEFAULT '',
+    leftMiddleFrontWidth varchar(100) NULL DEFAULT '',
+    leftMiddleFrontHeight varchar(100) NULL DEFAULT '',
+    leftMiddleFrontLink varchar(100) NULL DEFAULT '',
+    leftBottomFrontImageVar varchar(100) NULL DEFAULT '',
+    centerTopFrontImageVar varchar(100) NULL DEFAULT '',
+    centerTopBackImageVar varchar(100) NULL DEFAULT '',
+    centerTopFrontWidth varchar(100) NULL DEFAULT '',
+    centerTopFrontHeight varchar(100) NULL DEFAULT '',
+    centerTopFrontLink varchar(100) NULL DEFAULT '',
+    centerMiddleBackImageVar varchar(100) NULL DEFAULT '',
+    itemImageVar varchar(100) NULL DEFAULT '',
+    centerBottomBackImageVar varchar(100) NULL DEFAULT '',
+    rightTopFrontImageVar varchar(100) NULL DEFAULT '',
+    rightMiddleFrontImageVar varchar(100) NULL DEFAULT '',
+    rightMiddleBackImageVar varchar(100) NULL DEFAULT '',
+    rightVert varchar(100) NULL DEFAULT '',
+    rightMiddleFrontWidth varchar(100) NULL DEFAULT '',
+    rightMiddleFrontHeight varchar(100) NULL DEFAULT '',
+    rightMiddleFrontLink varchar(100) NULL DEFAULT '',
+    rightBottomFrontImageVar varchar(100) NULL DEFAULT '',
+    fontPosition varchar(100) NULL DEFAULT '',
+    color varchar(100) NULL DEFAULT '',
+    size varchar(100) NULL DEFAULT '',
+    space varchar(100) NULL DEFAULT '',
+    font varchar(100) NULL DEFAULT '',
+    bold varchar(100) NULL DEFAULT '',
+    italic varchar(100) NULL DEFAULT '',
+    topColor varchar(100) NULL DEFAULT '',
+    middleColor varchar(100) NULL DEFAULT '',
+    bottomColor varchar(100) NULL DEFAULT '',
+    border varchar(100) NULL DEFAULT '',
+    cellPad varchar(100) NULL DEFAULT '',
+    cellSpace varchar(100) NULL DEFAULT '',
+    brdrColor varchar(100) NULL DEFAULT '',
+    centerBottomFrontImageVar varchar(100) NULL DEFAULT '',
+    centerTopBackHeight varchar(100) NULL DEFAULT '',
+    middleTableBorderColor varchar(100) NULL DEFAULT '',
+    middleTableBorderShow varchar(100) NULL DEFAULT '',
+    releaseDateVar int NULL DEFAULT 0,
+    releaseDepartmentVar int NULL DEFAULT 0,
+    click int NULL DEFAULT 0,
+    newImageVar varchar(100) NULL DEFAULT '',
+    topImageVar varchar(100) NULL DEFAULT '',
+    showTopMoreInfo int NULL DEFAULT 0,
+    topMoreInfoImageVar varchar(100) NULL DEFAULT '',
+    showBottomMoreInfo int NULL DEFAULT 0,
+    bottomMoreInfoImageVar varchar(100) NULL DEFAULT '',
+    hotImageVar varchar(100) NULL DEFAULT ''
+);
+
+CREATE TABLE link (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `name` varchar(100) NULL DEFAULT '',
+    pic varchar(100) NULL DEFAULT '',
+    url varchar(100) NULL DEFAULT '',
+    ordering int NULL DEFAULT 0,
+    isTop int NULL DEFAULT 0,
+    userId int NULL DEFAULT 0,
+    updateTime datetime NULL,
+    updateIp varchar(100) NULL DEFAULT '',
+    passed int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    menuId int NULL DEFAULT 0,
+    IsPicLink int NULL DEFAULT 0,
+    height int NULL DEFAULT 0,
+    width int NULL DEFAULT 0,
+    priority int NULL DEFAULT 0,
+    grade int NULL DEFAULT 0
+);
+
+CREATE TABLE linkGroup (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    groupname varchar(100) NULL DEFAULT '',
+    remark varchar(100) NULL DEFAULT '',
+    ordering int NULL DEFAULT 0,
+    isShow int NULL DEFAULT 0,
+    userId int NULL DEFAULT 0,
+    updateTime datetime NULL,
+    updateIp varchar(100) NULL DEFAULT '',
+    gradeId int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    menuId int NULL DEFAULT 0,
+    priority int NULL DEFAULT 0,
+    grade int NULL DEFAULT 0
+);
+
+CREATE TABLE linkGang (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `name` varchar(100) NULL DEFAULT '',
+    pic varchar(100) NULL DEFAULT '',
+    url varchar(100) NULL DEFAULT '',
+    passed int NULL DEFAULT 0,
+    ordering int NULL DEFAULT 0,
+    isTop int NULL DEFAULT 0,
+    userId int NULL DEFAULT 0,
+    updateTime datetime NULL,
+    updateIp varchar(100) NULL DEFAULT '',
+    gradeId int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    isPicLink int NULL DEFAULT 0,
+    menuId int NULL DEFAULT 0,
+    height int NULL DEFAULT 0,
+    width int NULL DEFAULT 0,
+    groupId int NULL DEFAULT 0,
+    priority int NULL DEFAULT 0,
+    grade int NULL DEFAULT 0
+);
+
+CREATE TABLE people (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    introduceType int NULL DEFAULT 0,
+    `name` varchar(100) NULL DEFAULT '',
+    sex varchar(10) NULL DEFAULT '',
+    department varchar(100) NULL DEFAULT '',
+    pic varchar(100) NULL DEFAULT '',
+    introduce longtext NULL DEFAULT '',
+    honorType varchar(100) NULL DEFAULT '',
+    honorGrade varchar(100) NULL DEFAULT '',
+    ordering int NULL DEFAULT 0,
+    userId int NULL DEFAULT 0,
+    grade int NULL DEFAULT 0,
+    updateIp varchar(100) NULL DEFAULT '',
+    isTop int NULL DEFAULT 0,
+    passed int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    menuId int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    width int NULL DEFAULT 0,
+    height int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    updateTime datetime NULL
+);
+
+CREATE TABLE review (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    newsId int NULL DEFAULT 0,
+    `name` varchar(100) NULL DEFAULT '',
+    `content` longtext NULL DEFAULT '',
+    title varchar(100) NULL DEFAULT '',
+    updateTime datetime NULL,
+    ipAddress varchar(100) NULL DEFAULT '',
+    gradeId int NULL DEFAULT 0,
+    passed int NULL DEFAULT 0,
+    userPhoto varchar(100) NULL DEFAULT ''
+);
+
+CREATE TABLE ad (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    title varchar(100) NULL DEFAULT '',
+    `type` int NULL DEFAULT 0,
+    updatetime datetime NULL,
+    speed int NULL DEFAULT 0,
+    click int NULL DEFAULT 0,
+    width int NULL DEFAULT 0,
+    height int NULL DEFAULT 0,
+    righter int NULL DEFAULT 0,
+    toper int NULL DEFAULT 0,
+    dating int NULL DEFAULT 0,
+    timing int NULL DEFAULT 0,
+    insertNews int NULL DEFAULT 0,
+    url varchar(100) NULL DEFAULT '',
+    updateIp varchar(100) NULL DEFAULT '',
+    bigClassId int NULL DEFAULT 0,
+    menuId int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    userId int NULL DEFAULT 0,
+    isTop int NULL DEFAULT 0,
+    ordering int NULL DEFAULT 0,
+    passed int NULL DEFAULT 0,
+    showUrl varchar(100) NULL DEFAULT '',
+    showClose int NULL DEFAULT 0,
+    grade int NULL DEFAULT 0,
+    url1 varchar(1000) NULL DEFAULT ''
+);
+
+CREATE TABLE includePage (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    pageUrl varchar(100) NULL DEFAULT '',
+    updatetime datetime NULL,
+    updateIp varchar(100) NULL DEFAULT '',
+    bigClassId int NULL DEFAULT 0,
+    menuId int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    userId int NULL DEFAULT 0,
+    isTop int NULL DEFAULT 0,
+    ordering int NULL DEFAULT 0,
+    passed int NULL DEFAULT 0,
+    height int NULL DEFAULT 0,
+    iframeborder int NULL DEFAULT 0,
+    iframescroll int NULL DEFAULT 0,
+    grade int NULL DEFAULT 0,
+    url1 varchar(1000) NULL DEFAULT ''
+);
+
+CREATE TABLE backupInfo (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `name` varchar(100) NULL DEFAULT '',
+    zipName varchar(100) NULL DEFAULT '',
+    updateTime datetime NULL,
+    isSystem int NULL DEFAULT 0,
+    remark varchar(1000) NULL DEFAULT '',
+    `type` int NULL DEFAULT 0
+);
+
+CREATE TABLE contributePostil (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    title varchar(250) NULL DEFAULT '',
+    `content` longtext NULL DEFAULT '',
+    isSystem int NULL DEFAULT 0
+);
+
+CREATE TABLE resear (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    title varchar(100) NULL DEFAULT '',
+    `name` varchar(100) NULL DEFAULT '',
+    counter int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    menuId int NULL DEFAULT 0
+);
+
+CREATE TABLE contribute (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    intactTitle varchar(100) NULL DEFAULT '',
+    Author varchar(100) NULL DEFAULT '',
+    AuthorMail varchar(100) NULL DEFAULT '',
+    CopyFrom varchar(100) NULL DEFAULT '',
+    copyFromLink varchar(100) NULL DEFAULT '',
+    about varchar(100) NULL DEFAULT '',
+    pageType int NULL DEFAULT 0,
+    autoPageCharNum int NULL DEFAULT 0,
+    `content` longtext NULL DEFAULT '',
+    userId int NULL DEFAULT 0,
+    updateTime datetime NULL,
+    state int NULL DEFAULT 0,
+    MenuId int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    updateIp varchar(100) NULL DEFAULT '',
+    contributeId int NULL DEFAULT 0,
+    auditRemark longtext NULL DEFAULT '',
+    newsId int NULL DEFAULT 0
+);
+
+CREATE TABLE siteContribute (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    intactTitle varchar(100) NULL DEFAULT '',
+    Author varchar(100) NULL DEFAULT '',
+    AuthorMail varchar(100) NULL DEFAULT '',
+    CopyFrom varchar(100) NULL DEFAULT '',
+    copyFromLink varchar(100) NULL DEFAULT '',
+    about varchar(100) NULL DEFAULT '',
+    pageType int NULL DEFAULT 0,
+    autoPageCharNum int NULL DEFAULT 0,
+    `content` longtext NULL DEFAULT '',
+    updateTime datetime NULL,
+    state int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0,
+    updateIp varchar(100) NULL DEFAULT '',
+    auditRemark longtext NULL DEFAULT '',
+    userName varchar(100) NULL DEFAULT '',
+    newsId int NULL DEFAULT 0,
+    originalNewsId int NULL DEFAULT 0
+);
+
+CREATE TABLE contributeClass (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    contributeClassId int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0
+);
+
+CREATE TABLE bigClassAssociate (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    menuId int NULL DEFAULT 0,
+    bigClassId int NULL DEFAULT 0
+);
+
+CREATE TABLE siteContributeClass (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0
+);
+
+CREATE TABLE infoSearch (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    MenuID int NULL DEFAULT 0,
+    BigClassID int NULL DEFAULT 0,
+    `Condition` varchar(1500) NULL DEFAULT '',
+    WhereCondition varchar(1500) NULL DEFAULT '',
+    FieldList varchar(2000) NULL DEFAULT '',
+    Result varchar(2000) NULL DEFAULT '',
+    TableName varchar(255) NULL DEFAULT '',
+    Memo longtext NULL DEFAULT ''
+);
+
+CREATE TABLE regServiceList (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    serviceId int NULL DEFAULT 0,
+    regServiceCode varchar(250) NULL DEFAULT '',
+    isAllowService int NULL DEFAULT 0,
+    regTime datetime NULL,
+    auditTime datetime NULL
+);
+
+CREATE TABLE serviceClass (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0,
+    regServiceListId int NULL DEFAULT 0,
+    regServiceId int NULL DEFAULT 0
+);
+
+CREATE TABLE DynamicTable (
+    PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    TableName varchar(255) NULL DEFAULT '',
+    CreateTable longtext NULL DEFAULT ''
+);
+
+CREATE TABLE UserApply (
+    PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    UnitName varchar(150) NULL DEFAULT '',
+    IBE varchar(150) NULL DEFAULT '',
+    UserName varchar(20) NULL DEFAULT '',
+    `Password` varchar(18) NULL DEFAULT '',
+    Province varchar(150) NULL DEFAULT '',
+    City varchar(150) NULL DEFAULT '',
+    County varchar(150) NULL DEFAULT '',
+    UnitType int NULL DEFAULT 0,
+    Phone varchar(50) NULL DEFAULT '',
+    Email varchar(80) NULL DEFAULT '',
+    AllowSendSms bit NULL DEFAULT 0,
+    AllowSmsRemind bit NULL DEFAULT 0,
+    Memo longtext NULL DEFAULT ''
+);
+
+CREATE TABLE operationLog (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    operation varchar(255) NULL DEFAULT '',
+    operationUserName varchar(100) NULL DEFAULT '',
+    operationIp varchar(100) NULL DEFAULT '',
+    operationTime datetime NULL,
+    remark longtext NULL DEFAULT '',
+    `type` int NULL DEFAULT 0,
+    operationResult varchar(100) NULL DEFAULT ''
+);
+
+CREATE TABLE webResearOptions (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    questionId int NULL DEFAULT 0,
+    IsTextbox int NULL DEFAULT 0,
+    optionsName varchar(1000) NULL DEFAULT '',
+    counter int NULL DEFAULT 0,
+    isPic int NULL DEFAULT 0,
+    txtName varchar(1000) NULL DEFAULT ''
+);
+
+CREATE TABLE webResearAnswer (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    questionId int NULL DEFAULT 0,
+    optionsId int NULL DEFAULT 0,
+    userId int NULL DEFAULT 0,
+    IP varchar(20) NULL DEFAULT '',
+    `date` datetime NULL,
+    Message longtext NULL DEFAULT '',
+    userName varchar(100) NULL DEFAULT '',
+    ResearId int NULL DEFAULT 0
+);
+
+CREATE TABLE webResearAnswerIP (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    questionnaireSpecialId int NULL DEFAULT 0,
+    IP varchar(20) NULL DEFAULT '',
+    `date` datetime NULL
+);
+
+CREATE TABLE webResearList (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0,
+    questionnaireSpecialName varchar(1000) NULL DEFAULT '',
+    ItemType int NULL DEFAULT 0
+);
+
+CREATE TABLE searchOptions (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0,
+    OptionsName varchar(3500) NULL DEFAULT '',
+    OptionsValue varchar(3500) NULL DEFAULT ''
+);
+
+CREATE TABLE specialShowType (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    GradeList varchar(1000) NULL DEFAULT '',
+    SubjectList varchar(1000) NULL DEFAULT '',
+    AutoTypeList varchar(1000) NULL DEFAULT '',
+    SpecialName varchar(1000) NULL DEFAULT ''
+);
+
+CREATE TABLE discussProperty (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    discussId int NULL DEFAULT 0,
+    mustLogin int NULL DEFAULT 0,
+    mustCheckPass int NULL DEFAULT 0
+);
+
+CREATE TABLE bigResear (
+    Area varchar(50) NULL DEFAULT '',
+    Address varchar(50) NULL DEFAULT '',
+    Zipcode varchar(6) NULL DEFAULT '',
+    `Name` varchar(50) NULL DEFAULT '',
+    Department varchar(50) NULL DEFAULT '',
+    Duty varchar(50) NULL DEFAULT '',
+    Phone varchar(15) NULL DEFAULT '',
+    DateY varchar(5) NULL DEFAULT '',
+    DateM varchar(5) NULL DEFAULT '',
+    DateD varchar(5) NULL DEFAULT '',
+    Answer longtext NULL DEFAULT '',
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `Date` datetime NULL
+);
+
+CREATE TABLE SensitiveWords (
+    ID char(32) NULL DEFAULT '',
+    `Level` int NULL DEFAULT 0,
+    Word varchar(50) NULL DEFAULT '',
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE CymeVo (
+    PKID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Title varchar(50) NULL DEFAULT '',
+    FileName varchar(50) NULL DEFAULT '',
+    FileExtension varchar(4) NULL DEFAULT '',
+    JoinTime datetime NULL,
+    UserID int NULL DEFAULT 0,
+    BigClassID int NULL DEFAULT 0,
+    Memo longtext NULL DEFAULT '',
+    Users longtext NULL DEFAULT '',
+    IsOver int NULL DEFAULT 0
+);
+
+CREATE TABLE Tasks (
+    PKID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    NO varchar(20) NULL DEFAULT '',
+    Title varchar(100) NULL DEFAULT '',
+    Department varchar(100) NULL DEFAULT '',
+    JoinTime datetime NULL,
+    ADUserName1 varchar(20) NULL DEFAULT '',
+    ADUserName1Time datetime NULL,
+    UserID int NULL DEFAULT 0,
+    PassTime datetime NULL,
+    PassUserID int NULL DEFAULT 0,
+    LeadingPassUserID int NULL DEFAULT 0,
+    LeadingPassTime datetime NULL,
+    OverTime datetime NULL,
+    OverUserID int NULL DEFAULT 0,
+    ResponsiblePersons varchar(100) NULL DEFAULT '',
+    RPSex int NULL DEFAULT 0,
+    RPNational varchar(20) NULL DEFAULT '',
+    RPBirthday datetime NULL,
+    RPPositions varchar(20) NULL DEFAULT '',
+    RPTitle varchar(20) NULL DEFAULT '',
+    RPExpertise varchar(20) NULL DEFAULT '',
+    RPEducation varchar(20) NULL DEFAULT '',
+    RPWorkDepartment varchar(100) NULL DEFAULT '',
+    RPAddress varchar(100) NULL DEFAULT '',
+    RPPostCode char(6) NULL DEFAULT '',
+    RPPhone varchar(20) NULL DEFAULT '',
+    RPEmail varchar(100) NULL DEFAULT '',
+    Participants longtext NULL DEFAULT '',
+    FinalResultsExpected int NULL DEFAULT 0,
+    RelatedResearchResults longtext NULL DEFAULT '',
+    ResearchUndertakens longtext NULL DEFAULT '',
+    DesignVerificationIssues longtext NULL DEFAULT '',
+    CompletedTheFeasibilityAnalysis longtext NULL DEFAULT '',
+    MainResults longtext NULL DEFAULT '',
+    FinalResearchResults longtext NULL DEFAULT '',
+    TaskApplyDepartmentViews longtext NULL DEFAULT '',
+    ADUserName2 varchar(20) NULL DEFAULT '',
+    ADUserName2Time datetime NULL,
+    TotalGroupViews longtext NULL DEFAULT '',
+    TotalGroupViewsUserName varchar(20) NULL DEFAULT '',
+    TotalGroupViewsUserNameTime datetime NULL,
+    LeadingGroupViews longtext NULL DEFAULT '',
+    LeadingGroupViewsUserName varchar(20) NULL DEFAULT '',
+    LeadingGroupViewsUserNameTime datetime NULL,
+    `Status` int NULL DEFAULT 0,
+    DocFile varchar(1000) NULL DEFAULT '',
+    BigClassID int NULL DEFAULT 0,
+    Integrity int NULL DEFAULT 0
+);
+
+CREATE TABLE Roles (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    RoleName char(20) NULL DEFAULT '',
+    Description char(100) NULL DEFAULT ''
+);
+
+CREATE TABLE UsersInRoles (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    UserID int NULL DEFAULT 0,
+    RoleID int NULL DEFAULT 0
+);
+
