@@ -56,7 +56,7 @@ namespace Tests
             DataTable after = new GetData().GetAspProperty().Tables[0];
             Assert.Equal(0, after.Select("url='http://inserted.test'").Length);
             Assert.Equal(7, (int)after.Select("url='http://updated.test'")[0]["space"]);
-            Assert.Equal("0", after.Rows[0]["buildByAsp"]);
+            Assert.Equal("", after.Rows[0]["buildByAsp"]);     // the seeded row
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 
 namespace Tests
 {
@@ -61,7 +60,9 @@ namespace Tests
             foreach (KeyValuePair<string, string> field in form)
             {
                 if (body.Length > 0) body.Append('&');
-                body.Append(HttpUtility.UrlEncode(field.Key)).Append('=').Append(HttpUtility.UrlEncode(field.Value ?? ""));
+                // WebUtility, not HttpUtility: under Mono HttpUtility sets up the web configuration, after which
+                // ConfigurationManager no longer reads the tests' own config (Dsn)
+                body.Append(WebUtility.UrlEncode(field.Key)).Append('=').Append(WebUtility.UrlEncode(field.Value ?? ""));
             }
             return Send((HttpWebRequest)WebRequest.Create(Url(path)), "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
         }
@@ -110,7 +111,7 @@ namespace Tests
             {
                 Match name = Regex.Match(input.Value, "name=\"([^\"]*)\"");
                 Match value = Regex.Match(input.Value, "value=\"([^\"]*)\"");
-                if (name.Success) fields[name.Groups[1].Value] = HttpUtility.HtmlDecode(value.Success ? value.Groups[1].Value : "");
+                if (name.Success) fields[name.Groups[1].Value] = WebUtility.HtmlDecode(value.Success ? value.Groups[1].Value : "");
             }
             return fields;
         }

@@ -22,9 +22,11 @@ INSERT INTO regUserInfo (regProtocol, forbidLoginExplain) VALUES ('', '');
 INSERT INTO admin (pkId, adminName, fullName, password, allowAllAssign, allowEditOthersAdmin, isEqualAdmin, allowLogin, isSbwAdmin)
 VALUES (1, 'admin', 'admin', '21232F297A57A5A743894A0E4A801FC3', 1, 1, 1, 1, 0);
 
--- aspProperty: the one row; buildByAsp '0' (not built by an ASP provider).
+-- aspProperty: the one row; buildByAsp '' (no registration saved yet: Admin/manageUnitInfo writes the
+-- encrypted "flag|unit|serial" there). A plain '0' or '1' makes CheckStandAlone read the licence's
+-- function string, which the refusing licence leaves empty, and the administrator's login fails on it.
 INSERT INTO aspProperty (pkId, url, space, usedImagesSpace, usedBackupSpace, usedSpace, buildByAsp)
-VALUES (1, 'http://localhost', 0, 0, 0, 0, '0');
+VALUES (1, 'http://localhost', 0, 0, 0, 0, '');
 
 -- area: start and home page
 INSERT INTO stat (time) VALUES (0);
@@ -82,3 +84,10 @@ VALUES (1, '首页布局',
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
+
+-- area: administrators (admin1)
+-- An ordinary administrator "manager" (password "manager1") and one whose sign-in is forbidden,
+-- "forbidden" (password "forbidden1"); passwords as upper-case MD5 hex like "admin"'s.
+INSERT INTO admin (pkId, adminName, fullName, password, allowAllAssign, allowEditOthersAdmin, isEqualAdmin, allowLogin, isSbwAdmin)
+VALUES (7001, 'manager', '普通管理员', 'C240642DDEF994358C96DA82C0361A58', 0, 0, 0, 1, 0),
+    (7002, 'forbidden', '停用管理员', 'A8DA5DA633D74163B436EA5D98EE67B0', 0, 0, 0, 0, 0);

@@ -118,7 +118,8 @@ namespace web.Admin
             {
                 PrivateFontCollection pfc = new PrivateFontCollection();
                 pfc.AddFontFile(Server.MapPath("./font/OLORT.TTF"));
-                Font ft = new Font(pfc.Families[0], 16);
+                //Mono 的 libgdiplus 用私有字体集合的字体只画出方框，按字体名取系统中同名的字体
+                Font ft = new Font(pfc.Families[0].Name, 16);
                 return ft;
             }
             catch (Exception ex)
