@@ -82,3 +82,26 @@ VALUES (1, '首页布局',
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
+
+-- area: members and editors sign in (pkIds 1000-1999)
+-- Editors: "admin" (password admin; UserPageBase lets the user named admin manage every column),
+-- "editor" (password editor) with the same two menus, "locked" (password locked, examine 0: refused).
+INSERT INTO users (pkId, userName, fullName, `password`, question, answer, email, examine, gradeId, usersGroupId,
+    networkTest, Auditing, manageAll, topRight, recommandRight, readInfoType, departmentId)
+VALUES (1000, 'admin', '网站编辑', 'admin', '我的名字', 'admin', 'admin@localhost', 1, 1, 1, 0, 1, 1, 1, 1, 0, 0),
+    (1001, 'editor', '栏目编辑', 'editor', '我的名字', 'editor', 'editor@localhost', 1, 1, 1, 0, 0, 0, 0, 0, 0, 0),
+    (1002, 'locked', '禁用用户', 'locked', '我的名字', 'locked', 'locked@localhost', 0, 1, 1, 0, 0, 0, 0, 0, 0, 0);
+
+-- A channel 会员 (after the home channel) with a news column; both assigned to admin and editor.
+INSERT INTO bigClass (pkId, name, templateId, adminId)
+VALUES (1000, '本站新闻', (SELECT pkId FROM template WHERE code = 'news'), 1);
+
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (1000, 0, '会员', 10, 'index.aspx?pkId=1000', 0, 1, 1, 0, 0, 1, 1, 1),
+    (1001, 1000, '本站新闻', 0, '', 1000, 4, 1, 0, 10, 0, 1, 1);
+
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (1000, 1000, 1000, ''),
+    (1001, 1000, 1001, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=1|manageAll=1'),
+    (1002, 1001, 1000, ''),
+    (1003, 1001, 1001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');

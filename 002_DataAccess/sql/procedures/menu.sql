@@ -46,4 +46,12 @@ BEGIN
     SELECT s.* FROM menuSet s WHERE s.pkId = pkId;
 END //
 
+-- the module template of a column's menu (UserPageBase.authorizationUser, PurviewUtility)
+CREATE PROCEDURE GetTemplateByMenuId(IN menuId INT)
+BEGIN
+    SELECT t.pkId AS templateId, t.name AS templateName, t.code AS templateCode, m.bigClassId, m.name AS menuName
+    FROM menu m JOIN bigClass b ON b.pkId = m.bigClassId JOIN template t ON t.pkId = b.templateId
+    WHERE m.pkId = menuId;
+END //
+
 DELIMITER ;
