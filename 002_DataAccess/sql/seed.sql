@@ -105,3 +105,9 @@ VALUES (1000, 1000, 1000, ''),
     (1001, 1000, 1001, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=1|manageAll=1'),
     (1002, 1001, 1000, ''),
     (1003, 1001, 1001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
+
+-- Registration: the agreement shown by regLicense.aspx, new users may log in at once (examine 1),
+-- and one department for the registration form's list.
+UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbidLoginExplain = '本站暂停用户登录。', allowReg = 1, allowLogin = 1, examine = 1;
+
+INSERT INTO department (pkId, name) VALUES (1000, '办公室');

@@ -11,4 +11,67 @@ BEGIN
     SELECT u.* FROM users u WHERE u.userName = userName AND u.`password` = password;
 END //
 
+-- A name taken or not (registration), and the question, answer and e-mail of retake.aspx.
+CREATE PROCEDURE GetUsersByName(IN userName VARCHAR(100))
+BEGIN
+    SELECT u.* FROM users u WHERE u.userName = userName;
+END //
+
+CREATE PROCEDURE GetUsersByPkId(IN pkId INT)
+BEGIN
+    SELECT u.* FROM users u WHERE u.pkId = pkId;
+END //
+
+-- A new user (reg.aspx, reg2.aspx, the admin's pages). What the page leaves empty follows the
+-- registration settings (regUserInfo): examine is the new user's examine (1 may log in, 0 is refused
+-- until an administrator passes it) and readInfoType; the user gets the rights set for new users
+-- (moduleAssign rows of user -1) and the points and days of regUserInfo in riches.
+CREATE PROCEDURE Insertusers(OUT pkId INT, IN userName VARCHAR(100), IN fullName VARCHAR(100), IN password VARCHAR(100),
+    IN question VARCHAR(100), IN answer VARCHAR(100), IN sex VARCHAR(10), IN born VARCHAR(100),
+    IN QQ VARCHAR(100), IN email VARCHAR(100), IN intro VARCHAR(100), IN loginIp VARCHAR(100),
+    IN loginNum INT, IN loginTime DATETIME, IN logIp VARCHAR(100), IN logTime DATETIME,
+    IN tel VARCHAR(100), IN photo VARCHAR(100), IN examine INT, IN gradeId INT, IN departmentId INT,
+    IN company VARCHAR(100), IN appear INT, IN networkTest INT, IN Auditing INT, IN manageAll INT,
+    IN usersGroupId INT, IN readInfoType INT, IN topRight INT, IN recommandRight INT,
+    IN isSbwUser INT, IN isDel INT)
+BEGIN
+    INSERT INTO users (userName, fullName, `password`, question, answer, sex, born, QQ, email, intro, loginIp,
+        loginNum, loginTime, logIp, logTime, tel, photo, examine, gradeId, departmentId, company,
+        appear, networkTest, Auditing, manageAll, usersGroupId, readInfoType, topRight,
+        recommandRight, isSbwUser, isDel)
+    SELECT userName, fullName, password, question, answer, sex, born, QQ, email, intro, loginIp,
+        IFNULL(loginNum, 0), loginTime, logIp, logTime, tel, photo, IFNULL(examine, r.examine),
+        IFNULL(gradeId, 1), IFNULL(departmentId, 0), company, IFNULL(appear, 0),
+        IFNULL(networkTest, 0), IFNULL(Auditing, 0), IFNULL(manageAll, 0), IFNULL(usersGroupId, 0),
+        IFNULL(readInfoType, r.readInfoType), IFNULL(topRight, 0), IFNULL(recommandRight, 0),
+        IFNULL(isSbwUser, 0), IFNULL(isDel, 0)
+    FROM regUserInfo r ORDER BY r.pkId LIMIT 1;
+    SET pkId = LAST_INSERT_ID();
+    INSERT INTO moduleAssign (usersId, moduleId, privilegeSet, menuId, parentId, `name`, modeId)
+    SELECT pkId, a.moduleId, a.privilegeSet, a.menuId, a.parentId, a.`name`, a.modeId FROM moduleAssign a WHERE a.usersId = -1;
+    INSERT INTO riches (usersId, addPoint, subPoint, updateTime, remark, addDays, subDays)
+    SELECT pkId, r.point, 0, NOW(), '注册', r.days, 0 FROM regUserInfo r WHERE r.point <> 0 OR r.days <> 0 ORDER BY r.pkId LIMIT 1;
+END //
+
+CREATE PROCEDURE UpDateusers(IN pkId INT, IN userName VARCHAR(100), IN fullName VARCHAR(100), IN password VARCHAR(100),
+    IN question VARCHAR(100), IN answer VARCHAR(100), IN sex VARCHAR(10), IN born VARCHAR(100),
+    IN QQ VARCHAR(100), IN email VARCHAR(100), IN intro VARCHAR(100), IN loginIp VARCHAR(100),
+    IN loginNum INT, IN loginTime DATETIME, IN logIp VARCHAR(100), IN logTime DATETIME,
+    IN tel VARCHAR(100), IN photo VARCHAR(100), IN examine INT, IN gradeId INT, IN departmentId INT,
+    IN company VARCHAR(100), IN appear INT, IN networkTest INT, IN Auditing INT, IN manageAll INT,
+    IN usersGroupId INT, IN readInfoType INT, IN topRight INT, IN recommandRight INT,
+    IN isSbwUser INT, IN isDel INT)
+BEGIN
+    UPDATE users u SET u.userName = userName, u.fullName = fullName, u.`password` = password,
+        u.question = question, u.answer = answer, u.sex = sex, u.born = born, u.QQ = QQ,
+        u.email = email, u.intro = intro, u.loginIp = loginIp, u.loginNum = loginNum,
+        u.loginTime = loginTime, u.logIp = logIp, u.logTime = logTime, u.tel = tel, u.photo = photo,
+        u.examine = examine, u.gradeId = gradeId, u.departmentId = departmentId,
+        u.company = company, u.appear = appear, u.networkTest = networkTest, u.Auditing = Auditing,
+        u.manageAll = manageAll, u.usersGroupId = usersGroupId, u.readInfoType = readInfoType,
+        u.topRight = topRight, u.recommandRight = recommandRight, u.isSbwUser = isSbwUser,
+        u.isDel = isDel
+    WHERE u.pkId = pkId;
+END //
+
 DELIMITER ;
