@@ -86,11 +86,11 @@ VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 -- area: members and editors sign in (pkIds 1000-1999)
 -- Editors: "admin" (password admin; UserPageBase lets the user named admin manage every column),
 -- "editor" (password editor) with the same two menus, "locked" (password locked, examine 0: refused).
-INSERT INTO users (pkId, userName, fullName, `password`, question, answer, email, examine, gradeId, usersGroupId,
+INSERT INTO users (pkId, userName, fullName, `password`, question, answer, born, email, examine, gradeId, usersGroupId,
     networkTest, Auditing, manageAll, topRight, recommandRight, readInfoType, departmentId)
-VALUES (1000, 'admin', '网站编辑', 'admin', '我的名字', 'admin', 'admin@localhost', 1, 1, 1, 0, 1, 1, 1, 1, 0, 0),
-    (1001, 'editor', '栏目编辑', 'editor', '我的名字', 'editor', 'editor@localhost', 1, 1, 1, 0, 0, 0, 0, 0, 0, 0),
-    (1002, 'locked', '禁用用户', 'locked', '我的名字', 'locked', 'locked@localhost', 0, 1, 1, 0, 0, 0, 0, 0, 0, 0);
+VALUES (1000, 'admin', '网站编辑', 'admin', '我的名字', 'admin', '1980-01-01', 'admin@localhost', 1, 1, 1, 0, 1, 1, 1, 1, 0, 1000),
+    (1001, 'editor', '栏目编辑', 'editor', '我的名字', 'editor', '1980-01-01', 'editor@localhost', 1, 1, 1, 0, 0, 0, 0, 0, 0, 1000),
+    (1002, 'locked', '禁用用户', 'locked', '我的名字', 'locked', '1980-01-01', 'locked@localhost', 0, 1, 1, 0, 0, 0, 0, 0, 0, 1000);
 
 -- A channel 会员 (after the home channel) with a news column; both assigned to admin and editor.
 INSERT INTO bigClass (pkId, name, templateId, adminId)
