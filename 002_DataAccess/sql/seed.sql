@@ -82,3 +82,52 @@ VALUES (1, '首页布局',
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
+
+-- area: read (what a visitor reads). A second channel, 阅读频道 (menu 2000), whose layout places one
+-- column of each display module; layout 135 is the more page and 136 the article page (the ids the
+-- code falls back on), 2002 the article layout of the domain in config/domainToLayout.xml. Every
+-- column is a bigClass, a menu under the channel and the box (artDesign) it is drawn in.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (2000, '阅读频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>导航菜单</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>栏目</BUTTON></td></tr></table>',
+    '', 1, '002?width=760@height=30@dire=0@pkId=1@direction=below,300?isArtDesign=1@itemId=A@width=600', 0, 2, 0, 1, ''),
+(135, '更多页布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>位置</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>列表</BUTTON></td></tr></table>',
+    '', 0, '202?width=600@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=20,201?isArtDesign=0@width=600@artTemplateId=0', 0, 1, 0, 1, ''),
+(136, '文章页布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>位置</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>副标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>作者</BUTTON> <BUTTON id=DRATAVEL2005>时间</BUTTON> <BUTTON id=DRATAVEL2005>次数</BUTTON> <BUTTON id=DRATAVEL2005>来源</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>上下条</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>相关</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>字体</BUTTON> <BUTTON id=DRATAVEL2005>打印</BUTTON> <BUTTON id=DRATAVEL2005>关闭</BUTTON> <BUTTON id=DRATAVEL2005>滚屏</BUTTON> <BUTTON id=DRATAVEL2005>缩放</BUTTON></td></tr></table>',
+    '', 0, '100?width=600@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=20,101?width=600@color=#000000@font=宋体@size=4@bold=1,109?width=600@color=#333333@font=宋体@size=3,102?color=#333333@font=宋体@size=2,103?color=#333333@font=宋体@size=2,104?color=#333333@font=宋体@size=2,110?color=#333333@font=宋体@size=2,105?width=600,111?color=#000000@font=宋体@size=2@showType=0,107?width=600@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=20,112?width=100,113?width=100,114?width=100,115?width=100,116?width=100',
+    0, 0, 0, 1, ''),
+(2002, '域名文章布局',
+    '<table width="760"><tr><td>域名文章布局</td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr></table>',
+    '', 0, '101?width=600@color=#000000@font=宋体@size=4@bold=1,105?width=600', 0, 0, 0, 1, '');
+
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (2000, 0, '阅读频道', 1, 'index.aspx?pkId=2000', 1, 1, 0, 7, 2000, 1, 1);
+
+CREATE TEMPORARY TABLE readColumn (pkId INT, name VARCHAR(100), code VARCHAR(100), recorderNum INT, morePageSize INT);
+INSERT INTO readColumn VALUES
+    (2001, '新闻栏目', 'news', 5, 3), (2002, '图片新闻栏目', 'picNews', 4, 0);
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime, morePageSize)
+    SELECT c.pkId, c.name, t.pkId, 1, NOW(), c.morePageSize FROM readColumn c JOIN template t ON t.code = c.code;
+INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, navigate)
+    SELECT c.pkId, 2000, c.name, 3000 - c.pkId, c.pkId, 4, 1, 0, c.recorderNum, 'A', 135, 1, 1 FROM readColumn c;
+INSERT INTO artDesign (name, menuId, centerTopBackHeight, topMoreInfoImageVar)
+    SELECT c.name, c.pkId, '20', 'more.gif' FROM readColumn c;
+DROP TEMPORARY TABLE readColumn;
+
+-- news rows: passed ones, an unpassed one, one for the inner network only (gate 1: outer visitors,
+-- gate id 1, may not read it), one past its valid days (validDays 0), a long one
+-- in two pages (pageType 2), picture news.
+INSERT INTO news (pkId, intactTitle, subheading, Author, AuthorMail, CopyFrom, about, pageType, itemType, content, usersId, click, updateTime,
+    passed, isImageNews, imageName, MenuId, bigClassId, width, height, validDays, gradeId, gate, isRecommand) VALUES
+    (2001, '读者新闻一', '第一条的副标题', '王记者', 'wang@example.com', '本机测试单位', '读者', 0, 136, '<p>第一条新闻的正文。</p>', 0, 0, NOW() - INTERVAL 1 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 1),
+    (2002, '读者新闻二', '', '李记者', '', '', '读者', 2, 136, '<p>第二条新闻第一页。</p><BUTTON id=ZDSOFTPAGINGTAG>分页</BUTTON><p>第二条新闻第二页。</p>', 0, 5, NOW() - INTERVAL 2 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 0),
+    (2003, '读者新闻三', '', '', '', '', '', 0, 136, '<p>第三条。</p>', 0, 0, NOW() - INTERVAL 3 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 0),
+    (2004, '读者新闻四', '', '', '', '', '', 0, 136, '<p>第四条。</p>', 0, 0, NOW() - INTERVAL 4 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 0),
+    (2005, '未审核的新闻', '', '', '', '', '', 0, 136, '<p>未审核。</p>', 0, 0, NOW() - INTERVAL 1 HOUR, 0, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 0),
+    (2006, '过期的新闻', '', '', '', '', '', 0, 136, '<p>已过期。</p>', 0, 0, NOW() - INTERVAL 2 HOUR, 1, 0, '', 2001, 2001, 0, 0, 0, 0, 0, 0),
+    (2007, '内网新闻', '', '', '', '', '', 0, 136, '<p>只在内网。</p>', 0, 0, NOW() - INTERVAL 5 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 1, 0),
+    (2008, '读者图片新闻一', '', '', '', '', '读者', 0, 136, '<p>图片一。</p>', 0, 3, NOW() - INTERVAL 1 DAY, 1, 1, 'read1.jpg', 2002, 2002, 120, 90, -1, 0, 0, 1),
+    (2009, '读者图片新闻二', '', '', '', '', '', 0, 136, '<p>图片二。</p>', 0, 1, NOW() - INTERVAL 2 DAY, 1, 1, 'read2.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0),
+    (2010, '未审核的图片新闻', '', '', '', '', '', 0, 136, '<p>图片三。</p>', 0, 0, NOW() - INTERVAL 3 DAY, 0, 1, 'read3.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0);

@@ -11,4 +11,11 @@ BEGIN
     SELECT l.* FROM librariesTemplate l WHERE l.pkId = pkId;
 END //
 
+-- the more page of a column: the layout of the column's menu
+CREATE PROCEDURE GetLayoutTemplateByBigClassId(IN bigClassId INT)
+BEGIN
+    SELECT l.pkId FROM layoutTemplate l JOIN menu m ON m.layoutTemplateId = l.pkId
+    WHERE m.bigClassId = bigClassId ORDER BY m.pkId LIMIT 1;
+END //
+
 DELIMITER ;

@@ -46,4 +46,15 @@ BEGIN
     SELECT s.* FROM menuSet s WHERE s.pkId = pkId;
 END //
 
+-- the menus of a column: navigate 1 marks the one whose path the more and article pages show
+CREATE PROCEDURE GetMenuByBigClassidAndNavigate(IN bigClassId INT, IN navigate INT)
+BEGIN
+    SELECT m.* FROM menu m WHERE m.bigClassId = bigClassId AND m.navigate = navigate ORDER BY m.pkId;
+END //
+
+CREATE PROCEDURE GetMenuByBigClassidAndLayouttemplateid(IN bigClassId INT, IN layouttemplateid INT)
+BEGIN
+    SELECT m.* FROM menu m WHERE m.bigClassId = bigClassId AND m.layoutTemplateId = layouttemplateid ORDER BY m.pkId;
+END //
+
 DELIMITER ;
