@@ -107,13 +107,33 @@ VALUES (2000, 0, '阅读频道', 1, 'index.aspx?pkId=2000', 1, 1, 0, 7, 2000, 1,
 
 CREATE TEMPORARY TABLE readColumn (pkId INT, name VARCHAR(100), code VARCHAR(100), recorderNum INT, morePageSize INT);
 INSERT INTO readColumn VALUES
-    (2001, '新闻栏目', 'news', 5, 3), (2002, '图片新闻栏目', 'picNews', 4, 0);
+    (2001, '新闻栏目', 'news', 5, 3), (2002, '图片新闻栏目', 'picNews', 4, 0),
+    (2003, '滚动新闻栏目', 'scrollUpNews', 5, 0), (2004, '头条新闻栏目', 'bigNews', 5, 0),
+    (2005, '讨论栏目', 'discuss', 5, 0), (2006, '视频新闻栏目', 'mediaNews', 5, 0),
+    (2007, '游戏列表栏目', 'gameList', 5, 0), (2008, '游戏标题栏目', 'gameTitleList', 5, 0),
+    (2009, '新闻摘要栏目', 'newsSummary', 5, 0), (2010, '最新信息栏目', 'LatestNews', 5, 0),
+    (2011, '最新图片新闻栏目', 'LatestImageNews', 5, 0), (2012, '热点文章栏目', 'newsTop', 5, 0),
+    (2013, '导航栏目', 'nav', 5, 0), (2014, '图片新闻一栏目', 'PicNews1', 5, 0),
+    (2015, '图片新闻二栏目', 'PicNews2', 5, 0), (2016, '滚动图片栏目', 'scrollPicNews', 5, 0),
+    (2017, '幻灯新闻栏目', 'scrollFlashNews', 5, 0), (2018, '游戏图片栏目', 'gamePicList', 5, 0),
+    (2019, '最新游戏栏目', 'latestGame', 5, 0), (2020, '游戏排行栏目', 'gameTop', 5, 0);
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime, morePageSize)
     SELECT c.pkId, c.name, t.pkId, 1, NOW(), c.morePageSize FROM readColumn c JOIN template t ON t.code = c.code;
 INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, navigate)
     SELECT c.pkId, 2000, c.name, 3000 - c.pkId, c.pkId, 4, 1, 0, c.recorderNum, 'A', 135, 1, 1 FROM readColumn c;
 INSERT INTO artDesign (name, menuId, centerTopBackHeight, topMoreInfoImageVar)
     SELECT c.name, c.pkId, '20', 'more.gif' FROM readColumn c;
+-- two passed rows and an unpassed one in each column of articles (picture rows where the module
+-- shows pictures): "<column>条目一", "<column>条目二", "<column>未审条目"
+INSERT INTO news (pkId, intactTitle, itemType, content, updateTime, passed, isImageNews, imageName, width, height,
+    MenuId, bigClassId, validDays, click)
+    SELECT 2100 + (c.pkId - 2000) * 3 + r.n, CONCAT(c.name, r.suffix), 136, CONCAT('<p>', c.name, r.suffix, '的正文。</p>'),
+        NOW() - INTERVAL r.n DAY, r.passed, c.code IN ('PicNews1', 'PicNews2', 'scrollPicNews', 'scrollFlashNews', 'gamePicList'),
+        IF(c.code = 'mediaNews', 'read.mp3', CONCAT('read', r.n, '.jpg')), 120, 90, c.pkId, c.pkId, -1, 10 - r.n
+    FROM readColumn c JOIN (SELECT 0 AS n, '条目一' AS suffix, 1 AS passed UNION ALL SELECT 1, '条目二', 1
+        UNION ALL SELECT 2, '未审条目', 0) r
+    WHERE c.code IN ('scrollUpNews', 'bigNews', 'discuss', 'mediaNews', 'gameList', 'gameTitleList', 'PicNews1',
+        'PicNews2', 'scrollPicNews', 'scrollFlashNews', 'gamePicList');
 DROP TEMPORARY TABLE readColumn;
 
 -- news rows: passed ones, an unpassed one, one for the inner network only (gate 1: outer visitors,

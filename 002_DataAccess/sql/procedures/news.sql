@@ -82,11 +82,11 @@ BEGIN
     ORDER BY n.pkId LIMIT 1;
 END //
 
--- 新闻摘要 and RssMulti: the newest passed rows of several columns ("1,2,3")
+-- 新闻摘要 and RssMulti: the newest passed rows of several columns ("1,2,3" or "|1|2|3|")
 CREATE PROCEDURE GetNewsByBigClassIds(IN bigClassIds VARCHAR(250), IN pageSize INT)
 BEGIN
     SELECT n.* FROM news n
-    WHERE FIND_IN_SET(n.bigClassId, REPLACE(bigClassIds, ' ', '')) > 0 AND n.passed = 1 AND IFNULL(n.validDays, -1) <> 0
+    WHERE FIND_IN_SET(n.bigClassId, REPLACE(REPLACE(bigClassIds, '|', ','), ' ', '')) > 0 AND n.passed = 1 AND IFNULL(n.validDays, -1) <> 0
     ORDER BY n.isTop DESC, n.updateTime DESC, n.pkId DESC
     LIMIT pageSize;
 END //
@@ -118,13 +118,13 @@ BEGIN
     LIMIT pageSize;
 END //
 
--- 最新信息: the newest rows of the columns associated with a menu's column (bigClassAssociate), or
--- of every column when it has none
+-- 最新信息: the newest passed rows of every column, with the name of their column
 CREATE PROCEDURE GetLatestNewsByPassed(IN gradeId INT, IN gateId INT, IN pageIndex INT, IN pageSize INT,
     IN passed INT, IN recordCount INT, IN pageCount INT, IN menuId INT)
 BEGIN
     DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize;
-    SELECT n.* FROM news n
+    SELECT n.*, IFNULL(d.name, '') AS department, b.name AS bigClassName
+    FROM news n LEFT JOIN department d ON d.pkId = n.departmentId LEFT JOIN bigClass b ON b.pkId = n.bigClassId
     WHERE n.passed = passed AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
     ORDER BY n.updateTime DESC, n.pkId DESC
     LIMIT skipRows, pageSize;
@@ -152,6 +152,39 @@ BEGIN
     PREPARE aboutStatement FROM @aboutSql;
     EXECUTE aboutStatement;
     DEALLOCATE PREPARE aboutStatement;
+END //
+
+-- 游戏: the news of the game columns (gameList, gameTitleList, gamePicList). The latest: two
+-- result sets of the same columns, the plain rows and then the picture rows.
+CREATE PROCEDURE GetLatestGameByPassed(IN gradeId INT, IN gateId INT, IN pageIndex INT, IN pageSize INT,
+    IN passed INT, IN recordCount INT, IN pageCount INT)
+BEGIN
+    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize;
+    SELECT n.*, IFNULL(d.name, '') AS department
+    FROM news n JOIN bigClass b ON b.pkId = n.bigClassId JOIN template t ON t.pkId = b.templateId
+        LEFT JOIN department d ON d.pkId = n.departmentId
+    WHERE t.code IN ('gameList', 'gameTitleList', 'gamePicList') AND n.isImageNews = 0 AND n.passed = passed
+        AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
+    ORDER BY n.updateTime DESC, n.pkId DESC
+    LIMIT skipRows, pageSize;
+    SELECT n.*, IFNULL(d.name, '') AS department
+    FROM news n JOIN bigClass b ON b.pkId = n.bigClassId JOIN template t ON t.pkId = b.templateId
+        LEFT JOIN department d ON d.pkId = n.departmentId
+    WHERE t.code IN ('gameList', 'gameTitleList', 'gamePicList') AND n.isImageNews = 1 AND n.passed = passed
+        AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
+    ORDER BY n.updateTime DESC, n.pkId DESC
+    LIMIT skipRows, pageSize;
+END //
+
+CREATE PROCEDURE GetGameByClick(IN gradeId INT, IN gateId INT, IN pageSize INT)
+BEGIN
+    SELECT n.*, IFNULL(d.name, '') AS department
+    FROM news n JOIN bigClass b ON b.pkId = n.bigClassId JOIN template t ON t.pkId = b.templateId
+        LEFT JOIN department d ON d.pkId = n.departmentId
+    WHERE t.code IN ('gameList', 'gameTitleList', 'gamePicList') AND n.passed = 1
+        AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
+    ORDER BY n.click DESC, n.pkId DESC
+    LIMIT pageSize;
 END //
 
 DELIMITER ;
