@@ -82,3 +82,27 @@ VALUES (1, '首页布局',
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
+
+-- area: visitors take part, web services (part1; pkIds 3000-3999)
+-- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
+-- audit: the site search, the news calendar and CommonService.PostArticle use it.
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3001, '站内新闻', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'news';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3001, 1, '站内新闻', 1, '', 3001, 4, 1, 0, 10, 1, 1);
+INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, CopyFrom, content, editor, updateTime, passed, MenuId, bigClassId, itemType, validDays)
+VALUES (3001, 1, 1, 0, '校园运动会开幕', '李明', '教务处', '<p>第十届校园运动会今天开幕。</p>', 'admin', '2026-12-01 09:00:00', 1, 3001, 3001, 1, -1),
+       (3002, 1, 1, 0, '运动会田径比赛结果', '王芳', '体育组', '<p>田径比赛结果公布。</p>', 'admin', '2026-12-01 15:00:00', 1, 3001, 3001, 1, -1),
+       (3003, 1, 1, 0, '图书馆延长开放时间', '李明', '图书馆', '<p>期末图书馆开放到晚上十点。</p>', 'admin', '2026-12-05 10:00:00', 1, 3001, 3001, 1, -1),
+       (3004, 1, 1, 0, '运动会闭幕式安排（待审）', '赵强', '教务处', '<p>闭幕式安排。</p>', 'admin', '2026-12-06 10:00:00', 0, 3001, 3001, 1, -1);
+
+-- A visitor account of its own (password stored as the login pages compare it).
+INSERT INTO users (pkId, userName, fullName, `password`, question, answer, sex, examine, gradeId, departmentId, isSbwUser)
+VALUES (3001, 'zhangsan', '张三', 'zs3001', 'q', 'a', '男', 1, 1, 1, 1);
+
+-- An outside portal "PortalA" registered for ArticleInput (service 1 of Service/ServiceList.xml), allowed,
+-- and bound to the column above.
+INSERT INTO regServiceList (pkId, serviceId, regServiceCode, isAllowService, regTime, auditTime)
+VALUES (3001, 1, 'PortalA', 1, '2026-12-01 08:00:00', '2026-12-01 09:00:00'),
+       (3002, 2, 'PortalA', 0, '2026-12-01 08:00:00', NULL);
+INSERT INTO serviceClass (pkId, bigClassId, regServiceListId, regServiceId) VALUES (3001, 3001, 3001, 0);
