@@ -1153,3 +1153,24 @@ CREATE TABLE UsersInRoles (
     RoleID int NULL DEFAULT 0
 );
 
+
+-- area: Flash game scores (db.md "flashGame score"): flashGameAddScores.aspx keeps each player's best
+-- score of a game (FlashGameScoreRecord) and adds ranking points to his total (FlashGameScore);
+-- Service/FlashGameGetRankService reads the totals.
+CREATE TABLE FlashGameScoreRecord (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    userId nvarchar(50) NULL DEFAULT '',
+    userName nvarchar(50) NULL DEFAULT '',
+    gameId int NULL DEFAULT 0,
+    score int NULL DEFAULT 0,
+    updateTime datetime NULL
+);
+
+CREATE TABLE FlashGameScore (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    userId nvarchar(50) NULL DEFAULT '',
+    userName nvarchar(50) NULL DEFAULT '',
+    gameId int NULL DEFAULT 0,
+    score int NULL DEFAULT 0,
+    updateTime datetime NULL
+);

@@ -106,3 +106,23 @@ INSERT INTO regServiceList (pkId, serviceId, regServiceCode, isAllowService, reg
 VALUES (3001, 1, 'PortalA', 1, '2026-12-01 08:00:00', '2026-12-01 09:00:00'),
        (3002, 2, 'PortalA', 0, '2026-12-01 08:00:00', NULL);
 INSERT INTO serviceClass (pkId, bigClassId, regServiceListId, regServiceId) VALUES (3001, 3001, 3001, 0);
+
+-- Flash game 1: points of two players (as flashGameAddScores.aspx adds them after their games).
+INSERT INTO FlashGameScoreRecord (pkId, userId, userName, gameId, score, updateTime)
+VALUES (3001, '3001', 'zhangsan', 1, 880, '2026-12-02 10:00:00'), (3002, '3002', 'lisi', 1, 950, '2026-12-02 11:00:00');
+INSERT INTO FlashGameScore (pkId, userId, userName, gameId, score, updateTime)
+VALUES (3001, '3001', 'zhangsan', 1, 60, '2026-12-02 10:00:00'), (3002, '3002', 'lisi', 1, 60, '2026-12-02 11:00:00'),
+       (3003, '3001', 'zhangsan', 1, 5, '2026-12-03 10:00:00');
+
+-- A message board column "校长信箱" (menu 3002) with three messages forwarded to zhangsan, two of them
+-- not yet handled (status 0).
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3002, '校长信箱', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'messageBoard';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3002, 1, '校长信箱', 2, '', 3002, 4, 1, 0, 10, 1, 1);
+INSERT INTO messageBoard (pkId, title, checked, author, `Content`, updateTime, MenuId, gradeId, bigClassId)
+VALUES (3001, '食堂饭菜太咸', 1, '家长甲', '希望改进。', '2026-12-02 08:00:00', 3002, 1, 3002),
+       (3002, '校车时间', 1, '家长乙', '能否提前十分钟？', '2026-12-02 09:00:00', 3002, 1, 3002),
+       (3003, '操场照明', 1, '学生丙', '晚上太暗。', '2026-12-02 10:00:00', 3002, 1, 3002);
+INSERT INTO messageForward (pkId, messageId, ForwardToUserName, `Status`)
+VALUES (3001, 3001, 'zhangsan', 0), (3002, 3002, 'zhangsan', 0), (3003, 3003, 'zhangsan', 1);

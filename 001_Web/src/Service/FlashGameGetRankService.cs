@@ -32,7 +32,7 @@ namespace Web.Service
                         output.AppendLine(dr["userId"].ToString() + "@" + dr["userName"].ToString() + "@" + dr["TotalScore"].ToString());
                     }
                 }
-                return output.ToString().Replace("\r\n", " ");
+                return output.ToString().Replace(Environment.NewLine, " ");
             }
             catch (Exception) { }
             return "";
