@@ -126,3 +126,40 @@ VALUES (3001, '食堂饭菜太咸', 1, '家长甲', '希望改进。', '2026-12-
        (3003, '操场照明', 1, '学生丙', '晚上太暗。', '2026-12-02 10:00:00', 3002, 1, 3002);
 INSERT INTO messageForward (pkId, messageId, ForwardToUserName, `Status`)
 VALUES (3001, 3001, 'zhangsan', 0), (3002, 3002, 'zhangsan', 0), (3003, 3003, 'zhangsan', 1);
+
+-- 大学生调查: the closing date of the survey, and one registration made earlier.
+INSERT INTO bigResear (pkId, Area, Address, Zipcode, `Name`, Department, Duty, Phone, DateY, DateM, DateD, Answer, `Date`)
+VALUES (3001, '', '', '', '', '', '', '', '', '', '', '', '2027-06-30 00:00:00'),
+       (3002, '东城区', '和平路1号', '100010', '刘洋', '团委', '干事', '13800003002', '2026', '12', '01', '1,2,1', NULL);
+
+-- The channel "互动频道" (index.aspx?pkId=3000): its layout puts five columns side by side (300 regions,
+-- itemid 1-5): a poll, the site search, the news calendar, a web survey and an information search.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3000, '互动频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>调查</BUTTON></td><td><BUTTON id=DRATAVEL2005>本站搜索</BUTTON></td><td><BUTTON id=DRATAVEL2005>新闻日历</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>网上调查</BUTTON></td><td><BUTTON id=DRATAVEL2005>信息检索</BUTTON></td></tr></table>',
+    '', 5, '300?itemid=1@width=250,300?itemid=2@width=250,300?itemid=3@width=250,300?itemid=4@width=400,300?itemid=5@width=350',
+    0, 2, 0, 1, '');
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (3000, 0, '互动频道', 10, 'index.aspx?pkId=3000', 1, 1, 0, 7, 3000, 1, 1);
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3010, '校园活动调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'resear' UNION ALL
+SELECT 3011, '站内搜索', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'search' UNION ALL
+SELECT 3012, '新闻日历', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'newsCalendar' UNION ALL
+SELECT 3013, '食堂满意度调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear' UNION ALL
+SELECT 3014, '毕业生去向查询', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'infoSearch' UNION ALL
+SELECT 3015, '校园话题讨论', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'discuss';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3000, 1),
+       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3000, 1),
+       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3000, 1),
+       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3000, 1),
+       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3000, 1),
+       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3000, 1);
+INSERT INTO artDesign (pkId, name, menuId) VALUES
+    (3010, '校园活动调查', 3010), (3011, '站内搜索', 3011), (3012, '新闻日历', 3012),
+    (3013, '食堂满意度调查', 3013), (3014, '毕业生去向查询', 3014), (3015, '校园话题讨论', 3015);
+
+-- The poll: three options, votes already cast.
+INSERT INTO resear (pkId, title, name, counter, bigClassId, menuId)
+VALUES (3001, '你最喜欢的校园活动', '运动会', 12, 3010, 3010), (3002, '你最喜欢的校园活动', '歌咏比赛', 7, 3010, 3010),
+       (3003, '你最喜欢的校园活动', '读书节', 1, 3010, 3010);
