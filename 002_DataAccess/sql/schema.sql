@@ -1015,7 +1015,8 @@ CREATE TABLE webResearAnswer (
     `date` datetime NULL,
     Message longtext NULL DEFAULT '',
     userName varchar(100) NULL DEFAULT '',
-    ResearId int NULL DEFAULT 0
+    ResearId int NULL DEFAULT 0,
+    IsSaved int NULL DEFAULT 0
 );
 
 CREATE TABLE webResearAnswerIP (
@@ -1173,4 +1174,44 @@ CREATE TABLE FlashGameScore (
     gameId int NULL DEFAULT 0,
     score int NULL DEFAULT 0,
     updateTime datetime NULL
+);
+
+-- area: web surveys (db.md "webResear" pieces). A questionnaire is a webResearList row of a WebResear
+-- column; webResearTitle holds its settings (bigClassId = the questionnaire's pkId, as
+-- ModifyData.WebResear/WebResearAdd pass it), webResear its questions (questionnaireSpecialId = the
+-- questionnaire), webResearOptions their options. webResearAnswer.IsSaved marks the answers a school
+-- only saved (WebResear/WebResearVote "保存"), not yet submitted.
+CREATE TABLE webResear (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    questionnaireSpecialId int NULL DEFAULT 0,
+    questionName varchar(1000) NULL DEFAULT '',
+    NotNull int NULL DEFAULT 0,
+    optionsType int NULL DEFAULT 0,
+    optionsCount int NULL DEFAULT 0
+);
+
+CREATE TABLE webResearTitle (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0,
+    questionnaireSpecialName varchar(1000) NULL DEFAULT '',
+    validDays int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    IsAnonymity int NULL DEFAULT 0,
+    restrictObject int NULL DEFAULT 0,
+    restrictMode int NULL DEFAULT 0,
+    restrictTime int NULL DEFAULT 0,
+    IsVerify int NULL DEFAULT 0,
+    generateDate datetime NULL,
+    IsShow int NULL DEFAULT 0,
+    IsShowNumber int NULL DEFAULT 0
+);
+
+-- area: an information table imported for the info search (User/manageinfoSearch, J065): the graduates
+-- of a school, queried by Module/infoSearch and shown by Module/infoSearchResult.
+CREATE TABLE infoSearchGraduates (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `姓名` varchar(50) NULL DEFAULT '',
+    `班级` varchar(50) NULL DEFAULT '',
+    `去向` varchar(100) NULL DEFAULT ''
 );

@@ -84,6 +84,13 @@ INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 
 -- area: visitors take part, web services (part1; pkIds 3000-3999)
+-- The article layout of part1's articles, surveys and info-search results (newsInfo.aspx): title,
+-- content (or the survey, the discussion, the search result) and comments.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3001, '文章布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
+    '', 0, '101?width=760,105?width=760,106?width=760', 0, 1, 0, 1, '');
+
 -- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
 -- audit: the site search, the news calendar and CommonService.PostArticle use it.
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
@@ -91,10 +98,10 @@ SELECT 3001, '站内新闻', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE 
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
 VALUES (3001, 1, '站内新闻', 1, '', 3001, 4, 1, 0, 10, 1, 1);
 INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, CopyFrom, content, editor, updateTime, passed, MenuId, bigClassId, itemType, validDays)
-VALUES (3001, 1, 1, 0, '校园运动会开幕', '李明', '教务处', '<p>第十届校园运动会今天开幕。</p>', 'admin', '2026-12-01 09:00:00', 1, 3001, 3001, 1, -1),
-       (3002, 1, 1, 0, '运动会田径比赛结果', '王芳', '体育组', '<p>田径比赛结果公布。</p>', 'admin', '2026-12-01 15:00:00', 1, 3001, 3001, 1, -1),
-       (3003, 1, 1, 0, '图书馆延长开放时间', '李明', '图书馆', '<p>期末图书馆开放到晚上十点。</p>', 'admin', '2026-12-05 10:00:00', 1, 3001, 3001, 1, -1),
-       (3004, 1, 1, 0, '运动会闭幕式安排（待审）', '赵强', '教务处', '<p>闭幕式安排。</p>', 'admin', '2026-12-06 10:00:00', 0, 3001, 3001, 1, -1);
+VALUES (3001, 1, 1, 0, '校园运动会开幕', '李明', '教务处', '<p>第十届校园运动会今天开幕。</p>', 'admin', '2026-12-01 09:00:00', 1, 3001, 3001, 3001, -1),
+       (3002, 1, 1, 0, '运动会田径比赛结果', '王芳', '体育组', '<p>田径比赛结果公布。</p>', 'admin', '2026-12-01 15:00:00', 1, 3001, 3001, 3001, -1),
+       (3003, 1, 1, 0, '图书馆延长开放时间', '李明', '图书馆', '<p>期末图书馆开放到晚上十点。</p>', 'admin', '2026-12-05 10:00:00', 1, 3001, 3001, 3001, -1),
+       (3004, 1, 1, 0, '运动会闭幕式安排（待审）', '赵强', '教务处', '<p>闭幕式安排。</p>', 'admin', '2026-12-06 10:00:00', 0, 3001, 3001, 3001, -1);
 
 -- A visitor account of its own (password stored as the login pages compare it).
 INSERT INTO users (pkId, userName, fullName, `password`, question, answer, sex, examine, gradeId, departmentId, isSbwUser)
@@ -148,13 +155,13 @@ SELECT 3012, '新闻日历', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE 
 SELECT 3013, '食堂满意度调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear' UNION ALL
 SELECT 3014, '毕业生去向查询', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'infoSearch' UNION ALL
 SELECT 3015, '校园话题讨论', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'discuss';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
-VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3000, 1),
-       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3000, 1),
-       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3000, 1),
-       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3000, 1),
-       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3000, 1),
-       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3000, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
+VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3000, 1, 0),
+       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3000, 1, 0),
+       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3000, 1, 0),
+       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3000, 1, 0),
+       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3000, 1, 3001),
+       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3000, 1, 0);
 INSERT INTO artDesign (pkId, name, menuId) VALUES
     (3010, '校园活动调查', 3010), (3011, '站内搜索', 3011), (3012, '新闻日历', 3012),
     (3013, '食堂满意度调查', 3013), (3014, '毕业生去向查询', 3014), (3015, '校园话题讨论', 3015);
@@ -163,3 +170,36 @@ INSERT INTO artDesign (pkId, name, menuId) VALUES
 INSERT INTO resear (pkId, title, name, counter, bigClassId, menuId)
 VALUES (3001, '你最喜欢的校园活动', '运动会', 12, 3010, 3010), (3002, '你最喜欢的校园活动', '歌咏比赛', 7, 3010, 3010),
        (3003, '你最喜欢的校园活动', '读书节', 1, 3010, 3010);
+
+-- 网上调查: the questionnaire of column 3013 (anonymous, one vote a day from one address, no code) and
+-- one of column 3016 that asks for the picture code.
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3016, '图书馆服务调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3000, 1);
+INSERT INTO webResearList (pkId, bigClassId, questionnaireSpecialName, ItemType)
+VALUES (3001, 3013, '食堂满意度调查', 1), (3002, 3016, '图书馆服务调查', 1);
+INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
+    restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
+VALUES (3001, 3001, '食堂满意度调查', -1, 0, 1, 0, 2, 1, 24, 0, '2026-12-01 08:00:00', 1, 1),
+       (3002, 3002, '图书馆服务调查', -1, 0, 1, 0, 0, 0, 0, 1, '2026-12-01 08:00:00', 1, 1);
+INSERT INTO webResear (pkId, questionnaireSpecialId, questionName, NotNull, optionsType, optionsCount)
+VALUES (3001, 3001, '你对食堂饭菜的总体评价', 1, 1, 3), (3002, 3001, '你常吃的窗口（可多选）', 0, 2, 3),
+       (3003, 3001, '你的建议', 0, 3, 1), (3004, 3002, '图书馆开放时间是否合适', 1, 1, 2);
+INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
+VALUES (3001, 3001, 0, '满意', 0, 0, ''), (3002, 3001, 0, '一般', 0, 0, ''), (3003, 3001, 0, '不满意', 0, 0, ''),
+       (3004, 3002, 0, '面食', 0, 0, ''), (3005, 3002, 0, '米饭', 0, 0, ''), (3006, 3002, 0, '清真', 0, 0, ''),
+       (3007, 3003, 1, '建议', 0, 0, ''), (3008, 3004, 0, '合适', 0, 0, ''), (3009, 3004, 0, '不合适', 0, 0, '');
+INSERT INTO webResearAnswer (pkId, questionId, optionsId, userId, IP, `date`, Message, userName, ResearId, IsSaved)
+VALUES (3001, 3001, 3001, 0, '10000000001', '2026-12-02 12:00:00', '', '', 3001, 0),
+       (3002, 3001, 3002, 0, '10000000002', '2026-12-02 12:10:00', '', '', 3001, 0),
+       (3003, 3002, 3005, 0, '10000000002', '2026-12-02 12:10:00', '', '', 3001, 0);
+
+-- 信息检索: the graduates table imported for column 3014, its query (name like, class equal) and the
+-- result columns as the result designer stores them.
+INSERT INTO infoSearchGraduates (pkId, `姓名`, `班级`, `去向`)
+VALUES (3001, '张伟', '高三(1)班', '北京大学'), (3002, '张敏', '高三(2)班', '复旦大学'), (3003, '李强', '高三(1)班', '参军');
+INSERT INTO infoSearch (pkId, MenuID, BigClassID, `Condition`, WhereCondition, FieldList, Result, TableName, Memo)
+VALUES (3001, 3014, 3014, '姓名,LIKE,AND;班级,=,AND', '', '姓名,班级,去向',
+    '姓名;;wrap;#000;#fff;12;0,班级;;wrap;#000;#fff;12;0,去向;;wrap;#000;#fff;12;0', 'infoSearchGraduates',
+    '1{$$}输入姓名或班级查询毕业生去向。');
