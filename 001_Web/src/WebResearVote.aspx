@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.WebResearVote" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="Web.WebResearVote" %>
 <html>
 <head><title>投票</title></head>
 <body>
