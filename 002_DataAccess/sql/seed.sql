@@ -89,7 +89,7 @@ VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (3001, '文章布局',
     '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
-    '', 0, '101?width=760,105?width=760,106?width=760', 0, 1, 0, 1, '');
+    '', 0, '101?width=760,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
 
 -- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
 -- audit: the site search, the news calendar and CommonService.PostArticle use it.
@@ -203,3 +203,13 @@ INSERT INTO infoSearch (pkId, MenuID, BigClassID, `Condition`, WhereCondition, F
 VALUES (3001, 3014, 3014, '姓名,LIKE,AND;班级,=,AND', '', '姓名,班级,去向',
     '姓名;;wrap;#000;#fff;12;0,班级;;wrap;#000;#fff;12;0,去向;;wrap;#000;#fff;12;0', 'infoSearchGraduates',
     '1{$$}输入姓名或班级查询毕业生去向。');
+
+-- 讨论: two topics of the discussion column 3015, the second taking comments that wait for audit, and a
+-- passed comment on each of the first topic and an article.
+INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, content, editor, updateTime, passed, MenuId, bigClassId, itemType, validDays)
+VALUES (3011, 1, 1, 0, '该不该取消晚自习？', '校学生会', '<p>欢迎大家发表看法。</p>', 'admin', '2026-12-03 08:00:00', 1, 3015, 3015, 3001, -1),
+       (3012, 1, 1, 0, '食堂新菜品征集', '后勤处', '<p>说说你想吃的菜。</p>', 'admin', '2026-12-04 08:00:00', 1, 3015, 3015, 3001, -1);
+INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (3001, 3011, 0, 0), (3002, 3012, 0, 1);
+INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
+VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
+       (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');
