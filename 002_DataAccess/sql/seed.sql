@@ -179,3 +179,133 @@ INSERT INTO news (pkId, intactTitle, subheading, Author, AuthorMail, CopyFrom, a
     (2008, '读者图片新闻一', '', '', '', '', '读者', 0, 136, '<p>图片一。</p>', 0, 3, NOW() - INTERVAL 1 DAY, 1, 1, 'read1.jpg', 2002, 2002, 120, 90, -1, 0, 0, 1),
     (2009, '读者图片新闻二', '', '', '', '', '', 0, 136, '<p>图片二。</p>', 0, 1, NOW() - INTERVAL 2 DAY, 1, 1, 'read2.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0),
     (2010, '未审核的图片新闻', '', '', '', '', '', 0, 136, '<p>图片三。</p>', 0, 0, NOW() - INTERVAL 3 DAY, 0, 1, 'read3.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0);
+-- area: visitors take part, web services (part1; pkIds 3000-3999)
+-- The article layout of part1's articles, surveys and info-search results (newsInfo.aspx): title,
+-- content (or the survey, the discussion, the search result) and comments.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3001, '文章布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
+    '', 0, '101?width=760,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
+
+-- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
+-- audit: the site search, the news calendar and CommonService.PostArticle use it.
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3001, '站内新闻', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'news';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3001, 1, '站内新闻', 1, '', 3001, 4, 1, 0, 10, 1, 1);
+INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, CopyFrom, content, editor, updateTime, passed, MenuId, bigClassId, itemType, validDays)
+VALUES (3001, 1, 1, 0, '校园运动会开幕', '李明', '教务处', '<p>第十届校园运动会今天开幕。</p>', 'admin', '2026-12-01 09:00:00', 1, 3001, 3001, 3001, -1),
+       (3002, 1, 1, 0, '运动会田径比赛结果', '王芳', '体育组', '<p>田径比赛结果公布。</p>', 'admin', '2026-12-01 15:00:00', 1, 3001, 3001, 3001, -1),
+       (3003, 1, 1, 0, '图书馆延长开放时间', '李明', '图书馆', '<p>期末图书馆开放到晚上十点。</p>', 'admin', '2026-12-05 10:00:00', 1, 3001, 3001, 3001, -1),
+       (3004, 1, 1, 0, '运动会闭幕式安排（待审）', '赵强', '教务处', '<p>闭幕式安排。</p>', 'admin', '2026-12-06 10:00:00', 0, 3001, 3001, 3001, -1);
+
+-- A visitor account of its own (password stored as the login pages compare it).
+INSERT INTO users (pkId, userName, fullName, `password`, question, answer, sex, examine, gradeId, departmentId, isSbwUser)
+VALUES (3001, 'zhangsan', '张三', 'zs3001', 'q', 'a', '男', 1, 1, 1, 1);
+
+-- An outside portal "PortalA" registered for ArticleInput (service 1 of Service/ServiceList.xml), allowed,
+-- and bound to the column above.
+INSERT INTO regServiceList (pkId, serviceId, regServiceCode, isAllowService, regTime, auditTime)
+VALUES (3001, 1, 'PortalA', 1, '2026-12-01 08:00:00', '2026-12-01 09:00:00'),
+       (3002, 2, 'PortalA', 0, '2026-12-01 08:00:00', NULL);
+INSERT INTO serviceClass (pkId, bigClassId, regServiceListId, regServiceId) VALUES (3001, 3001, 3001, 0);
+
+-- Flash game 1: points of two players (as flashGameAddScores.aspx adds them after their games).
+INSERT INTO FlashGameScoreRecord (pkId, userId, userName, gameId, score, updateTime)
+VALUES (3001, '3001', 'zhangsan', 1, 880, '2026-12-02 10:00:00'), (3002, '3002', 'lisi', 1, 950, '2026-12-02 11:00:00');
+INSERT INTO FlashGameScore (pkId, userId, userName, gameId, score, updateTime)
+VALUES (3001, '3001', 'zhangsan', 1, 60, '2026-12-02 10:00:00'), (3002, '3002', 'lisi', 1, 60, '2026-12-02 11:00:00'),
+       (3003, '3001', 'zhangsan', 1, 5, '2026-12-03 10:00:00');
+
+-- A message board column "校长信箱" (menu 3002) with three messages forwarded to zhangsan, two of them
+-- not yet handled (status 0).
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3002, '校长信箱', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'messageBoard';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3002, 1, '校长信箱', 2, '', 3002, 4, 1, 0, 10, 1, 1);
+INSERT INTO messageBoard (pkId, title, checked, author, `Content`, updateTime, MenuId, gradeId, bigClassId)
+VALUES (3001, '食堂饭菜太咸', 1, '家长甲', '希望改进。', '2026-12-02 08:00:00', 3002, 1, 3002),
+       (3002, '校车时间', 1, '家长乙', '能否提前十分钟？', '2026-12-02 09:00:00', 3002, 1, 3002),
+       (3003, '操场照明', 1, '学生丙', '晚上太暗。', '2026-12-02 10:00:00', 3002, 1, 3002);
+INSERT INTO messageForward (pkId, messageId, ForwardToUserName, `Status`)
+VALUES (3001, 3001, 'zhangsan', 0), (3002, 3002, 'zhangsan', 0), (3003, 3003, 'zhangsan', 1);
+
+-- 大学生调查: the closing date of the survey, and one registration made earlier.
+INSERT INTO bigResear (pkId, Area, Address, Zipcode, `Name`, Department, Duty, Phone, DateY, DateM, DateD, Answer, `Date`)
+VALUES (3001, '', '', '', '', '', '', '', '', '', '', '', '2027-06-30 00:00:00'),
+       (3002, '东城区', '和平路1号', '100010', '刘洋', '团委', '干事', '13800003002', '2026', '12', '01', '1,2,1', NULL);
+
+-- The channel "互动频道" (index.aspx?pkId=3000): its layout puts five columns side by side (300 regions,
+-- itemid 1-5): a poll, the site search, the news calendar, a web survey and an information search.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3000, '互动频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>调查</BUTTON></td><td><BUTTON id=DRATAVEL2005>本站搜索</BUTTON></td><td><BUTTON id=DRATAVEL2005>新闻日历</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>网上调查</BUTTON></td><td><BUTTON id=DRATAVEL2005>信息检索</BUTTON></td></tr></table>',
+    '', 5, '300?itemid=1@width=250,300?itemid=2@width=250,300?itemid=3@width=250,300?itemid=4@width=400,300?itemid=5@width=350',
+    0, 2, 0, 1, '');
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (3000, 0, '互动频道', 10, 'index.aspx?pkId=3000', 1, 1, 0, 7, 3000, 1, 1);
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3010, '校园活动调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'resear' UNION ALL
+SELECT 3011, '站内搜索', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'search' UNION ALL
+SELECT 3012, '新闻日历', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'newsCalendar' UNION ALL
+SELECT 3013, '食堂满意度调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear' UNION ALL
+SELECT 3014, '毕业生去向查询', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'infoSearch' UNION ALL
+SELECT 3015, '校园话题讨论', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'discuss';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
+VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3000, 1, 0),
+       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3000, 1, 0),
+       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3000, 1, 0),
+       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3000, 1, 0),
+       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3000, 1, 3001),
+       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3000, 1, 0);
+INSERT INTO artDesign (pkId, name, menuId) VALUES
+    (3010, '校园活动调查', 3010), (3011, '站内搜索', 3011), (3012, '新闻日历', 3012),
+    (3013, '食堂满意度调查', 3013), (3014, '毕业生去向查询', 3014), (3015, '校园话题讨论', 3015);
+
+-- The poll: three options, votes already cast.
+INSERT INTO resear (pkId, title, name, counter, bigClassId, menuId)
+VALUES (3001, '你最喜欢的校园活动', '运动会', 12, 3010, 3010), (3002, '你最喜欢的校园活动', '歌咏比赛', 7, 3010, 3010),
+       (3003, '你最喜欢的校园活动', '读书节', 1, 3010, 3010);
+
+-- 网上调查: the questionnaire of column 3013 (anonymous, one vote a day from one address, no code) and
+-- one of column 3016 that asks for the picture code.
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3016, '图书馆服务调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3000, 1);
+INSERT INTO webResearList (pkId, bigClassId, questionnaireSpecialName, ItemType)
+VALUES (3001, 3013, '食堂满意度调查', 1), (3002, 3016, '图书馆服务调查', 1);
+INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
+    restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
+VALUES (3001, 3001, '食堂满意度调查', -1, 0, 1, 0, 2, 1, 24, 0, '2026-12-01 08:00:00', 1, 1),
+       (3002, 3002, '图书馆服务调查', -1, 0, 1, 0, 0, 0, 0, 1, '2026-12-01 08:00:00', 1, 1);
+INSERT INTO webResear (pkId, questionnaireSpecialId, questionName, NotNull, optionsType, optionsCount)
+VALUES (3001, 3001, '你对食堂饭菜的总体评价', 1, 1, 3), (3002, 3001, '你常吃的窗口（可多选）', 0, 2, 3),
+       (3003, 3001, '你的建议', 0, 3, 1), (3004, 3002, '图书馆开放时间是否合适', 1, 1, 2);
+INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
+VALUES (3001, 3001, 0, '满意', 0, 0, ''), (3002, 3001, 0, '一般', 0, 0, ''), (3003, 3001, 0, '不满意', 0, 0, ''),
+       (3004, 3002, 0, '面食', 0, 0, ''), (3005, 3002, 0, '米饭', 0, 0, ''), (3006, 3002, 0, '清真', 0, 0, ''),
+       (3007, 3003, 1, '建议', 0, 0, ''), (3008, 3004, 0, '合适', 0, 0, ''), (3009, 3004, 0, '不合适', 0, 0, '');
+INSERT INTO webResearAnswer (pkId, questionId, optionsId, userId, IP, `date`, Message, userName, ResearId, IsSaved)
+VALUES (3001, 3001, 3001, 0, '10000000001', '2026-12-02 12:00:00', '', '', 3001, 0),
+       (3002, 3001, 3002, 0, '10000000002', '2026-12-02 12:10:00', '', '', 3001, 0),
+       (3003, 3002, 3005, 0, '10000000002', '2026-12-02 12:10:00', '', '', 3001, 0);
+
+-- 信息检索: the graduates table imported for column 3014, its query (name like, class equal) and the
+-- result columns as the result designer stores them.
+INSERT INTO infoSearchGraduates (pkId, `姓名`, `班级`, `去向`)
+VALUES (3001, '张伟', '高三(1)班', '北京大学'), (3002, '张敏', '高三(2)班', '复旦大学'), (3003, '李强', '高三(1)班', '参军');
+INSERT INTO infoSearch (pkId, MenuID, BigClassID, `Condition`, WhereCondition, FieldList, Result, TableName, Memo)
+VALUES (3001, 3014, 3014, '姓名,LIKE,AND;班级,=,AND', '', '姓名,班级,去向',
+    '姓名;;wrap;#000;#fff;12;0,班级;;wrap;#000;#fff;12;0,去向;;wrap;#000;#fff;12;0', 'infoSearchGraduates',
+    '1{$$}输入姓名或班级查询毕业生去向。');
+
+-- 讨论: two topics of the discussion column 3015, the second taking comments that wait for audit, and a
+-- passed comment on each of the first topic and an article.
+INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, content, editor, updateTime, passed, MenuId, bigClassId, itemType, validDays)
+VALUES (3011, 1, 1, 0, '该不该取消晚自习？', '校学生会', '<p>欢迎大家发表看法。</p>', 'admin', '2026-12-03 08:00:00', 1, 3015, 3015, 3001, -1),
+       (3012, 1, 1, 0, '食堂新菜品征集', '后勤处', '<p>说说你想吃的菜。</p>', 'admin', '2026-12-04 08:00:00', 1, 3015, 3015, 3001, -1);
+INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (3001, 3011, 0, 0), (3002, 3012, 0, 1);
+INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
+VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
+       (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');
