@@ -82,3 +82,24 @@ VALUES (1, '首页布局',
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
+
+-- area: visitors take part (2) and the contribution service (part2; keys 4000-4999)
+-- Columns the visitor modules and the services serve.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4001, '投稿新闻', pkId, 1, 0 FROM template WHERE code = 'news';
+
+-- Contributions: one without paging, one paged by hand (two pages), each with an audit remark.
+INSERT INTO contribute (pkId, intactTitle, Author, AuthorMail, pageType, content, userId, updateTime, state, MenuId,
+    bigClassId, updateIp, auditRemark)
+VALUES (4001, '校园运动会', '张老师', 'zhang@example.org', 0, '<p>运动会于周五举行。</p>', 0, '2026-12-01 09:00:00', 1, 0,
+    4001, '127.0.0.1', '内容属实，予以采用。'),
+    (4002, '读书节安排', '李老师', 'li@example.org', 2,
+    '<p>第一周：选书。</p><BUTTON contentEditable=false id=ZDSOFTPAGINGTAG>分页</BUTTON><p>第二周：交流。</p>', 0,
+    '2026-12-02 09:00:00', 0, 0, 4001, '127.0.0.1', '请补充第三周安排。');
+
+-- A contribution a sub-site sent, and the column sub-sites may send to.
+INSERT INTO siteContribute (pkId, intactTitle, Author, pageType, content, updateTime, state, bigClassId, updateIp,
+    auditRemark, userName)
+VALUES (4001, '分校开学典礼', '王老师', 0, '<p>分校开学典礼顺利举行。</p>', '2026-12-03 09:00:00', 0, 4001, '127.0.0.1',
+    '请附上照片。', 'branch');
+INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (4001, 4001);
