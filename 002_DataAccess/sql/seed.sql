@@ -128,3 +128,25 @@ VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '20
     0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
     '100000', '010-1234', 'liu@example.org', '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组', 0, '', '', '', '',
     '', '', '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 1, '', 4010, 0);
+
+-- Message board and Q&A columns: passed messages, one held for audit, a secret one with a reply (查看编号
+-- mb4004, 查看密码 pw4004), and an answered question.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4020, '留言板', pkId, 1, 0 FROM template WHERE code = 'messageBoard';
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4021, '在线问答', pkId, 1, 0 FROM template WHERE code = 'askAnswer';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4020, 1, '留言板', 41, '', 4020, 4, 1, 0, 1, 1), (4021, 1, '在线问答', 42, '', 4021, 4, 1, 0, 1, 1);
+INSERT INTO messageBoard (pkId, title, checked, author, tel, isSecrecy, email, sex, homePage, Content, reContent, userId,
+    updateTime, updateIp, click, isTop, MenuId, gradeId, bigClassId, gate, username, password, retime)
+VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.org', '男', '', '希望增加蔬菜品种。',
+    '已转食堂，下周调整。', 0, '2026-12-01 08:00:00', '127.0.0.1', 3, 0, 4020, 1, 4020, 0, '', '', '2026-12-02 08:00:00'),
+    (4002, '校车时间', 1, '钱家长', '010-5552', 0, 'qian@example.org', '女', '', '校车能否提前十分钟？', '', 0,
+    '2026-12-03 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, '', '', NULL),
+    (4003, '待审核的留言', 0, '周同学', '010-5553', 0, 'zhou@example.org', '男', '', '还没有审核。', '', 0,
+    '2026-12-04 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, '', '', NULL),
+    (4004, '成绩查询', 1, '吴家长', '010-5554', 1, 'wu@example.org', '女', '', '孩子的期中成绩如何查询？',
+    '请携带学生证到教务处查询。', 0, '2026-12-05 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, 'mb4004', 'pw4004',
+    '2026-12-06 08:00:00'),
+    (4005, '寒假几号开始？', 1, '郑同学', '010-5555', 0, 'zheng@example.org', '男', '', '今年寒假几号开始？',
+    '一月二十日开始。', 0, '2026-12-07 08:00:00', '127.0.0.1', 0, 0, 4021, 1, 4021, 0, '', '', '2026-12-08 08:00:00');

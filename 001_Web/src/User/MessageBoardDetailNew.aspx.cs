@@ -139,13 +139,13 @@ namespace web.User
 
             if (IsManage)
             {
-                dataGet.MessageBoardByBeforePkId(PkId, GradeId, GateId);
-                dataGet.MessageBoardByAfterPkId(PkId, GradeId, GateId);
+                new DataAccess.GetData().MessageBoardByBeforePkId(PkId, GradeId, GateId);
+                new DataAccess.GetData().MessageBoardByAfterPkId(PkId, GradeId, GateId);
             }
             else
             {
-                dataGet.MessageBoardByBeforePkIdAndPassed(PkId, GradeId, GateId);
-                dataGet.MessageBoardByAfterPkIdAndPassed(PkId, GradeId, GateId);
+                new DataAccess.GetData().MessageBoardByBeforePkIdAndPassed(PkId, GradeId, GateId);
+                new DataAccess.GetData().MessageBoardByAfterPkIdAndPassed(PkId, GradeId, GateId);
             }
 
             if (IsManage)
