@@ -1041,6 +1041,7 @@ CREATE TABLE searchOptions (
 
 CREATE TABLE specialShowType (
     pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0,
     GradeList varchar(1000) NULL DEFAULT '',
     SubjectList varchar(1000) NULL DEFAULT '',
     AutoTypeList varchar(1000) NULL DEFAULT '',
@@ -1153,3 +1154,33 @@ CREATE TABLE UsersInRoles (
     RoleID int NULL DEFAULT 0
 );
 
+-- area: downloads (part2). A resource and its one download counter (the list joins them:
+-- ResourceList.pkId = ResourceClick.ResourceId). Only the positions ModifyData.DownloadFile reads are
+-- known (0 pkId, 1 DownloadSpecialId, 2 FileSize, 6 FileName, 7 FilePath, 11 createtime, 12 updatetime,
+-- 14 Grade, 15 Subject, 16 AutoType); the other columns keep them in place.
+CREATE TABLE ResourceList (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    DownloadSpecialId int NULL DEFAULT 0,
+    FileSize int NULL DEFAULT 0,
+    FileType varchar(100) NULL DEFAULT '',
+    Author varchar(100) NULL DEFAULT '',
+    Intro varchar(1000) NULL DEFAULT '',
+    FileName varchar(1000) NULL DEFAULT '',
+    FilePath varchar(1000) NULL DEFAULT '',
+    ImagePath varchar(1000) NULL DEFAULT '',
+    Source varchar(100) NULL DEFAULT '',
+    Keyword varchar(100) NULL DEFAULT '',
+    createtime datetime NULL,
+    updatetime datetime NULL,
+    userId int NULL DEFAULT 0,
+    Grade varchar(100) NULL DEFAULT '',
+    Subject varchar(100) NULL DEFAULT '',
+    AutoType varchar(100) NULL DEFAULT ''
+);
+
+CREATE TABLE ResourceClick (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ResourceId int NOT NULL DEFAULT 0,
+    Click int NULL DEFAULT 0,
+    UNIQUE KEY (ResourceId)
+);

@@ -150,3 +150,16 @@ VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.
     '2026-12-06 08:00:00'),
     (4005, '寒假几号开始？', 1, '郑同学', '010-5555', 0, 'zheng@example.org', '男', '', '今年寒假几号开始？',
     '一月二十日开始。', 0, '2026-12-07 08:00:00', '127.0.0.1', 0, 0, 4021, 1, 4021, 0, '', '', '2026-12-08 08:00:00');
+
+-- Downloads: a download column with its grade/subject/type lists and three resources (each with its counter).
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4030, '资源下载', pkId, 1, 0 FROM template WHERE code = 'download';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4030, 1, '资源下载', 43, '', 4030, 4, 1, 0, 1, 1);
+INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
+VALUES (4030, 4030, '|七年级|八年级', '|语文|数学', '|课件|教案', '教学资源');
+INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
+VALUES (4001, 4030, 204800, '七年级语文第一单元课件', '/images/uploadfiles/yuwen7-1.ppt', '2026-11-01', '2026-11-01', '七年级', '语文', '课件'),
+    (4002, 4030, 102400, '七年级数学有理数教案', '/images/uploadfiles/shuxue7-1.doc', '2026-11-02', '2026-11-02', '七年级', '数学', '教案'),
+    (4003, 4030, 307200, '八年级数学函数课件', '/images/uploadfiles/shuxue8-3.ppt', '2026-11-03', '2026-11-03', '八年级', '数学', '课件');
+INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (4001, 4001, 5), (4002, 4002, 0), (4003, 4003, 2);
