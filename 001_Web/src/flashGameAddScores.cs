@@ -62,7 +62,7 @@ namespace web
                     md.FlashGameScoreRecord(userId, userName, gameId, score);
                 }
                 //获得排名
-                DataSet ds2 = gd.FlashGameGetScoreRecordRankByUserName(gameId, userName);
+                DataSet ds2 = new DataAccess.GetData().FlashGameGetScoreRecordRankByUserName(gameId, userName);
                 //计算名次
                 ranking = ds2.Tables["table"].Rows.Count + 1;
                 //计算增加的分数
