@@ -163,3 +163,9 @@ VALUES (4001, 4030, 204800, '七年级语文第一单元课件', '/images/upload
     (4002, 4030, 102400, '七年级数学有理数教案', '/images/uploadfiles/shuxue7-1.doc', '2026-11-02', '2026-11-02', '七年级', '数学', '教案'),
     (4003, 4030, 307200, '八年级数学函数课件', '/images/uploadfiles/shuxue8-3.ppt', '2026-11-03', '2026-11-03', '八年级', '数学', '课件');
 INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (4001, 4001, 5), (4002, 4002, 0), (4003, 4003, 2);
+
+-- User applications: the column of Module/userApply.ascx.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4040, '用户申请', pkId, 1, 0 FROM template WHERE code = 'userApply';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4040, 1, '用户申请', 44, '', 4040, 4, 1, 0, 1, 1);
