@@ -1184,3 +1184,14 @@ CREATE TABLE ResourceClick (
     Click int NULL DEFAULT 0,
     UNIQUE KEY (ResourceId)
 );
+
+-- area: sign-up form of the part2 column 4050 (Module/SignUp.ascx), as User/SignUpBuild makes it from its
+-- fields in signUpBuildField: the key, then one column a field in their order.
+CREATE TABLE SignUp_4050 (
+    PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    xm varchar(50) NOT NULL,
+    sfzh varchar(18) NOT NULL,
+    nl int NULL,
+    bj varchar(20) NULL,
+    zs varchar(10) NULL
+);

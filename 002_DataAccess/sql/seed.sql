@@ -169,3 +169,18 @@ INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4040, '用户申请', pkId, 1, 0 FROM template WHERE code = 'userApply';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
 VALUES (4040, 1, '用户申请', 44, '', 4040, 4, 1, 0, 1, 1);
+
+-- Sign-up: a column whose form (table SignUp_4050) asks for a name and a unique ID number (required), an
+-- age (a number), a class (a list) and boarding (a check box); one sign-up already in it.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4050, '夏令营报名', pkId, 1, 0 FROM template WHERE code = 'signUp';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4050, 1, '夏令营报名', 45, '', 4050, 4, 1, 0, 1, 1);
+INSERT INTO signUpRelation (PkId, BigClassId, TableName) VALUES (4050, 4050, 'SignUp_4050');
+INSERT INTO signUpBuildField (PkId, TableName, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
+VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '', '', 0, 0, 0),
+    (4051, 'SignUp_4050', 'sfzh', 'varchar', 18, '身份证号', '单行文本框', '', '每人只能报名一次', 0, 0, 1),
+    (4052, 'SignUp_4050', 'nl', 'int', 4, '年龄', '单行文本框', '', '', 1, 0, 0),
+    (4053, 'SignUp_4050', 'bj', 'varchar', 20, '班级', '下拉框', '一班|二班|三班', '', 1, 0, 0),
+    (4054, 'SignUp_4050', 'zs', 'varchar', 10, '住宿', '多选框', '住宿', '', 1, 0, 0);
+INSERT INTO SignUp_4050 (PkId, xm, sfzh, nl, bj, zs) VALUES (4001, '林小明', '110101201001010011', 12, '一班', '是');

@@ -414,7 +414,7 @@ namespace web.Module
             DataSet ds = gd.SignUpBuildFieldByBigClassId(bigClassPkId);
             tableName = ds.Tables[0].Rows[0]["TableName"].ToString();
             // Only the column layout of this result is used, to create an empty row with NewRow.
-            DataSet dsnew = gd.SignUpTableByPkId(0, tableName);
+            DataSet dsnew = new GetData().SignUpTableByPkId(0, tableName);
             DataRow dr = dsnew.Tables[0].NewRow();
             //1.获取控件的值
             int i = 0;//得到对应的行数

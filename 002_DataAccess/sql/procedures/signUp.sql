@@ -35,3 +35,19 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- The fields of a column's sign-up table (Module/SignUp.ascx draws one row for each), and one field.
+DELIMITER //
+
+CREATE PROCEDURE GetSignUpBuildFieldByBigClassId(IN BigClassId INT)
+BEGIN
+    SELECT f.* FROM signUpBuildField f JOIN signUpRelation r ON r.TableName = f.TableName
+    WHERE r.BigClassId = BigClassId ORDER BY f.PkId;
+END //
+
+CREATE PROCEDURE GetSignUpBuildField(IN PkId INT)
+BEGIN
+    SELECT f.* FROM signUpBuildField f WHERE f.PkId = PkId;
+END //
+
+DELIMITER ;
