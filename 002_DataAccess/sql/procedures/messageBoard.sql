@@ -61,10 +61,11 @@ BEGIN
     ORDER BY m.isTop DESC, m.updateTime DESC, m.pkId DESC LIMIT skip, pageSize;
 END //
 
+-- bigClassIds: column ids between pipes ("|12|13|").
 CREATE PROCEDURE GetMessageBoardByBigClassIds(IN bigClassIds VARCHAR(250), IN pageSize INT)
 BEGIN
     SELECT m.* FROM messageBoard m
-    WHERE FIND_IN_SET(m.bigClassId, REPLACE(bigClassIds, ' ', '')) AND m.checked = 1 AND m.isSecrecy = 0
+    WHERE LOCATE(CONCAT('|', m.bigClassId, '|'), bigClassIds) > 0 AND m.checked = 1 AND m.isSecrecy = 0
     ORDER BY m.isTop DESC, m.updateTime DESC, m.pkId DESC LIMIT pageSize;
 END //
 
@@ -72,7 +73,7 @@ CREATE PROCEDURE GetLatestMessageBoardByPassed(IN gradeId INT, IN gateId INT, IN
     IN passed INT)
 BEGIN
     DECLARE skip INT DEFAULT (GREATEST(currentPage, 1) - 1) * pageSize;
-    SELECT m.* FROM messageBoard m
+    SELECT m.*, b.name AS bigClassName FROM messageBoard m LEFT JOIN bigClass b ON b.pkId = m.bigClassId
     WHERE m.checked = passed AND m.isSecrecy = 0 AND m.gradeId <= gradeId AND m.gate <> gateId
     ORDER BY m.updateTime DESC, m.pkId DESC LIMIT skip, pageSize;
 END //
