@@ -83,6 +83,107 @@ VALUES (1, '首页布局',
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 
+-- area: visitors take part (2) and the contribution service (part2; keys 4000-4999)
+-- Columns the visitor modules and the services serve.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4001, '投稿新闻', pkId, 1, 0 FROM template WHERE code = 'news';
+
+-- Contributions: one without paging, one paged by hand (two pages), each with an audit remark.
+INSERT INTO contribute (pkId, intactTitle, Author, AuthorMail, pageType, content, userId, updateTime, state, MenuId,
+    bigClassId, updateIp, auditRemark)
+VALUES (4001, '校园运动会', '张老师', 'zhang@example.org', 0, '<p>运动会于周五举行。</p>', 0, '2026-12-01 09:00:00', 1, 0,
+    4001, '127.0.0.1', '内容属实，予以采用。'),
+    (4002, '读书节安排', '李老师', 'li@example.org', 2,
+    '<p>第一周：选书。</p><BUTTON contentEditable=false id=ZDSOFTPAGINGTAG>分页</BUTTON><p>第二周：交流。</p>', 0,
+    '2026-12-02 09:00:00', 0, 0, 4001, '127.0.0.1', '请补充第三周安排。');
+
+-- A contribution a sub-site sent, and the column sub-sites may send to.
+INSERT INTO siteContribute (pkId, intactTitle, Author, pageType, content, updateTime, state, bigClassId, updateIp,
+    auditRemark, userName)
+VALUES (4001, '分校开学典礼', '王老师', 0, '<p>分校开学典礼顺利举行。</p>', '2026-12-03 09:00:00', 0, 4001, '127.0.0.1',
+    '请附上照片。', 'branch');
+INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (4001, 4001);
+
+-- Research tasks (Service/Task/*.asmx): the column, an open task with participants and results, and a
+-- task waiting for audit (its status locks it). Every date is set: a task with an empty date is not read.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4010, '课题研究', pkId, 1, 0 FROM template WHERE code = 'Tasks';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4010, 1, '课题研究', 40, '', 4010, 4, 1, 0, 1, 1);
+INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserName1Time, UserID, PassTime, PassUserID,
+    LeadingPassUserID, LeadingPassTime, OverTime, OverUserID, ResponsiblePersons, RPSex, RPNational, RPBirthday,
+    RPPositions, RPTitle, RPExpertise, RPEducation, RPWorkDepartment, RPAddress, RPPostCode, RPPhone, RPEmail,
+    Participants, FinalResultsExpected, RelatedResearchResults, ResearchUndertakens, DesignVerificationIssues,
+    CompletedTheFeasibilityAnalysis, MainResults, FinalResearchResults, TaskApplyDepartmentViews, ADUserName2,
+    ADUserName2Time, TotalGroupViews, TotalGroupViewsUserName, TotalGroupViewsUserNameTime, LeadingGroupViews,
+    LeadingGroupViewsUserName, LeadingGroupViewsUserNameTime, `Status`, DocFile, BigClassID, Integrity)
+VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 0, '1970-01-01', 0,
+    0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
+    '100000', '010-1234', 'liu@example.org',
+    '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组{$$}2{$}周强{$}1983-07-08{$}0{$}0{$}0{$}语文{$}语文组', 0,
+    '1{$}提问策略综述{$}陈红{$}论文{$}教育研究{$}2025-06-01', '1{$}分层作业研究{$}区级{$}2025-01-01{$}实验中学{$}在研',
+    '', '', '1{$}1{$}2025-09-01{$}2026-01-01{$}提问记录表{$}表格{$}陈红', '1{$}1{$}2026-09-01{$}2027-06-30{$}研究报告{$}报告{$}刘明',
+    '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 0, '', 4010, 0),
+    (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 0, '1970-01-01', 0,
+    0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
+    '100000', '010-1234', 'liu@example.org', '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组', 0, '', '', '', '',
+    '', '', '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 1, '', 4010, 0);
+
+-- Message board and Q&A columns: passed messages, one held for audit, a secret one with a reply (查看编号
+-- mb4004, 查看密码 pw4004), and an answered question.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4020, '留言板', pkId, 1, 0 FROM template WHERE code = 'messageBoard';
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4021, '在线问答', pkId, 1, 0 FROM template WHERE code = 'askAnswer';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4020, 1, '留言板', 41, '', 4020, 4, 1, 0, 1, 1), (4021, 1, '在线问答', 42, '', 4021, 4, 1, 0, 1, 1);
+INSERT INTO messageBoard (pkId, title, checked, author, tel, isSecrecy, email, sex, homePage, Content, reContent, userId,
+    updateTime, updateIp, click, isTop, MenuId, gradeId, bigClassId, gate, username, password, retime)
+VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.org', '男', '', '希望增加蔬菜品种。',
+    '已转食堂，下周调整。', 0, '2026-12-01 08:00:00', '127.0.0.1', 3, 0, 4020, 1, 4020, 0, '', '', '2026-12-02 08:00:00'),
+    (4002, '校车时间', 1, '钱家长', '010-5552', 0, 'qian@example.org', '女', '', '校车能否提前十分钟？', '', 0,
+    '2026-12-03 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, '', '', NULL),
+    (4003, '待审核的留言', 0, '周同学', '010-5553', 0, 'zhou@example.org', '男', '', '还没有审核。', '', 0,
+    '2026-12-04 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, '', '', NULL),
+    (4004, '成绩查询', 1, '吴家长', '010-5554', 1, 'wu@example.org', '女', '', '孩子的期中成绩如何查询？',
+    '请携带学生证到教务处查询。', 0, '2026-12-05 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, 'mb4004', 'pw4004',
+    '2026-12-06 08:00:00'),
+    (4005, '寒假几号开始？', 1, '郑同学', '010-5555', 0, 'zheng@example.org', '男', '', '今年寒假几号开始？',
+    '一月二十日开始。', 0, '2026-12-07 08:00:00', '127.0.0.1', 0, 0, 4021, 1, 4021, 0, '', '', '2026-12-08 08:00:00');
+
+-- Downloads: a download column with its grade/subject/type lists and three resources (each with its counter).
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4030, '资源下载', pkId, 1, 0 FROM template WHERE code = 'download';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4030, 1, '资源下载', 43, '', 4030, 4, 1, 0, 1, 1);
+INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
+VALUES (4030, 4030, '|七年级|八年级', '|语文|数学', '|课件|教案', '教学资源');
+INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
+VALUES (4001, 4030, 204800, '七年级语文第一单元课件', '/images/uploadfiles/yuwen7-1.ppt', '2026-11-01', '2026-11-01', '七年级', '语文', '课件'),
+    (4002, 4030, 102400, '七年级数学有理数教案', '/images/uploadfiles/shuxue7-1.doc', '2026-11-02', '2026-11-02', '七年级', '数学', '教案'),
+    (4003, 4030, 307200, '八年级数学函数课件', '/images/uploadfiles/shuxue8-3.ppt', '2026-11-03', '2026-11-03', '八年级', '数学', '课件');
+INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (4001, 4001, 5), (4002, 4002, 0), (4003, 4003, 2);
+
+-- User applications: the column of Module/userApply.ascx.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4040, '用户申请', pkId, 1, 0 FROM template WHERE code = 'userApply';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4040, 1, '用户申请', 44, '', 4040, 4, 1, 0, 1, 1);
+
+-- Sign-up: a column whose form (table SignUp_4050) asks for a name and a unique ID number (required), an
+-- age (a number), a class (a list) and boarding (a check box); one sign-up already in it.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4050, '夏令营报名', pkId, 1, 0 FROM template WHERE code = 'signUp';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4050, 1, '夏令营报名', 45, '', 4050, 4, 1, 0, 1, 1);
+INSERT INTO signUpRelation (PkId, BigClassId, TableName) VALUES (4050, 4050, 'SignUp_4050');
+INSERT INTO signUpBuildField (PkId, TableName, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
+VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '', '', 0, 0, 0),
+    (4051, 'SignUp_4050', 'sfzh', 'varchar', 18, '身份证号', '单行文本框', '', '每人只能报名一次', 0, 0, 1),
+    (4052, 'SignUp_4050', 'nl', 'int', 4, '年龄', '单行文本框', '', '', 1, 0, 0),
+    (4053, 'SignUp_4050', 'bj', 'varchar', 20, '班级', '下拉框', '一班|二班|三班', '', 1, 0, 0),
+    (4054, 'SignUp_4050', 'zs', 'varchar', 10, '住宿', '多选框', '住宿', '', 1, 0, 0);
+INSERT INTO SignUp_4050 (PkId, xm, sfzh, nl, bj, zs) VALUES (4001, '林小明', '110101201001010011', 12, '一班', '是');
 -- area: members and editors sign in (pkIds 1000-1999)
 -- Editors: "admin" (password admin; UserPageBase lets the user named admin manage every column),
 -- "editor" (password editor) with the same two menus, "locked" (password locked, examine 0: refused).
