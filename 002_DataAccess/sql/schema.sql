@@ -1153,3 +1153,17 @@ CREATE TABLE UsersInRoles (
     RoleID int NULL DEFAULT 0
 );
 
+
+-- area: editors publish — the rights each module offers (InitControl, PurviewUtility, TemplatePrivilegeSet):
+-- privilegeName (canAdd, canAuditNews...), its remark, the values and their names for the rights
+-- page (showType 'select'), and itemChinese, the names of the state values in the list pages' drop-downs.
+CREATE TABLE templatePrivilegeSet (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    templateId int NULL DEFAULT 0,
+    privilegeName varchar(100) NULL DEFAULT '',
+    nameRemark varchar(100) NULL DEFAULT '',
+    showType varchar(100) NULL DEFAULT '',
+    accreditValue varchar(100) NULL DEFAULT '',
+    accreditRemark varchar(100) NULL DEFAULT '',
+    itemChinese varchar(200) NULL DEFAULT ''
+);

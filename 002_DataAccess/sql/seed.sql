@@ -82,3 +82,43 @@ VALUES (1, '首页布局',
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
+
+-- area: editors publish — the rights of every module (names of the list pages' state values), and
+-- a channel "编辑测试" (menu 5000) with one column of each module the editor pages serve
+-- (bigClass and menu 5001-5021, mode 栏目); 5002 is a second news column (a move target).
+INSERT INTO templatePrivilegeSet (templateId, privilegeName, nameRemark, showType, accreditValue, accreditRemark, itemChinese)
+SELECT t.pkId, p.privilegeName, p.nameRemark, 'select', '0|1', p.accreditRemark, p.itemChinese
+FROM template t CROSS JOIN (
+    SELECT 'canAdd' AS privilegeName, '添加' AS nameRemark, '不允许|允许' AS accreditRemark, '' AS itemChinese
+    UNION ALL SELECT 'canEdit', '编辑', '不允许|允许', ''
+    UNION ALL SELECT 'canDelete', '删除', '不允许|允许', ''
+    UNION ALL SELECT 'canAuditNews', '审核', '不允许|允许', '未审|已审'
+    UNION ALL SELECT 'canSetRecommand', '推荐', '不允许|允许', '不推荐|推荐'
+    UNION ALL SELECT 'canSetTop', '置顶', '不允许|允许', '不置顶|置顶'
+    UNION ALL SELECT 'defaultPassed', '默认通过', '否|是', ''
+    UNION ALL SELECT 'manageAll', '管理全部信息', '否|是', '') p
+ORDER BY t.pkId;
+
+INSERT INTO department (pkId, name) VALUES (5001, '办公室'), (5002, '宣传部');
+
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (5001, '新闻正文', '', '', 0, '', 0, 0, 1, 1, '');
+
+INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
+SELECT 5000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
+    SELECT 1 AS n, '本地新闻' AS name, 'news' AS code UNION ALL SELECT 2, '外地新闻', 'news'
+    UNION ALL SELECT 3, '讨论', 'discuss' UNION ALL SELECT 4, '图片新闻', 'picNews'
+    UNION ALL SELECT 5, '图片新闻一', 'PicNews1' UNION ALL SELECT 6, '图片新闻二', 'PicNews2'
+    UNION ALL SELECT 7, '视频新闻', 'mediaNews' UNION ALL SELECT 8, '历史上的今天', 'todayInHistory'
+    UNION ALL SELECT 9, '公告', 'board' UNION ALL SELECT 10, '文字链接', 'letterLink'
+    UNION ALL SELECT 11, '图片链接', 'picLink' UNION ALL SELECT 12, '链接组', 'linkGroup'
+    UNION ALL SELECT 13, '人物', 'people' UNION ALL SELECT 14, '广告', 'ad'
+    UNION ALL SELECT 15, '包含页面', 'IncludePage' UNION ALL SELECT 16, '下载', 'download'
+    UNION ALL SELECT 17, '调查', 'resear' UNION ALL SELECT 18, '网上调查', 'WebResear'
+    UNION ALL SELECT 19, '留言板', 'messageBoard' UNION ALL SELECT 20, '问答', 'askAnswer'
+    UNION ALL SELECT 21, '公告二', 'board') c ON c.code = t.code;
+
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (5000, 0, '编辑测试', 50, 'index.aspx?pkId=5000', 0, 1, 1, 0, 10, 1, 1, 5001);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 1, 1, 5001 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;

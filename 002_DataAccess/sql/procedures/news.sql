@@ -1,0 +1,139 @@
+-- area: editors publish (news lists, add and edit pages, copies into other columns)
+-- A news row is listed to an editor whose grade is at least its gradeId and whose gateId differs from
+-- its gate; Valid is 0 once validDays (>= 0) days have passed since updateTime; userName is the poster.
+-- searchStr is the condition the list pages build (" and intactTitle like '%..%'"), appended as is.
+DELIMITER //
+
+CREATE PROCEDURE GetNewsByBigClassId(IN gradeId INT, IN gateId INT, IN bigClassId INT, IN currentPage INT,
+    IN pageSize INT, IN searchStr VARCHAR(200))
+BEGIN
+    SET @sql = CONCAT('SELECT n.*, u.userName,',
+        ' CASE WHEN n.validDays < 0 OR DATE_ADD(n.updateTime, INTERVAL n.validDays DAY) > NOW() THEN 1 ELSE 0 END AS Valid',
+        ' FROM news n LEFT JOIN users u ON u.pkId = n.usersId',
+        ' WHERE n.bigClassId = ? AND n.gradeId <= ? AND n.gate <> ?', IFNULL(searchStr, ''),
+        ' ORDER BY n.isTop DESC, n.Priority DESC, n.updateTime DESC, n.pkId DESC LIMIT ?, ?');
+    SET @b = bigClassId, @g = IFNULL(gradeId, 2147483647), @t = gateId,
+        @skip = (GREATEST(currentPage, 1) - 1) * pageSize, @size = pageSize;
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @t, @skip, @size; DEALLOCATE PREPARE s;
+END //
+
+CREATE PROCEDURE GetNewsByBigClassIdAndUsersId(IN gradeId INT, IN gateId INT, IN bigClassId INT, IN currentPage INT,
+    IN pageSize INT, IN usersId INT, IN searchStr VARCHAR(200))
+BEGIN
+    SET @sql = CONCAT('SELECT n.*, u.userName,',
+        ' CASE WHEN n.validDays < 0 OR DATE_ADD(n.updateTime, INTERVAL n.validDays DAY) > NOW() THEN 1 ELSE 0 END AS Valid',
+        ' FROM news n LEFT JOIN users u ON u.pkId = n.usersId',
+        ' WHERE n.bigClassId = ? AND n.gradeId <= ? AND n.gate <> ? AND n.usersId = ?', IFNULL(searchStr, ''),
+        ' ORDER BY n.isTop DESC, n.Priority DESC, n.updateTime DESC, n.pkId DESC LIMIT ?, ?');
+    SET @b = bigClassId, @g = gradeId, @t = gateId, @u = usersId,
+        @skip = (GREATEST(currentPage, 1) - 1) * pageSize, @size = pageSize;
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @t, @u, @skip, @size; DEALLOCATE PREPARE s;
+END //
+
+-- the number of rows of a column in the table named by `table` (news, messageBoard...)
+CREATE PROCEDURE GetNewsByBigClassIdCount(IN bigClassId INT, IN gradeId INT, IN gateId INT, IN `table` VARCHAR(100),
+    OUT `count` INT, IN isForeGround INT, IN searchStr VARCHAR(200))
+BEGIN
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', REPLACE(`table`, '`', ''), '`',
+        ' WHERE bigClassId = ? AND gradeId <= ? AND gate <> ?', IFNULL(searchStr, ''));
+    SET @b = bigClassId, @g = IFNULL(gradeId, 2147483647), @t = gateId;
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @t; DEALLOCATE PREPARE s;
+    SET `count` = @c;
+END //
+
+CREATE PROCEDURE GetNewsByBigClassIdAndusersIdCount(IN bigClassId INT, IN gradeId INT, IN gateId INT, IN usersId INT,
+    IN `table` VARCHAR(100), IN searchStr VARCHAR(200), OUT `count` INT)
+BEGIN
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', REPLACE(`table`, '`', ''), '`',
+        ' WHERE bigClassId = ? AND gradeId <= ? AND gate <> ? AND usersId = ?', IFNULL(searchStr, ''));
+    SET @b = bigClassId, @g = gradeId, @t = gateId, @u = usersId;
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @t, @u; DEALLOCATE PREPARE s;
+    SET `count` = @c;
+END //
+
+CREATE PROCEDURE GetNewsByPkId(IN pkId INT, IN gradeId INT, IN gateId INT)
+BEGIN
+    SELECT n.* FROM news n WHERE n.pkId = pkId AND n.gradeId <= gradeId AND n.gate <> gateId;
+END //
+
+CREATE PROCEDURE InsertNews(INOUT pkId INT, IN specialId INT, IN gradeId INT, IN gate INT, IN departmentId INT,
+    IN listTitle VARCHAR(1000), IN intactTitle VARCHAR(500), IN subheading VARCHAR(500), IN isRecommand INT, IN isTop INT,
+    IN useListTitle INT, IN showReviewLink INT, IN Author VARCHAR(100), IN AuthorMail VARCHAR(100), IN CopyFrom VARCHAR(100),
+    IN copyFromLink VARCHAR(100), IN about VARCHAR(100), IN pageType INT, IN autoPageCharNum INT, IN readPoint INT,
+    IN itemType INT, IN content LONGTEXT, IN descript VARCHAR(1000), IN usersId INT, IN editor VARCHAR(100), IN click INT,
+    IN updateTime DATETIME, IN passed INT, IN isReview INT, IN isImageNews INT, IN imageName VARCHAR(100), IN MenuId INT,
+    IN bigClassId INT, IN width INT, IN height INT, IN updateIp VARCHAR(100), IN useSubHeading INT, IN isDuplicated INT,
+    IN duplicateFrom VARCHAR(100), IN duplicatedPkId INT, IN validDays INT, IN AuditUserID INT, IN Priority INT)
+BEGIN
+    INSERT INTO news (specialId, gradeId, gate, departmentId, listTitle, intactTitle, subheading, isRecommand, isTop,
+        useListTitle, showReviewLink, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType, autoPageCharNum,
+        readPoint, itemType, `content`, descript, usersId, editor, click, updateTime, passed, isReview, isImageNews,
+        imageName, MenuId, bigClassId, width, height, updateIp, useSubHeading, isDuplicated, duplicateFrom,
+        duplicatedPkId, validDays, AuditUserID, Priority)
+    VALUES (IFNULL(specialId, 0), IFNULL(gradeId, 0), IFNULL(gate, 0), IFNULL(departmentId, 0), IFNULL(listTitle, ''),
+        IFNULL(intactTitle, ''), IFNULL(subheading, ''), IFNULL(isRecommand, 0), IFNULL(isTop, 0), IFNULL(useListTitle, 0),
+        IFNULL(showReviewLink, 0), IFNULL(Author, ''), IFNULL(AuthorMail, ''), IFNULL(CopyFrom, ''), IFNULL(copyFromLink, ''),
+        IFNULL(about, ''), IFNULL(pageType, 0), IFNULL(autoPageCharNum, 0), IFNULL(readPoint, 0), IFNULL(itemType, 0),
+        IFNULL(content, ''), IFNULL(descript, ''), IFNULL(usersId, 0), IFNULL(editor, ''), IFNULL(click, 0),
+        IFNULL(updateTime, NOW()), IFNULL(passed, 0), IFNULL(isReview, 0), IFNULL(isImageNews, 0), IFNULL(imageName, ''),
+        IFNULL(MenuId, 0), IFNULL(bigClassId, 0), IFNULL(width, 0), IFNULL(height, 0), IFNULL(updateIp, ''),
+        IFNULL(useSubHeading, 0), IFNULL(isDuplicated, 0), IFNULL(duplicateFrom, ''), IFNULL(duplicatedPkId, 0),
+        IFNULL(validDays, -1), IFNULL(AuditUserID, 0), IFNULL(Priority, 0));
+    SET pkId = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE UpDateNews(IN pkId INT, IN specialId INT, IN gradeId INT, IN gate INT, IN departmentId INT,
+    IN listTitle VARCHAR(1000), IN intactTitle VARCHAR(500), IN subheading VARCHAR(500), IN isRecommand INT, IN isTop INT,
+    IN useListTitle INT, IN showReviewLink INT, IN Author VARCHAR(100), IN AuthorMail VARCHAR(100), IN CopyFrom VARCHAR(100),
+    IN copyFromLink VARCHAR(100), IN about VARCHAR(100), IN pageType INT, IN autoPageCharNum INT, IN readPoint INT,
+    IN itemType INT, IN content LONGTEXT, IN descript VARCHAR(1000), IN usersId INT, IN editor VARCHAR(100), IN click INT,
+    IN updateTime DATETIME, IN passed INT, IN isReview INT, IN isImageNews INT, IN imageName VARCHAR(100), IN MenuId INT,
+    IN bigClassId INT, IN width INT, IN height INT, IN updateIp VARCHAR(100), IN useSubHeading INT, IN isDuplicated INT,
+    IN duplicateFrom VARCHAR(100), IN duplicatedPkId INT, IN validDays INT, IN AuditUserID INT, IN Priority INT)
+BEGIN
+    UPDATE news n SET n.specialId = specialId, n.gradeId = gradeId, n.gate = gate, n.departmentId = departmentId,
+        n.listTitle = listTitle, n.intactTitle = intactTitle, n.subheading = subheading, n.isRecommand = isRecommand,
+        n.isTop = isTop, n.useListTitle = useListTitle, n.showReviewLink = showReviewLink, n.Author = Author,
+        n.AuthorMail = AuthorMail, n.CopyFrom = CopyFrom, n.copyFromLink = copyFromLink, n.about = about,
+        n.pageType = pageType, n.autoPageCharNum = autoPageCharNum, n.readPoint = readPoint, n.itemType = itemType,
+        n.`content` = content, n.descript = descript, n.usersId = usersId, n.editor = editor, n.click = click,
+        n.updateTime = updateTime, n.passed = passed, n.isReview = isReview, n.isImageNews = isImageNews,
+        n.imageName = imageName, n.MenuId = MenuId, n.bigClassId = bigClassId, n.width = width, n.height = height,
+        n.updateIp = updateIp, n.useSubHeading = useSubHeading, n.isDuplicated = isDuplicated,
+        n.duplicateFrom = duplicateFrom, n.duplicatedPkId = duplicatedPkId, n.validDays = validDays,
+        n.AuditUserID = IFNULL(AuditUserID, 0), n.Priority = IFNULL(Priority, 0)
+    WHERE n.pkId = pkId;
+END //
+
+-- an article goes with its copies in other columns and its comments
+CREATE PROCEDURE DeleteNews(IN pkId INT)
+BEGIN
+    DELETE FROM review WHERE newsId = pkId;
+    DELETE FROM news WHERE duplicatedPkId = pkId AND isDuplicated = 1 AND duplicateFrom = 'news';
+    DELETE FROM board WHERE duplicatedPkId = pkId AND isDuplicated = 1 AND duplicateFrom = 'news';
+    DELETE FROM news WHERE news.pkId = pkId;
+END //
+
+-- the columns an article was copied into (as news or as announcements)
+CREATE PROCEDURE GetBigClassForDuplicatedNews(IN pkId INT)
+BEGIN
+    SELECT b.name, b.pkId FROM news n JOIN bigClass b ON b.pkId = n.bigClassId
+    WHERE n.isDuplicated = 1 AND n.duplicateFrom = 'news' AND n.duplicatedPkId = pkId
+    UNION
+    SELECT b.name, b.pkId FROM board d JOIN bigClass b ON b.pkId = d.bigClassId
+    WHERE d.isDuplicated = 1 AND d.duplicateFrom = 'news' AND d.duplicatedPkId = pkId;
+END //
+
+CREATE PROCEDURE GetNewsByBigClassIdAndDuplicatedPkId(IN bigClassId INT, IN duplicatedPkId INT, IN duplicatedFrom VARCHAR(100))
+BEGIN
+    SELECT n.* FROM news n
+    WHERE n.bigClassId = bigClassId AND n.isDuplicated = 1 AND n.duplicatedPkId = duplicatedPkId AND n.duplicateFrom = duplicatedFrom;
+END //
+
+CREATE PROCEDURE DeleteDuplicatedInfoByNewsIdAndBigClassId(IN pkId INT, IN bigClassId INT)
+BEGIN
+    DELETE FROM news WHERE news.isDuplicated = 1 AND news.duplicateFrom = 'news' AND news.duplicatedPkId = pkId AND news.bigClassId = bigClassId;
+    DELETE FROM board WHERE board.isDuplicated = 1 AND board.duplicateFrom = 'news' AND board.duplicatedPkId = pkId AND board.bigClassId = bigClassId;
+END //
+
+DELIMITER ;
