@@ -84,4 +84,13 @@ BEGIN
     VALUES (operation, operationUserName, operationIp, operationTime, remark, `type`, operationResult);
 END //
 
+
+-- the columns of a module that an editor may copy an item into (his assigned menus)
+CREATE PROCEDURE GetDuplicateBigClassByUserIdAndTemplateId(IN userId INT, IN templateId INT)
+BEGIN
+    SELECT DISTINCT b.pkId, b.name, b.templateId
+    FROM moduleAssign a JOIN menu m ON m.pkId = a.menuId JOIN bigClass b ON b.pkId = m.bigClassId
+    WHERE a.usersId = userId AND b.templateId = templateId;
+END //
+
 DELIMITER ;

@@ -111,6 +111,7 @@ BEGIN
     DELETE FROM review WHERE newsId = pkId;
     DELETE FROM news WHERE duplicatedPkId = pkId AND isDuplicated = 1 AND duplicateFrom = 'news';
     DELETE FROM board WHERE duplicatedPkId = pkId AND isDuplicated = 1 AND duplicateFrom = 'news';
+    DELETE FROM todayInHistory WHERE todayInHistory.pkId = pkId;
     DELETE FROM news WHERE news.pkId = pkId;
 END //
 
@@ -134,6 +135,174 @@ CREATE PROCEDURE DeleteDuplicatedInfoByNewsIdAndBigClassId(IN pkId INT, IN bigCl
 BEGIN
     DELETE FROM news WHERE news.isDuplicated = 1 AND news.duplicateFrom = 'news' AND news.duplicatedPkId = pkId AND news.bigClassId = bigClassId;
     DELETE FROM board WHERE board.isDuplicated = 1 AND board.duplicateFrom = 'news' AND board.duplicatedPkId = pkId AND board.bigClassId = bigClassId;
+END //
+
+-- media news: the news row with mediaAutostart (the player starts by itself)
+CREATE PROCEDURE InsertMediaNews(INOUT pkId INT, IN specialId INT, IN gradeId INT, IN gate INT, IN departmentId INT, IN listTitle
+        VARCHAR(1000), IN intactTitle VARCHAR(500), IN subheading VARCHAR(500), IN isRecommand INT, IN isTop
+        INT, IN useListTitle INT, IN showReviewLink INT, IN Author VARCHAR(100), IN AuthorMail VARCHAR(100),
+        IN CopyFrom VARCHAR(100), IN copyFromLink VARCHAR(100), IN about VARCHAR(100), IN pageType INT, IN
+        autoPageCharNum INT, IN readPoint INT, IN itemType INT, IN content LONGTEXT, IN descript
+        VARCHAR(1000), IN usersId INT, IN editor VARCHAR(100), IN click INT, IN updateTime DATETIME, IN passed
+        INT, IN isReview INT, IN isImageNews INT, IN imageName VARCHAR(100), IN MenuId INT, IN bigClassId INT,
+        IN width INT, IN height INT, IN updateIp VARCHAR(100), IN useSubHeading INT, IN isDuplicated INT, IN
+        duplicateFrom VARCHAR(100), IN duplicatedPkId INT, IN validDays INT, IN mediaAutostart INT, IN
+        AuditUserID INT)
+BEGIN
+    INSERT INTO news (specialId, gradeId, gate, departmentId, listTitle, intactTitle, subheading, isRecommand,
+        isTop, useListTitle, showReviewLink, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType,
+        autoPageCharNum, readPoint, itemType, `content`, descript, usersId, editor, click, updateTime, passed,
+        isReview, isImageNews, imageName, MenuId, bigClassId, width, height, updateIp, useSubHeading,
+        isDuplicated, duplicateFrom, duplicatedPkId, validDays, mediaAutostart, AuditUserID) VALUES
+        (IFNULL(specialId, 0), IFNULL(gradeId, 0), IFNULL(gate, 0), IFNULL(departmentId, 0), IFNULL(listTitle,
+        ''), IFNULL(intactTitle, ''), IFNULL(subheading, ''), IFNULL(isRecommand, 0), IFNULL(isTop, 0),
+        IFNULL(useListTitle, 0), IFNULL(showReviewLink, 0), IFNULL(Author, ''), IFNULL(AuthorMail, ''),
+        IFNULL(CopyFrom, ''), IFNULL(copyFromLink, ''), IFNULL(about, ''), IFNULL(pageType, 0),
+        IFNULL(autoPageCharNum, 0), IFNULL(readPoint, 0), IFNULL(itemType, 0), IFNULL(content, ''),
+        IFNULL(descript, ''), IFNULL(usersId, 0), IFNULL(editor, ''), IFNULL(click, 0), IFNULL(updateTime,
+        NOW()), IFNULL(passed, 0), IFNULL(isReview, 0), IFNULL(isImageNews, 0), IFNULL(imageName, ''),
+        IFNULL(MenuId, 0), IFNULL(bigClassId, 0), IFNULL(width, 0), IFNULL(height, 0), IFNULL(updateIp, ''),
+        IFNULL(useSubHeading, 0), IFNULL(isDuplicated, 0), IFNULL(duplicateFrom, ''), IFNULL(duplicatedPkId,
+        0), IFNULL(validDays, 0), IFNULL(mediaAutostart, 0), IFNULL(AuditUserID, 0));
+    SET pkId = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE UpDateMediaNews(IN pkId INT, IN specialId INT, IN gradeId INT, IN gate INT, IN departmentId INT, IN listTitle VARCHAR(1000),
+        IN intactTitle VARCHAR(500), IN subheading VARCHAR(500), IN isRecommand INT, IN isTop INT, IN
+        useListTitle INT, IN showReviewLink INT, IN Author VARCHAR(100), IN AuthorMail VARCHAR(100), IN
+        CopyFrom VARCHAR(100), IN copyFromLink VARCHAR(100), IN about VARCHAR(100), IN pageType INT, IN
+        autoPageCharNum INT, IN readPoint INT, IN itemType INT, IN content LONGTEXT, IN descript
+        VARCHAR(1000), IN usersId INT, IN editor VARCHAR(100), IN click INT, IN updateTime DATETIME, IN passed
+        INT, IN isReview INT, IN isImageNews INT, IN imageName VARCHAR(100), IN MenuId INT, IN bigClassId INT,
+        IN width INT, IN height INT, IN updateIp VARCHAR(100), IN useSubHeading INT, IN isDuplicated INT, IN
+        duplicateFrom VARCHAR(100), IN duplicatedPkId INT, IN validDays INT, IN mediaAutostart INT, IN
+        AuditUserID INT)
+BEGIN
+    UPDATE news n SET n.specialId = specialId, n.gradeId = gradeId, n.gate = gate, n.departmentId = departmentId,
+        n.listTitle = listTitle, n.intactTitle = intactTitle, n.subheading = subheading, n.isRecommand =
+        isRecommand, n.isTop = isTop, n.useListTitle = useListTitle, n.showReviewLink = showReviewLink,
+        n.Author = Author, n.AuthorMail = AuthorMail, n.CopyFrom = CopyFrom, n.copyFromLink = copyFromLink,
+        n.about = about, n.pageType = pageType, n.autoPageCharNum = autoPageCharNum, n.readPoint = readPoint,
+        n.itemType = itemType, n.`content` = content, n.descript = descript, n.usersId = usersId, n.editor =
+        editor, n.click = click, n.updateTime = updateTime, n.passed = passed, n.isReview = isReview,
+        n.isImageNews = isImageNews, n.imageName = imageName, n.MenuId = MenuId, n.bigClassId = bigClassId,
+        n.width = width, n.height = height, n.updateIp = updateIp, n.useSubHeading = useSubHeading,
+        n.isDuplicated = isDuplicated, n.duplicateFrom = duplicateFrom, n.duplicatedPkId = duplicatedPkId,
+        n.validDays = validDays, n.mediaAutostart = mediaAutostart, n.AuditUserID = AuditUserID WHERE n.pkId =
+        pkId;
+END //
+
+-- today in history: the article is a news row (the column's list and newsInfo read it) and its
+-- todayInHistory row of the same pkId adds the day it happened (the modules read that table)
+CREATE PROCEDURE InsertTodayInHistory(INOUT pkId INT, IN specialId INT, IN gradeId INT, IN gate INT, IN departmentId INT, IN listTitle
+        VARCHAR(1000), IN intactTitle VARCHAR(500), IN subheading VARCHAR(500), IN isRecommand INT, IN isTop
+        INT, IN useListTitle INT, IN showReviewLink INT, IN Author VARCHAR(100), IN AuthorMail VARCHAR(100),
+        IN CopyFrom VARCHAR(100), IN copyFromLink VARCHAR(100), IN about VARCHAR(100), IN pageType INT, IN
+        autoPageCharNum INT, IN readPoint INT, IN itemType INT, IN content LONGTEXT, IN descript
+        VARCHAR(1000), IN usersId INT, IN editor VARCHAR(100), IN click INT, IN updateTime DATETIME, IN passed
+        INT, IN isReview INT, IN isImageNews INT, IN imageName VARCHAR(100), IN MenuId INT, IN bigClassId INT,
+        IN width INT, IN height INT, IN updateIp VARCHAR(100), IN useSubHeading INT, IN isDuplicated INT, IN
+        duplicateFrom VARCHAR(100), IN duplicatedPkId INT, IN happenType INT, IN happenDate DATETIME)
+BEGIN
+    INSERT INTO news (specialId, gradeId, gate, departmentId, listTitle, intactTitle, subheading, isRecommand,
+        isTop, useListTitle, showReviewLink, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType,
+        autoPageCharNum, readPoint, itemType, `content`, descript, usersId, editor, click, updateTime, passed,
+        isReview, isImageNews, imageName, MenuId, bigClassId, width, height, updateIp, useSubHeading,
+        isDuplicated, duplicateFrom, duplicatedPkId, validDays) VALUES (IFNULL(specialId, 0), IFNULL(gradeId,
+        0), IFNULL(gate, 0), IFNULL(departmentId, 0), IFNULL(listTitle, ''), IFNULL(intactTitle, ''),
+        IFNULL(subheading, ''), IFNULL(isRecommand, 0), IFNULL(isTop, 0), IFNULL(useListTitle, 0),
+        IFNULL(showReviewLink, 0), IFNULL(Author, ''), IFNULL(AuthorMail, ''), IFNULL(CopyFrom, ''),
+        IFNULL(copyFromLink, ''), IFNULL(about, ''), IFNULL(pageType, 0), IFNULL(autoPageCharNum, 0),
+        IFNULL(readPoint, 0), IFNULL(itemType, 0), IFNULL(content, ''), IFNULL(descript, ''), IFNULL(usersId,
+        0), IFNULL(editor, ''), IFNULL(click, 0), IFNULL(updateTime, NOW()), IFNULL(passed, 0),
+        IFNULL(isReview, 0), IFNULL(isImageNews, 0), IFNULL(imageName, ''), IFNULL(MenuId, 0),
+        IFNULL(bigClassId, 0), IFNULL(width, 0), IFNULL(height, 0), IFNULL(updateIp, ''),
+        IFNULL(useSubHeading, 0), IFNULL(isDuplicated, 0), IFNULL(duplicateFrom, ''), IFNULL(duplicatedPkId,
+        0), -1);
+    SET pkId = LAST_INSERT_ID();
+    INSERT INTO todayInHistory (pkId, specialId, gradeId, gate, departmentId, listTitle, intactTitle, subheading,
+        isRecommand, isTop, useListTitle, showReviewLink, Author, AuthorMail, CopyFrom, copyFromLink, about,
+        pageType, autoPageCharNum, readPoint, itemType, `content`, descript, usersId, editor, click,
+        updateTime, passed, isReview, isImageNews, imageName, MenuId, bigClassId, width, height, updateIp,
+        useSubHeading, isDuplicated, duplicateFrom, duplicatedPkId, happenType, happenDate, validDays) SELECT
+        pkId, n.specialId, n.gradeId, n.gate, n.departmentId, n.listTitle, n.intactTitle, n.subheading,
+        n.isRecommand, n.isTop, n.useListTitle, n.showReviewLink, n.Author, n.AuthorMail, n.CopyFrom,
+        n.copyFromLink, n.about, n.pageType, n.autoPageCharNum, n.readPoint, n.itemType, n.`content`,
+        n.descript, n.usersId, n.editor, n.click, n.updateTime, n.passed, n.isReview, n.isImageNews,
+        n.imageName, n.MenuId, n.bigClassId, n.width, n.height, n.updateIp, n.useSubHeading, n.isDuplicated,
+        n.duplicateFrom, n.duplicatedPkId, happenType, happenDate, -1 FROM news n WHERE n.pkId = pkId;
+END //
+
+CREATE PROCEDURE UpDateTodayInHistory(IN pkId INT, IN specialId INT, IN gradeId INT, IN gate INT, IN departmentId INT, IN listTitle VARCHAR(1000),
+        IN intactTitle VARCHAR(500), IN subheading VARCHAR(500), IN isRecommand INT, IN isTop INT, IN
+        useListTitle INT, IN showReviewLink INT, IN Author VARCHAR(100), IN AuthorMail VARCHAR(100), IN
+        CopyFrom VARCHAR(100), IN copyFromLink VARCHAR(100), IN about VARCHAR(100), IN pageType INT, IN
+        autoPageCharNum INT, IN readPoint INT, IN itemType INT, IN content LONGTEXT, IN descript
+        VARCHAR(1000), IN usersId INT, IN editor VARCHAR(100), IN click INT, IN updateTime DATETIME, IN passed
+        INT, IN isReview INT, IN isImageNews INT, IN imageName VARCHAR(100), IN MenuId INT, IN bigClassId INT,
+        IN width INT, IN height INT, IN updateIp VARCHAR(100), IN useSubHeading INT, IN isDuplicated INT, IN
+        duplicateFrom VARCHAR(100), IN duplicatedPkId INT, IN happenType INT, IN happenDate DATETIME)
+BEGIN
+    UPDATE news n SET n.specialId = specialId, n.gradeId = gradeId, n.gate = gate, n.departmentId = departmentId,
+        n.listTitle = listTitle, n.intactTitle = intactTitle, n.subheading = subheading, n.isRecommand =
+        isRecommand, n.isTop = isTop, n.useListTitle = useListTitle, n.showReviewLink = showReviewLink,
+        n.Author = Author, n.AuthorMail = AuthorMail, n.CopyFrom = CopyFrom, n.copyFromLink = copyFromLink,
+        n.about = about, n.pageType = pageType, n.autoPageCharNum = autoPageCharNum, n.readPoint = readPoint,
+        n.itemType = itemType, n.`content` = content, n.descript = descript, n.usersId = usersId, n.editor =
+        editor, n.click = click, n.updateTime = updateTime, n.passed = passed, n.isReview = isReview,
+        n.isImageNews = isImageNews, n.imageName = imageName, n.MenuId = MenuId, n.bigClassId = bigClassId,
+        n.width = width, n.height = height, n.updateIp = updateIp, n.useSubHeading = useSubHeading,
+        n.isDuplicated = isDuplicated, n.duplicateFrom = duplicateFrom, n.duplicatedPkId = duplicatedPkId
+        WHERE n.pkId = pkId;
+    UPDATE todayInHistory h SET h.specialId = specialId, h.gradeId = gradeId, h.gate = gate, h.departmentId =
+        departmentId, h.listTitle = listTitle, h.intactTitle = intactTitle, h.subheading = subheading,
+        h.isRecommand = isRecommand, h.isTop = isTop, h.useListTitle = useListTitle, h.showReviewLink =
+        showReviewLink, h.Author = Author, h.AuthorMail = AuthorMail, h.CopyFrom = CopyFrom, h.copyFromLink =
+        copyFromLink, h.about = about, h.pageType = pageType, h.autoPageCharNum = autoPageCharNum, h.readPoint
+        = readPoint, h.itemType = itemType, h.`content` = content, h.descript = descript, h.usersId = usersId,
+        h.editor = editor, h.click = click, h.updateTime = updateTime, h.passed = passed, h.isReview =
+        isReview, h.isImageNews = isImageNews, h.imageName = imageName, h.MenuId = MenuId, h.bigClassId =
+        bigClassId, h.width = width, h.height = height, h.updateIp = updateIp, h.useSubHeading =
+        useSubHeading, h.isDuplicated = isDuplicated, h.duplicateFrom = duplicateFrom, h.duplicatedPkId =
+        duplicatedPkId, h.happenType = happenType, h.happenDate = happenDate WHERE h.pkId = pkId;
+END //
+
+-- picture news: a slide column (scrollFlashNews) keeps every picture the size of its first one
+CREATE PROCEDURE GetIsFlippy(IN bigClassId INT)
+BEGIN
+    SELECT b.pkId FROM bigClass b JOIN template t ON t.pkId = b.templateId
+    WHERE b.pkId = bigClassId AND t.code = 'scrollFlashNews';
+END //
+
+CREATE PROCEDURE GetTopOneNewsByBigClassId(IN bigClassId INT)
+BEGIN
+    SELECT n.width, n.height FROM news n WHERE n.bigClassId = bigClassId AND n.isImageNews = 1
+    ORDER BY n.updateTime, n.pkId LIMIT 1;
+END //
+
+CREATE PROCEDURE GetTodayInHistoryByPkId(IN pkId INT, IN gradeId INT, IN gateId INT)
+BEGIN
+    SELECT h.* FROM todayInHistory h WHERE h.pkId = pkId AND h.gradeId <= gradeId AND h.gate <> gateId;
+END //
+
+-- discussions: whether a topic needs a signed-in visitor and whether its posts wait for audit
+CREATE PROCEDURE GetdiscussPropertyByPkId(IN pkId INT)
+BEGIN
+    SELECT d.* FROM discussProperty d WHERE d.discussId = pkId;
+END //
+
+CREATE PROCEDURE UpDatediscussProperty(IN discussId INT, IN mustLogin INT, IN mustCheckPass INT)
+BEGIN
+    IF EXISTS (SELECT 1 FROM discussProperty d WHERE d.discussId = discussId) THEN
+        UPDATE discussProperty d SET d.mustLogin = mustLogin, d.mustCheckPass = mustCheckPass WHERE d.discussId = discussId;
+    ELSE
+        INSERT INTO discussProperty (discussId, mustLogin, mustCheckPass) VALUES (discussId, mustLogin, mustCheckPass);
+    END IF;
+END //
+
+CREATE PROCEDURE DeletediscussProperty(IN discussId INT)
+BEGIN
+    DELETE FROM discussProperty WHERE discussProperty.discussId = discussId;
 END //
 
 DELIMITER ;

@@ -1,0 +1,37 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.addPicNews" %>
+<html>
+<head><title></title></head>
+<body>
+<form id="addNews" runat="server">
+<asp:DropDownList ID="itemType" runat="server" DataTextField="name" DataValueField="pkId" />
+<asp:TextBox ID="intactTitle" runat="server" />
+<asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="intactTitle" ErrorMessage="*" />
+<asp:TextBox ID="subheading" runat="server" />
+<asp:CheckBox ID="useSubHeading" runat="server" />
+<span id="pho" runat="server"></span>
+<asp:TextBox ID="width" runat="server" />
+<asp:TextBox ID="height" runat="server" />
+<asp:Label ID="Tips" runat="server" Text="本栏目为幻灯片栏目，图片宽度和高度应与第一张图片相同。" />
+<asp:CheckBox ID="isRecommand" runat="server" />
+<asp:CheckBox ID="isTop" runat="server" />
+<asp:DropDownList ID="ValidDaysOption" runat="server"><asp:ListItem Value="-1">永久有效</asp:ListItem><asp:ListItem Value="1">有效天数</asp:ListItem><asp:ListItem Value="0">无效</asp:ListItem></asp:DropDownList>
+<asp:TextBox ID="ValidDays" runat="server" Text="-1" />
+<asp:TextBox ID="author" runat="server" />
+<asp:TextBox ID="authorMail" runat="server" />
+<asp:TextBox ID="copyFromLink" runat="server" />
+<asp:TextBox ID="about" runat="server" />
+<asp:DropDownList ID="pageType" runat="server"><asp:ListItem Value="0">不分页</asp:ListItem><asp:ListItem Value="1">自动分页</asp:ListItem><asp:ListItem Value="2">手动分页</asp:ListItem></asp:DropDownList>
+<asp:TextBox ID="autoPageCharNum" runat="server" Text="1000" />
+<asp:Panel ID="ReadPointPanel" runat="server"><asp:TextBox ID="readPoint" runat="server" Text="0" /></asp:Panel>
+<asp:TextBox ID="defaultClick" runat="server" />
+<asp:RangeValidator ID="RangeValidator1" runat="server" ControlToValidate="defaultClick" Type="Integer" MinimumValue="0" MaximumValue="2147483647" ErrorMessage="*" />
+<span id="div_old" runat="server"><asp:DropDownList ID="department" runat="server" DataTextField="name" DataValueField="pkId" /><asp:TextBox ID="copyFrom" runat="server" /></span>
+<span id="div_new" runat="server"><asp:Label ID="Label1" runat="server" /><select id="DLunittype" runat="server"></select><asp:Label ID="Label2" runat="server" /><select id="DLarticlesource" runat="server"></select></span>
+<table>
+<tr id="tr_Duplicate" runat="server"><td><asp:TextBox ID="txtDuplicateBigClass" runat="server" /></td></tr>
+</table>
+<asp:Button ID="ok" runat="server" OnClick="ok_Click" />
+<asp:Button ID="cancel" runat="server" Text="返 回" CausesValidation="false" OnClick="cancel_Click" />
+</form>
+</body>
+</html>
