@@ -122,3 +122,13 @@ INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, g
 VALUES (5000, 0, '编辑测试', 50, 'index.aspx?pkId=5000', 0, 1, 1, 0, 10, 1, 1, 5001);
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 1, 1, 5001 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;
+
+-- The editor "admin" (users 1000) has the channel and every column, with all rights; what he adds
+-- waits for audit (defaultPassed=0). The editor "editor" (users 1001) has the first news column.
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+SELECT m.pkId, 1000, m.pkId, CASE WHEN m.pkId = 5000 THEN ''
+    ELSE 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1' END
+FROM menu m WHERE m.pkId BETWEEN 5000 AND 5021;
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (5100, 1001, 5000, ''),
+    (5101, 1001, 5001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
