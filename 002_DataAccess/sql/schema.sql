@@ -1155,7 +1155,6 @@ CREATE TABLE UsersInRoles (
     RoleID int NULL DEFAULT 0
 );
 
-<<<<<<< HEAD
 
 -- area: Flash game scores (db.md "flashGame score"): flashGameAddScores.aspx keeps each player's best
 -- score of a game (FlashGameScoreRecord) and adds ranking points to his total (FlashGameScore);
@@ -1216,7 +1215,8 @@ CREATE TABLE infoSearchGraduates (
     `姓名` varchar(50) NULL DEFAULT '',
     `班级` varchar(50) NULL DEFAULT '',
     `去向` varchar(100) NULL DEFAULT ''
-=======
+);
+
 -- area: downloads (part2). A resource and its one download counter (the list joins them:
 -- ResourceList.pkId = ResourceClick.ResourceId). Only the positions ModifyData.DownloadFile reads are
 -- known (0 pkId, 1 DownloadSpecialId, 2 FileSize, 6 FileName, 7 FilePath, 11 createtime, 12 updatetime,
@@ -1257,5 +1257,19 @@ CREATE TABLE SignUp_4050 (
     nl int NULL,
     bj varchar(20) NULL,
     zs varchar(10) NULL
->>>>>>> part2
+);
+
+
+-- area: editors publish — the rights each module offers (InitControl, PurviewUtility, TemplatePrivilegeSet):
+-- privilegeName (canAdd, canAuditNews...), its remark, the values and their names for the rights
+-- page (showType 'select'), and itemChinese, the names of the state values in the list pages' drop-downs.
+CREATE TABLE templatePrivilegeSet (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    templateId int NULL DEFAULT 0,
+    privilegeName varchar(100) NULL DEFAULT '',
+    nameRemark varchar(100) NULL DEFAULT '',
+    showType varchar(100) NULL DEFAULT '',
+    accreditValue varchar(100) NULL DEFAULT '',
+    accreditRemark varchar(100) NULL DEFAULT '',
+    itemChinese varchar(200) NULL DEFAULT ''
 );

@@ -47,13 +47,6 @@ BEGIN
 END //
 
 -- the module template of a column's menu (UserPageBase.authorizationUser, PurviewUtility)
-CREATE PROCEDURE GetTemplateByMenuId(IN menuId INT)
-BEGIN
-    SELECT t.pkId AS templateId, t.name AS templateName, t.code AS templateCode, m.bigClassId, m.name AS menuName
-    FROM menu m JOIN bigClass b ON b.pkId = m.bigClassId JOIN template t ON t.pkId = b.templateId
-    WHERE m.pkId = menuId;
-END //
-
 -- the menus of a column: navigate 1 marks the one whose path the more and article pages show
 CREATE PROCEDURE GetMenuByBigClassidAndNavigate(IN bigClassId INT, IN navigate INT)
 BEGIN
