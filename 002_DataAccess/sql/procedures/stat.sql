@@ -11,4 +11,10 @@ BEGIN
     UPDATE stat SET time = time + 1;
 END //
 
+-- Admin/manageSiteOtherProperty sets the count.
+CREATE PROCEDURE UpdateStatForTime(IN time INT)
+BEGIN
+    UPDATE stat s SET s.time = time;
+END //
+
 DELIMITER ;
