@@ -1,0 +1,146 @@
+using System;
+using System.Data;
+using System.IO;
+using DataAccess;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// J076-J085: the administrators' frame and settings pages. The licence stand-in refuses, so the gates
+    /// write their scripts (or, on the super administrator's pages, send everyone to exceedPowers).
+    /// </summary>
+    public class AdminSettingsTests
+    {
+        [Fact]
+        public void FrameShowsTheMenuAndWelcomeSendsToUnitInformation()
+        {
+            Site site = AdminSession.SignIn();
+
+            site.Get("Admin/manageSystem.aspx");
+            Assert.Contains("src=\"left.aspx\"", site.Html);
+            Assert.Contains("src=\"welcome.aspx\"", site.Html);
+            site.Get("Admin/left.aspx");
+            Assert.Contains("<script>location='login.aspx'</script>", site.Html);     // the licence's script
+            Assert.Contains("href=\"manageUnitInfo.aspx\"", site.Html);
+            Assert.Contains("href=\"reg.aspx\"", site.Html);
+            site.Get("Admin/welcome.aspx");
+            Assert.Equal("/Admin/manageUnitInfo.aspx", site.Reached.AbsolutePath);   // no valid serial
+        }
+
+        [Fact]
+        public void UnitInformationIsSavedWhileTheSerialIsRefused()
+        {
+            Site site = AdminSession.SignIn();
+            site.Get("Admin/manageUnitInfo.aspx");
+            string html = site.PostBack("Admin/manageUnitInfo.aspx", "seiral", "SBW-7001", "unitAddress", "西湖路7号",
+                "Phone", "0571-7001", "mailName", "王老师", "mail", "wang@example.org", "copyRight", "版权所有", "ok", "保存");
+
+            Assert.Contains("alert(\"序列号不匹配！\")", html);
+            site.Get("Admin/manageUnitInfo.aspx");
+            Assert.Contains("value=\"西湖路7号\"", site.Html);
+            Assert.Contains("value=\"wang@example.org\"", site.Html);
+        }
+
+        [Fact]
+        public void RegistrationSwitchClosesTheAddUserForm()
+        {
+            Site site = AdminSession.SignIn();
+            try
+            {
+                SaveRegistration(site, "0");
+                Assert.Contains("alert(\"设置成功!\")", site.Html);
+                Assert.Contains("系统不允许新用户注册!", site.Get("Admin/reg2.aspx"));
+            }
+            finally
+            {
+                SaveRegistration(site, "1");
+            }
+            Assert.DoesNotContain("系统不允许新用户注册!", site.Get("Admin/reg2.aspx"));
+        }
+
+        static void SaveRegistration(Site site, string allowReg)
+        {
+            site.Get("Admin/regUserInfo.aspx");
+            site.PostBack("Admin/regUserInfo.aspx", "allowReg", allowReg, "save", "保存");
+        }
+
+        [Fact]
+        public void DomainIsMappedEditedAndRemoved()
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_Web/src/config/domainToLayout.xml");
+            byte[] before = File.ReadAllBytes(file);
+            try
+            {
+                Site site = AdminSession.SignIn();
+                site.Get("Admin/manageDomainToLayout.aspx");
+                site.PostBack("Admin/manageDomainToLayout.aspx", "Add", "添加");
+                string html = site.PostBack("Admin/manageDomainToLayout.aspx", "domainToLayoutDV$domain", "",
+                    "domainToLayoutDV$layoutTemplateID", "136", "domainToLayoutDV$insert", "添加");
+                Assert.Contains("请输入域名", html);                                         // refused empty
+                html = site.PostBack("Admin/manageDomainToLayout.aspx", "domainToLayoutDV$domain", "news.example.test",
+                    "domainToLayoutDV$layoutTemplateID", "136", "domainToLayoutDV$memo", "新闻", "domainToLayoutDV$insert", "添加");
+                Assert.Contains("<td>news.example.test</td><td>136</td><td>新闻</td>", html);
+
+                site.Get("Admin/manageDomainToLayout.aspx");
+                site.PostBack("Admin/manageDomainToLayout.aspx", "__EVENTTARGET", "DomainToLayoutGD", "__EVENTARGUMENT", "Edit$0");
+                Assert.Contains("value=\"news.example.test\"", site.Html);
+                html = site.PostBack("Admin/manageDomainToLayout.aspx", "domainToLayoutDV$domain", "www.example.test",
+                    "domainToLayoutDV$layoutTemplateID", "2002", "domainToLayoutDV$memo", "主站", "domainToLayoutDV$update", "保存");
+                Assert.Contains("<td>www.example.test</td><td>2002</td><td>主站</td>", html);
+
+                html = site.PostBack("Admin/manageDomainToLayout.aspx", "__EVENTTARGET", "DomainToLayoutGD", "__EVENTARGUMENT", "Delete$0");
+                Assert.DoesNotContain("www.example.test", html);
+            }
+            finally
+            {
+                File.WriteAllBytes(file, before);
+            }
+        }
+
+        [Fact]
+        public void SuperAdministratorPagesSendEveryoneToExceedPowersWhileTheLicenceRefuses()
+        {
+            // authorizationAdmin("admin") reads the serial's date after the refused check; the refusing
+            // licence gives none, so it fails for "admin" too, and the pages redirect
+            foreach (Site site in new Site[] { AdminSession.SignIn(), AdminSession.SignIn("manager", "manager1") })
+            {
+                foreach (string page in new string[] { "Admin/manageSiteBasicProperty.aspx", "Admin/manageSiteOtherProperty.aspx",
+                    "Admin/uploadFilesProperty.aspx", "Admin/ManageMessageBoardProperty.aspx", "User/ManageSSOProperty.aspx",
+                    "Admin/ManageSensitiveWord.aspx?ac=ls" })
+                {
+                    site.Get(page);
+                    Assert.Equal("/Admin/exceedPowers%20.htm", site.Reached.AbsolutePath);
+                }
+            }
+        }
+
+        [Fact]
+        public void SettingsRowsAreWrittenBackAsTheClosedPagesWriteThem()
+        {
+            // the steps behind the closed pages, through their own calls (a GetData serves one call)
+            ModifyData modify = new ModifyData();
+
+            DataRow basic = new GetData().SiteBasicProperty().Tables["table"].Rows[0];
+            string navPage = basic["navPage"].ToString();
+            basic["navPage"] = "nav7001.aspx";
+            modify.siteBasicProperty(basic);
+            Assert.Equal("nav7001.aspx", new GetData().SiteBasicProperty().Tables["table"].Rows[0]["navPage"]);
+            basic["navPage"] = navPage;
+            modify.siteBasicProperty(basic);
+
+            DataRow upload = new GetData().UploadFilesProperty().Tables["table"].Rows[0];
+            upload["watermarkText"] = "水印7001";
+            modify.uploadFilesProperty(upload);
+            Assert.Equal("水印7001", new GetData().UploadFilesProperty().Tables["table"].Rows[0]["watermarkText"]);
+
+            DataRow board = new GetData().MessageBoardProperty().Tables["table"].Rows[0];
+            int width = Convert.ToInt32(board["showParticularListWidth"]);
+            board["showParticularListWidth"] = 701;
+            modify.MessageBoardProperty(board);
+            Assert.Equal(701, Convert.ToInt32(new GetData().MessageBoardProperty().Tables["table"].Rows[0]["showParticularListWidth"]));
+            board["showParticularListWidth"] = width;
+            modify.MessageBoardProperty(board);
+        }
+    }
+}
