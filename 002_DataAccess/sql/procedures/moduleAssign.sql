@@ -22,4 +22,43 @@ BEGIN
     ORDER BY m.ordering, m.pkId;
 END //
 
+-- area: administrators grant rights (admin1): @moduleId is the menu given; it is kept as menuId too,
+-- which the editors' menus read.
+CREATE PROCEDURE InsertModuleAssign(IN pkId INT, IN usersId INT, IN moduleId INT, IN privilegeSet VARCHAR(1000))
+BEGIN
+    INSERT INTO moduleAssign (usersId, moduleId, menuId, privilegeSet) VALUES (usersId, moduleId, moduleId, privilegeSet);
+END //
+
+CREATE PROCEDURE UpDateModuleAssign(IN pkId INT, IN usersId INT, IN moduleId INT, IN privilegeSet VARCHAR(1000))
+BEGIN
+    UPDATE moduleAssign a SET a.usersId = usersId, a.moduleId = moduleId, a.menuId = moduleId, a.privilegeSet = privilegeSet
+    WHERE a.pkId = pkId;
+END //
+
+CREATE PROCEDURE DeleteModuleAssign(IN usersId INT, IN ModuleId INT)
+BEGIN
+    DELETE FROM moduleAssign WHERE moduleAssign.usersId = usersId AND moduleAssign.menuId = ModuleId;
+END //
+
+-- The menus an administrator may hand out: every menu (Accredit) or those of the administrator's scope.
+CREATE PROCEDURE GetAccredit()
+BEGIN
+    SELECT m.pkId, m.name, m.parentId AS ParentId, m.modeId FROM menu m ORDER BY m.ordering, m.pkId;
+END //
+
+CREATE PROCEDURE GetAccreditByAdminId(IN adminId INT)
+BEGIN
+    SELECT m.pkId, m.name, m.parentId AS ParentId, m.modeId
+    FROM menu m JOIN adminAssign a ON a.menuId = m.pkId AND a.adminId = adminId
+    ORDER BY m.ordering, m.pkId;
+END //
+
+-- Each right once, with its values and their names (Admin/ImportUserPrivilege.aspx names the values).
+CREATE PROCEDURE GetPrivilege()
+BEGIN
+    SELECT p.privilegeName AS name, MIN(p.nameRemark) AS nameRemark, MIN(p.accreditValue) AS accreditValue,
+        MIN(p.accreditRemark) AS accreditRemark
+    FROM templatePrivilegeSet p GROUP BY p.privilegeName ORDER BY MIN(p.pkId);
+END //
+
 DELIMITER ;

@@ -481,4 +481,42 @@ BEGIN
     DELETE FROM discussProperty WHERE discussProperty.discussId = discussId;
 END //
 
+-- area: administrators (admin1). searchStr is a T-SQL WHERE fragment over news: "[specialId]=3",
+-- "pkId>0", "[isDuplicated] = 0 and [usersId]=7 and datediff(d, updateTime,'12/31/2026')>=0"; brackets
+-- become back-quotes and datediff(d, a, 'date') MariaDB's DATEDIFF(date, a) (dates as M/d/yyyy or y-M-d).
+CREATE PROCEDURE GetNewsByPage(IN searchStr VARCHAR(500), IN pageIndex INT, IN pageSize INT,
+    OUT recordCount INT, OUT pageCount INT)
+BEGIN
+    SET @w = REPLACE(REPLACE(IF(searchStr = '', '1=1', searchStr), '[', '`'), ']', '`');
+    SET @w = REGEXP_REPLACE(@w, 'datediff\\(d, *([A-Za-z]+) *, *\'([0-9]{1,2})/([0-9]{1,2})/([0-9]{4})\'\\)', 'DATEDIFF(\'\\4-\\2-\\3\', \\1)');
+    SET @w = REGEXP_REPLACE(@w, 'datediff\\(d, *([A-Za-z]+) *, *\'([0-9]{4})[-/]([0-9]{1,2})[-/]([0-9]{1,2})\'\\)', 'DATEDIFF(\'\\2-\\3-\\4\', \\1)');
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM news WHERE ', @w);
+    PREPARE s FROM @sql; EXECUTE s; DEALLOCATE PREPARE s;
+    SET recordCount = @c, pageCount = CEIL(@c / GREATEST(pageSize, 1));
+    SET @skip = (GREATEST(pageIndex, 1) - 1) * pageSize, @size = pageSize;
+    SET @sql = CONCAT('SELECT n.*, m.name AS menuName, b.name AS bigClassName FROM (SELECT * FROM news WHERE ', @w,
+        ') n LEFT JOIN menu m ON m.pkId = n.MenuId LEFT JOIN bigClass b ON b.pkId = n.bigClassId ORDER BY n.updateTime DESC, n.pkId DESC LIMIT ?, ?');
+    PREPARE s FROM @sql; EXECUTE s USING @skip, @size; DEALLOCATE PREPARE s;
+END //
+
+-- The articles whose source (CopyFrom) is one of the units UnitIds ("3,5"; "0" every unit) in a
+-- period: Totalnews counts them, Totalpass the passed ones; a page of them, named as the pages show them.
+CREATE PROCEDURE GetUnitsNewsList(IN PageIndex INT, IN PageSize INT, IN StartTime DATETIME, IN EndTime DATETIME,
+    IN UnitIds VARCHAR(2000), OUT Totalpass INT, OUT Totalnews INT)
+BEGIN
+    SELECT COUNT(*), COALESCE(SUM(n.passed = 1), 0) INTO Totalnews, Totalpass FROM news n
+    WHERE n.updateTime BETWEEN StartTime AND EndTime AND n.CopyFrom REGEXP '^[0-9]+$' AND n.CopyFrom <> '0'
+        AND (UnitIds = '0' OR FIND_IN_SET(n.CopyFrom, REPLACE(UnitIds, ' ', '')) > 0);
+    SET @skip = (GREATEST(PageIndex, 1) - 1) * PageSize, @size = PageSize;
+    SET @s = StartTime, @e = EndTime, @u = UnitIds;
+    PREPARE s FROM 'SELECT n.intactTitle, n.intactTitle AS `文章标题`, b.name AS bigClassName, b.name AS `所属栏目`,
+        n.Author, n.Author AS `作者`, n.updateTime AS times, n.updateTime AS `发布时间`, u.userName AS UserName,
+        u.userName AS `审核人`, IF(n.passed = 1, ''是'', ''否'') AS pass, IF(n.passed = 1, ''是'', ''否'') AS `审核通过(是否)`
+        FROM news n LEFT JOIN bigClass b ON b.pkId = n.bigClassId LEFT JOIN users u ON u.pkId = n.AuditUserID
+        WHERE n.updateTime BETWEEN ? AND ? AND n.CopyFrom REGEXP ''^[0-9]+$'' AND n.CopyFrom <> ''0''
+            AND (? = ''0'' OR FIND_IN_SET(n.CopyFrom, REPLACE(?, '' '', '''')) > 0)
+        ORDER BY n.updateTime DESC, n.pkId DESC LIMIT ?, ?';
+    EXECUTE s USING @s, @e, @u, @u, @skip, @size; DEALLOCATE PREPARE s;
+END //
+
 DELIMITER ;

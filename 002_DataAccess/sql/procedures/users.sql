@@ -74,4 +74,54 @@ BEGIN
     WHERE u.pkId = pkId;
 END //
 
+-- area: administrators manage users (admin1). searchStr is the page's WHERE fragment over alias u in
+-- T-SQL ("u.pkId<>-1 and u.isDel<>1 and u.[isSbwUser]=1"): its brackets become back-quotes.
+CREATE PROCEDURE GetUsersByPage(IN searchStr VARCHAR(500), IN pageIndex INT, IN pageSize INT,
+    OUT recordCount INT, OUT pageCount INT)
+BEGIN
+    SET @w = REPLACE(REPLACE(IF(searchStr = '', '1=1', searchStr), '[', '`'), ']', '`');
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM users u WHERE ', @w);
+    PREPARE s FROM @sql; EXECUTE s; DEALLOCATE PREPARE s;
+    SET recordCount = @c, pageCount = CEIL(@c / GREATEST(pageSize, 1));
+    SET @skip = (GREATEST(pageIndex, 1) - 1) * pageSize, @size = pageSize;
+    SET @sql = CONCAT('SELECT u.*, d.name AS departmentName, g.name AS gradeName FROM users u ',
+        'LEFT JOIN department d ON d.pkId = u.departmentId LEFT JOIN grade g ON g.pkId = u.gradeId WHERE ', @w,
+        ' ORDER BY u.pkId DESC LIMIT ?, ?');
+    PREPARE s FROM @sql; EXECUTE s USING @skip, @size; DEALLOCATE PREPARE s;
+END //
+
+CREATE PROCEDURE GetUsersByPageSize(IN currentPage INT, IN pageSize INT, IN searchStr VARCHAR(100))
+BEGIN
+    SET @w = REPLACE(REPLACE(IF(searchStr = '', '1=1', searchStr), '[', '`'), ']', '`');
+    SET @skip = (GREATEST(currentPage, 1) - 1) * pageSize, @size = pageSize;
+    SET @sql = CONCAT('SELECT u.* FROM users u WHERE ', @w, ' ORDER BY u.pkId LIMIT ?, ?');
+    PREPARE s FROM @sql; EXECUTE s USING @skip, @size; DEALLOCATE PREPARE s;
+END //
+
+-- blur 1: the name anywhere in the user name; 0: the whole name.
+CREATE PROCEDURE GetUsersSearchByNameAndBlur(IN blur INT, IN name VARCHAR(100))
+BEGIN
+    SELECT u.*, d.name AS departmentName, g.name AS gradeName FROM users u
+        LEFT JOIN department d ON d.pkId = u.departmentId LEFT JOIN grade g ON g.pkId = u.gradeId
+    WHERE u.pkId <> -1 AND u.isDel <> 1
+        AND (u.userName = name OR (blur = 1 AND u.userName LIKE CONCAT('%', name, '%')))
+    ORDER BY u.pkId DESC;
+END //
+
+CREATE PROCEDURE GetUsers()
+BEGIN
+    SELECT u.pkId, u.userName, u.fullName FROM users u WHERE u.pkId <> -1 AND u.isDel <> 1 ORDER BY u.pkId;
+END //
+
+-- A user with articles or rights is kept: the page says the data is linked.
+CREATE PROCEDURE DeleteUsers(IN pkId INT)
+BEGIN
+    IF EXISTS (SELECT 1 FROM news n WHERE n.usersId = pkId) THEN
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'the user has articles';
+    END IF;
+    DELETE FROM moduleAssign WHERE moduleAssign.usersId = pkId;
+    DELETE FROM riches WHERE riches.usersId = pkId;
+    DELETE FROM users WHERE users.pkId = pkId;
+END //
+
 DELIMITER ;
