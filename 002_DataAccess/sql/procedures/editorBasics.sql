@@ -48,9 +48,11 @@ BEGIN
 END //
 
 -- the columns assigned to an editor, with their rights (privilegeSet "canAdd=1|canEdit=1|...")
+-- The menu's id third: Admin/accredit and quickAccredit fill row["menuId"] of a new row and
+-- ModifyData.moduleAssign passes row[2] as @moduleId.
 CREATE PROCEDURE GetModuleAssignByusersId(IN usersId INT)
 BEGIN
-    SELECT a.pkId, a.usersId, a.moduleId, a.privilegeSet, a.menuId, m.parentId AS ParentId, m.name, m.modeId
+    SELECT a.pkId, a.usersId, a.menuId, a.privilegeSet, m.parentId AS ParentId, m.name, m.modeId
     FROM moduleAssign a JOIN menu m ON m.pkId = a.menuId
     WHERE a.usersId = usersId ORDER BY a.pkId;
 END //
