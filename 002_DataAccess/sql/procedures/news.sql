@@ -39,15 +39,18 @@ END //
 -- the number of rows of a column (moreInfo's page numbers); @table is the column's module code:
 -- the picture modules count picture news only. isForeGround 1 counts passed rows only.
 CREATE PROCEDURE GetNewsByBigClassIdCount(IN bigClassId INT, IN gradeId INT, IN gateId INT, IN `table` VARCHAR(100),
-    OUT `count` INT, IN isForeGround INT, IN searchStr VARCHAR(200), IN usersId INT)
+    OUT `count` INT, IN isForeGround INT, IN searchStr VARCHAR(200))
 BEGIN
-    SELECT COUNT(*) INTO `count` FROM news n
-    WHERE n.bigClassId = bigClassId
-        AND (gradeId IS NULL OR n.gradeId <= gradeId) AND (gateId IS NULL OR n.gate <> gateId)
-        AND (IFNULL(isForeGround, 0) <> 1 OR (n.passed = 1 AND IFNULL(n.validDays, -1) <> 0))
-        AND (usersId IS NULL OR n.usersId = usersId)
-        AND (IFNULL(searchStr, '') = '' OR n.intactTitle LIKE CONCAT('%', searchStr, '%'))
-        AND (LOWER(IFNULL(`table`, '')) NOT IN ('picnews', 'picnews1', 'picnews2', 'gamepiclist') OR n.isImageNews = 1);
+    -- @table is a table of items (ad, link...) or the module code of a news column (news, picNews...);
+    -- searchStr is the " and ..." condition the back-office lists compose
+    SET @t = IF(LOWER(`table`) IN ('ad', 'link', 'linkgroup', 'includepage', 'messageboard', 'people', 'popwindow'), `table`, 'news');
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE bigClassId = ? AND gradeId <= ? AND gate <> ?',
+        IF(@t = 'news' AND IFNULL(isForeGround, 0) = 1, ' AND passed = 1 AND IFNULL(validDays, -1) <> 0', ''),
+        IF(LOWER(`table`) IN ('picnews', 'picnews1', 'picnews2', 'gamepiclist'), ' AND isImageNews = 1', ''),
+        IFNULL(searchStr, ''));
+    SET @b = bigClassId, @g = IFNULL(gradeId, 2147483647), @gt = IFNULL(gateId, -1);
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @gt; DEALLOCATE PREPARE s;
+    SET `count` = @c;
 END //
 
 -- the article: one more click each read (whether it may be read, newsInfo decides from passed)
