@@ -1,5 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="web.Module.stat" %>
 <asp:TextBox ID="itemParameters" runat="server" Visible="false" />
+<script type="text/javascript">function openHomePageReg(url) { window.open(url); }</script>
 <table id="ba" runat="server">
 <tr><td>
 <asp:Label ID="time" runat="server" />

@@ -77,7 +77,11 @@ namespace Web.Service
                     Convert.ToInt32(Row["ReadInfoType"]),
                     Convert.ToInt32(Row["departmentId"]));
 
-                Session["purviewSet"] = s;
+                // only a login that succeeds signs the user in (logins forbidden or not yet passed do not)
+                if (result == 1)
+                {
+                    Session["purviewSet"] = s;
+                }
             }
             else
             {
