@@ -47,11 +47,15 @@ BEGIN
 END //
 
 -- the module template of a column's menu (UserPageBase.authorizationUser, PurviewUtility)
-CREATE PROCEDURE GetTemplateByMenuId(IN menuId INT)
+-- the menus of a column: navigate 1 marks the one whose path the more and article pages show
+CREATE PROCEDURE GetMenuByBigClassidAndNavigate(IN bigClassId INT, IN navigate INT)
 BEGIN
-    SELECT t.pkId AS templateId, t.name AS templateName, t.code AS templateCode, m.bigClassId, m.name AS menuName
-    FROM menu m JOIN bigClass b ON b.pkId = m.bigClassId JOIN template t ON t.pkId = b.templateId
-    WHERE m.pkId = menuId;
+    SELECT m.* FROM menu m WHERE m.bigClassId = bigClassId AND m.navigate = navigate ORDER BY m.pkId;
+END //
+
+CREATE PROCEDURE GetMenuByBigClassidAndLayouttemplateid(IN bigClassId INT, IN layouttemplateid INT)
+BEGIN
+    SELECT m.* FROM menu m WHERE m.bigClassId = bigClassId AND m.layoutTemplateId = layouttemplateid ORDER BY m.pkId;
 END //
 
 DELIMITER ;
