@@ -243,12 +243,27 @@ VALUES (1000, 'admin', '网站编辑', 'admin', '我的名字', 'admin', '1980-0
     (1002, 'locked', '禁用用户', 'locked', '我的名字', 'locked', '1980-01-01', 'locked@localhost', 0, 1, 1, 0, 0, 0, 0, 0, 0, 1000);
 
 -- A channel 会员 (after the home channel) with a news column; both assigned to admin and editor.
+-- The channel's page (index.aspx?pkId=1000) shows the site statistics with the register, login, edit
+-- and quit links (000), the user login box (300 region itemid 1) and the user/administrator login box
+-- (itemid 2).
 INSERT INTO bigClass (pkId, name, templateId, adminId)
-VALUES (1000, '本站新闻', (SELECT pkId FROM template WHERE code = 'news'), 1);
+VALUES (1000, '本站新闻', (SELECT pkId FROM template WHERE code = 'news'), 1),
+    (1001, '用户登录', (SELECT pkId FROM template WHERE code = 'login'), 1),
+    (1002, '管理员登录', (SELECT pkId FROM template WHERE code = 'AdminLogin'), 1);
 
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
-VALUES (1000, 0, '会员', 10, 'index.aspx?pkId=1000', 0, 1, 1, 0, 0, 1, 1, 1),
-    (1001, 1000, '本站新闻', 0, '', 1000, 4, 1, 0, 10, 0, 1, 1);
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (1000, '会员频道布局',
+    '<table width="760"><tr><td colspan="2"><BUTTON id=DRATAVEL2005>网站统计</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>用户登录</BUTTON></td><td><BUTTON id=DRATAVEL2005>管理员登录</BUTTON></td></tr></table>',
+    '', 2, '000?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=25,300?itemid=1@width=250,300?itemid=2@width=250',
+    0, 2, 0, 1, '');
+
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
+VALUES (1000, 0, '会员', 10, 'index.aspx?pkId=1000', 0, 1, 1, 0, 0, '', 1000, 1, 1),
+    (1001, 1000, '本站新闻', 0, '', 1000, 4, 1, 0, 10, '', 0, 1, 1),
+    (1002, 1000, '用户登录', 1, '', 1001, 4, 1, 0, 0, '1', 1000, 1, 0),
+    (1003, 1000, '管理员登录', 2, '', 1002, 4, 1, 0, 0, '2', 1000, 1, 0);
+
+INSERT INTO artDesign (pkId, name, menuId) VALUES (1002, '用户登录', 1002), (1003, '管理员登录', 1003);
 
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 VALUES (1000, 1000, 1000, ''),
