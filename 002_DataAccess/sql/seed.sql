@@ -105,6 +105,10 @@ VALUES (2000, '阅读频道布局',
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (2000, 0, '阅读频道', 1, 'index.aspx?pkId=2000', 1, 1, 0, 7, 2000, 1, 1);
 
+-- the page tools that a layout places as columns
+INSERT INTO template (pkId, name, code) VALUES
+    (2001, '在线人数', 'OnlineStatistics'), (2002, '访问人次', 'VisitorsSessions'), (2003, '文章统计', 'ArticleStatistics');
+
 CREATE TEMPORARY TABLE readColumn (pkId INT, name VARCHAR(100), code VARCHAR(100), recorderNum INT, morePageSize INT);
 INSERT INTO readColumn VALUES
     (2001, '新闻栏目', 'news', 5, 3), (2002, '图片新闻栏目', 'picNews', 4, 0),
@@ -116,7 +120,18 @@ INSERT INTO readColumn VALUES
     (2013, '导航栏目', 'nav', 5, 0), (2014, '图片新闻一栏目', 'PicNews1', 5, 0),
     (2015, '图片新闻二栏目', 'PicNews2', 5, 0), (2016, '滚动图片栏目', 'scrollPicNews', 5, 0),
     (2017, '幻灯新闻栏目', 'scrollFlashNews', 5, 0), (2018, '游戏图片栏目', 'gamePicList', 5, 0),
-    (2019, '最新游戏栏目', 'latestGame', 5, 0), (2020, '游戏排行栏目', 'gameTop', 5, 0);
+    (2019, '最新游戏栏目', 'latestGame', 5, 0), (2020, '游戏排行栏目', 'gameTop', 5, 0),
+    (2021, '历史上的今天栏目', 'todayInHistory', 5, 0), (2022, '历史图片栏目', 'todayInHistoryPic', 5, 0),
+    (2023, '历史简表栏目', 'todayInHistoryShort', 5, 0), (2024, '历史搜索栏目', 'searchTodayInHistory', 5, 0),
+    (2025, '公告栏目', 'board', 5, 0), (2026, '文字链接栏目', 'letterLink', 5, 0),
+    (2027, '图片链接栏目', 'picLink', 5, 0), (2028, '滚动图片链接栏目', 'scrollPicLink', 5, 0),
+    (2029, '链接组栏目', 'linkGroup', 5, 0), (2030, '列表链接栏目', 'listLink', 5, 0),
+    (2031, '人物栏目', 'people', 5, 0), (2033, '广告栏目', 'ad', 5, 0),
+    (2034, '包含页面栏目', 'IncludePage', 5, 0), (2035, '专题栏目', 'special', 5, 0),
+    (2036, '课题栏目', 'Tasks', 5, 0), (2037, '文件分发栏目', 'CymeVo', 5, 0),
+    (2038, '栏目列表栏目', 'ColumnList', 5, 0), (2039, '在线人数栏目', 'OnlineStatistics', 5, 0),
+    (2040, '访问人次栏目', 'VisitorsSessions', 5, 0), (2041, '文章统计栏目', 'ArticleStatistics', 5, 0),
+    (2043, '百度搜索栏目', 'baidu', 5, 0);
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime, morePageSize)
     SELECT c.pkId, c.name, t.pkId, 1, NOW(), c.morePageSize FROM readColumn c JOIN template t ON t.code = c.code;
 INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, navigate)
@@ -151,3 +166,73 @@ INSERT INTO news (pkId, intactTitle, subheading, Author, AuthorMail, CopyFrom, a
     (2008, '读者图片新闻一', '', '', '', '', '读者', 0, 136, '<p>图片一。</p>', 0, 3, NOW() - INTERVAL 1 DAY, 1, 1, 'read1.jpg', 2002, 2002, 120, 90, -1, 0, 0, 1),
     (2009, '读者图片新闻二', '', '', '', '', '', 0, 136, '<p>图片二。</p>', 0, 1, NOW() - INTERVAL 2 DAY, 1, 1, 'read2.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0),
     (2010, '未审核的图片新闻', '', '', '', '', '', 0, 136, '<p>图片三。</p>', 0, 0, NOW() - INTERVAL 3 DAY, 0, 1, 'read3.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0);
+
+-- ColumnList (config/ColumnList.xml names column 2038): its sub-column 2042 shows the news column
+INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (2042, 2038, '栏目列表的新闻', 0, 2001, 4, 1, 0, 3, 135, 1);
+
+-- 历史上的今天: this day in earlier years (passed, unpassed, with a picture), and another day
+INSERT INTO todayInHistory (pkId, intactTitle, content, happenDate, passed, isImageNews, imageName, width, height, bigClassId, MenuId, itemType, updateTime) VALUES
+    (2001, '十年前的今天', '<p>十年前。</p>', CURDATE() - INTERVAL 10 YEAR, 1, 0, '', 0, 0, 2021, 2021, 136, NOW()),
+    (2002, '二十年前的今天', '<p>二十年前。</p>', CURDATE() - INTERVAL 20 YEAR, 1, 1, 'read0.jpg', 120, 90, 2021, 2021, 136, NOW()),
+    (2003, '未审核的今天', '<p>未审核。</p>', CURDATE() - INTERVAL 30 YEAR, 0, 0, '', 0, 0, 2021, 2021, 136, NOW()),
+    (2004, '别的日子', '<p>别的日子。</p>', CURDATE() - INTERVAL 10 YEAR - INTERVAL 40 DAY, 1, 0, '', 0, 0, 2021, 2021, 136, NOW());
+
+INSERT INTO board (pkId, name, boardContent, bigClassId, passed, gradeId, gate, updateTime) VALUES
+    (2001, '读者公告', '<p>读者公告的内容。</p>', 2025, 1, 0, 0, NOW()),
+    (2002, '未审核的公告', '<p>未审核的公告内容。</p>', 2025, 0, 0, 0, NOW());
+
+INSERT INTO link (pkId, name, pic, url, passed, bigClassId, menuId, IsPicLink, height, width, gradeId, gate, updateTime) VALUES
+    (2001, '读者链接一', '', 'index.aspx?pkId=2000', 1, 2026, 2026, 0, 0, 0, 0, 0, NOW()),
+    (2002, '读者链接二', '', 'http://localhost/', 1, 2026, 2026, 0, 0, 0, 0, 0, NOW()),
+    (2003, '未审核的链接', '', 'index.aspx', 0, 2026, 2026, 0, 0, 0, 0, 0, NOW()),
+    (2004, '图片链接一', 'link1.gif', 'index.aspx?pkId=2000', 1, 2027, 2027, 1, 31, 88, 0, 0, NOW()),
+    (2005, '未审核的图片链接', 'link2.gif', 'index.aspx', 0, 2027, 2027, 1, 31, 88, 0, 0, NOW()),
+    (2006, '滚动图片链接一', 'link1.gif', 'index.aspx?pkId=2000', 1, 2028, 2028, 1, 31, 88, 0, 0, NOW());
+
+INSERT INTO linkGroup (pkId, groupname, bigClassId, menuId, isShow, gradeId, gate, updateTime) VALUES
+    (2001, '读者链接组', 2029, 2029, 1, 0, 0, NOW()), (2002, '读者列表组', 2030, 2030, 1, 0, 0, NOW());
+INSERT INTO linkGang (pkId, name, url, passed, groupId, gradeId, gate, updateTime) VALUES
+    (2001, '组内链接一', 'index.aspx?pkId=2000', 1, 2001, 0, 0, NOW()),
+    (2002, '组内未审核链接', 'index.aspx', 0, 2001, 0, 0, NOW()),
+    (2003, '列表链接一', 'index.aspx?pkId=2000', 1, 2002, 0, 0, NOW());
+
+INSERT INTO people (pkId, name, sex, department, pic, introduce, passed, bigClassId, menuId, width, height, gradeId, gate, updateTime) VALUES
+    (2001, '张老师', '女', '教务处', 'people1.jpg', '<p>张老师的介绍。</p>', 1, 2031, 2031, 80, 100, 0, 0, NOW()),
+    (2002, '李老师', '男', '教务处', 'people2.jpg', '<p>李老师的介绍。</p>', 1, 2031, 2031, 80, 100, 0, 0, NOW()),
+    (2003, '未审核的人物', '男', '', 'people3.jpg', '<p>未审核。</p>', 0, 2031, 2031, 80, 100, 0, 0, NOW());
+
+INSERT INTO ad (pkId, title, `type`, url, showUrl, width, height, passed, bigClassId, menuId, gradeId, gate, updatetime) VALUES
+    (2001, '读者广告', 4, 'index.aspx?pkId=2000', 'images/ad/read.gif', 468, 60, 1, 2033, 2033, 0, 0, NOW()),
+    (2002, '未审核的广告', 4, 'index.aspx', 'images/ad/read2.gif', 468, 60, 0, 2033, 2033, 0, 0, NOW());
+
+INSERT INTO includePage (pkId, pageUrl, height, iframeborder, iframescroll, passed, bigClassId, menuId, gradeId, gate, updatetime) VALUES
+    (2001, 'Module/baidu.htm', 40, 0, 0, 1, 2034, 2034, 0, 0, NOW());
+
+INSERT INTO special (pkId, name) VALUES (2001, '读者专题');
+UPDATE news SET specialId = 2001 WHERE pkId IN (2001, 2003);
+
+INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1Time, PassTime, LeadingPassTime, OverTime, RPSex,
+    RPNational, RPBirthday, RPPositions, RPTitle, RPEducation, FinalResultsExpected, ADUserName2Time,
+    TotalGroupViewsUserNameTime, LeadingGroupViewsUserNameTime, `Status`, BigClassID) VALUES
+    (2001, 'R2001', '读者课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 0, NOW(), NOW(), NOW(), 3, 2036),
+    (2002, 'R2002', '未审核的课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 0, NOW(), NOW(), NOW(), 1, 2036);
+
+-- 弹出窗口: a passed window with days left, and an unpassed one
+INSERT INTO popWindow (pkId, title, content, popDay, passed, width, height, gradeId, gate, updateTime) VALUES
+    (2001, '读者通知', '<p>读者通知的内容。</p>', 3, 1, 300, 200, 1, 0, NOW()),
+    (2002, '未审核的通知', '<p>未审核。</p>', 3, 0, 300, 200, 1, 0, NOW());
+
+-- 文件分发 (CymeVo, the column 2037): a file for the members reader1 and reader3 (reader2 is not on
+-- its list), one that has ended. Its file is images/CymeVo/<PKID>/<FileName>.<FileExtension>.
+INSERT INTO users (pkId, userName, fullName, password, gradeId, usersGroupId, examine, appear) VALUES
+    (2001, 'reader1', '读者一', '', 1, 1, 1, 1), (2002, 'reader2', '读者二', '', 1, 1, 1, 1), (2003, 'reader3', '读者三', '', 1, 1, 1, 1);
+INSERT INTO CymeVo (PKID, Title, FileName, FileExtension, JoinTime, UserID, BigClassID, Memo, Users, IsOver) VALUES
+    (2001, '读者分发文件', 'read', 'doc', NOW(), 1, 2037, '请下载、填写后上传。',
+     '<?xml version="1.0" encoding="utf-16"?><ArrayOfCymeVoUsers xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema"><CymeVoUsers><ID>2001</ID><UserName>reader1</UserName><SchoolName>读者一学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers><CymeVoUsers><ID>2003</ID><UserName>reader3</UserName><SchoolName>读者三学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers></ArrayOfCymeVoUsers>', 1),
+    (2002, '已结束的分发文件', 'read', 'doc', NOW(), 1, 2037, '已经结束。',
+     '<?xml version="1.0" encoding="utf-16"?><ArrayOfCymeVoUsers xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema"><CymeVoUsers><ID>2001</ID><UserName>reader1</UserName><SchoolName>读者一学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers></ArrayOfCymeVoUsers>', 2);
+
+-- raltania 文章统计: rows written by reader1 (one unpassed) and reader3
+UPDATE news SET usersId = 2001 WHERE pkId IN (2001, 2002, 2005);
+UPDATE news SET usersId = 2003 WHERE pkId IN (2008);

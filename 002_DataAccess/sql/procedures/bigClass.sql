@@ -8,4 +8,11 @@ BEGIN
     WHERE b.pkId = pkId;
 END //
 
+CREATE PROCEDURE GetBigClass()
+BEGIN
+    SELECT b.*, t.code, t.name AS template, t.typeId
+    FROM bigClass b LEFT JOIN template t ON t.pkId = b.templateId
+    ORDER BY b.pkId;
+END //
+
 DELIMITER ;

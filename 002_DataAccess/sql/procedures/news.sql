@@ -187,4 +187,61 @@ BEGIN
     LIMIT pageSize;
 END //
 
+-- 文章统计: the number of passed rows a visitor may read in the columns of the channel that
+-- holds the menu
+CREATE PROCEDURE GetArticleStatistics(IN menuId INT, IN passed INT, IN gradeid INT, IN gateid INT)
+BEGIN
+    SELECT COUNT(*) FROM news n
+    WHERE n.bigClassId IN (SELECT c.bigClassId FROM menu c JOIN menu m ON m.parentId = c.parentId WHERE m.pkId = menuId)
+        AND n.passed = passed AND n.gradeId <= gradeid AND n.gate <> gateid
+        AND IFNULL(n.validDays, -1) <> 0;
+END //
+
+-- one page of the rows a T-SQL WHERE piece picks ("pkId>0"; [names] read as `names`), newest
+-- first, with the number of rows and pages
+CREATE PROCEDURE GetNewsByPage(IN searchStr VARCHAR(500), IN pageIndex INT, IN pageSize INT, OUT recordCount INT, OUT pageCount INT)
+BEGIN
+    DECLARE whereSql VARCHAR(600) DEFAULT IF(TRIM(IFNULL(searchStr, '')) = '', '',
+        CONCAT(' WHERE ', REPLACE(REPLACE(searchStr, '[', '`'), ']', '`')));
+    SET @newsCount = 0;
+    SET @newsSql = CONCAT('SELECT COUNT(*) INTO @newsCount FROM news', whereSql);
+    PREPARE newsStatement FROM @newsSql;
+    EXECUTE newsStatement;
+    DEALLOCATE PREPARE newsStatement;
+    SET recordCount = @newsCount;
+    SET pageCount = CEIL(@newsCount / GREATEST(pageSize, 1));
+    SET @newsSql = CONCAT('SELECT * FROM news', whereSql, ' ORDER BY updateTime DESC, pkId DESC LIMIT ',
+        (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize, ', ', pageSize);
+    PREPARE newsStatement FROM @newsSql;
+    EXECUTE newsStatement;
+    DEALLOCATE PREPARE newsStatement;
+END //
+
+-- one row (the article of the mobile player), whether passed or not
+CREATE PROCEDURE GetNewsByPkId(IN pkId INT, IN gradeId INT, IN gateId INT)
+BEGIN
+    SELECT n.* FROM news n WHERE n.pkId = pkId AND (gradeId IS NULL OR n.gradeId <= gradeId) AND (gateId IS NULL OR n.gate <> gateId);
+END //
+
+-- raltania 文章统计: per user (fullName containing FullName), the rows written in the columns
+-- BigClassIDs ("1,2"; empty for all) between two days and how many of them passed; one page of
+-- users, with the number of users, rows and passed rows
+CREATE PROCEDURE GetUserNewsStatistics(IN PageIndex INT, IN PageSize INT, IN BigClassIDs VARCHAR(4000),
+    IN StartTime DATETIME, IN EndTime DATETIME, IN FullName VARCHAR(50),
+    OUT TotalRecords INT, OUT TotalNews INT, OUT TotalPassed INT)
+BEGIN
+    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(PageIndex, 1), 1) - 1) * PageSize;
+    CREATE TEMPORARY TABLE userNewsStatistics AS
+        SELECT u.pkId, u.userName, u.fullName, COUNT(*) AS newsCount, SUM(n.passed = 1) AS passedCount
+        FROM news n JOIN users u ON u.pkId = n.usersId
+        WHERE (TRIM(IFNULL(BigClassIDs, '')) = '' OR FIND_IN_SET(n.bigClassId, REPLACE(BigClassIDs, ' ', '')) > 0)
+            AND n.updateTime >= DATE(StartTime) AND n.updateTime < DATE(EndTime) + INTERVAL 1 DAY
+            AND u.fullName LIKE CONCAT('%', IFNULL(FullName, ''), '%')
+        GROUP BY u.pkId, u.userName, u.fullName;
+    SELECT COUNT(*), IFNULL(SUM(newsCount), 0), IFNULL(SUM(passedCount), 0) INTO TotalRecords, TotalNews, TotalPassed
+    FROM userNewsStatistics;
+    SELECT * FROM userNewsStatistics ORDER BY newsCount DESC, pkId LIMIT skipRows, PageSize;
+    DROP TEMPORARY TABLE userNewsStatistics;
+END //
+
 DELIMITER ;

@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Web.Module.OnlineStatistics" %>
+<asp:TextBox ID="itemParameters" runat="server" Visible="false" />
+<asp:Label ID="Total" runat="server" />

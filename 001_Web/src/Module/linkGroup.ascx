@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="web.Module.linkGroup" %>
+<asp:TextBox ID="itemParameters" runat="server" Visible="false" />
+<asp:DataList ID="LinkGroupDataList" runat="server" OnItemDataBound="LinkGroupDataList_ItemDataBound"><ItemTemplate><asp:Label ID="linkGroupIdTextBox" runat="server" Visible="false" Text='<%# DataBinder.Eval(Container.DataItem, "pkId") %>' /><asp:Label ID="linkGroupNameTextBox" runat="server" Visible="false" Text='<%# DataBinder.Eval(Container.DataItem, "groupname") %>' /><asp:DropDownList ID="linkGangDropDownList" runat="server" onchange="if(this.value!='')window.open(this.value)" /></ItemTemplate></asp:DataList>

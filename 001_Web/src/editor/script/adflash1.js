@@ -1,0 +1,3 @@
+<!-- 漂浮广告 -->
+<div id="@divx" style="position:absolute;left:0;top:0;z-index:100"><embed src="@insertimg" width="@width" height="@height" type="application/x-shockwave-flash" /></div>
+<script type="text/javascript">(function () { var d = document.getElementById('@divx'), x = 0, y = 0, dx = 1, dy = 1; setInterval(function () { var w = document.documentElement.clientWidth - d.offsetWidth, h = document.documentElement.clientHeight - d.offsetHeight; x += dx; y += dy; if (x < 0 || x > w) dx = -dx; if (y < 0 || y > h) dy = -dy; d.style.left = (x + document.documentElement.scrollLeft) + 'px'; d.style.top = (y + document.documentElement.scrollTop) + 'px'; }, @insertspeed); })();</script>

@@ -1,0 +1,2 @@
+<!-- 固定位置广告 -->
+<div id="@divx" style="position:absolute;left:@leftpx;top:@toppx;z-index:100"><a href="@inserturl" target="_blank"><img src="@insertimg" width="@width" height="@height" border="0" alt="@title" /></a></div>
