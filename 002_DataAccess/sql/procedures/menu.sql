@@ -46,6 +46,7 @@ BEGIN
     SELECT s.* FROM menuSet s WHERE s.pkId = pkId;
 END //
 
+-- the module template of a column's menu (UserPageBase.authorizationUser, PurviewUtility)
 -- the menus of a column: navigate 1 marks the one whose path the more and article pages show
 CREATE PROCEDURE GetMenuByBigClassidAndNavigate(IN bigClassId INT, IN navigate INT)
 BEGIN

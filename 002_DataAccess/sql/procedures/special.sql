@@ -1,9 +1,0 @@
--- 专题 (special)
-DELIMITER //
-
-CREATE PROCEDURE GetSpecial()
-BEGIN
-    SELECT s.* FROM special s ORDER BY s.pkId;
-END //
-
-DELIMITER ;
