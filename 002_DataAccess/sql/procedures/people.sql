@@ -1,11 +1,12 @@
--- area: editors publish — people profiles of a column (User/managePeople, addPeople).
+-- area: editors publish — people profiles of a column (User/managePeople, addPeople). The back office
+-- (gate id -1) lists every row, a visitor (Module/people) the passed ones.
 DELIMITER //
 
 CREATE PROCEDURE GetPeopleByBigClassId(IN gradeId INT, IN gateId INT, IN bigClassId INT, IN currentPage INT, IN pageSize INT)
 BEGIN
     DECLARE skipRows INT DEFAULT (GREATEST(currentPage, 1) - 1) * pageSize;
     SELECT x.*, g.name AS grade FROM people x LEFT JOIN grade g ON g.pkId = x.gradeId
-    WHERE x.bigClassId = bigClassId AND x.gradeId <= gradeId AND x.gate <> gateId
+    WHERE x.bigClassId = bigClassId AND x.gradeId <= gradeId AND x.gate <> gateId AND (gateId = -1 OR x.passed = 1)
     ORDER BY x.isTop DESC, x.updateTime DESC, x.pkId DESC
     LIMIT skipRows, pageSize;
 END //
