@@ -89,7 +89,7 @@ VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (3001, '文章布局',
     '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
-    '', 0, '101?width=760,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
+    '', 0, '101?width=760@color=#000000@font=宋体@size=4@bold=1,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
 
 -- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
 -- audit: the site search, the news calendar and CommonService.PostArticle use it.
@@ -213,3 +213,9 @@ INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (
 INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
 VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
        (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');
+
+-- The sensitive-word monitor: on, posting what it finds to the platform's stand-in on this machine
+-- (stubs/SensitiveWordPlatform). No word is seeded, so nothing is masked or refused until the
+-- platform (Service/SensitiveWordMonitor.asmx) or the administrator adds words.
+UPDATE siteBasicProperty SET SensitiveWordMonitorEnable = 1, SensitiveWordMonitorPostPlatform = 1,
+    SensitiveWordMonitorPostPlatformServiceUrl = 'http://127.0.0.1:8091/TradeService';
