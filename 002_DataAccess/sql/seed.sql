@@ -91,6 +91,12 @@ VALUES (3001, '文章布局',
     '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
     '', 0, '101?width=760@color=#000000@font=宋体@size=4@bold=1,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
 
+-- The list layout ("more" page, moreInfo.aspx) of part1's columns: region 201 shows the column, or the
+-- search and calendar results.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3002, '列表布局', '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>列表</BUTTON></td></tr></table>',
+    '', 0, '201?isArtDesign=0@width=760@artTemplateId=0', 0, 3, 0, 1, '');
+
 -- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
 -- audit: the site search, the news calendar and CommonService.PostArticle use it.
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
@@ -156,12 +162,12 @@ SELECT 3013, '食堂满意度调查', pkId, 1, '2026-12-01 08:00:00' FROM templa
 SELECT 3014, '毕业生去向查询', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'infoSearch' UNION ALL
 SELECT 3015, '校园话题讨论', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'discuss';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
-VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3000, 1, 0),
-       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3000, 1, 0),
-       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3000, 1, 0),
-       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3000, 1, 0),
-       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3000, 1, 3001),
-       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3000, 1, 0);
+VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3002, 1, 0),
+       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3002, 1, 0),
+       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3002, 1, 0),
+       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3002, 1, 0),
+       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3002, 1, 3001),
+       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3002, 1, 0);
 INSERT INTO artDesign (pkId, name, menuId) VALUES
     (3010, '校园活动调查', 3010), (3011, '站内搜索', 3011), (3012, '新闻日历', 3012),
     (3013, '食堂满意度调查', 3013), (3014, '毕业生去向查询', 3014), (3015, '校园话题讨论', 3015);
@@ -176,7 +182,7 @@ VALUES (3001, '你最喜欢的校园活动', '运动会', 12, 3010, 3010), (3002
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
 SELECT 3016, '图书馆服务调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
-VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3000, 1);
+VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3002, 1);
 INSERT INTO webResearList (pkId, bigClassId, questionnaireSpecialName, ItemType)
 VALUES (3001, 3013, '食堂满意度调查', 1), (3002, 3016, '图书馆服务调查', 1);
 INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
