@@ -1215,3 +1215,26 @@ CREATE TABLE infoSearchGraduates (
     `班级` varchar(50) NULL DEFAULT '',
     `去向` varchar(100) NULL DEFAULT ''
 );
+
+-- The school accounts of the school evaluation questionnaire (WebResear/ folder, DataAccess.Model.SchoolVote):
+-- which parts a school may answer (CanVoteFirst: questionnaires 4, 5, 7-11; CanVoteSecond: 6), which it
+-- has submitted (First ... FirstSchoolInfo, set by UpdateWebResearState), its department (1, 2) and
+-- whether the account is the administrator who views the summaries.
+CREATE TABLE WebResearSchoolUser (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    UserId int NULL DEFAULT 0,
+    SchoolId int NULL DEFAULT 0,
+    SchoolName varchar(100) NULL DEFAULT '',
+    CanVoteFirst int NULL DEFAULT 0,
+    CanVoteSecond int NULL DEFAULT 0,
+    FirstSchoolInfo int NULL DEFAULT 0,
+    `First` int NULL DEFAULT 0,
+    `Second` int NULL DEFAULT 0,
+    Third int NULL DEFAULT 0,
+    Forth int NULL DEFAULT 0,
+    Fifth int NULL DEFAULT 0,
+    Sixth int NULL DEFAULT 0,
+    SecondResear int NULL DEFAULT 0,
+    Department int NULL DEFAULT 0,
+    IsAdmin int NULL DEFAULT 0
+);

@@ -225,3 +225,22 @@ VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用
 -- platform (Service/SensitiveWordMonitor.asmx) or the administrator adds words.
 UPDATE siteBasicProperty SET SensitiveWordMonitorEnable = 1, SensitiveWordMonitorPostPlatform = 1,
     SensitiveWordMonitorPostPlatformServiceUrl = 'http://127.0.0.1:8091/TradeService';
+
+-- 学校评估问卷 (WebResear/ folder): two school accounts (password "school") and the administrator who
+-- views the summaries (password "jyj"); the code fixes the questionnaires' ids: 4 (First, for the
+-- schools that CanVoteFirst) and 6 (SecondResear, CanVoteSecond).
+INSERT INTO users (pkId, userName, fullName, `password`, question, answer, sex, examine, gradeId, departmentId, isSbwUser)
+VALUES (3002, 'school1', '第一中学', 'school', 'q', 'a', '男', 1, 1, 1, 1),
+       (3003, 'school2', '第二中学', 'school', 'q', 'a', '男', 1, 1, 1, 1),
+       (3004, 'jyjadmin', '教育局', 'jyj', 'q', 'a', '男', 1, 1, 1, 1);
+INSERT INTO WebResearSchoolUser (pkId, UserId, SchoolId, SchoolName, CanVoteFirst, CanVoteSecond, Department, IsAdmin)
+VALUES (3001, 3002, 1, '第一中学', 1, 0, 1, 0), (3002, 3003, 2, '第二中学', 1, 1, 2, 0), (3003, 3004, 0, '教育局', 0, 0, 0, 1);
+INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
+    restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
+VALUES (3101, 4, '学校基本情况评价', -1, 0, 1, 1, 0, 0, 0, 0, '2026-12-01 08:00:00', 1, 1),
+       (3102, 6, '学校发展规划评价', -1, 0, 1, 1, 0, 0, 0, 0, '2026-12-01 08:00:00', 1, 1);
+INSERT INTO webResear (pkId, questionnaireSpecialId, questionName, NotNull, optionsType, optionsCount)
+VALUES (3101, 4, '办学条件', 1, 1, 3), (3102, 4, '在校学生人数', 0, 3, 1), (3103, 6, '规划是否落实', 1, 1, 2);
+INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
+VALUES (3101, 3101, 0, '好', 0, 0, ''), (3102, 3101, 0, '较好', 0, 0, ''), (3103, 3101, 0, '一般', 0, 0, ''),
+       (3104, 3102, 1, '人数', 0, 0, ''), (3105, 3103, 0, '已落实', 0, 0, ''), (3106, 3103, 0, '未落实', 0, 0, '');

@@ -52,11 +52,18 @@ BEGIN
 END //
 
 -- the options of a question (pkId: the question), with the votes they have
+-- (FirstResearCounter, SecondResearCounter: the votes of the schools of department 1 and 2)
 CREATE OR REPLACE PROCEDURE GetWebResearOptionsBypkId(IN pkId int)
 BEGIN
     SELECT o.pkId, o.questionId, o.IsTextbox, o.optionsName,
         (SELECT COUNT(*) FROM webResearAnswer a WHERE a.optionsId = o.pkId AND a.IsSaved = 0) AS counter,
-        o.isPic, o.txtName
+        o.isPic, o.txtName,
+        (SELECT COUNT(*) FROM webResearAnswer a JOIN users u ON u.userName = a.userName
+            JOIN WebResearSchoolUser s ON s.UserId = u.pkId
+         WHERE a.optionsId = o.pkId AND a.IsSaved = 0 AND s.Department = 1) AS FirstResearCounter,
+        (SELECT COUNT(*) FROM webResearAnswer a JOIN users u ON u.userName = a.userName
+            JOIN WebResearSchoolUser s ON s.UserId = u.pkId
+         WHERE a.optionsId = o.pkId AND a.IsSaved = 0 AND s.Department = 2) AS SecondResearCounter
     FROM webResearOptions o WHERE o.questionId = pkId ORDER BY o.pkId;
 END //
 
@@ -91,6 +98,98 @@ CREATE OR REPLACE PROCEDURE GetWebResearAnswerByQuestionId(IN pkId int)
 BEGIN
     SELECT a.pkId, a.questionId, a.optionsId, a.userName, a.`date`, a.Message FROM webResearAnswer a
     WHERE a.questionId = pkId AND a.IsSaved = 0 AND a.Message <> '' ORDER BY a.`date`, a.pkId;
+END //
+
+-- answers a school only saved (WebResear/WebResearVote.aspx?IsSaved=1): kept apart from the votes
+CREATE OR REPLACE PROCEDURE InsertWebResearAnswerForSave(IN pkId int, IN questionId int, IN optionsId int, IN userId int,
+    IN IP varchar(20), IN `date` datetime, IN Message longtext, IN userName varchar(100))
+BEGIN
+    INSERT INTO webResearAnswer (questionId, optionsId, userId, IP, `date`, Message, userName, ResearId, IsSaved)
+    SELECT questionId, optionsId, userId, IP, `date`, IFNULL(Message, ''), IFNULL(userName, ''),
+        IFNULL((SELECT q.questionnaireSpecialId FROM webResear q WHERE q.pkId = questionId), 0), 1;
+END //
+
+-- a school's answers to a questionnaire are replaced when it saves or submits again
+CREATE OR REPLACE PROCEDURE DeleteWebResearAnswerByResearIdAndUserName(IN ResearId int, IN UserName varchar(100))
+BEGIN
+    DELETE FROM webResearAnswer WHERE webResearAnswer.ResearId = ResearId AND webResearAnswer.userName = UserName;
+END //
+
+-- the school account has submitted the part ResearName (First, Second ... FirstSchoolInfo, SecondResear)
+CREATE OR REPLACE PROCEDURE UpdateWebResearState(IN ResearName nvarchar(20), IN UserName varchar(100))
+BEGIN
+    UPDATE WebResearSchoolUser s JOIN users u ON u.pkId = s.UserId
+    SET s.`First` = IF(ResearName = 'First', 1, s.`First`), s.`Second` = IF(ResearName = 'Second', 1, s.`Second`),
+        s.Third = IF(ResearName = 'Third', 1, s.Third), s.Forth = IF(ResearName = 'Forth', 1, s.Forth),
+        s.Fifth = IF(ResearName = 'Fifth', 1, s.Fifth), s.Sixth = IF(ResearName = 'Sixth', 1, s.Sixth),
+        s.SecondResear = IF(ResearName = 'SecondResear', 1, s.SecondResear),
+        s.FirstSchoolInfo = IF(ResearName = 'FirstSchoolInfo', 1, s.FirstSchoolInfo)
+    WHERE u.userName = UserName;
+END //
+
+CREATE OR REPLACE PROCEDURE GetWebResearSchoolUserDetails(IN UserId int)
+BEGIN
+    SELECT s.UserId, s.SchoolId, s.SchoolName, s.CanVoteFirst, s.CanVoteSecond, s.FirstSchoolInfo, s.`First`,
+        s.`Second`, s.Third, s.Forth, s.Fifth, s.Sixth, s.SecondResear, s.Department, s.IsAdmin
+    FROM WebResearSchoolUser s WHERE s.UserId = UserId;
+END //
+
+-- the school accounts answering the first (CanVoteFirst) or the second (CanVoteSecond) survey, a page of them
+CREATE OR REPLACE PROCEDURE GetWebResearSummaryFirstResear(IN PageSize int, IN PageIndex int, OUT PageCount int,
+    OUT RecordCount int)
+BEGIN
+    DECLARE skip int DEFAULT (GREATEST(PageIndex, 1) - 1) * PageSize;
+    SELECT COUNT(*) INTO RecordCount FROM WebResearSchoolUser s WHERE s.CanVoteFirst = 1 AND s.IsAdmin = 0;
+    SET PageCount = IF(PageSize > 0, CEILING(RecordCount / PageSize), 0);
+    SELECT s.UserId, s.SchoolId, s.SchoolName, s.CanVoteFirst, s.CanVoteSecond, s.FirstSchoolInfo, s.`First`,
+        s.`Second`, s.Third, s.Forth, s.Fifth, s.Sixth, s.SecondResear, s.Department, s.IsAdmin
+    FROM WebResearSchoolUser s WHERE s.CanVoteFirst = 1 AND s.IsAdmin = 0 ORDER BY s.SchoolId, s.pkId
+    LIMIT skip, PageSize;
+END //
+
+CREATE OR REPLACE PROCEDURE GetWebResearSummarySecondResear(IN PageSize int, IN PageIndex int, OUT PageCount int,
+    OUT RecordCount int)
+BEGIN
+    DECLARE skip int DEFAULT (GREATEST(PageIndex, 1) - 1) * PageSize;
+    SELECT COUNT(*) INTO RecordCount FROM WebResearSchoolUser s WHERE s.CanVoteSecond = 1 AND s.IsAdmin = 0;
+    SET PageCount = IF(PageSize > 0, CEILING(RecordCount / PageSize), 0);
+    SELECT s.UserId, s.SchoolId, s.SchoolName, s.CanVoteFirst, s.CanVoteSecond, s.FirstSchoolInfo, s.`First`,
+        s.`Second`, s.Third, s.Forth, s.Fifth, s.Sixth, s.SecondResear, s.Department, s.IsAdmin
+    FROM WebResearSchoolUser s WHERE s.CanVoteSecond = 1 AND s.IsAdmin = 0 ORDER BY s.SchoolId, s.pkId
+    LIMIT skip, PageSize;
+END //
+
+-- a school's answers (saved or submitted) to a questionnaire
+CREATE OR REPLACE PROCEDURE GetWebResearVoteByUserId(IN userId int, IN BigClassId int)
+BEGIN
+    SELECT a.questionId, a.optionsId, a.Message, q.optionsType
+    FROM webResearAnswer a JOIN webResear q ON q.pkId = a.questionId JOIN users u ON u.userName = a.userName
+    WHERE u.pkId = userId AND a.ResearId = BigClassId ORDER BY a.questionId, a.optionsId;
+END //
+
+CREATE OR REPLACE PROCEDURE GetWebResearVoteSchoolInfoByUserId(IN userId int, IN BigClassId int)
+BEGIN
+    SELECT a.optionsId, a.Message
+    FROM webResearAnswer a JOIN users u ON u.userName = a.userName
+    WHERE u.pkId = userId AND a.ResearId = BigClassId ORDER BY a.optionsId;
+END //
+
+-- summaries for the administrator: the average of the numbers written in each text option, and the
+-- share (percent) of the schools' votes each choice got within its question
+CREATE OR REPLACE PROCEDURE GetWebResearVoteSummaryNum(IN BigClassId int)
+BEGIN
+    SELECT a.optionsId, AVG(CAST(a.Message AS decimal(18, 4))) AS average
+    FROM webResearAnswer a WHERE a.ResearId = BigClassId AND a.IsSaved = 0 AND a.Message <> ''
+    GROUP BY a.optionsId ORDER BY a.optionsId;
+END //
+
+CREATE OR REPLACE PROCEDURE GetWebResearVoteSummaryCheck(IN BigClassId int)
+BEGIN
+    SELECT a.questionId, a.optionsId,
+        COUNT(*) * 100.0 / (SELECT COUNT(*) FROM webResearAnswer b
+            WHERE b.questionId = a.questionId AND b.IsSaved = 0 AND b.Message = '') AS per
+    FROM webResearAnswer a WHERE a.ResearId = BigClassId AND a.IsSaved = 0 AND a.Message = ''
+    GROUP BY a.questionId, a.optionsId ORDER BY a.questionId, a.optionsId;
 END //
 
 DELIMITER ;
