@@ -1042,6 +1042,7 @@ CREATE TABLE searchOptions (
 
 CREATE TABLE specialShowType (
     pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0,
     GradeList varchar(1000) NULL DEFAULT '',
     SubjectList varchar(1000) NULL DEFAULT '',
     AutoTypeList varchar(1000) NULL DEFAULT '',
@@ -1237,4 +1238,61 @@ CREATE TABLE WebResearSchoolUser (
     SecondResear int NULL DEFAULT 0,
     Department int NULL DEFAULT 0,
     IsAdmin int NULL DEFAULT 0
+);
+
+-- area: downloads (part2). A resource and its one download counter (the list joins them:
+-- ResourceList.pkId = ResourceClick.ResourceId). Only the positions ModifyData.DownloadFile reads are
+-- known (0 pkId, 1 DownloadSpecialId, 2 FileSize, 6 FileName, 7 FilePath, 11 createtime, 12 updatetime,
+-- 14 Grade, 15 Subject, 16 AutoType); the other columns keep them in place.
+CREATE TABLE ResourceList (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    DownloadSpecialId int NULL DEFAULT 0,
+    FileSize int NULL DEFAULT 0,
+    FileType varchar(100) NULL DEFAULT '',
+    Author varchar(100) NULL DEFAULT '',
+    Intro varchar(1000) NULL DEFAULT '',
+    FileName varchar(1000) NULL DEFAULT '',
+    FilePath varchar(1000) NULL DEFAULT '',
+    ImagePath varchar(1000) NULL DEFAULT '',
+    Source varchar(100) NULL DEFAULT '',
+    Keyword varchar(100) NULL DEFAULT '',
+    createtime datetime NULL,
+    updatetime datetime NULL,
+    userId int NULL DEFAULT 0,
+    Grade varchar(100) NULL DEFAULT '',
+    Subject varchar(100) NULL DEFAULT '',
+    AutoType varchar(100) NULL DEFAULT ''
+);
+
+CREATE TABLE ResourceClick (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ResourceId int NOT NULL DEFAULT 0,
+    Click int NULL DEFAULT 0,
+    UNIQUE KEY (ResourceId)
+);
+
+-- area: sign-up form of the part2 column 4050 (Module/SignUp.ascx), as User/SignUpBuild makes it from its
+-- fields in signUpBuildField: the key, then one column a field in their order.
+CREATE TABLE SignUp_4050 (
+    PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    xm varchar(50) NOT NULL,
+    sfzh varchar(18) NOT NULL,
+    nl int NULL,
+    bj varchar(20) NULL,
+    zs varchar(10) NULL
+);
+
+
+-- area: editors publish — the rights each module offers (InitControl, PurviewUtility, TemplatePrivilegeSet):
+-- privilegeName (canAdd, canAuditNews...), its remark, the values and their names for the rights
+-- page (showType 'select'), and itemChinese, the names of the state values in the list pages' drop-downs.
+CREATE TABLE templatePrivilegeSet (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    templateId int NULL DEFAULT 0,
+    privilegeName varchar(100) NULL DEFAULT '',
+    nameRemark varchar(100) NULL DEFAULT '',
+    showType varchar(100) NULL DEFAULT '',
+    accreditValue varchar(100) NULL DEFAULT '',
+    accreditRemark varchar(100) NULL DEFAULT '',
+    itemChinese varchar(200) NULL DEFAULT ''
 );
