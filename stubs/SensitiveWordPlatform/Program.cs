@@ -5,6 +5,7 @@
 // id, in1 key, in2 monitor data XML): the key is checked as the platform checks it
 // (MD5(convention + ticks) + ticks, SensitiveWords.GetKey), and every accepted post is kept, one XML
 // document a line, in the file named by the second argument. Usage: SensitiveWordPlatform PORT FILE
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Linq;
@@ -15,49 +16,48 @@ const string Convention = "SHARED_SECRET_PLACEHOLDER";   // DataAccess.Model.Sen
 XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";
 XNamespace ns = "http://remoting.eschoolsupport.galvador.net";
 
-var builder = WebApplication.CreateBuilder();
-builder.Logging.ClearProviders();
-builder.WebHost.UseUrls("http://127.0.0.1:" + port);
-var app = builder.Build();
-
-app.MapPost("/{**path}", async (HttpContext context) =>
+HttpListener listener = new HttpListener();
+listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+listener.Start();
+while (true)
 {
-    XDocument request = await XDocument.LoadAsync(context.Request.Body, LoadOptions.None, CancellationToken.None);
-    XElement call = request.Root.Element(soap + "Body")?.Element(ns + "addSensitiveRecords");
-    if (call == null)
+    HttpListenerContext context = listener.GetContext();
+    int status = 200;
+    XElement answer;
+    try
     {
-        return Fault(context, "unknown operation");
-    }
-    string appId = (string)call.Element(ns + "in0") ?? "";
-    string key = (string)call.Element(ns + "in1") ?? "";
-    string data = (string)call.Element(ns + "in2") ?? "";
-    if (key.Length <= 32 || key.Substring(0, 32) != Md5(Convention + key.Substring(32)))
-    {
-        return Fault(context, "wrong key");
-    }
-    XElement monitor = XElement.Parse(data);   // the SensitiveWordMonitorData document
-    string line = new XElement("post", new XAttribute("applicationId", appId),
-        new XAttribute("received", DateTime.Now.ToString("s")), monitor).ToString(SaveOptions.DisableFormatting);
-    lock (store)
-    {
+        XDocument request = XDocument.Load(context.Request.InputStream);
+        XElement call = request.Root.Element(soap + "Body")?.Element(ns + "addSensitiveRecords");
+        if (call == null)
+        {
+            throw new InvalidOperationException("unknown operation");
+        }
+        string appId = (string)call.Element(ns + "in0") ?? "";
+        string key = (string)call.Element(ns + "in1") ?? "";
+        string data = (string)call.Element(ns + "in2") ?? "";
+        if (key.Length <= 32 || key.Substring(0, 32) != Md5(Convention + key.Substring(32)))
+        {
+            throw new InvalidOperationException("wrong key");
+        }
+        XElement monitor = XElement.Parse(data);   // the SensitiveWordMonitorData document
+        string line = new XElement("post", new XAttribute("applicationId", appId),
+            new XAttribute("received", DateTime.Now.ToString("s")), monitor).ToString(SaveOptions.DisableFormatting);
         File.AppendAllText(store, line + "\n");
+        answer = new XElement(ns + "addSensitiveRecordsResponse");
     }
+    catch (Exception e)
+    {
+        status = 500;
+        answer = new XElement(soap + "Fault", new XElement("faultcode", "soap:Client"), new XElement("faultstring", e.Message));
+    }
+    byte[] body = Encoding.UTF8.GetBytes(new XDocument(new XElement(soap + "Envelope", new XElement(soap + "Body", answer))).ToString());
+    context.Response.StatusCode = status;
     context.Response.ContentType = "text/xml; charset=utf-8";
-    return Results.Text(new XDocument(new XElement(soap + "Envelope", new XElement(soap + "Body",
-        new XElement(ns + "addSensitiveRecordsResponse")))).ToString(), "text/xml; charset=utf-8");
-});
-
-app.Run();
+    context.Response.OutputStream.Write(body, 0, body.Length);
+    context.Response.Close();
+}
 
 static string Md5(string input)
 {
     return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input))).ToLowerInvariant();
-}
-
-static IResult Fault(HttpContext context, string message)
-{
-    XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";
-    string body = new XDocument(new XElement(soap + "Envelope", new XElement(soap + "Body",
-        new XElement(soap + "Fault", new XElement("faultcode", "soap:Client"), new XElement("faultstring", message))))).ToString();
-    return Results.Content(body, "text/xml; charset=utf-8", Encoding.UTF8, 500);
 }

@@ -74,6 +74,10 @@ public class SchoolVoteList
             }
         }
 
+        public SchoolVoteList()
+        {
+        }
+
         public SchoolVoteList(int pageCount, int recordCount, DataAccess.Model.SchoolVote[] list)
         {
             PageCount = pageCount;
