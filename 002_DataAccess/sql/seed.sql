@@ -430,7 +430,7 @@ SELECT 3016, '图书馆服务调查', pkId, 1, '2026-12-01 08:00:00' FROM templa
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
 VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3002, 1);
 INSERT INTO webResearList (pkId, bigClassId, questionnaireSpecialName, ItemType)
-VALUES (3001, 3013, '食堂满意度调查', 1), (3002, 3016, '图书馆服务调查', 1);
+VALUES (3001, 3013, '食堂满意度调查', 3001), (3002, 3016, '图书馆服务调查', 3001);
 INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
     restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
 VALUES (3001, 3001, '食堂满意度调查', -1, 0, 1, 0, 2, 1, 24, 0, '2026-12-01 08:00:00', 1, 1),
