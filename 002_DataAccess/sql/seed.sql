@@ -335,13 +335,13 @@ INSERT INTO news (pkId, intactTitle, subheading, Author, AuthorMail, CopyFrom, a
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (3001, '文章布局',
     '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
-    '', 0, '101?width=760@color=#000000@font=宋体@size=4@bold=1,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
+    '', 0, '101?width=760@color=#000000@font=宋体@size=4@bold=1,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 0, 0, 1, '');
 
 -- The list layout ("more" page, moreInfo.aspx) of part1's columns: region 201 shows the column, or the
 -- search and calendar results.
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (3002, '列表布局', '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>列表</BUTTON></td></tr></table>',
-    '', 0, '201?isArtDesign=0@width=760@artTemplateId=0', 0, 3, 0, 1, '');
+    '', 0, '201?isArtDesign=0@width=760@artTemplateId=0', 0, 1, 0, 1, '');
 
 -- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
 -- audit: the site search, the news calendar and CommonService.PostArticle use it.

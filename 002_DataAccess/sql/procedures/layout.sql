@@ -18,4 +18,10 @@ BEGIN
     WHERE m.bigClassId = bigClassId ORDER BY m.pkId LIMIT 1;
 END //
 
+-- the article (news page) layouts, type 0; CommonService gives a posted article the first
+CREATE PROCEDURE GetNewsLayoutTemplate()
+BEGIN
+    SELECT l.pkId, l.name FROM layoutTemplate l WHERE l.layoutTemplateType = 0 ORDER BY l.pkId;
+END //
+
 DELIMITER ;
