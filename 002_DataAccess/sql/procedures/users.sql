@@ -74,4 +74,10 @@ BEGIN
     WHERE u.pkId = pkId;
 END //
 
+-- every user (LoginService's user pickers filter them by name or full name)
+CREATE PROCEDURE GetUsers()
+BEGIN
+    SELECT u.* FROM users u ORDER BY u.pkId;
+END //
+
 DELIMITER ;
