@@ -443,7 +443,13 @@ UPDATE news SET usersId = 2003 WHERE pkId IN (2008);
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (3001, '文章布局',
     '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
-    '', 0, '101?width=760,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
+    '', 0, '101?width=760@color=#000000@font=宋体@size=4@bold=1,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 0, 0, 1, '');
+
+-- The list layout ("more" page, moreInfo.aspx) of part1's columns: region 201 shows the column, or the
+-- search and calendar results.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3002, '列表布局', '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>列表</BUTTON></td></tr></table>',
+    '', 0, '201?isArtDesign=0@width=760@artTemplateId=0', 0, 1, 0, 1, '');
 
 -- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
 -- audit: the site search, the news calendar and CommonService.PostArticle use it.
@@ -510,12 +516,12 @@ SELECT 3013, '食堂满意度调查', pkId, 1, '2026-12-01 08:00:00' FROM templa
 SELECT 3014, '毕业生去向查询', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'infoSearch' UNION ALL
 SELECT 3015, '校园话题讨论', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'discuss';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
-VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3000, 1, 0),
-       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3000, 1, 0),
-       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3000, 1, 0),
-       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3000, 1, 0),
-       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3000, 1, 3001),
-       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3000, 1, 0);
+VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3002, 1, 0),
+       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3002, 1, 0),
+       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3002, 1, 0),
+       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3002, 1, 0),
+       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3002, 1, 3001),
+       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3002, 1, 0);
 INSERT INTO artDesign (pkId, name, menuId) VALUES
     (3010, '校园活动调查', 3010), (3011, '站内搜索', 3011), (3012, '新闻日历', 3012),
     (3013, '食堂满意度调查', 3013), (3014, '毕业生去向查询', 3014), (3015, '校园话题讨论', 3015);
@@ -530,9 +536,9 @@ VALUES (3001, '你最喜欢的校园活动', '运动会', 12, 3010, 3010), (3002
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
 SELECT 3016, '图书馆服务调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
-VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3000, 1);
+VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3002, 1);
 INSERT INTO webResearList (pkId, bigClassId, questionnaireSpecialName, ItemType)
-VALUES (3001, 3013, '食堂满意度调查', 1), (3002, 3016, '图书馆服务调查', 1);
+VALUES (3001, 3013, '食堂满意度调查', 3001), (3002, 3016, '图书馆服务调查', 3001);
 INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
     restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
 VALUES (3001, 3001, '食堂满意度调查', -1, 0, 1, 0, 2, 1, 24, 0, '2026-12-01 08:00:00', 1, 1),
@@ -567,3 +573,28 @@ INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (
 INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
 VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
        (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');
+
+-- The sensitive-word monitor: on, posting what it finds to the platform's stand-in on this machine
+-- (stubs/SensitiveWordPlatform). No word is seeded, so nothing is masked or refused until the
+-- platform (Service/SensitiveWordMonitor.asmx) or the administrator adds words.
+UPDATE siteBasicProperty SET SensitiveWordMonitorEnable = 1, SensitiveWordMonitorPostPlatform = 1,
+    SensitiveWordMonitorPostPlatformServiceUrl = 'http://127.0.0.1:8091/TradeService';
+
+-- 学校评估问卷 (WebResear/ folder): two school accounts (password "school") and the administrator who
+-- views the summaries (password "jyj"); the code fixes the questionnaires' ids: 4 (First, for the
+-- schools that CanVoteFirst) and 6 (SecondResear, CanVoteSecond).
+INSERT INTO users (pkId, userName, fullName, `password`, question, answer, sex, examine, gradeId, departmentId, isSbwUser)
+VALUES (3002, 'school1', '第一中学', 'school', 'q', 'a', '男', 1, 1, 1, 1),
+       (3003, 'school2', '第二中学', 'school', 'q', 'a', '男', 1, 1, 1, 1),
+       (3004, 'jyjadmin', '教育局', 'jyj', 'q', 'a', '男', 1, 1, 1, 1);
+INSERT INTO WebResearSchoolUser (pkId, UserId, SchoolId, SchoolName, CanVoteFirst, CanVoteSecond, Department, IsAdmin)
+VALUES (3001, 3002, 1, '第一中学', 1, 0, 1, 0), (3002, 3003, 2, '第二中学', 1, 1, 2, 0), (3003, 3004, 0, '教育局', 0, 0, 0, 1);
+INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
+    restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
+VALUES (3101, 4, '学校基本情况评价', -1, 0, 1, 1, 0, 0, 0, 0, '2026-12-01 08:00:00', 1, 1),
+       (3102, 6, '学校发展规划评价', -1, 0, 1, 1, 0, 0, 0, 0, '2026-12-01 08:00:00', 1, 1);
+INSERT INTO webResear (pkId, questionnaireSpecialId, questionName, NotNull, optionsType, optionsCount)
+VALUES (3101, 4, '办学条件', 1, 1, 3), (3102, 4, '在校学生人数', 0, 3, 1), (3103, 6, '规划是否落实', 1, 1, 2);
+INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
+VALUES (3101, 3101, 0, '好', 0, 0, ''), (3102, 3101, 0, '较好', 0, 0, ''), (3103, 3101, 0, '一般', 0, 0, ''),
+       (3104, 3102, 1, '人数', 0, 0, ''), (3105, 3103, 0, '已落实', 0, 0, ''), (3106, 3103, 0, '未落实', 0, 0, '');
