@@ -105,11 +105,16 @@ VALUES (4001, '分校开学典礼', '王老师', 0, '<p>分校开学典礼顺利
 INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (4001, 4001);
 
 -- Research tasks (Service/Task/*.asmx): the column, an open task with participants and results, and a
--- task waiting for audit (its status locks it). Every date is set: a task with an empty date is not read.
+-- task waiting for audit (its status locks it), both the editor's (1001). Every date is set: a task with an
+-- empty date is not read.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4010, '课题研究', pkId, 1, 0 FROM template WHERE code = 'Tasks';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
 VALUES (4010, 1, '课题研究', 40, '', 4010, 4, 1, 0, 1, 1);
+-- The editors' rights in it: admin (1000) manages every task; editor (1001) may add but not edit or delete.
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (4010, 1000, 4010, 'canAdd=1|canEdit=1|canDelete=1|manageAll=1'),
+    (4011, 1001, 4010, 'canAdd=1|canEdit=0|canDelete=0|manageAll=0');
 INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserName1Time, UserID, PassTime, PassUserID,
     LeadingPassUserID, LeadingPassTime, OverTime, OverUserID, ResponsiblePersons, RPSex, RPNational, RPBirthday,
     RPPositions, RPTitle, RPExpertise, RPEducation, RPWorkDepartment, RPAddress, RPPostCode, RPPhone, RPEmail,
@@ -117,14 +122,14 @@ INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserNam
     CompletedTheFeasibilityAnalysis, MainResults, FinalResearchResults, TaskApplyDepartmentViews, ADUserName2,
     ADUserName2Time, TotalGroupViews, TotalGroupViewsUserName, TotalGroupViewsUserNameTime, LeadingGroupViews,
     LeadingGroupViewsUserName, LeadingGroupViewsUserNameTime, `Status`, DocFile, BigClassID, Integrity)
-VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 0, '1970-01-01', 0,
+VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 1001, '1970-01-01', 0,
     0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
     '100000', '010-1234', 'liu@example.org',
     '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组{$$}2{$}周强{$}1983-07-08{$}0{$}0{$}0{$}语文{$}语文组', 0,
     '1{$}提问策略综述{$}陈红{$}论文{$}教育研究{$}2025-06-01', '1{$}分层作业研究{$}区级{$}2025-01-01{$}实验中学{$}在研',
     '', '', '1{$}1{$}2025-09-01{$}2026-01-01{$}提问记录表{$}表格{$}陈红', '1{$}1{$}2026-09-01{$}2027-06-30{$}研究报告{$}报告{$}刘明',
     '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 0, '', 4010, 0),
-    (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 0, '1970-01-01', 0,
+    (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 1001, '1970-01-01', 0,
     0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
     '100000', '010-1234', 'liu@example.org', '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组', 0, '', '', '', '',
     '', '', '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 1, '', 4010, 0);

@@ -23,3 +23,14 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Whether the user manages a column (the message board and Q&A pages): his assignments of the column's menus.
+DELIMITER //
+
+CREATE PROCEDURE GetModuleAssignByusersIdAndBigClassId(IN usersId INT, IN bigClassId INT)
+BEGIN
+    SELECT a.* FROM moduleAssign a JOIN menu m ON m.pkId = a.menuId
+    WHERE a.usersId = usersId AND m.bigClassId = bigClassId;
+END //
+
+DELIMITER ;
