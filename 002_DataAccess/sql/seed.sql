@@ -140,8 +140,8 @@ INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4020, '留言板', pkId, 1, 0 FROM template WHERE code = 'messageBoard';
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4021, '在线问答', pkId, 1, 0 FROM template WHERE code = 'askAnswer';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4020, 1, '留言板', 41, '', 4020, 4, 1, 0, 1, 1), (4021, 1, '在线问答', 42, '', 4021, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4020, 4000, '留言板', 41, '', 4020, 4, 1, 0, 5, 'B', 135, 1), (4021, 4000, '在线问答', 42, '', 4021, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO messageBoard (pkId, title, checked, author, tel, isSecrecy, email, sex, homePage, Content, reContent, userId,
     updateTime, updateIp, click, isTop, MenuId, gradeId, bigClassId, gate, username, password, retime)
 VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.org', '男', '', '希望增加蔬菜品种。',
@@ -159,8 +159,8 @@ VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.
 -- Downloads: a download column with its grade/subject/type lists and three resources (each with its counter).
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4030, '资源下载', pkId, 1, 0 FROM template WHERE code = 'download';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4030, 1, '资源下载', 43, '', 4030, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4030, 4000, '资源下载', 43, '', 4030, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
 VALUES (4030, 4030, '|七年级|八年级', '|语文|数学', '|课件|教案', '教学资源');
 INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
@@ -172,15 +172,15 @@ INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (4001, 4001, 5), (400
 -- User applications: the column of Module/userApply.ascx.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4040, '用户申请', pkId, 1, 0 FROM template WHERE code = 'userApply';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4040, 1, '用户申请', 44, '', 4040, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4040, 4000, '用户申请', 44, '', 4040, 4, 1, 0, 5, 'B', 135, 1);
 
 -- Sign-up: a column whose form (table SignUp_4050) asks for a name and a unique ID number (required), an
 -- age (a number), a class (a list) and boarding (a check box); one sign-up already in it.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4050, '夏令营报名', pkId, 1, 0 FROM template WHERE code = 'signUp';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4050, 1, '夏令营报名', 45, '', 4050, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4050, 4000, '夏令营报名', 45, '', 4050, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO signUpRelation (PkId, BigClassId, TableName) VALUES (4050, 4050, 'SignUp_4050');
 INSERT INTO signUpBuildField (PkId, TableName, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
 VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '', '', 0, 0, 0),
@@ -464,3 +464,27 @@ INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (
 INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
 VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
        (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');
+
+-- Shared news: the education bureau's sharing host is its stand-in on this machine (stubs/ShareNews,
+-- port 8091), and a column of Module/shareNews.ascx.
+UPDATE siteBasicProperty SET shareNewsUrl = 'http://127.0.0.1:8091';
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4060, '教育局信息', pkId, 1, 0 FROM template WHERE code = 'shareNews';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4060, 4000, '教育局信息', 46, '', 4060, 4, 1, 0, 5, 'B', 135, 1);
+
+-- 参与频道 (menu 4000): a channel whose layout draws the columns above (itemId B) one under another, each
+-- in its box (artDesign), with a latest-messages column; their more pages use layout 135.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4022, '最新留言', pkId, 1, 0 FROM template WHERE code = 'latestMessage';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4022, 4000, '最新留言', 47, '', 4022, 4, 1, 0, 5, 'B', 135, 1);
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (4000, '参与频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>导航菜单</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>栏目</BUTTON></td></tr></table>',
+    '', 1, '002?width=760@height=30@dire=0@pkId=1@direction=below,300?isArtDesign=1@itemId=B@width=600', 0, 2, 0, 1, '');
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (4000, 0, '参与频道', 4, 'index.aspx?pkId=4000', 1, 1, 0, 7, 4000, 1, 1);
+INSERT INTO artDesign (pkId, name, menuId, centerTopBackHeight) VALUES
+    (4020, '留言板', 4020, '20'), (4021, '在线问答', 4021, '20'), (4022, '最新留言', 4022, '20'), (4030, '资源下载', 4030, '20'),
+    (4040, '用户申请', 4040, '20'), (4050, '夏令营报名', 4050, '20'), (4060, '教育局信息', 4060, '20');

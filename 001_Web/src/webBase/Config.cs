@@ -96,7 +96,7 @@ namespace webBase
 		public static readonly string uploadUploadFiles = "uploadfiles/";	//images下的上传文件夹
 		public static readonly string uploadMenu = "menu/";				//images下的菜单图片文件夹
 		public static readonly string HMpath = "~/config/edu_unitinfo.xml";	//来源单位列表
-		public static readonly string shareNewsUrlAddress = "";			//信息共享服务(shareNews)的asmx地址
+		public static string shareNewsUrlAddress { get { return shareNewsUrl + "/shareNews.asmx"; } }	//信息共享服务(shareNews)的asmx地址，在信息共享网站地址下
 		public static readonly bool IsShowSource = false;	//来源按单位编号选择
 		public static readonly bool IsShowinfo = false;		//标题提示显示发表时间、作者和访问次数
 		public static readonly int showDate = 1;			//0：专题列表不显示日期
