@@ -1,0 +1,55 @@
+using System;
+using System.Data;
+using DataAccess;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The research-task services (Service/Task/*.asmx, called as script services by User/ManageTasks) and the
+    /// contribution service (Service/Contribute.asmx, called by sub-sites through ContributeServiceProxy).
+    /// </summary>
+    public class TaskAndContributeServiceTests
+    {
+        static string Call(Site session, string service, string method, string json)
+        {
+            return session.Send("Service/Task/" + service + ".asmx/" + method, "application/json; charset=utf-8", json, null);
+        }
+
+        [Fact]
+        public void TaskServicesAnswerNothingWithoutAnEditorSession()
+        {
+            Site visitor = new Site();
+            Assert.Equal("{\"d\":null}", Call(visitor, "Participants", "List", "{\"menuID\":4010,\"tid\":4001}"));
+            Assert.Equal("{\"d\":0}", Call(visitor, "Participants", "Insert", "{\"menuID\":4010,\"tid\":4001,\"name\":\"x\",\"birthday\":\"1980-01-01\","
+                + "\"title\":0,\"positions\":0,\"education\":0,\"expertise\":\"\",\"department\":\"\"}"));
+            Assert.Equal("{\"d\":false}", Call(visitor, "MainResults", "Delete", "{\"menuID\":4010,\"tid\":4001,\"id\":1}"));
+            Assert.Equal("{\"d\":null}", Call(visitor, "ResearchUndertakens", "Search", "{\"menuID\":4010,\"tid\":4001,\"id\":1}"));
+            Assert.Equal(2, DataAccess.Model.Task.Tasks.Search(4001).Participants.Length);
+        }
+
+        /// <summary>A call of Service/Contribute.asmx as ContributeServiceProxy sends it (SOAP 1.1; the proxy class
+        /// itself is not used here: under Mono it switches the test process to the web configuration).</summary>
+        static string Contribute(string method, string parameters)
+        {
+            return new Site().Send("Service/Contribute.asmx", "text/xml; charset=utf-8",
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">"
+                + "<soap:Body><" + method + " xmlns=\"http://tempuri.org/\">" + parameters + "</" + method + "></soap:Body></soap:Envelope>",
+                "\"http://tempuri.org/" + method + "\"");
+        }
+
+        [Fact]
+        public void ContributionServiceListsItsColumnsAndRefusesWhileSwitchedOff()
+        {
+            Assert.Contains("<bigClassId>4001</bigClassId><name>投稿新闻</name>", Contribute("GetSiteContributeClass", ""));
+
+            // the seed leaves contributions from sub-sites switched off (siteBasicProperty.IsAllowContribute 0)
+            Assert.Contains("<IsAllowContributeResult>false</IsAllowContributeResult>", Contribute("IsAllowContribute", ""));
+            string title = "关闭时的投稿" + DateTime.Now.Ticks;
+            Contribute("SaveContribute", "<sc><PkId>0</PkId><IntactTitle>" + title + "</IntactTitle><UpdateTime>2026-12-13T10:00:00</UpdateTime>"
+                + "<BigClassId>4001</BigClassId><UserName>branch</UserName></sc>");
+            Assert.Equal(0, Database.ExecuteDataset(CommandType.Text, "SELECT * FROM siteContribute WHERE intactTitle = @t",
+                new[] { Database.MakeInParam("@t", SqlDbType.VarChar, 100, title) }).Tables[0].Rows.Count);
+        }
+    }
+}
