@@ -113,11 +113,16 @@ VALUES (4001, '分校开学典礼', '王老师', 0, '<p>分校开学典礼顺利
 INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (4001, 4001);
 
 -- Research tasks (Service/Task/*.asmx): the column, an open task with participants and results, and a
--- task waiting for audit (its status locks it). Every date is set: a task with an empty date is not read.
+-- task waiting for audit (its status locks it), both the editor's (1001). Every date is set: a task with an
+-- empty date is not read.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4010, '课题研究', pkId, 1, 0 FROM template WHERE code = 'Tasks';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
 VALUES (4010, 1, '课题研究', 40, '', 4010, 4, 1, 0, 1, 1);
+-- The editors' rights in it: admin (1000) manages every task; editor (1001) may add but not edit or delete.
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (4010, 1000, 4010, 'canAdd=1|canEdit=1|canDelete=1|manageAll=1'),
+    (4011, 1001, 4010, 'canAdd=1|canEdit=0|canDelete=0|manageAll=0');
 INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserName1Time, UserID, PassTime, PassUserID,
     LeadingPassUserID, LeadingPassTime, OverTime, OverUserID, ResponsiblePersons, RPSex, RPNational, RPBirthday,
     RPPositions, RPTitle, RPExpertise, RPEducation, RPWorkDepartment, RPAddress, RPPostCode, RPPhone, RPEmail,
@@ -125,14 +130,14 @@ INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserNam
     CompletedTheFeasibilityAnalysis, MainResults, FinalResearchResults, TaskApplyDepartmentViews, ADUserName2,
     ADUserName2Time, TotalGroupViews, TotalGroupViewsUserName, TotalGroupViewsUserNameTime, LeadingGroupViews,
     LeadingGroupViewsUserName, LeadingGroupViewsUserNameTime, `Status`, DocFile, BigClassID, Integrity)
-VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 0, '1970-01-01', 0,
+VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 1001, '1970-01-01', 0,
     0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
     '100000', '010-1234', 'liu@example.org',
     '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组{$$}2{$}周强{$}1983-07-08{$}0{$}0{$}0{$}语文{$}语文组', 0,
     '1{$}提问策略综述{$}陈红{$}论文{$}教育研究{$}2025-06-01', '1{$}分层作业研究{$}区级{$}2025-01-01{$}实验中学{$}在研',
     '', '', '1{$}1{$}2025-09-01{$}2026-01-01{$}提问记录表{$}表格{$}陈红', '1{$}1{$}2026-09-01{$}2027-06-30{$}研究报告{$}报告{$}刘明',
     '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 0, '', 4010, 0),
-    (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 0, '1970-01-01', 0,
+    (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 1001, '1970-01-01', 0,
     0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
     '100000', '010-1234', 'liu@example.org', '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组', 0, '', '', '', '',
     '', '', '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 1, '', 4010, 0);
@@ -143,8 +148,8 @@ INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4020, '留言板', pkId, 1, 0 FROM template WHERE code = 'messageBoard';
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4021, '在线问答', pkId, 1, 0 FROM template WHERE code = 'askAnswer';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4020, 1, '留言板', 41, '', 4020, 4, 1, 0, 1, 1), (4021, 1, '在线问答', 42, '', 4021, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4020, 4000, '留言板', 41, '', 4020, 4, 1, 0, 5, 'B', 135, 1), (4021, 4000, '在线问答', 42, '', 4021, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO messageBoard (pkId, title, checked, author, tel, isSecrecy, email, sex, homePage, Content, reContent, userId,
     updateTime, updateIp, click, isTop, MenuId, gradeId, bigClassId, gate, username, password, retime)
 VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.org', '男', '', '希望增加蔬菜品种。',
@@ -162,8 +167,8 @@ VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.
 -- Downloads: a download column with its grade/subject/type lists and three resources (each with its counter).
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4030, '资源下载', pkId, 1, 0 FROM template WHERE code = 'download';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4030, 1, '资源下载', 43, '', 4030, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4030, 4000, '资源下载', 43, '', 4030, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
 VALUES (4030, 4030, '|七年级|八年级', '|语文|数学', '|课件|教案', '教学资源');
 INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
@@ -175,15 +180,15 @@ INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (4001, 4001, 5), (400
 -- User applications: the column of Module/userApply.ascx.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4040, '用户申请', pkId, 1, 0 FROM template WHERE code = 'userApply';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4040, 1, '用户申请', 44, '', 4040, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4040, 4000, '用户申请', 44, '', 4040, 4, 1, 0, 5, 'B', 135, 1);
 
 -- Sign-up: a column whose form (table SignUp_4050) asks for a name and a unique ID number (required), an
 -- age (a number), a class (a list) and boarding (a check box); one sign-up already in it.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4050, '夏令营报名', pkId, 1, 0 FROM template WHERE code = 'signUp';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4050, 1, '夏令营报名', 45, '', 4050, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4050, 4000, '夏令营报名', 45, '', 4050, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO signUpRelation (PkId, BigClassId, TableName) VALUES (4050, 4050, 'SignUp_4050');
 INSERT INTO signUpBuildField (PkId, TableName, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
 VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '', '', 0, 0, 0),
@@ -598,3 +603,26 @@ VALUES (3101, 4, '办学条件', 1, 1, 3), (3102, 4, '在校学生人数', 0, 3,
 INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
 VALUES (3101, 3101, 0, '好', 0, 0, ''), (3102, 3101, 0, '较好', 0, 0, ''), (3103, 3101, 0, '一般', 0, 0, ''),
        (3104, 3102, 1, '人数', 0, 0, ''), (3105, 3103, 0, '已落实', 0, 0, ''), (3106, 3103, 0, '未落实', 0, 0, '');
+-- Shared news: the education bureau's sharing host is its stand-in on this machine (stubs/ShareNews,
+-- port 8092), and a column of Module/shareNews.ascx.
+UPDATE siteBasicProperty SET shareNewsUrl = 'http://127.0.0.1:8092';
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4060, '教育局信息', pkId, 1, 0 FROM template WHERE code = 'shareNews';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4060, 4000, '教育局信息', 46, '', 4060, 4, 1, 0, 5, 'B', 135, 1);
+
+-- 参与频道 (menu 4000): a channel whose layout draws the columns above (itemId B) one under another, each
+-- in its box (artDesign), with a latest-messages column; their more pages use layout 135.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4022, '最新留言', pkId, 1, 0 FROM template WHERE code = 'latestMessage';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4022, 4000, '最新留言', 47, '', 4022, 4, 1, 0, 5, 'B', 135, 1);
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (4000, '参与频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>导航菜单</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>栏目</BUTTON></td></tr></table>',
+    '', 1, '002?width=760@height=30@dire=0@pkId=1@direction=below,300?isArtDesign=1@itemId=B@width=600', 0, 2, 0, 1, '');
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (4000, 0, '参与频道', 4, 'index.aspx?pkId=4000', 1, 1, 0, 7, 4000, 1, 1);
+INSERT INTO artDesign (pkId, name, menuId, centerTopBackHeight) VALUES
+    (4020, '留言板', 4020, '20'), (4021, '在线问答', 4021, '20'), (4022, '最新留言', 4022, '20'), (4030, '资源下载', 4030, '20'),
+    (4040, '用户申请', 4040, '20'), (4050, '夏令营报名', 4050, '20'), (4060, '教育局信息', 4060, '20');
