@@ -1,5 +1,5 @@
 -- area: editors publish — the lists and lookups every editor page reads (grades, specials,
--- departments, templates of a column, rights of an editor on a column, the operation log).
+-- templates, the operation log).
 DELIMITER //
 
 CREATE PROCEDURE GetGrade()
@@ -12,11 +12,6 @@ BEGIN
     SELECT s.pkId, s.name FROM special s ORDER BY s.pkId;
 END //
 
-CREATE PROCEDURE GetDepartment()
-BEGIN
-    SELECT d.pkId, d.name FROM department d ORDER BY d.pkId;
-END //
-
 CREATE PROCEDURE GetLayoutTemplate()
 BEGIN
     SELECT l.* FROM layoutTemplate l ORDER BY l.pkId;
@@ -25,20 +20,6 @@ END //
 CREATE PROCEDURE GetTemplate()
 BEGIN
     SELECT t.* FROM template t ORDER BY t.pkId;
-END //
-
--- the module (template) of the column a menu shows
-CREATE PROCEDURE GetTemplateByMenuId(IN menuId INT)
-BEGIN
-    SELECT t.pkId AS templateId, t.name AS templateName, t.code AS templateCode, b.pkId AS bigClassId, m.name AS menuName
-    FROM menu m JOIN bigClass b ON b.pkId = m.bigClassId JOIN template t ON t.pkId = b.templateId
-    WHERE m.pkId = menuId;
-END //
-
-CREATE PROCEDURE GetBigClassByPkId(IN pkId INT)
-BEGIN
-    SELECT b.*, t.name AS template, t.code, t.typeId FROM bigClass b LEFT JOIN template t ON t.pkId = b.templateId
-    WHERE b.pkId = pkId;
 END //
 
 -- the menus that show a column
@@ -56,19 +37,6 @@ END //
 CREATE PROCEDURE GetTemplatePrivilegeSet()
 BEGIN
     SELECT p.* FROM templatePrivilegeSet p ORDER BY p.templateId, p.pkId;
-END //
-
--- the columns assigned to an editor, with their rights (privilegeSet "canAdd=1|canEdit=1|...")
-CREATE PROCEDURE GetModuleAssignByusersId(IN usersId INT)
-BEGIN
-    SELECT a.pkId, a.usersId, a.moduleId, a.privilegeSet, a.menuId, m.parentId AS ParentId, m.name, m.modeId
-    FROM moduleAssign a JOIN menu m ON m.pkId = a.menuId
-    WHERE a.usersId = usersId ORDER BY a.pkId;
-END //
-
-CREATE PROCEDURE GetModuleAssignByusersIdAndMenuId(IN usersId INT, IN menuId INT)
-BEGIN
-    SELECT a.* FROM moduleAssign a WHERE a.usersId = usersId AND a.menuId = menuId;
 END //
 
 CREATE PROCEDURE GetOperationLogByPkId(IN pkId INT)
