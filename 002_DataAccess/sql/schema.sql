@@ -1015,7 +1015,8 @@ CREATE TABLE webResearAnswer (
     `date` datetime NULL,
     Message longtext NULL DEFAULT '',
     userName varchar(100) NULL DEFAULT '',
-    ResearId int NULL DEFAULT 0
+    ResearId int NULL DEFAULT 0,
+    IsSaved int NULL DEFAULT 0
 );
 
 CREATE TABLE webResearAnswerIP (
@@ -1041,6 +1042,7 @@ CREATE TABLE searchOptions (
 
 CREATE TABLE specialShowType (
     pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0,
     GradeList varchar(1000) NULL DEFAULT '',
     SubjectList varchar(1000) NULL DEFAULT '',
     AutoTypeList varchar(1000) NULL DEFAULT '',
@@ -1151,6 +1153,110 @@ CREATE TABLE UsersInRoles (
     pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
     UserID int NULL DEFAULT 0,
     RoleID int NULL DEFAULT 0
+);
+
+
+-- area: Flash game scores (db.md "flashGame score"): flashGameAddScores.aspx keeps each player's best
+-- score of a game (FlashGameScoreRecord) and adds ranking points to his total (FlashGameScore);
+-- Service/FlashGameGetRankService reads the totals.
+CREATE TABLE FlashGameScoreRecord (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    userId nvarchar(50) NULL DEFAULT '',
+    userName nvarchar(50) NULL DEFAULT '',
+    gameId int NULL DEFAULT 0,
+    score int NULL DEFAULT 0,
+    updateTime datetime NULL
+);
+
+CREATE TABLE FlashGameScore (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    userId nvarchar(50) NULL DEFAULT '',
+    userName nvarchar(50) NULL DEFAULT '',
+    gameId int NULL DEFAULT 0,
+    score int NULL DEFAULT 0,
+    updateTime datetime NULL
+);
+
+-- area: web surveys (db.md "webResear" pieces). A questionnaire is a webResearList row of a WebResear
+-- column; webResearTitle holds its settings (bigClassId = the questionnaire's pkId, as
+-- ModifyData.WebResear/WebResearAdd pass it), webResear its questions (questionnaireSpecialId = the
+-- questionnaire), webResearOptions their options. webResearAnswer.IsSaved marks the answers a school
+-- only saved (WebResear/WebResearVote "保存"), not yet submitted.
+CREATE TABLE webResear (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    questionnaireSpecialId int NULL DEFAULT 0,
+    questionName varchar(1000) NULL DEFAULT '',
+    NotNull int NULL DEFAULT 0,
+    optionsType int NULL DEFAULT 0,
+    optionsCount int NULL DEFAULT 0
+);
+
+CREATE TABLE webResearTitle (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    bigClassId int NULL DEFAULT 0,
+    questionnaireSpecialName varchar(1000) NULL DEFAULT '',
+    validDays int NULL DEFAULT 0,
+    gate int NULL DEFAULT 0,
+    gradeId int NULL DEFAULT 0,
+    IsAnonymity int NULL DEFAULT 0,
+    restrictObject int NULL DEFAULT 0,
+    restrictMode int NULL DEFAULT 0,
+    restrictTime int NULL DEFAULT 0,
+    IsVerify int NULL DEFAULT 0,
+    generateDate datetime NULL,
+    IsShow int NULL DEFAULT 0,
+    IsShowNumber int NULL DEFAULT 0
+);
+
+-- area: an information table imported for the info search (User/manageinfoSearch, J065): the graduates
+-- of a school, queried by Module/infoSearch and shown by Module/infoSearchResult.
+CREATE TABLE infoSearchGraduates (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `姓名` varchar(50) NULL DEFAULT '',
+    `班级` varchar(50) NULL DEFAULT '',
+    `去向` varchar(100) NULL DEFAULT ''
+);
+
+-- area: downloads (part2). A resource and its one download counter (the list joins them:
+-- ResourceList.pkId = ResourceClick.ResourceId). Only the positions ModifyData.DownloadFile reads are
+-- known (0 pkId, 1 DownloadSpecialId, 2 FileSize, 6 FileName, 7 FilePath, 11 createtime, 12 updatetime,
+-- 14 Grade, 15 Subject, 16 AutoType); the other columns keep them in place.
+CREATE TABLE ResourceList (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    DownloadSpecialId int NULL DEFAULT 0,
+    FileSize int NULL DEFAULT 0,
+    FileType varchar(100) NULL DEFAULT '',
+    Author varchar(100) NULL DEFAULT '',
+    Intro varchar(1000) NULL DEFAULT '',
+    FileName varchar(1000) NULL DEFAULT '',
+    FilePath varchar(1000) NULL DEFAULT '',
+    ImagePath varchar(1000) NULL DEFAULT '',
+    Source varchar(100) NULL DEFAULT '',
+    Keyword varchar(100) NULL DEFAULT '',
+    createtime datetime NULL,
+    updatetime datetime NULL,
+    userId int NULL DEFAULT 0,
+    Grade varchar(100) NULL DEFAULT '',
+    Subject varchar(100) NULL DEFAULT '',
+    AutoType varchar(100) NULL DEFAULT ''
+);
+
+CREATE TABLE ResourceClick (
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ResourceId int NOT NULL DEFAULT 0,
+    Click int NULL DEFAULT 0,
+    UNIQUE KEY (ResourceId)
+);
+
+-- area: sign-up form of the part2 column 4050 (Module/SignUp.ascx), as User/SignUpBuild makes it from its
+-- fields in signUpBuildField: the key, then one column a field in their order.
+CREATE TABLE SignUp_4050 (
+    PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    xm varchar(50) NOT NULL,
+    sfzh varchar(18) NOT NULL,
+    nl int NULL,
+    bj varchar(20) NULL,
+    zs varchar(10) NULL
 );
 
 

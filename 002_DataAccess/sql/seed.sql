@@ -83,6 +83,107 @@ VALUES (1, '首页布局',
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 
+-- area: visitors take part (2) and the contribution service (part2; keys 4000-4999)
+-- Columns the visitor modules and the services serve.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4001, '投稿新闻', pkId, 1, 0 FROM template WHERE code = 'news';
+
+-- Contributions: one without paging, one paged by hand (two pages), each with an audit remark.
+INSERT INTO contribute (pkId, intactTitle, Author, AuthorMail, pageType, content, userId, updateTime, state, MenuId,
+    bigClassId, updateIp, auditRemark)
+VALUES (4001, '校园运动会', '张老师', 'zhang@example.org', 0, '<p>运动会于周五举行。</p>', 0, '2026-12-01 09:00:00', 1, 0,
+    4001, '127.0.0.1', '内容属实，予以采用。'),
+    (4002, '读书节安排', '李老师', 'li@example.org', 2,
+    '<p>第一周：选书。</p><BUTTON contentEditable=false id=ZDSOFTPAGINGTAG>分页</BUTTON><p>第二周：交流。</p>', 0,
+    '2026-12-02 09:00:00', 0, 0, 4001, '127.0.0.1', '请补充第三周安排。');
+
+-- A contribution a sub-site sent, and the column sub-sites may send to.
+INSERT INTO siteContribute (pkId, intactTitle, Author, pageType, content, updateTime, state, bigClassId, updateIp,
+    auditRemark, userName)
+VALUES (4001, '分校开学典礼', '王老师', 0, '<p>分校开学典礼顺利举行。</p>', '2026-12-03 09:00:00', 0, 4001, '127.0.0.1',
+    '请附上照片。', 'branch');
+INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (4001, 4001);
+
+-- Research tasks (Service/Task/*.asmx): the column, an open task with participants and results, and a
+-- task waiting for audit (its status locks it). Every date is set: a task with an empty date is not read.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4010, '课题研究', pkId, 1, 0 FROM template WHERE code = 'Tasks';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4010, 1, '课题研究', 40, '', 4010, 4, 1, 0, 1, 1);
+INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserName1Time, UserID, PassTime, PassUserID,
+    LeadingPassUserID, LeadingPassTime, OverTime, OverUserID, ResponsiblePersons, RPSex, RPNational, RPBirthday,
+    RPPositions, RPTitle, RPExpertise, RPEducation, RPWorkDepartment, RPAddress, RPPostCode, RPPhone, RPEmail,
+    Participants, FinalResultsExpected, RelatedResearchResults, ResearchUndertakens, DesignVerificationIssues,
+    CompletedTheFeasibilityAnalysis, MainResults, FinalResearchResults, TaskApplyDepartmentViews, ADUserName2,
+    ADUserName2Time, TotalGroupViews, TotalGroupViewsUserName, TotalGroupViewsUserNameTime, LeadingGroupViews,
+    LeadingGroupViewsUserName, LeadingGroupViewsUserNameTime, `Status`, DocFile, BigClassID, Integrity)
+VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 0, '1970-01-01', 0,
+    0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
+    '100000', '010-1234', 'liu@example.org',
+    '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组{$$}2{$}周强{$}1983-07-08{$}0{$}0{$}0{$}语文{$}语文组', 0,
+    '1{$}提问策略综述{$}陈红{$}论文{$}教育研究{$}2025-06-01', '1{$}分层作业研究{$}区级{$}2025-01-01{$}实验中学{$}在研',
+    '', '', '1{$}1{$}2025-09-01{$}2026-01-01{$}提问记录表{$}表格{$}陈红', '1{$}1{$}2026-09-01{$}2027-06-30{$}研究报告{$}报告{$}刘明',
+    '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 0, '', 4010, 0),
+    (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 0, '1970-01-01', 0,
+    0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
+    '100000', '010-1234', 'liu@example.org', '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组', 0, '', '', '', '',
+    '', '', '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 1, '', 4010, 0);
+
+-- Message board and Q&A columns: passed messages, one held for audit, a secret one with a reply (查看编号
+-- mb4004, 查看密码 pw4004), and an answered question.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4020, '留言板', pkId, 1, 0 FROM template WHERE code = 'messageBoard';
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4021, '在线问答', pkId, 1, 0 FROM template WHERE code = 'askAnswer';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4020, 1, '留言板', 41, '', 4020, 4, 1, 0, 1, 1), (4021, 1, '在线问答', 42, '', 4021, 4, 1, 0, 1, 1);
+INSERT INTO messageBoard (pkId, title, checked, author, tel, isSecrecy, email, sex, homePage, Content, reContent, userId,
+    updateTime, updateIp, click, isTop, MenuId, gradeId, bigClassId, gate, username, password, retime)
+VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.org', '男', '', '希望增加蔬菜品种。',
+    '已转食堂，下周调整。', 0, '2026-12-01 08:00:00', '127.0.0.1', 3, 0, 4020, 1, 4020, 0, '', '', '2026-12-02 08:00:00'),
+    (4002, '校车时间', 1, '钱家长', '010-5552', 0, 'qian@example.org', '女', '', '校车能否提前十分钟？', '', 0,
+    '2026-12-03 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, '', '', NULL),
+    (4003, '待审核的留言', 0, '周同学', '010-5553', 0, 'zhou@example.org', '男', '', '还没有审核。', '', 0,
+    '2026-12-04 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, '', '', NULL),
+    (4004, '成绩查询', 1, '吴家长', '010-5554', 1, 'wu@example.org', '女', '', '孩子的期中成绩如何查询？',
+    '请携带学生证到教务处查询。', 0, '2026-12-05 08:00:00', '127.0.0.1', 0, 0, 4020, 1, 4020, 0, 'mb4004', 'pw4004',
+    '2026-12-06 08:00:00'),
+    (4005, '寒假几号开始？', 1, '郑同学', '010-5555', 0, 'zheng@example.org', '男', '', '今年寒假几号开始？',
+    '一月二十日开始。', 0, '2026-12-07 08:00:00', '127.0.0.1', 0, 0, 4021, 1, 4021, 0, '', '', '2026-12-08 08:00:00');
+
+-- Downloads: a download column with its grade/subject/type lists and three resources (each with its counter).
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4030, '资源下载', pkId, 1, 0 FROM template WHERE code = 'download';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4030, 1, '资源下载', 43, '', 4030, 4, 1, 0, 1, 1);
+INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
+VALUES (4030, 4030, '|七年级|八年级', '|语文|数学', '|课件|教案', '教学资源');
+INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
+VALUES (4001, 4030, 204800, '七年级语文第一单元课件', '/images/uploadfiles/yuwen7-1.ppt', '2026-11-01', '2026-11-01', '七年级', '语文', '课件'),
+    (4002, 4030, 102400, '七年级数学有理数教案', '/images/uploadfiles/shuxue7-1.doc', '2026-11-02', '2026-11-02', '七年级', '数学', '教案'),
+    (4003, 4030, 307200, '八年级数学函数课件', '/images/uploadfiles/shuxue8-3.ppt', '2026-11-03', '2026-11-03', '八年级', '数学', '课件');
+INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (4001, 4001, 5), (4002, 4002, 0), (4003, 4003, 2);
+
+-- User applications: the column of Module/userApply.ascx.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4040, '用户申请', pkId, 1, 0 FROM template WHERE code = 'userApply';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4040, 1, '用户申请', 44, '', 4040, 4, 1, 0, 1, 1);
+
+-- Sign-up: a column whose form (table SignUp_4050) asks for a name and a unique ID number (required), an
+-- age (a number), a class (a list) and boarding (a check box); one sign-up already in it.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4050, '夏令营报名', pkId, 1, 0 FROM template WHERE code = 'signUp';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
+VALUES (4050, 1, '夏令营报名', 45, '', 4050, 4, 1, 0, 1, 1);
+INSERT INTO signUpRelation (PkId, BigClassId, TableName) VALUES (4050, 4050, 'SignUp_4050');
+INSERT INTO signUpBuildField (PkId, TableName, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
+VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '', '', 0, 0, 0),
+    (4051, 'SignUp_4050', 'sfzh', 'varchar', 18, '身份证号', '单行文本框', '', '每人只能报名一次', 0, 0, 1),
+    (4052, 'SignUp_4050', 'nl', 'int', 4, '年龄', '单行文本框', '', '', 1, 0, 0),
+    (4053, 'SignUp_4050', 'bj', 'varchar', 20, '班级', '下拉框', '一班|二班|三班', '', 1, 0, 0),
+    (4054, 'SignUp_4050', 'zs', 'varchar', 10, '住宿', '多选框', '住宿', '', 1, 0, 0);
+INSERT INTO SignUp_4050 (PkId, xm, sfzh, nl, bj, zs) VALUES (4001, '林小明', '110101201001010011', 12, '一班', '是');
 -- area: editors publish — the rights of every module (names of the list pages' state values), and
 -- a channel "编辑测试" (menu 5000) with one column of each module the editor pages serve
 -- (bigClass and menu 5001-5021, mode 栏目); 5002 is a second news column (a move target).
@@ -160,3 +261,201 @@ VALUES (1000, 1000, 1000, ''),
 UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbidLoginExplain = '本站暂停用户登录。', allowReg = 1, allowLogin = 1, examine = 1;
 
 INSERT INTO department (pkId, name) VALUES (1000, '办公室');
+-- area: read (what a visitor reads). A second channel, 阅读频道 (menu 2000), whose layout places one
+-- column of each display module; layout 135 is the more page and 136 the article page (the ids the
+-- code falls back on), 2002 the article layout of the domain in config/domainToLayout.xml. Every
+-- column is a bigClass, a menu under the channel and the box (artDesign) it is drawn in.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (2000, '阅读频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>导航菜单</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>栏目</BUTTON></td></tr></table>',
+    '', 1, '002?width=760@height=30@dire=0@pkId=1@direction=below,300?isArtDesign=1@itemId=A@width=600', 0, 2, 0, 1, ''),
+(135, '更多页布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>位置</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>列表</BUTTON></td></tr></table>',
+    '', 0, '202?width=600@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=20,201?isArtDesign=0@width=600@artTemplateId=0', 0, 1, 0, 1, ''),
+(136, '文章页布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>位置</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>副标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>作者</BUTTON> <BUTTON id=DRATAVEL2005>时间</BUTTON> <BUTTON id=DRATAVEL2005>次数</BUTTON> <BUTTON id=DRATAVEL2005>来源</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>上下条</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>相关</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>字体</BUTTON> <BUTTON id=DRATAVEL2005>打印</BUTTON> <BUTTON id=DRATAVEL2005>关闭</BUTTON> <BUTTON id=DRATAVEL2005>滚屏</BUTTON> <BUTTON id=DRATAVEL2005>缩放</BUTTON></td></tr></table>',
+    '', 0, '100?width=600@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=20,101?width=600@color=#000000@font=宋体@size=4@bold=1,109?width=600@color=#333333@font=宋体@size=3,102?color=#333333@font=宋体@size=2,103?color=#333333@font=宋体@size=2,104?color=#333333@font=宋体@size=2,110?color=#333333@font=宋体@size=2,105?width=600,111?color=#000000@font=宋体@size=2@showType=0,107?width=600@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=20,112?width=100,113?width=100,114?width=100,115?width=100,116?width=100',
+    0, 0, 0, 1, ''),
+(2002, '域名文章布局',
+    '<table width="760"><tr><td>域名文章布局</td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr></table>',
+    '', 0, '101?width=600@color=#000000@font=宋体@size=4@bold=1,105?width=600', 0, 0, 0, 1, '');
+
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (2000, 0, '阅读频道', 1, 'index.aspx?pkId=2000', 1, 1, 0, 7, 2000, 1, 1);
+
+CREATE TEMPORARY TABLE readColumn (pkId INT, name VARCHAR(100), code VARCHAR(100), recorderNum INT, morePageSize INT);
+INSERT INTO readColumn VALUES
+    (2001, '新闻栏目', 'news', 5, 3), (2002, '图片新闻栏目', 'picNews', 4, 0),
+    (2003, '滚动新闻栏目', 'scrollUpNews', 5, 0), (2004, '头条新闻栏目', 'bigNews', 5, 0),
+    (2005, '讨论栏目', 'discuss', 5, 0), (2006, '视频新闻栏目', 'mediaNews', 5, 0),
+    (2007, '游戏列表栏目', 'gameList', 5, 0), (2008, '游戏标题栏目', 'gameTitleList', 5, 0),
+    (2009, '新闻摘要栏目', 'newsSummary', 5, 0), (2010, '最新信息栏目', 'LatestNews', 5, 0),
+    (2011, '最新图片新闻栏目', 'LatestImageNews', 5, 0), (2012, '热点文章栏目', 'newsTop', 5, 0),
+    (2013, '导航栏目', 'nav', 5, 0), (2014, '图片新闻一栏目', 'PicNews1', 5, 0),
+    (2015, '图片新闻二栏目', 'PicNews2', 5, 0), (2016, '滚动图片栏目', 'scrollPicNews', 5, 0),
+    (2017, '幻灯新闻栏目', 'scrollFlashNews', 5, 0), (2018, '游戏图片栏目', 'gamePicList', 5, 0),
+    (2019, '最新游戏栏目', 'latestGame', 5, 0), (2020, '游戏排行栏目', 'gameTop', 5, 0);
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime, morePageSize)
+    SELECT c.pkId, c.name, t.pkId, 1, NOW(), c.morePageSize FROM readColumn c JOIN template t ON t.code = c.code;
+INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, navigate)
+    SELECT c.pkId, 2000, c.name, 3000 - c.pkId, c.pkId, 4, 1, 0, c.recorderNum, 'A', 135, 1, 1 FROM readColumn c;
+INSERT INTO artDesign (name, menuId, centerTopBackHeight, topMoreInfoImageVar)
+    SELECT c.name, c.pkId, '20', 'more.gif' FROM readColumn c;
+-- two passed rows and an unpassed one in each column of articles (picture rows where the module
+-- shows pictures): "<column>条目一", "<column>条目二", "<column>未审条目"
+INSERT INTO news (pkId, intactTitle, itemType, content, updateTime, passed, isImageNews, imageName, width, height,
+    MenuId, bigClassId, validDays, click)
+    SELECT 2100 + (c.pkId - 2000) * 3 + r.n, CONCAT(c.name, r.suffix), 136, CONCAT('<p>', c.name, r.suffix, '的正文。</p>'),
+        NOW() - INTERVAL r.n DAY, r.passed, c.code IN ('PicNews1', 'PicNews2', 'scrollPicNews', 'scrollFlashNews', 'gamePicList'),
+        IF(c.code = 'mediaNews', 'read.mp3', CONCAT('read', r.n, '.jpg')), 120, 90, c.pkId, c.pkId, -1, 10 - r.n
+    FROM readColumn c JOIN (SELECT 0 AS n, '条目一' AS suffix, 1 AS passed UNION ALL SELECT 1, '条目二', 1
+        UNION ALL SELECT 2, '未审条目', 0) r
+    WHERE c.code IN ('scrollUpNews', 'bigNews', 'discuss', 'mediaNews', 'gameList', 'gameTitleList', 'PicNews1',
+        'PicNews2', 'scrollPicNews', 'scrollFlashNews', 'gamePicList');
+DROP TEMPORARY TABLE readColumn;
+
+-- news rows: passed ones, an unpassed one, one for the inner network only (gate 1: outer visitors,
+-- gate id 1, may not read it), one past its valid days (validDays 0), a long one
+-- in two pages (pageType 2), picture news.
+INSERT INTO news (pkId, intactTitle, subheading, Author, AuthorMail, CopyFrom, about, pageType, itemType, content, usersId, click, updateTime,
+    passed, isImageNews, imageName, MenuId, bigClassId, width, height, validDays, gradeId, gate, isRecommand) VALUES
+    (2001, '读者新闻一', '第一条的副标题', '王记者', 'wang@example.com', '本机测试单位', '读者', 0, 136, '<p>第一条新闻的正文。</p>', 0, 0, NOW() - INTERVAL 1 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 1),
+    (2002, '读者新闻二', '', '李记者', '', '', '读者', 2, 136, '<p>第二条新闻第一页。</p><BUTTON id=ZDSOFTPAGINGTAG>分页</BUTTON><p>第二条新闻第二页。</p>', 0, 5, NOW() - INTERVAL 2 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 0),
+    (2003, '读者新闻三', '', '', '', '', '', 0, 136, '<p>第三条。</p>', 0, 0, NOW() - INTERVAL 3 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 0),
+    (2004, '读者新闻四', '', '', '', '', '', 0, 136, '<p>第四条。</p>', 0, 0, NOW() - INTERVAL 4 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 0),
+    (2005, '未审核的新闻', '', '', '', '', '', 0, 136, '<p>未审核。</p>', 0, 0, NOW() - INTERVAL 1 HOUR, 0, 0, '', 2001, 2001, 0, 0, -1, 0, 0, 0),
+    (2006, '过期的新闻', '', '', '', '', '', 0, 136, '<p>已过期。</p>', 0, 0, NOW() - INTERVAL 2 HOUR, 1, 0, '', 2001, 2001, 0, 0, 0, 0, 0, 0),
+    (2007, '内网新闻', '', '', '', '', '', 0, 136, '<p>只在内网。</p>', 0, 0, NOW() - INTERVAL 5 DAY, 1, 0, '', 2001, 2001, 0, 0, -1, 0, 1, 0),
+    (2008, '读者图片新闻一', '', '', '', '', '读者', 0, 136, '<p>图片一。</p>', 0, 3, NOW() - INTERVAL 1 DAY, 1, 1, 'read1.jpg', 2002, 2002, 120, 90, -1, 0, 0, 1),
+    (2009, '读者图片新闻二', '', '', '', '', '', 0, 136, '<p>图片二。</p>', 0, 1, NOW() - INTERVAL 2 DAY, 1, 1, 'read2.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0),
+    (2010, '未审核的图片新闻', '', '', '', '', '', 0, 136, '<p>图片三。</p>', 0, 0, NOW() - INTERVAL 3 DAY, 0, 1, 'read3.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0);
+-- area: visitors take part, web services (part1; pkIds 3000-3999)
+-- The article layout of part1's articles, surveys and info-search results (newsInfo.aspx): title,
+-- content (or the survey, the discussion, the search result) and comments.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3001, '文章布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
+    '', 0, '101?width=760,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
+
+-- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
+-- audit: the site search, the news calendar and CommonService.PostArticle use it.
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3001, '站内新闻', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'news';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3001, 1, '站内新闻', 1, '', 3001, 4, 1, 0, 10, 1, 1);
+INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, CopyFrom, content, editor, updateTime, passed, MenuId, bigClassId, itemType, validDays)
+VALUES (3001, 1, 1, 0, '校园运动会开幕', '李明', '教务处', '<p>第十届校园运动会今天开幕。</p>', 'admin', '2026-12-01 09:00:00', 1, 3001, 3001, 3001, -1),
+       (3002, 1, 1, 0, '运动会田径比赛结果', '王芳', '体育组', '<p>田径比赛结果公布。</p>', 'admin', '2026-12-01 15:00:00', 1, 3001, 3001, 3001, -1),
+       (3003, 1, 1, 0, '图书馆延长开放时间', '李明', '图书馆', '<p>期末图书馆开放到晚上十点。</p>', 'admin', '2026-12-05 10:00:00', 1, 3001, 3001, 3001, -1),
+       (3004, 1, 1, 0, '运动会闭幕式安排（待审）', '赵强', '教务处', '<p>闭幕式安排。</p>', 'admin', '2026-12-06 10:00:00', 0, 3001, 3001, 3001, -1);
+
+-- A visitor account of its own (password stored as the login pages compare it).
+INSERT INTO users (pkId, userName, fullName, `password`, question, answer, sex, examine, gradeId, departmentId, isSbwUser)
+VALUES (3001, 'zhangsan', '张三', 'zs3001', 'q', 'a', '男', 1, 1, 1, 1);
+
+-- An outside portal "PortalA" registered for ArticleInput (service 1 of Service/ServiceList.xml), allowed,
+-- and bound to the column above.
+INSERT INTO regServiceList (pkId, serviceId, regServiceCode, isAllowService, regTime, auditTime)
+VALUES (3001, 1, 'PortalA', 1, '2026-12-01 08:00:00', '2026-12-01 09:00:00'),
+       (3002, 2, 'PortalA', 0, '2026-12-01 08:00:00', NULL);
+INSERT INTO serviceClass (pkId, bigClassId, regServiceListId, regServiceId) VALUES (3001, 3001, 3001, 0);
+
+-- Flash game 1: points of two players (as flashGameAddScores.aspx adds them after their games).
+INSERT INTO FlashGameScoreRecord (pkId, userId, userName, gameId, score, updateTime)
+VALUES (3001, '3001', 'zhangsan', 1, 880, '2026-12-02 10:00:00'), (3002, '3002', 'lisi', 1, 950, '2026-12-02 11:00:00');
+INSERT INTO FlashGameScore (pkId, userId, userName, gameId, score, updateTime)
+VALUES (3001, '3001', 'zhangsan', 1, 60, '2026-12-02 10:00:00'), (3002, '3002', 'lisi', 1, 60, '2026-12-02 11:00:00'),
+       (3003, '3001', 'zhangsan', 1, 5, '2026-12-03 10:00:00');
+
+-- A message board column "校长信箱" (menu 3002) with three messages forwarded to zhangsan, two of them
+-- not yet handled (status 0).
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3002, '校长信箱', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'messageBoard';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3002, 1, '校长信箱', 2, '', 3002, 4, 1, 0, 10, 1, 1);
+INSERT INTO messageBoard (pkId, title, checked, author, `Content`, updateTime, MenuId, gradeId, bigClassId)
+VALUES (3001, '食堂饭菜太咸', 1, '家长甲', '希望改进。', '2026-12-02 08:00:00', 3002, 1, 3002),
+       (3002, '校车时间', 1, '家长乙', '能否提前十分钟？', '2026-12-02 09:00:00', 3002, 1, 3002),
+       (3003, '操场照明', 1, '学生丙', '晚上太暗。', '2026-12-02 10:00:00', 3002, 1, 3002);
+INSERT INTO messageForward (pkId, messageId, ForwardToUserName, `Status`)
+VALUES (3001, 3001, 'zhangsan', 0), (3002, 3002, 'zhangsan', 0), (3003, 3003, 'zhangsan', 1);
+
+-- 大学生调查: the closing date of the survey, and one registration made earlier.
+INSERT INTO bigResear (pkId, Area, Address, Zipcode, `Name`, Department, Duty, Phone, DateY, DateM, DateD, Answer, `Date`)
+VALUES (3001, '', '', '', '', '', '', '', '', '', '', '', '2027-06-30 00:00:00'),
+       (3002, '东城区', '和平路1号', '100010', '刘洋', '团委', '干事', '13800003002', '2026', '12', '01', '1,2,1', NULL);
+
+-- The channel "互动频道" (index.aspx?pkId=3000): its layout puts five columns side by side (300 regions,
+-- itemid 1-5): a poll, the site search, the news calendar, a web survey and an information search.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3000, '互动频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>调查</BUTTON></td><td><BUTTON id=DRATAVEL2005>本站搜索</BUTTON></td><td><BUTTON id=DRATAVEL2005>新闻日历</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>网上调查</BUTTON></td><td><BUTTON id=DRATAVEL2005>信息检索</BUTTON></td></tr></table>',
+    '', 5, '300?itemid=1@width=250,300?itemid=2@width=250,300?itemid=3@width=250,300?itemid=4@width=400,300?itemid=5@width=350',
+    0, 2, 0, 1, '');
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (3000, 0, '互动频道', 10, 'index.aspx?pkId=3000', 1, 1, 0, 7, 3000, 1, 1);
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3010, '校园活动调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'resear' UNION ALL
+SELECT 3011, '站内搜索', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'search' UNION ALL
+SELECT 3012, '新闻日历', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'newsCalendar' UNION ALL
+SELECT 3013, '食堂满意度调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear' UNION ALL
+SELECT 3014, '毕业生去向查询', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'infoSearch' UNION ALL
+SELECT 3015, '校园话题讨论', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'discuss';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
+VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3000, 1, 0),
+       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3000, 1, 0),
+       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3000, 1, 0),
+       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3000, 1, 0),
+       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3000, 1, 3001),
+       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3000, 1, 0);
+INSERT INTO artDesign (pkId, name, menuId) VALUES
+    (3010, '校园活动调查', 3010), (3011, '站内搜索', 3011), (3012, '新闻日历', 3012),
+    (3013, '食堂满意度调查', 3013), (3014, '毕业生去向查询', 3014), (3015, '校园话题讨论', 3015);
+
+-- The poll: three options, votes already cast.
+INSERT INTO resear (pkId, title, name, counter, bigClassId, menuId)
+VALUES (3001, '你最喜欢的校园活动', '运动会', 12, 3010, 3010), (3002, '你最喜欢的校园活动', '歌咏比赛', 7, 3010, 3010),
+       (3003, '你最喜欢的校园活动', '读书节', 1, 3010, 3010);
+
+-- 网上调查: the questionnaire of column 3013 (anonymous, one vote a day from one address, no code) and
+-- one of column 3016 that asks for the picture code.
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 3016, '图书馆服务调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3000, 1);
+INSERT INTO webResearList (pkId, bigClassId, questionnaireSpecialName, ItemType)
+VALUES (3001, 3013, '食堂满意度调查', 1), (3002, 3016, '图书馆服务调查', 1);
+INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
+    restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
+VALUES (3001, 3001, '食堂满意度调查', -1, 0, 1, 0, 2, 1, 24, 0, '2026-12-01 08:00:00', 1, 1),
+       (3002, 3002, '图书馆服务调查', -1, 0, 1, 0, 0, 0, 0, 1, '2026-12-01 08:00:00', 1, 1);
+INSERT INTO webResear (pkId, questionnaireSpecialId, questionName, NotNull, optionsType, optionsCount)
+VALUES (3001, 3001, '你对食堂饭菜的总体评价', 1, 1, 3), (3002, 3001, '你常吃的窗口（可多选）', 0, 2, 3),
+       (3003, 3001, '你的建议', 0, 3, 1), (3004, 3002, '图书馆开放时间是否合适', 1, 1, 2);
+INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
+VALUES (3001, 3001, 0, '满意', 0, 0, ''), (3002, 3001, 0, '一般', 0, 0, ''), (3003, 3001, 0, '不满意', 0, 0, ''),
+       (3004, 3002, 0, '面食', 0, 0, ''), (3005, 3002, 0, '米饭', 0, 0, ''), (3006, 3002, 0, '清真', 0, 0, ''),
+       (3007, 3003, 1, '建议', 0, 0, ''), (3008, 3004, 0, '合适', 0, 0, ''), (3009, 3004, 0, '不合适', 0, 0, '');
+INSERT INTO webResearAnswer (pkId, questionId, optionsId, userId, IP, `date`, Message, userName, ResearId, IsSaved)
+VALUES (3001, 3001, 3001, 0, '10000000001', '2026-12-02 12:00:00', '', '', 3001, 0),
+       (3002, 3001, 3002, 0, '10000000002', '2026-12-02 12:10:00', '', '', 3001, 0),
+       (3003, 3002, 3005, 0, '10000000002', '2026-12-02 12:10:00', '', '', 3001, 0);
+
+-- 信息检索: the graduates table imported for column 3014, its query (name like, class equal) and the
+-- result columns as the result designer stores them.
+INSERT INTO infoSearchGraduates (pkId, `姓名`, `班级`, `去向`)
+VALUES (3001, '张伟', '高三(1)班', '北京大学'), (3002, '张敏', '高三(2)班', '复旦大学'), (3003, '李强', '高三(1)班', '参军');
+INSERT INTO infoSearch (pkId, MenuID, BigClassID, `Condition`, WhereCondition, FieldList, Result, TableName, Memo)
+VALUES (3001, 3014, 3014, '姓名,LIKE,AND;班级,=,AND', '', '姓名,班级,去向',
+    '姓名;;wrap;#000;#fff;12;0,班级;;wrap;#000;#fff;12;0,去向;;wrap;#000;#fff;12;0', 'infoSearchGraduates',
+    '1{$$}输入姓名或班级查询毕业生去向。');
+
+-- 讨论: two topics of the discussion column 3015, the second taking comments that wait for audit, and a
+-- passed comment on each of the first topic and an article.
+INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, content, editor, updateTime, passed, MenuId, bigClassId, itemType, validDays)
+VALUES (3011, 1, 1, 0, '该不该取消晚自习？', '校学生会', '<p>欢迎大家发表看法。</p>', 'admin', '2026-12-03 08:00:00', 1, 3015, 3015, 3001, -1),
+       (3012, 1, 1, 0, '食堂新菜品征集', '后勤处', '<p>说说你想吃的菜。</p>', 'admin', '2026-12-04 08:00:00', 1, 3015, 3015, 3001, -1);
+INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (3001, 3011, 0, 0), (3002, 3012, 0, 1);
+INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
+VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
+       (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');

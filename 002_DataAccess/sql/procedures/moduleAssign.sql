@@ -3,21 +3,6 @@
 -- (row[2]), the ordinal that ModifyData.moduleAssign passes back as @moduleId.
 DELIMITER //
 
-CREATE PROCEDURE GetModuleAssignByusersId(IN usersId INT)
-BEGIN
-    SELECT a.pkId, a.usersId, a.menuId, a.privilegeSet, m.parentId, m.name, m.modeId
-    FROM moduleAssign a LEFT JOIN menu m ON m.pkId = a.menuId
-    WHERE a.usersId = usersId
-    ORDER BY a.pkId;
-END //
-
-CREATE PROCEDURE GetModuleAssignByusersIdAndMenuId(IN usersId INT, IN menuId INT)
-BEGIN
-    SELECT a.pkId, a.usersId, a.menuId, a.privilegeSet, m.parentId, m.name, m.modeId
-    FROM moduleAssign a LEFT JOIN menu m ON m.pkId = a.menuId
-    WHERE a.usersId = usersId AND a.menuId = menuId;
-END //
-
 -- The editor's menu (Module/menuout): the menus assigned to the user that the user's grade sees.
 CREATE PROCEDURE GetMenuAssign(IN gradeId INT, IN userId INT)
 BEGIN
