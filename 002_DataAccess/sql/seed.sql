@@ -185,8 +185,9 @@ VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '
     (4054, 'SignUp_4050', 'zs', 'varchar', 10, '住宿', '多选框', '住宿', '', 1, 0, 0);
 INSERT INTO SignUp_4050 (PkId, xm, sfzh, nl, bj, zs) VALUES (4001, '林小明', '110101201001010011', 12, '一班', '是');
 -- area: editors publish — the rights of every module (names of the list pages' state values), and
--- a channel "编辑测试" (menu 5000) with one column of each module the editor pages serve
--- (bigClass and menu 5001-5021, mode 栏目); 5002 is a second news column (a move target).
+-- a channel "编辑测试" (menu 5000, the channel layout of 阅读频道) with one column of each module the editor
+-- pages serve (bigClass and menu 5001-5021, mode 栏目, each in a box of the channel, articles laid out
+-- by the article layout 136); 5002 is a second news column (a move target).
 INSERT INTO templatePrivilegeSet (templateId, privilegeName, nameRemark, showType, accreditValue, accreditRemark, itemChinese)
 SELECT t.pkId, p.privilegeName, p.nameRemark, 'select', '0|1', p.accreditRemark, p.itemChinese
 FROM template t CROSS JOIN (
@@ -199,11 +200,6 @@ FROM template t CROSS JOIN (
     UNION ALL SELECT 'defaultPassed', '默认通过', '否|是', ''
     UNION ALL SELECT 'manageAll', '管理全部信息', '否|是', '') p
 ORDER BY t.pkId;
-
-INSERT INTO department (pkId, name) VALUES (5001, '办公室'), (5002, '宣传部');
-
-INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
-VALUES (5001, '新闻正文', '', '', 0, '', 0, 0, 1, 1, '');
 
 INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
 SELECT 5000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
@@ -220,9 +216,11 @@ SELECT 5000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
     UNION ALL SELECT 21, '公告二', 'board') c ON c.code = t.code;
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
-VALUES (5000, 0, '编辑测试', 50, 'index.aspx?pkId=5000', 0, 1, 1, 0, 10, 1, 1, 5001);
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
-SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 1, 1, 5001 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;
+VALUES (5000, 0, '编辑测试', 50, 'index.aspx?pkId=5000', 0, 1, 1, 0, 10, 2000, 1, 136);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
+SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 'A', 135, 1, 136 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;
+INSERT INTO artDesign (name, menuId, centerTopBackHeight, topMoreInfoImageVar)
+SELECT m.name, m.pkId, '20', 'more.gif' FROM menu m WHERE m.pkId BETWEEN 5001 AND 5021;
 
 -- The editor "admin" (users 1000) has the channel and every column, with all rights; what he adds
 -- waits for audit (defaultPassed=0). The editor "editor" (users 1001) has the first news column.

@@ -381,12 +381,12 @@ namespace web.User
             GetData myGetData = new GetData();
             DataSet myDataSet = new DataSet();
             myDataSet = myGetData.AuditingNewsByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref newsCount);
-            myDataSet = myGetData.AuditingReviewsByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref reviewCount);
-            myDataSet = myGetData.AuditingMessageBoardByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref messageCount);
-            myDataSet = myGetData.AuditingLinkByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref linkCount);
-            myDataSet = myGetData.AuditingPeopleByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref peopleCount);
-            myDataSet = myGetData.AuditingBoardByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref boardCount);
-            myDataSet = myGetData.AuditingLinkGangByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref linkGangCount);
+            myDataSet = new GetData().AuditingReviewsByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref reviewCount);
+            myDataSet = new GetData().AuditingMessageBoardByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref messageCount);
+            myDataSet = new GetData().AuditingLinkByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref linkCount);
+            myDataSet = new GetData().AuditingPeopleByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref peopleCount);
+            myDataSet = new GetData().AuditingBoardByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref boardCount);
+            myDataSet = new GetData().AuditingLinkGangByUserId(GradeId, -1, this.GetManageAllString(), 1, 1, UserId, ref linkGangCount);
 
             if (newsCount != 0)
             {

@@ -414,12 +414,12 @@ namespace web.User
             DataSet articleSet = new DataSet();
             GetData gdata = new GetData();
             gdata.AuditingNewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref count);
-            gdata.AuditingReviewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref rCount);
-            gdata.AuditingMessageBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref msgCount);
-            gdata.AuditingLinkByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref lCount);
-            gdata.AuditingPeopleByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref peCount);
-            gdata.AuditingBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref boardCount);
-            gdata.AuditingLinkGangByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref linkGangCount);
+            new GetData().AuditingReviewsByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref rCount);
+            new GetData().AuditingMessageBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref msgCount);
+            new GetData().AuditingLinkByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref lCount);
+            new GetData().AuditingPeopleByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref peCount);
+            new GetData().AuditingBoardByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref boardCount);
+            new GetData().AuditingLinkGangByUserId(GradeId, -1, GetManageAllString(), 1, 1, UserId, ref linkGangCount);
 
             if (rCount != 0)
             {

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.addBoard" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="web.User.addBoard" %>
 <html>
 <head><title></title></head>
 <body>

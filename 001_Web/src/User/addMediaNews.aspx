@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.addMediaNews" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="web.User.addMediaNews" %>
 <html>
 <head><title></title></head>
 <body>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.addNews" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="web.User.addNews" %>
 <html>
 <head><title></title></head>
 <body>

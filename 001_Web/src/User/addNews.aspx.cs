@@ -123,6 +123,7 @@ namespace web.User
             special1.DataBind();
 
 
+            getData = new GetData();
             ds = getData.Grade();
             DataView dv = new DataView();
             dv.Table = ds.Tables["table"];
@@ -131,6 +132,7 @@ namespace web.User
             grade.DataBind();
 
 
+            getData = new GetData();
             ds = getData.Department();
             department.DataSource = ds;
             department.SelectedValue = PurviewSet.Department.ToString();

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.addPeople" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="web.User.addPeople" %>
 <html>
 <head><title></title></head>
 <body>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.AddTodayInHistory" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="web.User.AddTodayInHistory" %>
 <html>
 <head><title></title></head>
 <body>

@@ -41,13 +41,21 @@ END //
 CREATE PROCEDURE GetNewsByBigClassIdCount(IN bigClassId INT, IN gradeId INT, IN gateId INT, IN `table` VARCHAR(100),
     OUT `count` INT, IN isForeGround INT, IN searchStr VARCHAR(200), IN usersId INT)
 BEGIN
-    SELECT COUNT(*) INTO `count` FROM news n
-    WHERE n.bigClassId = bigClassId
-        AND (gradeId IS NULL OR n.gradeId <= gradeId) AND (gateId IS NULL OR n.gate <> gateId)
-        AND (IFNULL(isForeGround, 0) <> 1 OR (n.passed = 1 AND IFNULL(n.validDays, -1) <> 0))
-        AND (usersId IS NULL OR n.usersId = usersId)
-        AND (IFNULL(searchStr, '') = '' OR n.intactTitle LIKE CONCAT('%', searchStr, '%'))
-        AND (LOWER(IFNULL(`table`, '')) NOT IN ('picnews', 'picnews1', 'picnews2', 'gamepiclist') OR n.isImageNews = 1);
+    -- `table` messageBoard counts the column's messages; searchStr is the condition the editors' lists
+    -- build (" and intactTitle like '%..%'"), appended as is
+    IF LOWER(IFNULL(`table`, '')) = 'messageboard' THEN
+        SELECT COUNT(*) INTO `count` FROM messageBoard m
+        WHERE m.bigClassId = bigClassId AND (gradeId IS NULL OR m.gradeId <= gradeId) AND (gateId IS NULL OR m.gate <> gateId);
+    ELSE
+        SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM news n WHERE n.bigClassId = ?',
+            ' AND (? IS NULL OR n.gradeId <= ?) AND (? IS NULL OR n.gate <> ?)',
+            ' AND (IFNULL(?, 0) <> 1 OR (n.passed = 1 AND IFNULL(n.validDays, -1) <> 0))',
+            ' AND (? IS NULL OR n.usersId = ?)',
+            ' AND (LOWER(?) NOT IN (''picnews'', ''picnews1'', ''picnews2'', ''gamepiclist'') OR n.isImageNews = 1)', IFNULL(searchStr, ''));
+        SET @b = bigClassId, @g = gradeId, @t = gateId, @f = isForeGround, @u = usersId, @tb = IFNULL(`table`, '');
+        PREPARE s FROM @sql; EXECUTE s USING @b, @g, @g, @t, @t, @f, @u, @u, @tb; DEALLOCATE PREPARE s;
+        SET `count` = @c;
+    END IF;
 END //
 
 -- the article: one more click each read (whether it may be read, newsInfo decides from passed)
