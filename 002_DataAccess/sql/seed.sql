@@ -457,3 +457,23 @@ INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (
 INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
 VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
        (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');
+
+-- Rows for the editors to audit and moderate: a passed article with a waiting comment and a passed one,
+-- and one waiting item of each other kind in its column.
+INSERT INTO news (pkId, intactTitle, itemType, content, usersId, editor, updateTime, passed, MenuId, bigClassId, validDays, showReviewLink)
+VALUES (5001, '编辑部的文章', 136, '<p>编辑部的文章正文。</p>', 1000, ',admin', NOW() - INTERVAL 1 DAY, 1, 5001, 5001, -1, 1);
+INSERT INTO review (pkId, newsId, name, content, title, updateTime, ipAddress, gradeId, passed)
+VALUES (5001, 5001, '读者甲', '等待审核的评论', '等待审核的评论', NOW(), '127.0.0.1', 1, 0),
+    (5002, 5001, '读者乙', '已通过的评论', '已通过的评论', NOW() - INTERVAL 1 HOUR, '127.0.0.1', 1, 1);
+INSERT INTO link (pkId, name, url, isTop, userId, updateTime, passed, gradeId, gate, bigClassId, menuId, IsPicLink)
+VALUES (5001, '待审链接', 'http://127.0.0.1/', 0, 1000, NOW(), 0, 1, 0, 5010, 5010, 0);
+INSERT INTO people (pkId, introduceType, name, sex, introduce, userId, updateTime, passed, gradeId, gate, menuId, bigClassId)
+VALUES (5001, 0, '待审人物', '男', '<p>人物介绍。</p>', 1000, NOW(), 0, 1, 0, 5013, 5013);
+INSERT INTO board (pkId, name, boardContent, bigClassId, showDay, gradeId, userId, updateTime, passed)
+VALUES (5001, '待审公告', '<p>公告内容。</p>', 5009, 7, 1, 1000, NOW(), 0);
+INSERT INTO linkGroup (pkId, groupname, ordering, isShow, userId, updateTime, gradeId, gate, bigClassId, menuId)
+VALUES (5001, '友情链接', 0, 1, 1000, NOW(), 1, 0, 5012, 5012);
+INSERT INTO linkGang (pkId, name, url, passed, userId, updateTime, gradeId, gate, menuId, groupId)
+VALUES (5001, '待审组内链接', 'http://127.0.0.1/', 0, 1000, NOW(), 1, 0, 5012, 5001);
+INSERT INTO messageBoard (pkId, title, checked, author, email, Content, reContent, updateTime, updateIp, MenuId, gradeId, bigClassId, gate)
+VALUES (5001, '待审留言', 0, '访客丙', 'visitor@localhost', '请问开放时间？', '', NOW(), '127.0.0.1', 5019, 1, 5019, 0);
