@@ -221,13 +221,16 @@ INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, g
 SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 'A', 135, 1, 136 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;
 INSERT INTO artDesign (name, menuId, centerTopBackHeight, topMoreInfoImageVar)
 SELECT m.name, m.pkId, '20', 'more.gif' FROM menu m WHERE m.pkId BETWEEN 5001 AND 5021;
+-- the pop-up windows' rights go by the menu named 弹出窗口 (User/managePopWindow.aspx?menuId=0)
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, adminId)
+VALUES (5022, 5000, '弹出窗口', 22, '', 0, 4, 1, 0, 1);
 
 -- The editor "admin" (users 1000) has the channel and every column, with all rights; what he adds
 -- waits for audit (defaultPassed=0). The editor "editor" (users 1001) has the first news column.
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 SELECT m.pkId, 1000, m.pkId, CASE WHEN m.pkId = 5000 THEN ''
     ELSE 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1' END
-FROM menu m WHERE m.pkId BETWEEN 5000 AND 5021;
+FROM menu m WHERE m.pkId BETWEEN 5000 AND 5022;
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 VALUES (5100, 1001, 5000, ''),
     (5101, 1001, 5001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
@@ -460,8 +463,8 @@ VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用
 
 -- Rows for the editors to audit and moderate: a passed article with a waiting comment and a passed one,
 -- and one waiting item of each other kind in its column.
-INSERT INTO news (pkId, intactTitle, itemType, content, usersId, editor, updateTime, passed, MenuId, bigClassId, validDays, showReviewLink)
-VALUES (5001, '编辑部的文章', 136, '<p>编辑部的文章正文。</p>', 1000, ',admin', NOW() - INTERVAL 1 DAY, 1, 5001, 5001, -1, 1);
+INSERT INTO news (pkId, intactTitle, itemType, content, usersId, editor, updateTime, passed, MenuId, bigClassId, validDays, showReviewLink, gradeId)
+VALUES (5001, '编辑部的文章', 136, '<p>编辑部的文章正文。</p>', 1000, ',admin', NOW() - INTERVAL 1 DAY, 1, 5001, 5001, -1, 1, 1);
 INSERT INTO review (pkId, newsId, name, content, title, updateTime, ipAddress, gradeId, passed)
 VALUES (5001, 5001, '读者甲', '等待审核的评论', '等待审核的评论', NOW(), '127.0.0.1', 1, 0),
     (5002, 5001, '读者乙', '已通过的评论', '已通过的评论', NOW() - INTERVAL 1 HOUR, '127.0.0.1', 1, 1);

@@ -3,6 +3,12 @@
 <head><title></title></head>
 <body>
 <form id="addNews" runat="server">
+<asp:DropDownList ID="special1" runat="server" DataTextField="name" DataValueField="pkId" />
+<asp:DropDownList ID="grade" runat="server" DataTextField="name" DataValueField="pkId" />
+<asp:DropDownList ID="gate" runat="server"><asp:ListItem Value="0">不限</asp:ListItem><asp:ListItem Value="1">内网</asp:ListItem><asp:ListItem Value="2">外网</asp:ListItem></asp:DropDownList>
+<input type="hidden" id="content1" runat="server" />
+<input type="hidden" id="imageName" runat="server" />
+<input type="hidden" id="listTitle" runat="server" />
 <asp:DropDownList ID="itemType" runat="server" DataTextField="name" DataValueField="pkId" />
 <asp:TextBox ID="intactTitle" runat="server" />
 <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="intactTitle" ErrorMessage="*" />
@@ -26,9 +32,9 @@
 <asp:TextBox ID="defaultClick" runat="server" />
 <asp:RangeValidator ID="RangeValidator1" runat="server" ControlToValidate="defaultClick" Type="Integer" MinimumValue="0" MaximumValue="2147483647" ErrorMessage="*" />
 <span id="div_old" runat="server"><asp:DropDownList ID="department" runat="server" DataTextField="name" DataValueField="pkId" /><asp:TextBox ID="copyFrom" runat="server" /></span>
-<span id="div_new" runat="server"><asp:Label ID="Label1" runat="server" /><select id="DLunittype" runat="server"></select><asp:Label ID="Label2" runat="server" /><select id="DLarticlesource" runat="server"></select></span>
+<span id="div_new" runat="server"><asp:Label ID="Label1" runat="server" /><select id="DLunittype" runat="server"></select><asp:Label ID="Label2" runat="server" /><select id="DLarticlesource" runat="server"></select><asp:TextBox ID="txttype" runat="server" /><asp:TextBox ID="txtsource" runat="server" Text="0" /></span>
 <table>
-<tr id="tr_Duplicate" runat="server"><td><asp:TextBox ID="txtDuplicateBigClass" runat="server" /></td></tr>
+<tr id="tr_Duplicate" runat="server"><td><asp:TextBox ID="txtDuplicateBigClass" runat="server" /><input type="hidden" id="hiddenName" runat="server" /><input type="hidden" id="hiddenValue" runat="server" /><input type="hidden" id="hiddenOldValue" runat="server" /></td></tr>
 </table>
 <asp:Button ID="ok" runat="server" OnClick="ok_Click" />
 <asp:Button ID="cancel" runat="server" Text="返 回" CausesValidation="false" OnClick="cancel_Click" />

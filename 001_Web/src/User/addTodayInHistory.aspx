@@ -12,8 +12,8 @@
 <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="intactTitle" ErrorMessage="*" />
 <asp:TextBox ID="subheading" runat="server" />
 <span id="pho" runat="server"></span>
-<asp:TextBox ID="width" runat="server" />
-<asp:TextBox ID="height" runat="server" />
+<asp:TextBox ID="width" runat="server" Text="0" />
+<asp:TextBox ID="height" runat="server" Text="0" />
 <asp:CheckBox ID="isRecommand" runat="server" />
 <asp:CheckBox ID="isTop" runat="server" />
 <asp:TextBox ID="author" runat="server" />

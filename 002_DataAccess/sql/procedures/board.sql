@@ -73,4 +73,11 @@ BEGIN
     DELETE FROM news WHERE news.isDuplicated = 1 AND news.duplicateFrom = 'board' AND news.duplicatedPkId = pkId AND news.bigClassId = bigClassId;
 END //
 
+
+-- the source of a copy (no grade or gate filter)
+CREATE PROCEDURE GetBoardByPkIdForDuplicating(IN pkId INT)
+BEGIN
+    SELECT b.* FROM board b WHERE b.pkId = pkId;
+END //
+
 DELIMITER ;

@@ -44,7 +44,8 @@ BEGIN
     -- @table is a table of items (ad, link...) or the module code of a news column (news, picNews...);
     -- searchStr is the " and ..." condition the back-office lists compose
     SET @t = IF(LOWER(`table`) IN ('ad', 'link', 'linkgroup', 'includepage', 'messageboard', 'people', 'popwindow'), `table`, 'news');
-    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE bigClassId = ? AND gradeId <= ? AND gate <> ?',
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE ', IF(@t = 'popwindow', '? IS NOT NULL', 'bigClassId = ?'),
+        ' AND gradeId <= ? AND gate <> ?',
         IF(@t = 'news' AND IFNULL(isForeGround, 0) = 1, ' AND passed = 1 AND IFNULL(validDays, -1) <> 0', ''),
         IF(LOWER(`table`) IN ('picnews', 'picnews1', 'picnews2', 'gamepiclist'), ' AND isImageNews = 1', ''),
         IFNULL(searchStr, ''));
@@ -228,10 +229,12 @@ END //
 CREATE PROCEDURE GetNewsByBigClassIdAndusersIdCount(IN bigClassId INT, IN gradeId INT, IN gateId INT, IN usersId INT,
     IN `table` VARCHAR(100), IN searchStr VARCHAR(200), OUT `count` INT)
 BEGIN
-    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', REPLACE(`table`, '`', ''), '`',
-        ' WHERE bigClassId = ? AND gradeId <= ? AND gate <> ? AND usersId = ?', IFNULL(searchStr, ''));
-    SET @b = bigClassId, @g = gradeId, @t = gateId, @u = usersId;
-    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @t, @u; DEALLOCATE PREPARE s;
+    -- as GetNewsByBigClassIdCount, the rows of one poster (usersId in news, userId in the tables of items)
+    SET @t = IF(LOWER(`table`) IN ('ad', 'link', 'linkgroup', 'includepage', 'messageboard', 'people', 'popwindow'), LOWER(`table`), 'news');
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE ', IF(@t = 'popwindow', '? IS NOT NULL', 'bigClassId = ?'),
+        ' AND gradeId <= ? AND gate <> ? AND ', IF(@t = 'news', 'usersId', 'userId'), ' = ?', IFNULL(searchStr, ''));
+    SET @b = bigClassId, @g = gradeId, @gt = gateId, @u = usersId;
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @gt, @u; DEALLOCATE PREPARE s;
     SET `count` = @c;
 END //
 
@@ -482,6 +485,13 @@ END //
 CREATE PROCEDURE DeletediscussProperty(IN discussId INT)
 BEGIN
     DELETE FROM discussProperty WHERE discussProperty.discussId = discussId;
+END //
+
+
+-- the source of a copy (no grade or gate filter): GetData fills a copied row in from it
+CREATE PROCEDURE GetNewsByPkIdForDuplicating(IN pkId INT)
+BEGIN
+    SELECT n.* FROM news n WHERE n.pkId = pkId;
 END //
 
 DELIMITER ;
