@@ -198,8 +198,9 @@ VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '
     (4054, 'SignUp_4050', 'zs', 'varchar', 10, '住宿', '多选框', '住宿', '', 1, 0, 0);
 INSERT INTO SignUp_4050 (PkId, xm, sfzh, nl, bj, zs) VALUES (4001, '林小明', '110101201001010011', 12, '一班', '是');
 -- area: editors publish — the rights of every module (names of the list pages' state values), and
--- a channel "编辑测试" (menu 5000) with one column of each module the editor pages serve
--- (bigClass and menu 5001-5021, mode 栏目); 5002 is a second news column (a move target).
+-- a channel "编辑测试" (menu 5000, the channel layout of 阅读频道) with one column of each module the editor
+-- pages serve (bigClass and menu 5001-5021, mode 栏目, each in a box of the channel, articles laid out
+-- by the article layout 136); 5002 is a second news column (a move target).
 INSERT INTO templatePrivilegeSet (templateId, privilegeName, nameRemark, showType, accreditValue, accreditRemark, itemChinese)
 SELECT t.pkId, p.privilegeName, p.nameRemark, 'select', '0|1', p.accreditRemark, p.itemChinese
 FROM template t CROSS JOIN (
@@ -212,11 +213,6 @@ FROM template t CROSS JOIN (
     UNION ALL SELECT 'defaultPassed', '默认通过', '否|是', ''
     UNION ALL SELECT 'manageAll', '管理全部信息', '否|是', '') p
 ORDER BY t.pkId;
-
-INSERT INTO department (pkId, name) VALUES (5001, '办公室'), (5002, '宣传部');
-
-INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
-VALUES (5001, '新闻正文', '', '', 0, '', 0, 0, 1, 1, '');
 
 INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
 SELECT 5000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
@@ -233,16 +229,21 @@ SELECT 5000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
     UNION ALL SELECT 21, '公告二', 'board') c ON c.code = t.code;
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
-VALUES (5000, 0, '编辑测试', 50, 'index.aspx?pkId=5000', 0, 1, 1, 0, 10, 1, 1, 5001);
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
-SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 1, 1, 5001 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;
+VALUES (5000, 0, '编辑测试', 50, 'index.aspx?pkId=5000', 0, 1, 1, 0, 10, 2000, 1, 136);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
+SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 'A', 135, 1, 136 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;
+INSERT INTO artDesign (name, menuId, centerTopBackHeight, topMoreInfoImageVar)
+SELECT m.name, m.pkId, '20', 'more.gif' FROM menu m WHERE m.pkId BETWEEN 5001 AND 5021;
+-- the pop-up windows' rights go by the menu named 弹出窗口 (User/managePopWindow.aspx?menuId=0)
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, adminId)
+VALUES (5022, 5000, '弹出窗口', 22, '', 0, 4, 1, 0, 1);
 
 -- The editor "admin" (users 1000) has the channel and every column, with all rights; what he adds
 -- waits for audit (defaultPassed=0). The editor "editor" (users 1001) has the first news column.
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 SELECT m.pkId, 1000, m.pkId, CASE WHEN m.pkId = 5000 THEN ''
     ELSE 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1' END
-FROM menu m WHERE m.pkId BETWEEN 5000 AND 5021;
+FROM menu m WHERE m.pkId BETWEEN 5000 AND 5022;
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 VALUES (5100, 1001, 5000, ''),
     (5101, 1001, 5001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
@@ -626,3 +627,22 @@ VALUES (4000, 0, '参与频道', 4, 'index.aspx?pkId=4000', 1, 1, 0, 7, 4000, 1,
 INSERT INTO artDesign (pkId, name, menuId, centerTopBackHeight) VALUES
     (4020, '留言板', 4020, '20'), (4021, '在线问答', 4021, '20'), (4022, '最新留言', 4022, '20'), (4030, '资源下载', 4030, '20'),
     (4040, '用户申请', 4040, '20'), (4050, '夏令营报名', 4050, '20'), (4060, '教育局信息', 4060, '20');
+-- Rows for the editors to audit and moderate: a passed article with a waiting comment and a passed one,
+-- and one waiting item of each other kind in its column.
+INSERT INTO news (pkId, intactTitle, itemType, content, usersId, editor, updateTime, passed, MenuId, bigClassId, validDays, showReviewLink, gradeId)
+VALUES (5001, '编辑部的文章', 136, '<p>编辑部的文章正文。</p>', 1000, ',admin', NOW() - INTERVAL 1 DAY, 1, 5001, 5001, -1, 1, 1);
+INSERT INTO review (pkId, newsId, name, content, title, updateTime, ipAddress, gradeId, passed)
+VALUES (5001, 5001, '读者甲', '等待审核的评论', '等待审核的评论', NOW(), '127.0.0.1', 1, 0),
+    (5002, 5001, '读者乙', '已通过的评论', '已通过的评论', NOW() - INTERVAL 1 HOUR, '127.0.0.1', 1, 1);
+INSERT INTO link (pkId, name, url, isTop, userId, updateTime, passed, gradeId, gate, bigClassId, menuId, IsPicLink)
+VALUES (5001, '待审链接', 'http://127.0.0.1/', 0, 1000, NOW(), 0, 1, 0, 5010, 5010, 0);
+INSERT INTO people (pkId, introduceType, name, sex, introduce, userId, updateTime, passed, gradeId, gate, menuId, bigClassId)
+VALUES (5001, 0, '待审人物', '男', '<p>人物介绍。</p>', 1000, NOW(), 0, 1, 0, 5013, 5013);
+INSERT INTO board (pkId, name, boardContent, bigClassId, showDay, gradeId, userId, updateTime, passed)
+VALUES (5001, '待审公告', '<p>公告内容。</p>', 5009, 7, 1, 1000, NOW(), 0);
+INSERT INTO linkGroup (pkId, groupname, ordering, isShow, userId, updateTime, gradeId, gate, bigClassId, menuId)
+VALUES (5001, '友情链接', 0, 1, 1000, NOW(), 1, 0, 5012, 5012);
+INSERT INTO linkGang (pkId, name, url, passed, userId, updateTime, gradeId, gate, menuId, groupId)
+VALUES (5001, '待审组内链接', 'http://127.0.0.1/', 0, 1000, NOW(), 1, 0, 5012, 5001);
+INSERT INTO messageBoard (pkId, title, checked, author, email, Content, reContent, updateTime, updateIp, MenuId, gradeId, bigClassId, gate)
+VALUES (5001, '待审留言', 0, '访客丙', 'visitor@localhost', '请问开放时间？', '', NOW(), '127.0.0.1', 5019, 1, 5019, 0);

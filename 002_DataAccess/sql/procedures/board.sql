@@ -81,4 +81,10 @@ BEGIN
     ORDER BY b.IsTop DESC, b.ordering, b.updateTime DESC, b.pkId DESC;
 END //
 
+-- the source of a copy (no grade or gate filter)
+CREATE PROCEDURE GetBoardByPkIdForDuplicating(IN pkId INT)
+BEGIN
+    SELECT b.* FROM board b WHERE b.pkId = pkId;
+END //
+
 DELIMITER ;
