@@ -1,0 +1,10 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.ShwContribute" %>
+<html>
+<head><title>查看投稿</title></head>
+<body>
+<form id="form1" runat="server">
+<asp:Label ID="TitleLabel" runat="server" />
+<asp:Label ID="ContentLabel" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="User_viewAuditRemark" %>
+<html>
+<head><title>批注</title></head>
+<body>
+<form id="form1" runat="server">
+<asp:Label ID="RemarkLabel" runat="server" />
+</form>
+</body>
+</html>
