@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.ShwContribute" %>
 <html>
-<head><title>查看投稿</title></head>
+<head><title></title></head>
 <body>
 <form id="form1" runat="server">
 <asp:Label ID="TitleLabel" runat="server" />

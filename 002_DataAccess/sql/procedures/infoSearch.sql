@@ -2,9 +2,11 @@
 -- result fields and their format, help text), and the list of tables made that way (DynamicTable).
 DELIMITER //
 
-CREATE PROCEDURE GetInfoSearch(IN BigClassID INT)
+CREATE OR REPLACE PROCEDURE GetInfoSearch(IN BigClassID int)
 BEGIN
-    SELECT i.* FROM infoSearch i WHERE i.BigClassID = BigClassID;
+    SELECT i.pkId, i.MenuID AS menuId, i.BigClassID AS bigClassId, i.`Condition` AS `condition`,
+        i.WhereCondition, i.FieldList AS fieldList, i.Result, i.TableName, i.Memo
+    FROM infoSearch i WHERE i.BigClassID = BigClassID;
 END //
 
 CREATE PROCEDURE InsertInfoSearch(OUT pkId INT, IN MenuID INT, IN BigClassID INT, IN `Condition` VARCHAR(1500),

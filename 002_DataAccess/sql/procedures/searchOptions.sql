@@ -1,11 +1,6 @@
--- 搜索栏目：the columns a search (or calendar) module of a column searches in, by name and bigClass
--- pkId, each list joined with '|'.
+-- 搜索栏目：the editor chooses the columns a search (or calendar) module of a column searches in, by
+-- name and bigClass pkId, each list joined with '|' (GetsearchOptions is in newsSearch.sql).
 DELIMITER //
-
-CREATE PROCEDURE GetsearchOptions(IN bigClassId INT)
-BEGIN
-    SELECT o.* FROM searchOptions o WHERE o.bigClassId = bigClassId;
-END //
 
 CREATE PROCEDURE UpdateSearchOptions(IN bigClassId INT, IN OptionsName VARCHAR(3500), IN OptionsValue VARCHAR(3500))
 BEGIN
