@@ -459,3 +459,100 @@ INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (
 INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
 VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
        (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');
+-- area: editors publish (3) (pkIds 6000-6999). The modules 投稿 (Contribute) and 横向搜索
+-- (SearchHorizontal) with their rights; contribution states are named by canAuditContribute's
+-- itemChinese (0 待审核, 1 审核通过, 2 已投稿, 3 退稿, 4 锁定退稿, 5 未投稿).
+INSERT INTO template (pkId, name, code) VALUES (6001, '投稿', 'Contribute'), (6002, '横向搜索', 'SearchHorizontal');
+INSERT INTO templatePrivilegeSet (templateId, privilegeName, nameRemark, showType, accreditValue, accreditRemark, itemChinese)
+VALUES (6001, 'canAdd', '添加', 'select', '0|1', '不允许|允许', ''),
+    (6001, 'canEdit', '编辑', 'select', '0|1', '不允许|允许', ''),
+    (6001, 'canDelete', '删除', 'select', '0|1', '不允许|允许', ''),
+    (6001, 'canAuditContribute', '投稿审核', 'select', '0|1', '投稿|审核', '待审核|审核通过|已投稿|退稿|锁定退稿|未投稿'),
+    (6001, 'canSetRecommand', '推荐', 'select', '0|1', '不允许|允许', '不推荐|推荐'),
+    (6001, 'canSetTop', '置顶', 'select', '0|1', '不允许|允许', '不置顶|置顶'),
+    (6001, 'manageAll', '管理全部信息', 'select', '0|1', '否|是', '');
+INSERT INTO templatePrivilegeSet (templateId, privilegeName, nameRemark, showType, accreditValue, accreditRemark, itemChinese)
+SELECT 6002, p.privilegeName, p.nameRemark, p.showType, p.accreditValue, p.accreditRemark, p.itemChinese
+FROM templatePrivilegeSet p JOIN template t ON t.pkId = p.templateId AND t.code = 'search';
+
+-- A channel 编辑测试二 (menu 6000) with a column of each module these editor pages serve, all given
+-- to the editor "admin" (users 1000): 6001 投稿箱 where he contributes, 6002 投稿审核 where he audits,
+-- then sign-up, info search, the search modules, applications, tasks, file delivery and a link menu.
+INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
+SELECT 6000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
+    SELECT 1 AS n, '投稿箱' AS name, 'Contribute' AS code UNION ALL SELECT 2, '投稿审核', 'Contribute'
+    UNION ALL SELECT 4, '活动报名', 'signUp' UNION ALL SELECT 5, '成绩查询', 'infoSearch'
+    UNION ALL SELECT 6, '站内搜索', 'search' UNION ALL SELECT 7, '横向搜索', 'SearchHorizontal'
+    UNION ALL SELECT 8, '新闻日历', 'newsCalendar' UNION ALL SELECT 9, '栏目列表', 'ColumnList'
+    UNION ALL SELECT 10, '用户申请', 'userApply' UNION ALL SELECT 11, '课题管理', 'Tasks'
+    UNION ALL SELECT 12, '文件下发', 'CymeVo') c ON c.code = t.code;
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (6000, 0, '编辑测试二', 60, 'index.aspx?pkId=6000', 0, 1, 1, 0, 10, 1, 1, 6001);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+SELECT b.pkId, 6000, b.name, b.pkId - 6000, '', b.pkId, 4, 1, 0, 10, 1, 1, 6001 FROM bigClass b WHERE b.pkId BETWEEN 6001 AND 6012;
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (6003, 6000, '子站投稿', 3, '', 0, 4, 1, 0, 10, 1, 1, 6001),
+    (6013, 6000, '友情链接', 13, 'http://localhost/', 0, 3, 1, 0, 10, 1, 1, 6001),
+    (6014, 0, '专题导航', 90, '', 0, 2, 1, 0, 10, 1, 1, 1);
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+SELECT m.pkId, 1000, m.pkId, CASE
+    WHEN m.pkId IN (6000, 6013) THEN ''
+    WHEN m.pkId = 6001 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditContribute=0|manageAll=1'
+    WHEN m.pkId = 6002 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditContribute=1|canSetTop=1|canSetRecommand=1|manageAll=1'
+    WHEN m.pkId = 6011 THEN 'canAdd=1|canEdit=1|canDelete=1|manageAll=1|totalGroupTasksAudit=1|leadingGroupTasksAudit=1|tasksOver=1'
+    ELSE 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=1|manageAll=1' END
+FROM menu m WHERE m.pkId BETWEEN 6000 AND 6013 AND m.pkId <> 6003;
+
+-- Contributions: 投稿箱 sends to 本地新闻, 投稿审核 to 本地新闻 and 外地新闻; two contributions of the
+-- editor "editor" wait in 投稿审核, one was returned with a remark; the remarks an auditor picks from.
+INSERT INTO contributeClass (pkId, contributeClassId, bigClassId) VALUES (6001, 6001, 5001), (6002, 6002, 5001), (6003, 6002, 5002);
+INSERT INTO contribute (pkId, intactTitle, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType, autoPageCharNum,
+    content, userId, updateTime, state, MenuId, bigClassId, updateIp, contributeId, auditRemark, newsId)
+VALUES (6001, '校园开放日见闻', '王同学', 'wang@localhost', '初二(1)班', '', '开放日', 0, 2000,
+        '<p>开放日那天，家长们走进了课堂。</p>', 1001, '2026-11-20 09:00:00', 2, 6002, 6002, '127.0.0.1', 5001, '', 0),
+    (6002, '秋季运动会纪实', '李同学', 'li@localhost', '初三(2)班', '', '运动会', 0, 2000,
+        '<p>运动会上同学们奋勇争先。</p>', 1001, '2026-11-21 10:00:00', 2, 6002, 6002, '127.0.0.1', 5002, '', 0),
+    (6003, '食堂新菜谱', '赵同学', 'zhao@localhost', '初一(3)班', '', '食堂', 0, 2000,
+        '<p>食堂推出了新菜谱。</p>', 1001, '2026-11-18 08:00:00', 3, 6002, 6002, '127.0.0.1', 5001, '内容过短，请补充后再投。', 0);
+INSERT INTO contributePostil (pkId, title, content, isSystem)
+VALUES (6001, '内容过短', '内容过短，请补充后再投。', 1), (6002, '与本栏目无关', '稿件内容与投稿栏目无关。', 1);
+
+-- Sub-site contributions, received by 本地新闻.
+INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (6001, 5001);
+INSERT INTO siteContribute (pkId, intactTitle, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType, autoPageCharNum,
+    content, updateTime, state, bigClassId, updateIp, auditRemark, userName, newsId, originalNewsId)
+VALUES (6001, '分校读书节开幕', '分校通讯员', 'fx@localhost', '第一分校', '', '读书节', 0, 2000,
+        '<p>分校读书节今天开幕。</p>', '2026-11-22 09:00:00', 0, 5001, '127.0.0.2', '', '第一分校', 0, 11),
+    (6002, '分校科技周', '分校通讯员', 'fx@localhost', '第一分校', '', '科技周', 0, 2000,
+        '<p>分校举办科技周活动。</p>', '2026-11-23 09:00:00', 0, 5001, '127.0.0.2', '', '第一分校', 0, 12);
+
+-- The administrator's library of sign-up fields the editor picks from (报名字段库).
+INSERT INTO signUpField (PkId, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
+VALUES (6001, 'xingming', 'varchar', 20, '姓名', '单行文本框', '', '', 0, 1, 0),
+    (6002, 'xingbie', 'varchar', 4, '性别', '下拉框', '男|女', '', 1, 0, 0),
+    (6003, 'dianhua', 'varchar', 20, '电话', '单行文本框', '', '', 1, 0, 1),
+    (6004, 'nianling', 'int', 4, '年龄', '单行文本框', '', '', 1, 0, 0),
+    (6005, 'beizhu', 'varchar', 200, '备注', '多行文本框', '', '', 1, 0, 0);
+
+-- 成绩查询: a table imported before (the Excel read needs OLE DB), with its query settings.
+CREATE TABLE Import6005 (pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY, `姓名` varchar(255) NULL, `学号` varchar(255) NULL, `成绩` varchar(255) NULL);
+INSERT INTO Import6005 (pkId, `姓名`, `学号`, `成绩`) VALUES (1, '张三', '2026001', '90'), (2, '李四', '2026002', '85'), (3, '王五', '2026003', '78');
+INSERT INTO infoSearch (pkId, MenuID, BigClassID, `Condition`, WhereCondition, FieldList, Result, TableName, Memo)
+VALUES (6001, 6005, 6005, '学号,=,AND;', '学号,=,AND;', '姓名,学号,成绩',
+    '姓名;;wrap;#000;#fff;12;0,学号;;wrap;#000;#fff;12;0,成绩;;wrap;#000;#fff;12;0', 'Import6005', '0{$$}');
+INSERT INTO DynamicTable (PkId, TableName, CreateTable)
+VALUES (6001, 'Import6005', 'CREATE TABLE [dbo].[Import6005]([pkId] [int] IDENTITY(1,1) NOT NULL,[姓名] [nvarchar] (255) NULL,[学号] [nvarchar] (255) NULL,[成绩] [nvarchar] (255) NULL) ON [PRIMARY]');
+
+-- Applications for an account sent from the site.
+INSERT INTO UserApply (PkId, UnitName, IBE, UserName, `Password`, Province, City, County, UnitType, Phone, Email, AllowSendSms, AllowSmsRemind, Memo)
+VALUES (6001, '实验中学', '6101', 'syzx', 'syzx123', '某省', '某市', '某县', 1, '0100000001', 'syzx@localhost', 1, 0, '申请开通投稿'),
+    (6002, '育才小学', '6201', 'ycxx', 'ycxx123', '某省', '某市', '某县', 1, '0100000002', 'ycxx@localhost', 0, 0, '');
+
+-- Articles of the units (CopyFrom holds the unit id of config/edu_unitinfo.xml) audited by admin,
+-- for the statistics pages.
+INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, CopyFrom, content, editor, usersId, updateTime, passed,
+    MenuId, bigClassId, itemType, validDays, AuditUserID)
+VALUES (6001, 1, 1, 0, '一中举行科技节', '陈老师', '6101', '<p>科技节。</p>', ',admin', 1000, '2026-11-02 09:00:00', 1, 5001, 5001, 0, -1, 1000),
+    (6002, 1, 1, 0, '一中秋季家长会', '陈老师', '6101', '<p>家长会。</p>', ',admin', 1000, '2026-11-05 09:00:00', 1, 5001, 5001, 0, -1, 1000),
+    (6003, 1, 1, 0, '二中篮球联赛', '刘老师', '6102', '<p>联赛。</p>', ',admin', 1000, '2026-11-08 09:00:00', 0, 5001, 5001, 0, -1, 1000),
+    (6004, 1, 1, 0, '一小读书月', '周老师', '6201', '<p>读书月。</p>', ',admin', 1000, '2026-11-10 09:00:00', 1, 5001, 5001, 0, -1, 1000);

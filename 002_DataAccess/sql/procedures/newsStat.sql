@@ -19,7 +19,7 @@ BEGIN
     SELECT COUNT(*) INTO Totalnews FROM news n JOIN users u ON u.pkId = n.AuditUserID
     WHERE n.updateTime BETWEEN StartTime AND EndTime AND (IFNULL(UserName, '') = '' OR u.userName = UserName);
     SELECT b.name AS bigClassName, n.intactTitle, n.updateTime AS times, n.Author, n.CopyFrom AS UnitId,
-        n.passed AS pass, u.userName AS UserName
+        n.passed AS pass
     FROM news n JOIN users u ON u.pkId = n.AuditUserID LEFT JOIN bigClass b ON b.pkId = n.bigClassId
     WHERE n.updateTime BETWEEN StartTime AND EndTime AND (IFNULL(UserName, '') = '' OR u.userName = UserName)
     ORDER BY n.updateTime DESC, n.pkId DESC LIMIT skip, PageSize;
@@ -34,8 +34,8 @@ BEGIN
     SELECT COUNT(*), IFNULL(SUM(n.passed = 1), 0) INTO Totalnews, Totalpass FROM news n
     WHERE n.updateTime BETWEEN StartTime AND EndTime AND n.CopyFrom <> ''
       AND (UnitIds = '0' OR FIND_IN_SET(n.CopyFrom, UnitIds) > 0);
-    SELECT b.name AS bigClassName, n.intactTitle, n.updateTime AS times, n.Author, n.CopyFrom AS UnitId,
-        n.passed AS pass, IFNULL(u.userName, '') AS UserName
+    SELECT b.name AS bigClassName, n.intactTitle, n.updateTime AS times, n.Author, n.passed AS pass,
+        IFNULL(u.userName, '') AS UserName
     FROM news n LEFT JOIN users u ON u.pkId = n.AuditUserID LEFT JOIN bigClass b ON b.pkId = n.bigClassId
     WHERE n.updateTime BETWEEN StartTime AND EndTime AND n.CopyFrom <> ''
       AND (UnitIds = '0' OR FIND_IN_SET(n.CopyFrom, UnitIds) > 0)
