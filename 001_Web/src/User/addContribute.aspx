@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.addContribute" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="web.User.addContribute" %>
 <html>
 <head><title>投稿</title></head>
 <body>

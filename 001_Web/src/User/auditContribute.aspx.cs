@@ -339,7 +339,7 @@ namespace web.User
 
             GetData gd = new GetData();
             DataSet ds = gd.ContributeByPkId(pkId);
-            DataSet newsDs = gd.NewsByPkId(pkId, GradeId, GateId);	//从原始的增加了网站的范围限制条件.
+            DataSet newsDs = new GetData().NewsByPkId(pkId, GradeId, GateId);	//从原始的增加了网站的范围限制条件.
 
             DataRow dr = ds.Tables[0].Rows[0];
             DataRow newsDr = newsDs.Tables[0].NewRow();

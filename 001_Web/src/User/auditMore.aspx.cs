@@ -93,7 +93,7 @@ namespace web.User
             int id = 0;
             GetData data = new GetData();
             DataSet set = data.ContributeByPkId(pkId);
-            DataSet set2 = data.NewsByPkId(pkId, base.GradeId, base.GateId);
+            DataSet set2 = new GetData().NewsByPkId(pkId, base.GradeId, base.GateId);
             DataRow row = set.Tables[0].Rows[0];
             DataRow row2 = set2.Tables[0].NewRow();
             row2["pkId"] = 0;

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.auditSiteContribute" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="web.User.auditSiteContribute" %>
 <html>
 <head><title>子站投稿审核</title></head>
 <body>

@@ -316,7 +316,7 @@ namespace web.User
             ModifyData md = new ModifyData();
             //database
             DataSet dsContribute = gd.SiteContributeByPkId(pkId);
-            DataSet dsNews = gd.NewsByPkId(pkId, this.GradeId, this.GateId);
+            DataSet dsNews = new GetData().NewsByPkId(pkId, this.GradeId, this.GateId);
             
 
             DataRow rContribute = dsContribute.Tables[0].Rows[0];

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.User.modifySiteContribute" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="web.User.modifySiteContribute" %>
 <html>
 <head><title>子站投稿修改</title></head>
 <body>
