@@ -13,6 +13,14 @@ function ret() {
   }
   window.close();
 }
+function templateChanged() {
+  var s = document.getElementById('ddlTemplate');
+  Web.Service.LoginService.GetBigClassBySX(s.options[s.selectedIndex].value, '', document.getElementById('txt_templates').value,
+    document.getElementById('txt_userId').value, document.getElementById('txt_bigclassId').value, function (r) {
+      var d = document.getElementById('d_b1'); d.options.length = 0;
+      for (var i = 0; i < r.length; i++) d.options.add(new Option(r[i].Name, r[i].PkId));
+    });
+}
 function move(from, to) {
   var a = document.getElementById(from), b = document.getElementById(to);
   while (a.selectedIndex >= 0) { var o = a.options[a.selectedIndex]; a.remove(a.selectedIndex); b.add(o); }
@@ -21,8 +29,10 @@ function move(from, to) {
 </head>
 <body>
 <form id="myform" runat="server">
-<asp:ScriptManager ID="ScriptManager1" runat="server" />
-<asp:DropDownList ID="ddlTemplate" runat="server" DataTextField="name" DataValueField="pkId" />
+<asp:ScriptManager ID="ScriptManager1" runat="server">
+<Services><asp:ServiceReference Path="~/Service/LoginService.asmx" /></Services>
+</asp:ScriptManager>
+<asp:DropDownList ID="ddlTemplate" runat="server" DataTextField="name" DataValueField="pkId" onchange="templateChanged();" />
 <asp:TextBox ID="txt_templates" runat="server" style="display:none" />
 <asp:TextBox ID="txt_userId" runat="server" style="display:none" />
 <asp:TextBox ID="txt_bigclassId" runat="server" style="display:none" />

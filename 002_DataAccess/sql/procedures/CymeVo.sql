@@ -32,3 +32,19 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- 文件下发 (CymeVo): a file sent to a list of users (Users: the list as XML), open or over.
+DELIMITER //
+
+CREATE PROCEDURE CymeVo_Add(OUT PKID INT, IN Title VARCHAR(50), IN FileName VARCHAR(50), IN FileExtension VARCHAR(4),
+    IN JoinTime DATETIME, IN UserID INT, IN BigClassID INT, IN Memo LONGTEXT, IN Users LONGTEXT, IN IsOver INT)
+BEGIN
+    INSERT INTO CymeVo (Title, FileName, FileExtension, JoinTime, UserID, BigClassID, Memo, Users, IsOver)
+    VALUES (Title, FileName, FileExtension, JoinTime, UserID, BigClassID, Memo, Users, IsOver);
+    SET PKID = LAST_INSERT_ID();
+    SELECT PKID;
+END //
+
+-- One page of the files; Condition is the caller's WHERE text (T-SQL [names] allowed), Sequence its
+-- ORDER BY text (newest first when empty).
+DELIMITER ;

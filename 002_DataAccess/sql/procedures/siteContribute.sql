@@ -40,4 +40,13 @@ BEGIN
     WHERE s.pkId = pkId;
 END //
 
+-- One page of the sub-site contributions in a state (0 未审核, 1 审核通过, 2 审核未通过), newest first.
+CREATE PROCEDURE GetSiteContributeByState(IN currentPage INT, IN pageSize INT, IN state INT, OUT recordCount INT)
+BEGIN
+    DECLARE skip INT DEFAULT (currentPage - 1) * pageSize;
+    SELECT COUNT(*) INTO recordCount FROM siteContribute s WHERE s.state = state;
+    SELECT s.* FROM siteContribute s WHERE s.state = state
+    ORDER BY s.updateTime DESC, s.pkId DESC LIMIT skip, pageSize;
+END //
+
 DELIMITER ;
