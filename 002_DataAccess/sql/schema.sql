@@ -422,7 +422,8 @@ CREATE TABLE signUpRelation (
 );
 
 CREATE TABLE templateType (
-    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY
+    pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    `type` varchar(100) NULL DEFAULT ''
 );
 
 CREATE TABLE file (

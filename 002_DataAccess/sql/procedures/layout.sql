@@ -11,4 +11,30 @@ BEGIN
     SELECT l.* FROM librariesTemplate l WHERE l.pkId = pkId;
 END //
 
+-- the library (HTML snippet) templates (Admin/managerLibrariesTemplate.aspx, addlibrariesTemplate.aspx)
+CREATE PROCEDURE GetLibrariesTemplate()
+BEGIN
+    SELECT l.* FROM librariesTemplate l ORDER BY l.pkId;
+END //
+
+CREATE PROCEDURE GetLibrariesTemplateByAdminId(IN adminId INT)
+BEGIN
+    SELECT l.* FROM librariesTemplate l WHERE l.adminId = adminId OR l.isSystem = 1 ORDER BY l.pkId;
+END //
+
+CREATE PROCEDURE InsertlibrariesTemplate(IN pkId INT, IN name VARCHAR(100), IN library MEDIUMTEXT, IN adminId INT)
+BEGIN
+    INSERT INTO librariesTemplate (name, library, adminId, isSystem) VALUES (name, library, adminId, 0);
+END //
+
+CREATE PROCEDURE UpDatelibrariesTemplate(IN pkId INT, IN name VARCHAR(100), IN library MEDIUMTEXT, IN adminId INT)
+BEGIN
+    UPDATE librariesTemplate l SET l.name = name, l.library = library, l.adminId = adminId WHERE l.pkId = pkId;
+END //
+
+CREATE PROCEDURE DeleteLibrariesTemplate(IN pkId INT)
+BEGIN
+    DELETE FROM librariesTemplate WHERE librariesTemplate.pkId = pkId;
+END //
+
 DELIMITER ;

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.privilioItemMore" %>
+<html>
+<head><title></title></head>
+<body>
+<form id="myform" runat="server">
+<asp:DropDownList ID="d_banner" runat="server" DataTextField="name" DataValueField="pkId" />
+</form>
+</body>
+</html>

@@ -1,0 +1,102 @@
+-- 栏目 (bigClass): a column shows its rows through a module template (template.code = Module/<code>.ascx).
+-- The column manager (Admin/BigClass.aspx) lists them with the template's name and code.
+DELIMITER //
+
+CREATE PROCEDURE GetBigClass()
+BEGIN
+    SELECT b.*, t.name AS template, t.code, t.typeId
+    FROM bigClass b LEFT JOIN template t ON t.pkId = b.templateId
+    ORDER BY b.pkId;
+END //
+
+CREATE PROCEDURE GetBigClassByAdminId(IN adminId INT)
+BEGIN
+    SELECT b.*, t.name AS template, t.code, t.typeId
+    FROM bigClass b LEFT JOIN template t ON t.pkId = b.templateId
+    WHERE b.adminId = adminId
+    ORDER BY b.pkId;
+END //
+
+-- the row ModifyData.bigClass writes back: the table's columns first, in their order
+CREATE PROCEDURE GetBigClassByPkId(IN pkId INT)
+BEGIN
+    SELECT b.*, t.name AS template, t.code, t.typeId
+    FROM bigClass b LEFT JOIN template t ON t.pkId = b.templateId
+    WHERE b.pkId = pkId;
+END //
+
+CREATE PROCEDURE InsertBigClass(IN pkId INT, IN name VARCHAR(100), IN remark VARCHAR(100), IN templateId INT,
+    IN adminId INT, IN updateTime DATETIME, IN isSystemItem INT, IN cssName VARCHAR(100), IN morePageSize INT)
+BEGIN
+    INSERT INTO bigClass (name, remark, templateId, adminId, updateTime, isSystemItem, cssName, morePageSize)
+    VALUES (name, IFNULL(remark, ''), templateId, adminId, updateTime, IFNULL(isSystemItem, 0), IFNULL(cssName, ''),
+        IFNULL(morePageSize, 0));
+END //
+
+CREATE PROCEDURE UpDateBigClass(IN pkId INT, IN name VARCHAR(100), IN remark VARCHAR(100), IN templateId INT,
+    IN adminId INT, IN updateTime DATETIME, IN isSystemItem INT, IN cssName VARCHAR(100), IN morePageSize INT)
+BEGIN
+    UPDATE bigClass b SET b.name = name, b.remark = IFNULL(remark, ''), b.templateId = templateId, b.adminId = adminId,
+        b.updateTime = updateTime, b.isSystemItem = IFNULL(isSystemItem, 0), b.cssName = IFNULL(cssName, ''),
+        b.morePageSize = IFNULL(morePageSize, 0)
+    WHERE b.pkId = pkId;
+END //
+
+-- a column goes with its associations (a column still placed on a menu is refused by the page)
+CREATE PROCEDURE DeleteBigClass(IN pkId INT)
+BEGIN
+    DELETE FROM bigClassAssociate WHERE bigClassAssociate.bigClassId = pkId;
+    DELETE FROM bigClass WHERE bigClass.pkId = pkId;
+END //
+
+-- the menu rows (channel placements) of a column: a column in use is not deleted
+CREATE PROCEDURE GetMenuByBigClassId(IN bigClassId INT)
+BEGIN
+    SELECT m.* FROM menu m WHERE m.bigClassId = bigClassId;
+END //
+
+CREATE PROCEDURE GetTemplate()
+BEGIN
+    SELECT t.* FROM template t ORDER BY t.pkId;
+END //
+
+CREATE PROCEDURE GetTemplateType()
+BEGIN
+    SELECT tt.* FROM templateType tt ORDER BY tt.pkId;
+END //
+
+-- the module of each column placed under a channel menu
+CREATE PROCEDURE GetTemplateByMenuId(IN menuId INT)
+BEGIN
+    SELECT b.pkId AS bigClassId, b.templateId, t.name AS templateName, t.code AS templateCode, m.name AS menuName
+    FROM menu m JOIN bigClass b ON b.pkId = m.bigClassId LEFT JOIN template t ON t.pkId = b.templateId
+    WHERE m.pkId = menuId;
+END //
+
+CREATE PROCEDURE GetSignUpRelationByBigClassId(IN BigClassId INT)
+BEGIN
+    SELECT r.* FROM signUpRelation r WHERE r.BigClassId = BigClassId;
+END //
+
+CREATE PROCEDURE GetInfoSearch(IN BigClassID INT)
+BEGIN
+    SELECT i.* FROM infoSearch i WHERE i.BigClassID = BigClassID;
+END //
+
+CREATE PROCEDURE DeleteInfoSearch(IN BigClassID INT)
+BEGIN
+    DELETE FROM infoSearch WHERE infoSearch.BigClassID = BigClassID;
+END //
+
+-- tables made by the program (sign-up and info-search tables): names kept for backup and restore
+CREATE PROCEDURE DynamicTableList()
+BEGIN
+    SELECT d.* FROM DynamicTable d ORDER BY d.PkId;
+END //
+
+CREATE PROCEDURE DynamicTableDeleteByTableName(IN TableName VARCHAR(255))
+BEGIN
+    DELETE FROM DynamicTable WHERE DynamicTable.TableName = TableName;
+END //
+
+DELIMITER ;
