@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.managerPageLayoutTemplate" %>
 <html>
 <head><title>网页模板管理</title>
-<script type="text/javascript">function preview(id){window.open('../Module.previewEffect.aspx?'+id);}</script>
+<script type="text/javascript">function preview(id){window.open('../Module.previewEffect.aspx?layoutTemplateId='+id);}</script>
 </head>
 <body>
 <form id="manage" runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.pageLayoutTemplate" %>
+<%@ Page Language="C#" ValidateRequest="false" AutoEventWireup="true" Inherits="web.Admin.pageLayoutTemplate" %>
 <html>
 <head><title></title></head>
 <body>

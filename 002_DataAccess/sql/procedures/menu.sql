@@ -27,8 +27,8 @@ END //
 
 CREATE PROCEDURE GetMenuByParentIdAndGradeIdAndGate(IN parentId INT, IN gradeId INT, IN gate INT)
 BEGIN
-    SELECT m.*, mo.name AS mode
-    FROM menu m LEFT JOIN mode mo ON mo.pkId = m.modeId
+    SELECT m.*, mo.name AS mode, g.name AS grade
+    FROM menu m LEFT JOIN mode mo ON mo.pkId = m.modeId LEFT JOIN grade g ON g.pkId = m.gradeId
     WHERE m.parentId = parentId AND m.gradeId <= gradeId AND m.gate <> gate
     ORDER BY m.ordering, m.pkId;
 END //
@@ -111,6 +111,91 @@ END //
 CREATE PROCEDURE DeleteMenuSet(IN pkId INT)
 BEGIN
     DELETE FROM menuSet WHERE menuSet.pkId = pkId;
+END //
+
+-- the menu and channel tree (Admin/privilioLay3.aspx); the tree of an administrator who may not
+-- read the others' rows starts with his own top menus
+CREATE PROCEDURE GetMenuByParentIdAndAdminId(IN parentId INT, IN gradeId INT, IN adminId INT)
+BEGIN
+    SELECT m.*, mo.name AS mode
+    FROM menu m LEFT JOIN mode mo ON mo.pkId = m.modeId
+    WHERE m.parentId = parentId AND m.gradeId <= gradeId AND m.adminId = adminId
+    ORDER BY m.ordering, m.pkId;
+END //
+
+-- a menu row with the module code of its column (empty for menus that are not columns)
+CREATE PROCEDURE GetMenuById(IN pkId INT)
+BEGIN
+    SELECT m.*, IFNULL(t.code, '') AS code
+    FROM menu m LEFT JOIN bigClass b ON b.pkId = m.bigClassId LEFT JOIN template t ON t.pkId = b.templateId
+    WHERE m.pkId = pkId;
+END //
+
+-- the channels (mode 频道) a link menu may point at
+CREATE PROCEDURE GetMenuChannel()
+BEGIN
+    SELECT m.* FROM menu m WHERE m.modeId = 1 ORDER BY m.ordering, m.pkId;
+END //
+
+CREATE PROCEDURE GetMenuChannelByAdminId(IN adminId INT)
+BEGIN
+    SELECT m.* FROM menu m WHERE m.modeId = 1 AND m.adminId = adminId ORDER BY m.ordering, m.pkId;
+END //
+
+CREATE PROCEDURE GetMode()
+BEGIN
+    SELECT mo.* FROM mode mo ORDER BY mo.pkId;
+END //
+
+-- a column placed on a page (mode 栏目) gets its frame row, titled with its name (Admin/visualArtDesign.aspx
+-- and the public pages read it)
+CREATE PROCEDURE InsertMenu(IN pkId INT, IN parentId INT, IN name VARCHAR(100), IN remark VARCHAR(100), IN ordering INT, IN address
+    VARCHAR(100), IN bigClassId INT, IN modeId INT, IN gradeId INT, IN gate INT, IN recorderNum INT, IN menuPic
+    VARCHAR(100), IN itemId VARCHAR(100), IN layoutTemplateId INT, IN adminId INT, IN displayRoot INT, IN
+    userIntercept INT, IN interceptNums INT, IN columnNum INT, IN artDesignTemplateId INT, IN contributeSortType
+    INT, IN navigate INT)
+BEGIN
+    INSERT INTO menu (parentId, name, remark, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, menuPic,
+        itemId, layoutTemplateId, adminId, displayRoot, userIntercept, interceptNums, columnNum,
+        artDesignTemplateId, contributeSortType, navigate)
+    VALUES (IFNULL(parentId, 0), IFNULL(name, ''), IFNULL(remark, ''), IFNULL(ordering, 0), IFNULL(address, ''),
+        IFNULL(bigClassId, 0), IFNULL(modeId, 0), IFNULL(gradeId, 0), IFNULL(gate, 0), IFNULL(recorderNum,
+        0), IFNULL(menuPic, ''), IFNULL(itemId, ''), IFNULL(layoutTemplateId, 0), IFNULL(adminId, 0),
+        IFNULL(displayRoot, 0), IFNULL(userIntercept, 0), IFNULL(interceptNums, 0), IFNULL(columnNum, 0),
+        IFNULL(artDesignTemplateId, 0), IFNULL(contributeSortType, 0), IFNULL(navigate, 0));
+    IF modeId = 4 THEN
+        INSERT INTO artDesign (name, menuId, leftVert, rightVert, centerTopBackHeight)
+        VALUES (name, LAST_INSERT_ID(), 'middle', 'middle', '24');
+    END IF;
+END //
+
+CREATE PROCEDURE UpDateMenu(IN pkId INT, IN parentId INT, IN name VARCHAR(100), IN remark VARCHAR(100), IN ordering INT, IN address
+    VARCHAR(100), IN bigClassId INT, IN modeId INT, IN gradeId INT, IN gate INT, IN recorderNum INT, IN menuPic
+    VARCHAR(100), IN itemId VARCHAR(100), IN layoutTemplateId INT, IN adminId INT, IN displayRoot INT, IN
+    userIntercept INT, IN interceptNums INT, IN columnNum INT, IN artDesignTemplateId INT, IN contributeSortType
+    INT, IN navigate INT)
+BEGIN
+    UPDATE menu m SET m.parentId = IFNULL(parentId, 0), m.name = IFNULL(name, ''), m.remark = IFNULL(remark, ''),
+        m.ordering = IFNULL(ordering, 0), m.address = IFNULL(address, ''), m.bigClassId = IFNULL(bigClassId,
+        0), m.modeId = IFNULL(modeId, 0), m.gradeId = IFNULL(gradeId, 0), m.gate = IFNULL(gate, 0),
+        m.recorderNum = IFNULL(recorderNum, 0), m.menuPic = IFNULL(menuPic, ''), m.itemId = IFNULL(itemId,
+        ''), m.layoutTemplateId = IFNULL(layoutTemplateId, 0), m.adminId = IFNULL(adminId, 0), m.displayRoot
+        = IFNULL(displayRoot, 0), m.userIntercept = IFNULL(userIntercept, 0), m.interceptNums =
+        IFNULL(interceptNums, 0), m.columnNum = IFNULL(columnNum, 0), m.artDesignTemplateId =
+        IFNULL(artDesignTemplateId, 0), m.contributeSortType = IFNULL(contributeSortType, 0), m.navigate =
+        IFNULL(navigate, 0)
+    WHERE m.pkId = pkId;
+END //
+
+-- a menu goes with the menus and columns under it and their frames
+CREATE PROCEDURE DeleteMenu(IN pkId INT)
+BEGIN
+    DELETE FROM menu WHERE menu.pkId = pkId;
+    REPEAT
+        DELETE c FROM menu c LEFT JOIN menu p ON p.pkId = c.parentId WHERE c.parentId <> 0 AND p.pkId IS NULL;
+    UNTIL ROW_COUNT() = 0 END REPEAT;
+    DELETE a FROM artDesign a LEFT JOIN menu m ON m.pkId = a.menuId WHERE a.menuId <> 0 AND m.pkId IS NULL;
+    DELETE a FROM bigClassAssociate a LEFT JOIN menu m ON m.pkId = a.menuId WHERE m.pkId IS NULL;
 END //
 
 DELIMITER ;
