@@ -99,4 +99,28 @@ BEGIN
     DELETE FROM DynamicTable WHERE DynamicTable.TableName = TableName;
 END //
 
+-- the columns an aggregate module (LatestNews, LatestImageNews, ArticleStatistics...) placed as the
+-- menu row menuId reads from (Admin/SelectBigClassItem.aspx and the like)
+CREATE PROCEDURE GetBigClassAssociateByMenuId(IN menuId INT, IN gradeId INT)
+BEGIN
+    SELECT a.pkId, a.menuId, a.bigClassId, b.name
+    FROM bigClassAssociate a JOIN bigClass b ON b.pkId = a.bigClassId
+    WHERE a.menuId = menuId ORDER BY a.pkId;
+END //
+
+CREATE PROCEDURE GetBigClassAssocateByPkId(IN pkId INT)
+BEGIN
+    SELECT a.pkId, a.menuId, a.bigClassId FROM bigClassAssociate a WHERE a.pkId = pkId;
+END //
+
+CREATE PROCEDURE InsertBigClassAssociation(IN pkId INT, IN menuId INT, IN bigClassId INT)
+BEGIN
+    INSERT INTO bigClassAssociate (menuId, bigClassId) VALUES (menuId, bigClassId);
+END //
+
+CREATE PROCEDURE DeleteBigClassAssociateByMenuIdAndBigClassId(IN menuId INT, IN bigClassId INT)
+BEGIN
+    DELETE FROM bigClassAssociate WHERE bigClassAssociate.menuId = menuId AND bigClassAssociate.bigClassId = bigClassId;
+END //
+
 DELIMITER ;

@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.SelectBigClassItem" %>
+<html>
+<head><title>关联栏目</title></head>
+<body>
+<form id="myform" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<asp:DropDownList ID="ddlTemplate" runat="server" DataTextField="name" DataValueField="pkId" />
+<asp:ListBox ID="d_b1" runat="server" />
+<asp:ListBox ID="d_b2" runat="server" />
+<input type="hidden" id="d_name" runat="server" />
+<input type="hidden" id="d_value" runat="server" />
+<input type="submit" value="确定" />
+</form>
+</body>
+</html>
