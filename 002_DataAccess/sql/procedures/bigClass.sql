@@ -49,38 +49,14 @@ BEGIN
     DELETE FROM bigClass WHERE bigClass.pkId = pkId;
 END //
 
--- the menu rows (channel placements) of a column: a column in use is not deleted
-CREATE PROCEDURE GetMenuByBigClassId(IN bigClassId INT)
-BEGIN
-    SELECT m.* FROM menu m WHERE m.bigClassId = bigClassId;
-END //
-
-CREATE PROCEDURE GetTemplate()
-BEGIN
-    SELECT t.* FROM template t ORDER BY t.pkId;
-END //
-
 CREATE PROCEDURE GetTemplateType()
 BEGIN
     SELECT tt.* FROM templateType tt ORDER BY tt.pkId;
 END //
 
--- the module of each column placed under a channel menu
-CREATE PROCEDURE GetTemplateByMenuId(IN menuId INT)
-BEGIN
-    SELECT b.pkId AS bigClassId, b.templateId, t.name AS templateName, t.code AS templateCode, m.name AS menuName
-    FROM menu m JOIN bigClass b ON b.pkId = m.bigClassId LEFT JOIN template t ON t.pkId = b.templateId
-    WHERE m.pkId = menuId;
-END //
-
 CREATE PROCEDURE GetSignUpRelationByBigClassId(IN BigClassId INT)
 BEGIN
     SELECT r.* FROM signUpRelation r WHERE r.BigClassId = BigClassId;
-END //
-
-CREATE PROCEDURE GetInfoSearch(IN BigClassID INT)
-BEGIN
-    SELECT i.* FROM infoSearch i WHERE i.BigClassID = BigClassID;
 END //
 
 CREATE PROCEDURE DeleteInfoSearch(IN BigClassID INT)

@@ -7,13 +7,6 @@ BEGIN
     SELECT COUNT(*) INTO `count` FROM menu m WHERE m.layoutTemplateId = LayoutTemplateId;
 END //
 
--- the page layout templates (Admin/managerPageLayoutTemplate.aspx, pageLayoutTemplate.aspx);
--- an administrator who may not read the others' rows sees his own and the system ones
-CREATE PROCEDURE GetLayoutTemplate()
-BEGIN
-    SELECT l.* FROM layoutTemplate l ORDER BY l.pkId;
-END //
-
 CREATE PROCEDURE GetLayoutTemplateByAdminId(IN adminId INT)
 BEGIN
     SELECT l.* FROM layoutTemplate l WHERE l.adminId = adminId OR l.isSystem = 1 ORDER BY l.pkId;
