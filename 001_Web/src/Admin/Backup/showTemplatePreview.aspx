@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.showTemplatePreview" %>
+<html>
+<head><title></title></head>
+<body>
+<form id="Form1" runat="server">
+<asp:Label ID="info" runat="server" />
+</form>
+</body>
+</html>
