@@ -42,7 +42,7 @@ function SelectArticleStatistics(id){window.open('GetArticleStatistics.aspx?menu
 <asp:LinkButton ID="insert" runat="server" CommandName="insert" CausesValidation="false">子菜单</asp:LinkButton>
 <asp:LinkButton ID="manage" runat="server" CommandName="manage" CausesValidation="false">管理</asp:LinkButton>
 </ItemTemplate></asp:TemplateColumn>
-<asp:TemplateColumn><ItemTemplate><asp:DropDownList ID="displayRoot" runat="server" SelectedValue='<%# DataBinder.Eval(Container.DataItem, "displayRoot").ToString() %>'><asp:ListItem Value="1">显示</asp:ListItem><asp:ListItem Value="0">不显示</asp:ListItem></asp:DropDownList></ItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn><ItemTemplate><asp:DropDownList ID="displayRoot" runat="server" SelectedValue='<%# DataBinder.Eval(Container.DataItem, "displayRoot").ToString() == "0" ? "0" : "1" %>'><asp:ListItem Value="1">显示</asp:ListItem><asp:ListItem Value="0">不显示</asp:ListItem></asp:DropDownList></ItemTemplate></asp:TemplateColumn>
 <asp:BoundColumn DataField="gradeId" />
 <asp:BoundColumn DataField="itemId" />
 <asp:BoundColumn DataField="layoutTemplateId" />

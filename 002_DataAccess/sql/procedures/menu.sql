@@ -147,8 +147,9 @@ BEGIN
     SELECT mo.* FROM mode mo ORDER BY mo.pkId;
 END //
 
--- a column placed on a page (mode 栏目) gets its frame row, titled with its name (Admin/visualArtDesign.aspx
--- and the public pages read it)
+-- a channel (mode 频道) is reached at index.aspx?pkId=<its pkId>, which the page can't know before the
+-- insert; a column placed on a page (mode 栏目) gets its frame row, titled with its name
+-- (Admin/visualArtDesign.aspx and the public pages read it)
 CREATE PROCEDURE InsertMenu(IN pkId INT, IN parentId INT, IN name VARCHAR(100), IN remark VARCHAR(100), IN ordering INT, IN address
     VARCHAR(100), IN bigClassId INT, IN modeId INT, IN gradeId INT, IN gate INT, IN recorderNum INT, IN menuPic
     VARCHAR(100), IN itemId VARCHAR(100), IN layoutTemplateId INT, IN adminId INT, IN displayRoot INT, IN
@@ -163,9 +164,13 @@ BEGIN
         0), IFNULL(menuPic, ''), IFNULL(itemId, ''), IFNULL(layoutTemplateId, 0), IFNULL(adminId, 0),
         IFNULL(displayRoot, 0), IFNULL(userIntercept, 0), IFNULL(interceptNums, 0), IFNULL(columnNum, 0),
         IFNULL(artDesignTemplateId, 0), IFNULL(contributeSortType, 0), IFNULL(navigate, 0));
+    SET pkId = LAST_INSERT_ID();
+    IF modeId = 1 AND (address = 'javascript:#' OR address = '') THEN
+        UPDATE menu m SET m.address = CONCAT('index.aspx?pkId=', pkId) WHERE m.pkId = pkId;
+    END IF;
     IF modeId = 4 THEN
         INSERT INTO artDesign (name, menuId, leftVert, rightVert, centerTopBackHeight)
-        VALUES (name, LAST_INSERT_ID(), 'middle', 'middle', '24');
+        VALUES (name, pkId, 'middle', 'middle', '24');
     END IF;
 END //
 
@@ -185,6 +190,9 @@ BEGIN
         IFNULL(artDesignTemplateId, 0), m.contributeSortType = IFNULL(contributeSortType, 0), m.navigate =
         IFNULL(navigate, 0)
     WHERE m.pkId = pkId;
+    IF modeId = 1 AND (address = 'javascript:#' OR address = '') THEN
+        UPDATE menu m SET m.address = CONCAT('index.aspx?pkId=', pkId) WHERE m.pkId = pkId;
+    END IF;
 END //
 
 -- a menu goes with the menus and columns under it and their frames
