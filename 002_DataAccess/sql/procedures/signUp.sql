@@ -69,11 +69,6 @@ BEGIN
 END //
 
 -- signUpRelation: the sign-up table of a column ("SignUp_" and its bigClass pkId).
-CREATE PROCEDURE GetSignUpRelationByBigClassId(IN BigClassId INT)
-BEGIN
-    SELECT r.* FROM signUpRelation r WHERE r.BigClassId = BigClassId;
-END //
-
 CREATE PROCEDURE InsertSignUpRelation(IN PkId INT, IN BigClassId INT, IN TableName VARCHAR(100))
 BEGIN
     INSERT INTO signUpRelation (BigClassId, TableName) VALUES (BigClassId, TableName);
