@@ -54,6 +54,8 @@ namespace Tests
             return Post(path, form);
         }
 
+        /// <summary>Encoded (and the hidden fields decoded) with WebUtility: under Mono, HttpUtility's encoders
+        /// switch the test process to the web configuration, where the data layer finds no Dsn.</summary>
         public string Post(string path, Dictionary<string, string> form)
         {
             StringBuilder body = new StringBuilder();

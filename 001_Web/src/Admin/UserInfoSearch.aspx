@@ -13,8 +13,7 @@
 <asp:GridView ID="gvNews" runat="server" AutoGenerateColumns="false">
 <Columns>
 <asp:BoundField DataField="intactTitle" HeaderText="标题" />
-<asp:BoundField DataField="menuName" HeaderText="频道" />
-<asp:BoundField DataField="bigClassName" HeaderText="栏目" />
+<asp:BoundField DataField="Author" HeaderText="作者" />
 <asp:BoundField DataField="updateTime" HeaderText="发布时间" />
 <asp:BoundField DataField="passed" HeaderText="审核" />
 </Columns>

@@ -39,15 +39,19 @@ END //
 -- the number of rows of a column (moreInfo's page numbers); @table is the column's module code:
 -- the picture modules count picture news only. isForeGround 1 counts passed rows only.
 CREATE PROCEDURE GetNewsByBigClassIdCount(IN bigClassId INT, IN gradeId INT, IN gateId INT, IN `table` VARCHAR(100),
-    OUT `count` INT, IN isForeGround INT, IN searchStr VARCHAR(200), IN usersId INT)
+    OUT `count` INT, IN isForeGround INT, IN searchStr VARCHAR(200))
 BEGIN
-    SELECT COUNT(*) INTO `count` FROM news n
-    WHERE n.bigClassId = bigClassId
-        AND (gradeId IS NULL OR n.gradeId <= gradeId) AND (gateId IS NULL OR n.gate <> gateId)
-        AND (IFNULL(isForeGround, 0) <> 1 OR (n.passed = 1 AND IFNULL(n.validDays, -1) <> 0))
-        AND (usersId IS NULL OR n.usersId = usersId)
-        AND (IFNULL(searchStr, '') = '' OR n.intactTitle LIKE CONCAT('%', searchStr, '%'))
-        AND (LOWER(IFNULL(`table`, '')) NOT IN ('picnews', 'picnews1', 'picnews2', 'gamepiclist') OR n.isImageNews = 1);
+    -- @table is a table of items (ad, link...) or the module code of a news column (news, picNews...);
+    -- searchStr is the " and ..." condition the back-office lists compose
+    SET @t = IF(LOWER(`table`) IN ('ad', 'link', 'linkgroup', 'includepage', 'messageboard', 'people', 'popwindow'), `table`, 'news');
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE ', IF(@t = 'popwindow', '? IS NOT NULL', 'bigClassId = ?'),
+        ' AND gradeId <= ? AND gate <> ?',
+        IF(@t = 'news' AND IFNULL(isForeGround, 0) = 1, ' AND passed = 1 AND IFNULL(validDays, -1) <> 0', ''),
+        IF(LOWER(`table`) IN ('picnews', 'picnews1', 'picnews2', 'gamepiclist'), ' AND isImageNews = 1', ''),
+        IFNULL(searchStr, ''));
+    SET @b = bigClassId, @g = IFNULL(gradeId, 2147483647), @gt = IFNULL(gateId, -1);
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @gt; DEALLOCATE PREPARE s;
+    SET `count` = @c;
 END //
 
 -- the article: one more click each read (whether it may be read, newsInfo decides from passed)
@@ -187,6 +191,60 @@ BEGIN
     LIMIT pageSize;
 END //
 
+-- 文章统计: the number of passed rows a visitor may read in the columns of the channel that
+-- holds the menu
+CREATE PROCEDURE GetArticleStatistics(IN menuId INT, IN passed INT, IN gradeid INT, IN gateid INT)
+BEGIN
+    SELECT COUNT(*) FROM news n
+    WHERE n.bigClassId IN (SELECT c.bigClassId FROM menu c JOIN menu m ON m.parentId = c.parentId WHERE m.pkId = menuId)
+        AND n.passed = passed AND n.gradeId <= gradeid AND n.gate <> gateid
+        AND IFNULL(n.validDays, -1) <> 0;
+END //
+
+-- one page of the rows a T-SQL WHERE piece picks ("pkId>0"; [names] read as `names`), newest
+-- first, with the number of rows and pages
+CREATE PROCEDURE GetNewsByPage(IN searchStr VARCHAR(500), IN pageIndex INT, IN pageSize INT, OUT recordCount INT, OUT pageCount INT)
+BEGIN
+    DECLARE whereSql VARCHAR(600) DEFAULT IF(TRIM(IFNULL(searchStr, '')) = '', '',
+        CONCAT(' WHERE ', REPLACE(REPLACE(searchStr, '[', '`'), ']', '`')));
+    -- Admin/UserInfoSearch's datediff(d, updateTime,'M/d/yyyy' or 'y-M-d'): MariaDB's DATEDIFF(date, updateTime)
+    SET whereSql = REGEXP_REPLACE(whereSql, 'datediff\\(d, *([A-Za-z]+) *, *\'([0-9]{1,2})/([0-9]{1,2})/([0-9]{4})\'\\)', 'DATEDIFF(\'\\4-\\2-\\3\', \\1)');
+    SET whereSql = REGEXP_REPLACE(whereSql, 'datediff\\(d, *([A-Za-z]+) *, *\'([0-9]{4})[-/]([0-9]{1,2})[-/]([0-9]{1,2})\'\\)', 'DATEDIFF(\'\\2-\\3-\\4\', \\1)');
+    SET @newsCount = 0;
+    SET @newsSql = CONCAT('SELECT COUNT(*) INTO @newsCount FROM news', whereSql);
+    PREPARE newsStatement FROM @newsSql;
+    EXECUTE newsStatement;
+    DEALLOCATE PREPARE newsStatement;
+    SET recordCount = @newsCount;
+    SET pageCount = CEIL(@newsCount / GREATEST(pageSize, 1));
+    SET @newsSql = CONCAT('SELECT * FROM news', whereSql, ' ORDER BY updateTime DESC, pkId DESC LIMIT ',
+        (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize, ', ', pageSize);
+    PREPARE newsStatement FROM @newsSql;
+    EXECUTE newsStatement;
+    DEALLOCATE PREPARE newsStatement;
+END //
+
+-- raltania 文章统计: per user (fullName containing FullName), the rows written in the columns
+-- BigClassIDs ("1,2"; empty for all) between two days and how many of them passed; one page of
+-- users, with the number of users, rows and passed rows
+CREATE PROCEDURE GetUserNewsStatistics(IN PageIndex INT, IN PageSize INT, IN BigClassIDs VARCHAR(4000),
+    IN StartTime DATETIME, IN EndTime DATETIME, IN FullName VARCHAR(50),
+    OUT TotalRecords INT, OUT TotalNews INT, OUT TotalPassed INT)
+BEGIN
+    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(PageIndex, 1), 1) - 1) * PageSize;
+    CREATE TEMPORARY TABLE userNewsStatistics AS
+        SELECT u.pkId, u.userName, u.fullName, COUNT(*) AS newsCount, SUM(n.passed = 1) AS passedCount
+        FROM news n JOIN users u ON u.pkId = n.usersId
+        WHERE (TRIM(IFNULL(BigClassIDs, '')) = '' OR FIND_IN_SET(n.bigClassId, REPLACE(BigClassIDs, ' ', '')) > 0)
+            AND n.updateTime >= DATE(StartTime) AND n.updateTime < DATE(EndTime) + INTERVAL 1 DAY
+            AND u.fullName LIKE CONCAT('%', IFNULL(FullName, ''), '%')
+        GROUP BY u.pkId, u.userName, u.fullName;
+    SELECT COUNT(*), IFNULL(SUM(newsCount), 0), IFNULL(SUM(passedCount), 0) INTO TotalRecords, TotalNews, TotalPassed
+    FROM userNewsStatistics;
+    SELECT * FROM userNewsStatistics ORDER BY newsCount DESC, pkId LIMIT skipRows, PageSize;
+    DROP TEMPORARY TABLE userNewsStatistics;
+END //
+
 DELIMITER ;
 
 -- area: editors publish (news lists, add and edit pages, copies into other columns)
@@ -225,10 +283,12 @@ END //
 CREATE PROCEDURE GetNewsByBigClassIdAndusersIdCount(IN bigClassId INT, IN gradeId INT, IN gateId INT, IN usersId INT,
     IN `table` VARCHAR(100), IN searchStr VARCHAR(200), OUT `count` INT)
 BEGIN
-    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', REPLACE(`table`, '`', ''), '`',
-        ' WHERE bigClassId = ? AND gradeId <= ? AND gate <> ? AND usersId = ?', IFNULL(searchStr, ''));
-    SET @b = bigClassId, @g = gradeId, @t = gateId, @u = usersId;
-    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @t, @u; DEALLOCATE PREPARE s;
+    -- as GetNewsByBigClassIdCount, the rows of one poster (usersId in news, userId in the tables of items)
+    SET @t = IF(LOWER(`table`) IN ('ad', 'link', 'linkgroup', 'includepage', 'messageboard', 'people', 'popwindow'), LOWER(`table`), 'news');
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE ', IF(@t = 'popwindow', '? IS NOT NULL', 'bigClassId = ?'),
+        ' AND gradeId <= ? AND gate <> ? AND ', IF(@t = 'news', 'usersId', 'userId'), ' = ?', IFNULL(searchStr, ''));
+    SET @b = bigClassId, @g = gradeId, @gt = gateId, @u = usersId;
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @gt, @u; DEALLOCATE PREPARE s;
     SET `count` = @c;
 END //
 
@@ -481,42 +541,11 @@ BEGIN
     DELETE FROM discussProperty WHERE discussProperty.discussId = discussId;
 END //
 
--- area: administrators (admin1). searchStr is a T-SQL WHERE fragment over news: "[specialId]=3",
--- "pkId>0", "[isDuplicated] = 0 and [usersId]=7 and datediff(d, updateTime,'12/31/2026')>=0"; brackets
--- become back-quotes and datediff(d, a, 'date') MariaDB's DATEDIFF(date, a) (dates as M/d/yyyy or y-M-d).
-CREATE PROCEDURE GetNewsByPage(IN searchStr VARCHAR(500), IN pageIndex INT, IN pageSize INT,
-    OUT recordCount INT, OUT pageCount INT)
-BEGIN
-    SET @w = REPLACE(REPLACE(IF(searchStr = '', '1=1', searchStr), '[', '`'), ']', '`');
-    SET @w = REGEXP_REPLACE(@w, 'datediff\\(d, *([A-Za-z]+) *, *\'([0-9]{1,2})/([0-9]{1,2})/([0-9]{4})\'\\)', 'DATEDIFF(\'\\4-\\2-\\3\', \\1)');
-    SET @w = REGEXP_REPLACE(@w, 'datediff\\(d, *([A-Za-z]+) *, *\'([0-9]{4})[-/]([0-9]{1,2})[-/]([0-9]{1,2})\'\\)', 'DATEDIFF(\'\\2-\\3-\\4\', \\1)');
-    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM news WHERE ', @w);
-    PREPARE s FROM @sql; EXECUTE s; DEALLOCATE PREPARE s;
-    SET recordCount = @c, pageCount = CEIL(@c / GREATEST(pageSize, 1));
-    SET @skip = (GREATEST(pageIndex, 1) - 1) * pageSize, @size = pageSize;
-    SET @sql = CONCAT('SELECT n.*, m.name AS menuName, b.name AS bigClassName FROM (SELECT * FROM news WHERE ', @w,
-        ') n LEFT JOIN menu m ON m.pkId = n.MenuId LEFT JOIN bigClass b ON b.pkId = n.bigClassId ORDER BY n.updateTime DESC, n.pkId DESC LIMIT ?, ?');
-    PREPARE s FROM @sql; EXECUTE s USING @skip, @size; DEALLOCATE PREPARE s;
-END //
 
--- The articles whose source (CopyFrom) is one of the units UnitIds ("3,5"; "0" every unit) in a
--- period: Totalnews counts them, Totalpass the passed ones; a page of them, named as the pages show them.
-CREATE PROCEDURE GetUnitsNewsList(IN PageIndex INT, IN PageSize INT, IN StartTime DATETIME, IN EndTime DATETIME,
-    IN UnitIds VARCHAR(2000), OUT Totalpass INT, OUT Totalnews INT)
+-- the source of a copy (no grade or gate filter): GetData fills a copied row in from it
+CREATE PROCEDURE GetNewsByPkIdForDuplicating(IN pkId INT)
 BEGIN
-    SELECT COUNT(*), COALESCE(SUM(n.passed = 1), 0) INTO Totalnews, Totalpass FROM news n
-    WHERE n.updateTime BETWEEN StartTime AND EndTime AND n.CopyFrom REGEXP '^[0-9]+$' AND n.CopyFrom <> '0'
-        AND (UnitIds = '0' OR FIND_IN_SET(n.CopyFrom, REPLACE(UnitIds, ' ', '')) > 0);
-    SET @skip = (GREATEST(PageIndex, 1) - 1) * PageSize, @size = PageSize;
-    SET @s = StartTime, @e = EndTime, @u = UnitIds;
-    PREPARE s FROM 'SELECT n.intactTitle, n.intactTitle AS `文章标题`, b.name AS bigClassName, b.name AS `所属栏目`,
-        n.Author, n.Author AS `作者`, n.updateTime AS times, n.updateTime AS `发布时间`, u.userName AS UserName,
-        u.userName AS `审核人`, IF(n.passed = 1, ''是'', ''否'') AS pass, IF(n.passed = 1, ''是'', ''否'') AS `审核通过(是否)`
-        FROM news n LEFT JOIN bigClass b ON b.pkId = n.bigClassId LEFT JOIN users u ON u.pkId = n.AuditUserID
-        WHERE n.updateTime BETWEEN ? AND ? AND n.CopyFrom REGEXP ''^[0-9]+$'' AND n.CopyFrom <> ''0''
-            AND (? = ''0'' OR FIND_IN_SET(n.CopyFrom, REPLACE(?, '' '', '''')) > 0)
-        ORDER BY n.updateTime DESC, n.pkId DESC LIMIT ?, ?';
-    EXECUTE s USING @s, @e, @u, @u, @skip, @size; DEALLOCATE PREPARE s;
+    SELECT n.* FROM news n WHERE n.pkId = pkId;
 END //
 
 DELIMITER ;

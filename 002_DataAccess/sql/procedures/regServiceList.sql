@@ -32,4 +32,23 @@ BEGIN
     GROUP BY s.bigClassId, m.name ORDER BY s.bigClassId;
 END //
 
+-- the registrations an administrator approves (Admin/manageRegService.aspx)
+CREATE OR REPLACE PROCEDURE GetRegServiceList()
+BEGIN
+    SELECT r.pkId, r.serviceId, r.regServiceCode, r.isAllowService, r.regTime, r.auditTime
+    FROM regServiceList r ORDER BY r.pkId;
+END //
+
+CREATE OR REPLACE PROCEDURE GetRegServiceListByPkId(IN pkId INT)
+BEGIN
+    SELECT r.pkId, r.serviceId, r.regServiceCode, r.isAllowService, r.regTime, r.auditTime
+    FROM regServiceList r WHERE r.pkId = pkId;
+END //
+
+CREATE OR REPLACE PROCEDURE DeleteRegServiceList(IN pkId INT)
+BEGIN
+    DELETE FROM serviceClass WHERE serviceClass.regServiceListId = pkId;
+    DELETE FROM regServiceList WHERE regServiceList.pkId = pkId;
+END //
+
 DELIMITER ;

@@ -103,4 +103,61 @@ BEGIN
     WHERE t.PKID = PKID;
 END //
 
+-- A new project (the editors' User/ManageTasks.aspx); PKID gives its key back.
+CREATE PROCEDURE TasksInsert(OUT PKID INT,
+    IN NO VARCHAR(20),
+    IN Title VARCHAR(100),
+    IN Department VARCHAR(100),
+    IN JoinTime DATETIME,
+    IN ADUserName1 VARCHAR(20),
+    IN ADUserName1Time DATETIME,
+    IN UserID INT,
+    IN PassTime DATETIME,
+    IN PassUserID INT,
+    IN LeadingPassUserID INT,
+    IN LeadingPassTime DATETIME,
+    IN OverTime DATETIME,
+    IN OverUserID INT,
+    IN ResponsiblePersons VARCHAR(100),
+    IN RPSex INT,
+    IN RPNational VARCHAR(20),
+    IN RPBirthday DATETIME,
+    IN RPPositions VARCHAR(20),
+    IN RPTitle VARCHAR(20),
+    IN RPExpertise VARCHAR(20),
+    IN RPEducation VARCHAR(20),
+    IN RPWorkDepartment VARCHAR(100),
+    IN RPAddress VARCHAR(100),
+    IN RPPostCode CHAR(6),
+    IN RPPhone VARCHAR(20),
+    IN RPEmail VARCHAR(100),
+    IN Participants LONGTEXT,
+    IN FinalResultsExpected INT,
+    IN RelatedResearchResults LONGTEXT,
+    IN ResearchUndertakens LONGTEXT,
+    IN DesignVerificationIssues LONGTEXT,
+    IN CompletedTheFeasibilityAnalysis LONGTEXT,
+    IN MainResults LONGTEXT,
+    IN FinalResearchResults LONGTEXT,
+    IN TaskApplyDepartmentViews LONGTEXT,
+    IN ADUserName2 VARCHAR(20),
+    IN ADUserName2Time DATETIME,
+    IN TotalGroupViews LONGTEXT,
+    IN TotalGroupViewsUserName VARCHAR(20),
+    IN TotalGroupViewsUserNameTime DATETIME,
+    IN LeadingGroupViews LONGTEXT,
+    IN LeadingGroupViewsUserName VARCHAR(20),
+    IN LeadingGroupViewsUserNameTime DATETIME,
+    IN Status INT,
+    IN DocFile VARCHAR(1000),
+    IN BigClassID INT,
+    IN Integrity INT)
+BEGIN
+    INSERT INTO Tasks (`NO`, `Title`, `Department`, `JoinTime`, `ADUserName1`, `ADUserName1Time`, `UserID`, `PassTime`, `PassUserID`, `LeadingPassUserID`, `LeadingPassTime`, `OverTime`, `OverUserID`, `ResponsiblePersons`, `RPSex`, `RPNational`, `RPBirthday`, `RPPositions`, `RPTitle`, `RPExpertise`, `RPEducation`, `RPWorkDepartment`, `RPAddress`, `RPPostCode`, `RPPhone`, `RPEmail`, `Participants`, `FinalResultsExpected`, `RelatedResearchResults`, `ResearchUndertakens`, `DesignVerificationIssues`, `CompletedTheFeasibilityAnalysis`, `MainResults`, `FinalResearchResults`, `TaskApplyDepartmentViews`, `ADUserName2`, `ADUserName2Time`, `TotalGroupViews`, `TotalGroupViewsUserName`, `TotalGroupViewsUserNameTime`, `LeadingGroupViews`, `LeadingGroupViewsUserName`, `LeadingGroupViewsUserNameTime`, `Status`, `DocFile`, `BigClassID`, `Integrity`)
+    VALUES (NO, Title, Department, JoinTime, ADUserName1, ADUserName1Time, UserID, PassTime, PassUserID, LeadingPassUserID, LeadingPassTime, OverTime, OverUserID, ResponsiblePersons, RPSex, RPNational, RPBirthday, RPPositions, RPTitle, RPExpertise, RPEducation, RPWorkDepartment, RPAddress, RPPostCode, RPPhone, RPEmail, Participants, FinalResultsExpected, RelatedResearchResults, ResearchUndertakens, DesignVerificationIssues, CompletedTheFeasibilityAnalysis, MainResults, FinalResearchResults, TaskApplyDepartmentViews, ADUserName2, ADUserName2Time, TotalGroupViews, TotalGroupViewsUserName, TotalGroupViewsUserNameTime, LeadingGroupViews, LeadingGroupViewsUserName, LeadingGroupViewsUserNameTime, Status, DocFile, BigClassID, Integrity);
+    SET PKID = LAST_INSERT_ID();
+END //
+
+-- One page of projects; Condition is the caller's WHERE text and Sequence its ORDER BY text, both
+-- with T-SQL [names].
 DELIMITER ;

@@ -108,11 +108,6 @@ BEGIN
     ORDER BY u.pkId DESC;
 END //
 
-CREATE PROCEDURE GetUsers()
-BEGIN
-    SELECT u.pkId, u.userName, u.fullName FROM users u WHERE u.pkId <> -1 AND u.isDel <> 1 ORDER BY u.pkId;
-END //
-
 -- A user with articles or rights is kept: the page says the data is linked.
 CREATE PROCEDURE DeleteUsers(IN pkId INT)
 BEGIN
@@ -122,6 +117,11 @@ BEGIN
     DELETE FROM moduleAssign WHERE moduleAssign.usersId = pkId;
     DELETE FROM riches WHERE riches.usersId = pkId;
     DELETE FROM users WHERE users.pkId = pkId;
+END //
+-- every user (LoginService's user pickers filter them by name or full name)
+CREATE PROCEDURE GetUsers()
+BEGIN
+    SELECT u.* FROM users u ORDER BY u.pkId;
 END //
 
 DELIMITER ;
