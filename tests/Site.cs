@@ -62,8 +62,6 @@ namespace Tests
             foreach (KeyValuePair<string, string> field in form)
             {
                 if (body.Length > 0) body.Append('&');
-                // WebUtility, not HttpUtility: under Mono HttpUtility sets up the web configuration, after which
-                // ConfigurationManager no longer reads the tests' own config (Dsn)
                 body.Append(WebUtility.UrlEncode(field.Key)).Append('=').Append(WebUtility.UrlEncode(field.Value ?? ""));
             }
             return Send((HttpWebRequest)WebRequest.Create(Url(path)), "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
