@@ -86,11 +86,13 @@ INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 
 -- area: administrators (admin1)
--- An ordinary administrator "manager" (password "manager1") and one whose sign-in is forbidden,
--- "forbidden" (password "forbidden1"); passwords as upper-case MD5 hex like "admin"'s.
+-- Ordinary administrators "manager" (password "manager1") and "auditor" ("auditor1", whose password the
+-- tests change), and one whose sign-in is forbidden, "forbidden" ("forbidden1"); passwords as
+-- upper-case MD5 hex like "admin"'s.
 INSERT INTO admin (pkId, adminName, fullName, password, allowAllAssign, allowEditOthersAdmin, isEqualAdmin, allowLogin, isSbwAdmin)
 VALUES (7001, 'manager', '普通管理员', 'C240642DDEF994358C96DA82C0361A58', 0, 0, 0, 1, 0),
-    (7002, 'forbidden', '停用管理员', 'A8DA5DA633D74163B436EA5D98EE67B0', 0, 0, 0, 0, 0);
+    (7002, 'forbidden', '停用管理员', 'A8DA5DA633D74163B436EA5D98EE67B0', 0, 0, 0, 0, 0),
+    (7003, 'auditor', '审核管理员', '175D2E7A63F386554A4DD66E865C3E14', 0, 0, 0, 1, 0);
 -- area: visitors take part (2) and the contribution service (part2; keys 4000-4999)
 -- Columns the visitor modules and the services serve.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)

@@ -23,6 +23,7 @@ static class Program
         while (true)
         {
             var client = listener.AcceptTcpClient();
+            client.NoDelay = true;      // each reply goes out at once (else ~100 ms a connection in delayed ACKs)
             new Thread(() => new Session(client.GetStream(), args[1]).Run()) { IsBackground = true }.Start();
         }
     }

@@ -32,7 +32,7 @@
 <tr id="DepartmentBox" runat="server"><td><a href="department.aspx" target="main">部门管理</a></td></tr>
 <tr><td><a href="special.aspx" target="main">专题管理</a></td></tr>
 <tr id="UnitManage" runat="server"><td><a href="UnitManage.aspx" target="main">单位管理</a></td></tr>
-<tr><td><a href="bigClass.aspx" target="main">锁定IP</a></td></tr>
+<tr><td><a href="lockIp.aspx" target="main">锁定IP</a></td></tr>
 <tr><td><a href="manageManger.aspx" target="main">管理员管理</a></td></tr>
 <tr><td><a href="adminPassword.aspx" target="main">管理员密码</a></td></tr>
 <tr><td><a href="ManageOperationLog.aspx?type=0" target="main">操作日志</a></td></tr>

@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.bigClass" %>
+<%-- The locked IP ranges (class bigClass). Admin/bigClass.aspx would be Admin/BigClass.aspx (the columns page) to ASP.NET, whose virtual paths ignore case. --%>
 <html>
 <head><title>内网IP地址管理</title></head>
 <body>

@@ -1,0 +1,178 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using DataAccess;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// J094-J103: users, rights, units, administrators and the log, from the back office. Pages that read the
+    /// refused licence's function string fail, and the super administrator's pages redirect; their steps
+    /// are tested through their own calls.
+    /// </summary>
+    public class AdminUsersTests
+    {
+        static string SiteFile(string path)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_Web/src", path);
+        }
+
+        [Fact]
+        public void UserIsAddedGivenRightsOnAColumnAndExported()
+        {
+            Site site = AdminSession.SignIn();
+            site.Get("Admin/reg2.aspx");
+            string html = site.PostBack("Admin/reg2.aspx", "TxtUserName", "wang7001", "TxtPassword", "w7001", "TxtPasswrod2", "w7001",
+                "TxtFullName", "王七", "TxtDepartment", "1000", "TxtEmail", "wang7001@example.org", "Save", "注册");
+            Assert.Contains("帐号注册成功！", html);
+            site.Get("Admin/reg2.aspx");
+            html = site.PostBack("Admin/reg2.aspx", "TxtUserName", "wang7001", "TxtPassword", "x", "TxtPasswrod2", "x",
+                "TxtFullName", "王七", "TxtDepartment", "1000", "Save", "注册");
+            Assert.Contains("对不起,此用户已经存在!", html);                                  // a name is taken once
+            int userId = Convert.ToInt32(new GetData().UsersByName("wang7001").Tables[0].Rows[0]["pkId"]);
+
+            // the rights tree: 首页 and its first column 站内新闻 (3001); the page's script hands back the
+            // drawn rights (Hidden1) in Hidden2
+            string page = "Admin/accredit.aspx?pkId=" + userId + "&name=wang7001";
+            site.Get(page);
+            string rights = Site.HiddenFields(site.Html)["Hidden1"];
+            html = site.PostBack(page, "treeMenu_cs_0_0", "on", "Hidden2", rights + "|", "checkButton", "确定");
+            Assert.Contains("处权限设置错误", html);                                          // a column without its channel
+            site.Get(page);
+            html = site.PostBack(page, "treeMenu_cs_0", "on", "treeMenu_cs_0_0", "on", "Hidden2", rights + "|", "checkButton", "确定");
+            Assert.Contains("恭喜您，权限分配成功！", html);
+            DataView given = new GetData().ModuleAssignByusersId(userId).Tables[0].DefaultView;
+            given.RowFilter = "menuId=3001";
+            Assert.Contains("canAdd=1", given[0]["privilegeSet"].ToString());
+
+            site.Get("Admin/ImportUserPrivilege.aspx");
+            Assert.Contains("用户权限导出成功!", site.Html);
+            bool found = false;
+            using (FileStream file = File.OpenRead(SiteFile("ImportUser.xls")))
+            {
+                ISheet sheet = new HSSFWorkbook(file).GetSheetAt(0);
+                for (int i = 0; i <= sheet.LastRowNum; i++)
+                {
+                    IRow row = sheet.GetRow(i);
+                    if (row != null && row.GetCell(0) != null && row.GetCell(0).ToString() == "wang7001" && row.GetCell(2) != null
+                        && row.GetCell(2).ToString() == "3001") found = true;
+                }
+            }
+            Assert.True(found);
+        }
+
+        [Fact]
+        public void PublishingHistoryIsSearchedByPeriod()
+        {
+            Site site = AdminSession.SignIn();
+            string page = "Admin/UserInfoSearch.aspx?userId=0&t=0";
+            site.Get(page);
+            string html = site.PostBack(page, "txtStartDate", "2026-12-01", "txtEndDate", "2026-12-01", "btnSearch", "查询");
+            Assert.Contains("12/01/2026", html);
+            Assert.DoesNotContain("12/03/2026", html);
+            html = site.PostBack(page, "txtStartDate", "2030-01-01", "txtEndDate", "", "btnSearch", "查询");
+            Assert.Contains("没有符合条件的信息！", html);
+        }
+
+        [Fact]
+        public void UnitsAreKeptInTheUnitFile()
+        {
+            string file = SiteFile("config/edu_unitinfo.xml");
+            byte[] before = File.ReadAllBytes(file);
+            try
+            {
+                Site site = AdminSession.SignIn();
+                site.Get("Admin/UnitManage.aspx");
+                site.PostBack("Admin/UnitManage.aspx", "name", "职业学校", "ok", "添加");
+                Assert.Contains("名称已存在", site.PostBack("Admin/UnitManage.aspx", "name", "职业学校", "ok", "添加"));
+                site.Get("Admin/UnitDetail.aspx?Id=3");
+                Assert.Contains("第一职校", site.PostBack("Admin/UnitDetail.aspx?Id=3", "name", "第一职校", "ok", "添加"));
+
+                site.Get("Admin/UnitManage.aspx");
+                string html = site.PostBack("Admin/UnitManage.aspx", "__EVENTTARGET", "grid1$ctl03$del", "__EVENTARGUMENT", "");
+                Assert.Contains("此单位类别下包含相关信息", html);                             // a type with units
+                site.Get("Admin/UnitDetail.aspx?Id=3");
+                Assert.DoesNotContain("第一职校", site.PostBack("Admin/UnitDetail.aspx?Id=3", "__EVENTTARGET", "grid1$ctl01$del", "__EVENTARGUMENT", ""));
+                site.Get("Admin/UnitManage.aspx");
+                Assert.DoesNotContain("职业学校", site.PostBack("Admin/UnitManage.aspx", "__EVENTTARGET", "grid1$ctl03$del", "__EVENTARGUMENT", ""));
+            }
+            finally
+            {
+                File.WriteAllBytes(file, before);
+            }
+        }
+
+        [Fact]
+        public void AdministratorGetsAScopeAndChangesHisPassword()
+        {
+            Site site = AdminSession.SignIn();
+            string page = "Admin/managerAccredit.aspx?id=7003&name=auditor";
+            site.Get(page);
+            string reading = System.Text.RegularExpressions.Regex.Match(site.Html, "name=\"(assign\\$[0-9]+)\" value=\"2000\"").Groups[1].Value;
+            Assert.Contains("授权成功！", site.PostBack(page, "assign$1", "1", reading, "2000", "ok", "授权"));   // 首页, 阅读频道
+            Assert.Equal(2, new GetData().Accredit(7003).Tables[0].Rows.Count);
+
+            Site auditor = AdminSession.SignIn("auditor", "auditor1");
+            auditor.Get("Admin/editManager.aspx");
+            Assert.Contains("旧密码错误！", auditor.PostBack("Admin/editManager.aspx", "oldPassword", "wrong", "newPassword", "a7001",
+                "affirmPassword", "a7001", "add", "修改"));
+            Assert.Contains("两次密码不一样", auditor.PostBack("Admin/editManager.aspx", "oldPassword", "auditor1", "newPassword", "a7001",
+                "affirmPassword", "a7002", "add", "修改"));
+            Assert.Contains("更改成功！", auditor.PostBack("Admin/editManager.aspx", "oldPassword", "auditor1", "newPassword", "a7001",
+                "affirmPassword", "a7001", "add", "修改"));
+            Assert.Equal("用户名不存在或密码错误", AdminSession.Message(AdminSession.Post(new Site(), "auditor", "auditor1")));
+            AdminSession.SignIn("auditor", "a7001");
+        }
+
+        [Fact]
+        public void LicenceClosesTheUserListsAndTheSuperAdministratorsPages()
+        {
+            Site site = AdminSession.SignIn();
+            // IsEditUser and IsSupportTasks read the function string, which the refusing licence leaves empty
+            foreach (string page in new string[] { "Admin/manageUsers.aspx", "Admin/reg.aspx", "Admin/editUser.aspx?pkId=1001",
+                "Admin/userInfo.aspx?pkId=1001" })
+            {
+                site.Get(page);
+                Assert.Equal(500, site.Status);
+            }
+            foreach (string page in new string[] { "Admin/grade.aspx", "Admin/department.aspx", "Admin/special.aspx",
+                "Admin/lockIp.aspx", "Admin/manageManger.aspx", "Admin/adminPassword.aspx", "Admin/addRiches.aspx?pkId=1001&name=editor",
+                "Admin/ManageOperationLog.aspx?type=0", "Admin/ViewOperationDetail.aspx?pkId=1" })
+            {
+                site.Get(page);
+                Assert.Equal("/Admin/exceedPowers%20.htm", site.Reached.AbsolutePath);
+            }
+        }
+
+        [Fact]
+        public void LinkedRowsAreNotDeleted()
+        {
+            // the steps behind the closed pages: grade 1 and a department with users stay, as does a user
+            // with articles; the page then says the data is linked
+            Assert.Throws<SqlException>(() => new DeleteData().grade(1));
+            Assert.Throws<SqlException>(() => new DeleteData().Department(1000));
+            Assert.Throws<SqlException>(() => new DeleteData().users(0));
+            Assert.Equal(1, new GetData().GradeByPkId(1).Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void OperationLogListsAnEarlierOperationAndIsCleared()
+        {
+            Site site = AdminSession.SignIn();
+            site.Get("Admin/regUserInfo.aspx");
+            site.PostBack("Admin/regUserInfo.aspx", "save", "保存");                           // writes 用户管理设置
+
+            int recordCount = 0, pageCount = 0;
+            DataTable log = new GetData().OperationLogByPage("[type]=0", 1, 100, ref recordCount, ref pageCount).Tables[0];
+            bool listed = false;
+            foreach (DataRow row in log.Rows) listed |= row["operation"].ToString() == "用户管理设置";
+            Assert.True(listed);
+            new DeleteData().OperationLog(1);
+            Assert.Equal(0, new GetData().OperationLogByPage("[type]=1", 1, 100, ref recordCount, ref pageCount).Tables[0].Rows.Count);
+        }
+    }
+}
