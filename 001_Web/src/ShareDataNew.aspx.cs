@@ -27,6 +27,7 @@ public class ShareDataNew : webBase.PageBase
     {
         param = new ShareDataParamDto();
         endResult = new ShareDataResultDto();
+        endResult.codeSpecified = true;//否则结果代码不随结果发送
 
         string path = Server.MapPath("SSOConfig.xml");
         su = new SSOUtilityNew(path);

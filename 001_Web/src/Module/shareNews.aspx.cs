@@ -260,7 +260,7 @@ namespace web.Module
 				cplist.GenerateExecutable=false;
 				cplist.GenerateInMemory=true;
 				cplist.ReferencedAssemblies.Add("System.dll");
-				cplist.ReferencedAssemblies.Add("System.XML.dll");
+				cplist.ReferencedAssemblies.Add("System.Xml.dll");
 				cplist.ReferencedAssemblies.Add("System.Web.Services.dll");
 				cplist.ReferencedAssemblies.Add("System.Data.dll");
 			

@@ -11,6 +11,15 @@ BEGIN
     SELECT u.* FROM users u WHERE u.userName = userName AND u.`password` = password;
 END //
 
+-- The single sign-on, passport and mobile logins: the user by name alone (the platform checked the
+-- password); the row found gets the login address, time and count.
+CREATE PROCEDURE GetUsersByNameForLogin(IN userName VARCHAR(100), IN loginIp VARCHAR(100))
+BEGIN
+    UPDATE users u SET u.loginIp = loginIp, u.loginTime = NOW(), u.loginNum = IFNULL(u.loginNum, 0) + 1
+    WHERE u.userName = userName;
+    SELECT u.* FROM users u WHERE u.userName = userName;
+END //
+
 -- A name taken or not (registration), and the question, answer and e-mail of retake.aspx.
 CREATE PROCEDURE GetUsersByName(IN userName VARCHAR(100))
 BEGIN
