@@ -22,9 +22,11 @@ INSERT INTO regUserInfo (regProtocol, forbidLoginExplain) VALUES ('', '');
 INSERT INTO admin (pkId, adminName, fullName, password, allowAllAssign, allowEditOthersAdmin, isEqualAdmin, allowLogin, isSbwAdmin)
 VALUES (1, 'admin', 'admin', '21232F297A57A5A743894A0E4A801FC3', 1, 1, 1, 1, 0);
 
--- aspProperty: the one row; buildByAsp '0' (not built by an ASP provider).
+-- aspProperty: the one row; buildByAsp '' (no registration saved yet: Admin/manageUnitInfo writes the
+-- encrypted "flag|unit|serial" there). A plain '0' or '1' makes CheckStandAlone read the licence's
+-- function string, which the refusing licence leaves empty, and the administrator's login fails on it.
 INSERT INTO aspProperty (pkId, url, space, usedImagesSpace, usedBackupSpace, usedSpace, buildByAsp)
-VALUES (1, 'http://localhost', 0, 0, 0, 0, '0');
+VALUES (1, 'http://localhost', 0, 0, 0, 0, '');
 
 -- area: start and home page
 INSERT INTO stat (time) VALUES (0);
@@ -83,6 +85,12 @@ VALUES (1, '首页布局',
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 
+-- area: administrators (admin1)
+-- An ordinary administrator "manager" (password "manager1") and one whose sign-in is forbidden,
+-- "forbidden" (password "forbidden1"); passwords as upper-case MD5 hex like "admin"'s.
+INSERT INTO admin (pkId, adminName, fullName, password, allowAllAssign, allowEditOthersAdmin, isEqualAdmin, allowLogin, isSbwAdmin)
+VALUES (7001, 'manager', '普通管理员', 'C240642DDEF994358C96DA82C0361A58', 0, 0, 0, 1, 0),
+    (7002, 'forbidden', '停用管理员', 'A8DA5DA633D74163B436EA5D98EE67B0', 0, 0, 0, 0, 0);
 -- area: visitors take part (2) and the contribution service (part2; keys 4000-4999)
 -- Columns the visitor modules and the services serve.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
@@ -105,11 +113,16 @@ VALUES (4001, '分校开学典礼', '王老师', 0, '<p>分校开学典礼顺利
 INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (4001, 4001);
 
 -- Research tasks (Service/Task/*.asmx): the column, an open task with participants and results, and a
--- task waiting for audit (its status locks it). Every date is set: a task with an empty date is not read.
+-- task waiting for audit (its status locks it), both the editor's (1001). Every date is set: a task with an
+-- empty date is not read.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4010, '课题研究', pkId, 1, 0 FROM template WHERE code = 'Tasks';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
 VALUES (4010, 1, '课题研究', 40, '', 4010, 4, 1, 0, 1, 1);
+-- The editors' rights in it: admin (1000) manages every task; editor (1001) may add but not edit or delete.
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (4010, 1000, 4010, 'canAdd=1|canEdit=1|canDelete=1|manageAll=1'),
+    (4011, 1001, 4010, 'canAdd=1|canEdit=0|canDelete=0|manageAll=0');
 INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserName1Time, UserID, PassTime, PassUserID,
     LeadingPassUserID, LeadingPassTime, OverTime, OverUserID, ResponsiblePersons, RPSex, RPNational, RPBirthday,
     RPPositions, RPTitle, RPExpertise, RPEducation, RPWorkDepartment, RPAddress, RPPostCode, RPPhone, RPEmail,
@@ -117,14 +130,14 @@ INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserNam
     CompletedTheFeasibilityAnalysis, MainResults, FinalResearchResults, TaskApplyDepartmentViews, ADUserName2,
     ADUserName2Time, TotalGroupViews, TotalGroupViewsUserName, TotalGroupViewsUserNameTime, LeadingGroupViews,
     LeadingGroupViewsUserName, LeadingGroupViewsUserNameTime, `Status`, DocFile, BigClassID, Integrity)
-VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 0, '1970-01-01', 0,
+VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 1001, '1970-01-01', 0,
     0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
     '100000', '010-1234', 'liu@example.org',
     '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组{$$}2{$}周强{$}1983-07-08{$}0{$}0{$}0{$}语文{$}语文组', 0,
     '1{$}提问策略综述{$}陈红{$}论文{$}教育研究{$}2025-06-01', '1{$}分层作业研究{$}区级{$}2025-01-01{$}实验中学{$}在研',
     '', '', '1{$}1{$}2025-09-01{$}2026-01-01{$}提问记录表{$}表格{$}陈红', '1{$}1{$}2026-09-01{$}2027-06-30{$}研究报告{$}报告{$}刘明',
     '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 0, '', 4010, 0),
-    (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 0, '1970-01-01', 0,
+    (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 1001, '1970-01-01', 0,
     0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
     '100000', '010-1234', 'liu@example.org', '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组', 0, '', '', '', '',
     '', '', '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 1, '', 4010, 0);
@@ -135,8 +148,8 @@ INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4020, '留言板', pkId, 1, 0 FROM template WHERE code = 'messageBoard';
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4021, '在线问答', pkId, 1, 0 FROM template WHERE code = 'askAnswer';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4020, 1, '留言板', 41, '', 4020, 4, 1, 0, 1, 1), (4021, 1, '在线问答', 42, '', 4021, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4020, 4000, '留言板', 41, '', 4020, 4, 1, 0, 5, 'B', 135, 1), (4021, 4000, '在线问答', 42, '', 4021, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO messageBoard (pkId, title, checked, author, tel, isSecrecy, email, sex, homePage, Content, reContent, userId,
     updateTime, updateIp, click, isTop, MenuId, gradeId, bigClassId, gate, username, password, retime)
 VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.org', '男', '', '希望增加蔬菜品种。',
@@ -154,8 +167,8 @@ VALUES (4001, '食堂菜品建议', 1, '孙家长', '010-5551', 0, 'sun@example.
 -- Downloads: a download column with its grade/subject/type lists and three resources (each with its counter).
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4030, '资源下载', pkId, 1, 0 FROM template WHERE code = 'download';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4030, 1, '资源下载', 43, '', 4030, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4030, 4000, '资源下载', 43, '', 4030, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
 VALUES (4030, 4030, '|七年级|八年级', '|语文|数学', '|课件|教案', '教学资源');
 INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
@@ -167,15 +180,15 @@ INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (4001, 4001, 5), (400
 -- User applications: the column of Module/userApply.ascx.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4040, '用户申请', pkId, 1, 0 FROM template WHERE code = 'userApply';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4040, 1, '用户申请', 44, '', 4040, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4040, 4000, '用户申请', 44, '', 4040, 4, 1, 0, 5, 'B', 135, 1);
 
 -- Sign-up: a column whose form (table SignUp_4050) asks for a name and a unique ID number (required), an
 -- age (a number), a class (a list) and boarding (a check box); one sign-up already in it.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4050, '夏令营报名', pkId, 1, 0 FROM template WHERE code = 'signUp';
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, layoutTemplateId, adminId)
-VALUES (4050, 1, '夏令营报名', 45, '', 4050, 4, 1, 0, 1, 1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4050, 4000, '夏令营报名', 45, '', 4050, 4, 1, 0, 5, 'B', 135, 1);
 INSERT INTO signUpRelation (PkId, BigClassId, TableName) VALUES (4050, 4050, 'SignUp_4050');
 INSERT INTO signUpBuildField (PkId, TableName, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
 VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '', '', 0, 0, 0),
@@ -185,8 +198,9 @@ VALUES (4050, 'SignUp_4050', 'xm', 'varchar', 50, '姓名', '单行文本框', '
     (4054, 'SignUp_4050', 'zs', 'varchar', 10, '住宿', '多选框', '住宿', '', 1, 0, 0);
 INSERT INTO SignUp_4050 (PkId, xm, sfzh, nl, bj, zs) VALUES (4001, '林小明', '110101201001010011', 12, '一班', '是');
 -- area: editors publish — the rights of every module (names of the list pages' state values), and
--- a channel "编辑测试" (menu 5000) with one column of each module the editor pages serve
--- (bigClass and menu 5001-5021, mode 栏目); 5002 is a second news column (a move target).
+-- a channel "编辑测试" (menu 5000, the channel layout of 阅读频道) with one column of each module the editor
+-- pages serve (bigClass and menu 5001-5021, mode 栏目, each in a box of the channel, articles laid out
+-- by the article layout 136); 5002 is a second news column (a move target).
 INSERT INTO templatePrivilegeSet (templateId, privilegeName, nameRemark, showType, accreditValue, accreditRemark, itemChinese)
 SELECT t.pkId, p.privilegeName, p.nameRemark, 'select', '0|1', p.accreditRemark, p.itemChinese
 FROM template t CROSS JOIN (
@@ -199,11 +213,6 @@ FROM template t CROSS JOIN (
     UNION ALL SELECT 'defaultPassed', '默认通过', '否|是', ''
     UNION ALL SELECT 'manageAll', '管理全部信息', '否|是', '') p
 ORDER BY t.pkId;
-
-INSERT INTO department (pkId, name) VALUES (5001, '办公室'), (5002, '宣传部');
-
-INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
-VALUES (5001, '新闻正文', '', '', 0, '', 0, 0, 1, 1, '');
 
 INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
 SELECT 5000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
@@ -220,16 +229,21 @@ SELECT 5000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
     UNION ALL SELECT 21, '公告二', 'board') c ON c.code = t.code;
 
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
-VALUES (5000, 0, '编辑测试', 50, 'index.aspx?pkId=5000', 0, 1, 1, 0, 10, 1, 1, 5001);
-INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
-SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 1, 1, 5001 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;
+VALUES (5000, 0, '编辑测试', 50, 'index.aspx?pkId=5000', 0, 1, 1, 0, 10, 2000, 1, 136);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
+SELECT b.pkId, 5000, b.name, b.pkId - 5000, '', b.pkId, 4, 1, 0, 10, 'A', 135, 1, 136 FROM bigClass b WHERE b.pkId BETWEEN 5001 AND 5021;
+INSERT INTO artDesign (name, menuId, centerTopBackHeight, topMoreInfoImageVar)
+SELECT m.name, m.pkId, '20', 'more.gif' FROM menu m WHERE m.pkId BETWEEN 5001 AND 5021;
+-- the pop-up windows' rights go by the menu named 弹出窗口 (User/managePopWindow.aspx?menuId=0)
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, adminId)
+VALUES (5022, 5000, '弹出窗口', 22, '', 0, 4, 1, 0, 1);
 
 -- The editor "admin" (users 1000) has the channel and every column, with all rights; what he adds
 -- waits for audit (defaultPassed=0). The editor "editor" (users 1001) has the first news column.
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 SELECT m.pkId, 1000, m.pkId, CASE WHEN m.pkId = 5000 THEN ''
     ELSE 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1' END
-FROM menu m WHERE m.pkId BETWEEN 5000 AND 5021;
+FROM menu m WHERE m.pkId BETWEEN 5000 AND 5022;
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 VALUES (5100, 1001, 5000, ''),
     (5101, 1001, 5001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
@@ -298,6 +312,10 @@ VALUES (2000, '阅读频道布局',
 INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (2000, 0, '阅读频道', 1, 'index.aspx?pkId=2000', 1, 1, 0, 7, 2000, 1, 1);
 
+-- the page tools that a layout places as columns
+INSERT INTO template (pkId, name, code) VALUES
+    (2001, '在线人数', 'OnlineStatistics'), (2002, '访问人次', 'VisitorsSessions'), (2003, '文章统计', 'ArticleStatistics');
+
 CREATE TEMPORARY TABLE readColumn (pkId INT, name VARCHAR(100), code VARCHAR(100), recorderNum INT, morePageSize INT);
 INSERT INTO readColumn VALUES
     (2001, '新闻栏目', 'news', 5, 3), (2002, '图片新闻栏目', 'picNews', 4, 0),
@@ -309,7 +327,18 @@ INSERT INTO readColumn VALUES
     (2013, '导航栏目', 'nav', 5, 0), (2014, '图片新闻一栏目', 'PicNews1', 5, 0),
     (2015, '图片新闻二栏目', 'PicNews2', 5, 0), (2016, '滚动图片栏目', 'scrollPicNews', 5, 0),
     (2017, '幻灯新闻栏目', 'scrollFlashNews', 5, 0), (2018, '游戏图片栏目', 'gamePicList', 5, 0),
-    (2019, '最新游戏栏目', 'latestGame', 5, 0), (2020, '游戏排行栏目', 'gameTop', 5, 0);
+    (2019, '最新游戏栏目', 'latestGame', 5, 0), (2020, '游戏排行栏目', 'gameTop', 5, 0),
+    (2021, '历史上的今天栏目', 'todayInHistory', 5, 0), (2022, '历史图片栏目', 'todayInHistoryPic', 5, 0),
+    (2023, '历史简表栏目', 'todayInHistoryShort', 5, 0), (2024, '历史搜索栏目', 'searchTodayInHistory', 5, 0),
+    (2025, '公告栏目', 'board', 5, 0), (2026, '文字链接栏目', 'letterLink', 5, 0),
+    (2027, '图片链接栏目', 'picLink', 5, 0), (2028, '滚动图片链接栏目', 'scrollPicLink', 5, 0),
+    (2029, '链接组栏目', 'linkGroup', 5, 0), (2030, '列表链接栏目', 'listLink', 5, 0),
+    (2031, '人物栏目', 'people', 5, 0), (2033, '广告栏目', 'ad', 5, 0),
+    (2034, '包含页面栏目', 'IncludePage', 5, 0), (2035, '专题栏目', 'special', 5, 0),
+    (2036, '课题栏目', 'Tasks', 5, 0), (2037, '文件分发栏目', 'CymeVo', 5, 0),
+    (2038, '栏目列表栏目', 'ColumnList', 5, 0), (2039, '在线人数栏目', 'OnlineStatistics', 5, 0),
+    (2040, '访问人次栏目', 'VisitorsSessions', 5, 0), (2041, '文章统计栏目', 'ArticleStatistics', 5, 0),
+    (2043, '百度搜索栏目', 'baidu', 5, 0);
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime, morePageSize)
     SELECT c.pkId, c.name, t.pkId, 1, NOW(), c.morePageSize FROM readColumn c JOIN template t ON t.code = c.code;
 INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, navigate)
@@ -344,13 +373,89 @@ INSERT INTO news (pkId, intactTitle, subheading, Author, AuthorMail, CopyFrom, a
     (2008, '读者图片新闻一', '', '', '', '', '读者', 0, 136, '<p>图片一。</p>', 0, 3, NOW() - INTERVAL 1 DAY, 1, 1, 'read1.jpg', 2002, 2002, 120, 90, -1, 0, 0, 1),
     (2009, '读者图片新闻二', '', '', '', '', '', 0, 136, '<p>图片二。</p>', 0, 1, NOW() - INTERVAL 2 DAY, 1, 1, 'read2.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0),
     (2010, '未审核的图片新闻', '', '', '', '', '', 0, 136, '<p>图片三。</p>', 0, 0, NOW() - INTERVAL 3 DAY, 0, 1, 'read3.jpg', 2002, 2002, 120, 90, -1, 0, 0, 0);
+
+-- ColumnList (config/ColumnList.xml names column 2038): its sub-column 2042 shows the news column
+INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (2042, 2038, '栏目列表的新闻', 0, 2001, 4, 1, 0, 3, 135, 1);
+
+-- 历史上的今天: this day in earlier years (passed, unpassed, with a picture), and another day
+INSERT INTO todayInHistory (pkId, intactTitle, content, happenDate, passed, isImageNews, imageName, width, height, bigClassId, MenuId, itemType, updateTime) VALUES
+    (2001, '十年前的今天', '<p>十年前。</p>', CURDATE() - INTERVAL 10 YEAR, 1, 0, '', 0, 0, 2021, 2021, 136, NOW()),
+    (2002, '二十年前的今天', '<p>二十年前。</p>', CURDATE() - INTERVAL 20 YEAR, 1, 1, 'read0.jpg', 120, 90, 2021, 2021, 136, NOW()),
+    (2003, '未审核的今天', '<p>未审核。</p>', CURDATE() - INTERVAL 30 YEAR, 0, 0, '', 0, 0, 2021, 2021, 136, NOW()),
+    (2004, '别的日子', '<p>别的日子。</p>', CURDATE() - INTERVAL 10 YEAR - INTERVAL 40 DAY, 1, 0, '', 0, 0, 2021, 2021, 136, NOW());
+
+INSERT INTO board (pkId, name, boardContent, bigClassId, passed, gradeId, gate, updateTime) VALUES
+    (2001, '读者公告', '<p>读者公告的内容。</p>', 2025, 1, 0, 0, NOW()),
+    (2002, '未审核的公告', '<p>未审核的公告内容。</p>', 2025, 0, 0, 0, NOW());
+
+INSERT INTO link (pkId, name, pic, url, passed, bigClassId, menuId, IsPicLink, height, width, gradeId, gate, updateTime) VALUES
+    (2001, '读者链接一', '', 'index.aspx?pkId=2000', 1, 2026, 2026, 0, 0, 0, 0, 0, NOW()),
+    (2002, '读者链接二', '', 'http://localhost/', 1, 2026, 2026, 0, 0, 0, 0, 0, NOW()),
+    (2003, '未审核的链接', '', 'index.aspx', 0, 2026, 2026, 0, 0, 0, 0, 0, NOW()),
+    (2004, '图片链接一', 'link1.gif', 'index.aspx?pkId=2000', 1, 2027, 2027, 1, 31, 88, 0, 0, NOW()),
+    (2005, '未审核的图片链接', 'link2.gif', 'index.aspx', 0, 2027, 2027, 1, 31, 88, 0, 0, NOW()),
+    (2006, '滚动图片链接一', 'link1.gif', 'index.aspx?pkId=2000', 1, 2028, 2028, 1, 31, 88, 0, 0, NOW());
+
+INSERT INTO linkGroup (pkId, groupname, bigClassId, menuId, isShow, gradeId, gate, updateTime) VALUES
+    (2001, '读者链接组', 2029, 2029, 1, 0, 0, NOW()), (2002, '读者列表组', 2030, 2030, 1, 0, 0, NOW());
+INSERT INTO linkGang (pkId, name, url, passed, groupId, gradeId, gate, updateTime) VALUES
+    (2001, '组内链接一', 'index.aspx?pkId=2000', 1, 2001, 0, 0, NOW()),
+    (2002, '组内未审核链接', 'index.aspx', 0, 2001, 0, 0, NOW()),
+    (2003, '列表链接一', 'index.aspx?pkId=2000', 1, 2002, 0, 0, NOW());
+
+INSERT INTO people (pkId, name, sex, department, pic, introduce, passed, bigClassId, menuId, width, height, gradeId, gate, updateTime) VALUES
+    (2001, '张老师', '女', '教务处', 'people1.jpg', '<p>张老师的介绍。</p>', 1, 2031, 2031, 80, 100, 0, 0, NOW()),
+    (2002, '李老师', '男', '教务处', 'people2.jpg', '<p>李老师的介绍。</p>', 1, 2031, 2031, 80, 100, 0, 0, NOW()),
+    (2003, '未审核的人物', '男', '', 'people3.jpg', '<p>未审核。</p>', 0, 2031, 2031, 80, 100, 0, 0, NOW());
+
+INSERT INTO ad (pkId, title, `type`, url, showUrl, width, height, passed, bigClassId, menuId, gradeId, gate, updatetime) VALUES
+    (2001, '读者广告', 4, 'index.aspx?pkId=2000', 'images/ad/read.gif', 468, 60, 1, 2033, 2033, 0, 0, NOW()),
+    (2002, '未审核的广告', 4, 'index.aspx', 'images/ad/read2.gif', 468, 60, 0, 2033, 2033, 0, 0, NOW());
+
+INSERT INTO includePage (pkId, pageUrl, height, iframeborder, iframescroll, passed, bigClassId, menuId, gradeId, gate, updatetime) VALUES
+    (2001, 'Module/baidu.htm', 40, 0, 0, 1, 2034, 2034, 0, 0, NOW());
+
+INSERT INTO special (pkId, name) VALUES (2001, '读者专题');
+UPDATE news SET specialId = 2001 WHERE pkId IN (2001, 2003);
+
+INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1Time, PassTime, LeadingPassTime, OverTime, RPSex,
+    RPNational, RPBirthday, RPPositions, RPTitle, RPEducation, FinalResultsExpected, ADUserName2Time,
+    TotalGroupViewsUserNameTime, LeadingGroupViewsUserNameTime, `Status`, BigClassID) VALUES
+    (2001, 'R2001', '读者课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 0, NOW(), NOW(), NOW(), 3, 2036),
+    (2002, 'R2002', '未审核的课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 0, NOW(), NOW(), NOW(), 1, 2036);
+
+-- 弹出窗口: a passed window with days left, and an unpassed one
+INSERT INTO popWindow (pkId, title, content, popDay, passed, width, height, gradeId, gate, updateTime) VALUES
+    (2001, '读者通知', '<p>读者通知的内容。</p>', 3, 1, 300, 200, 1, 0, NOW()),
+    (2002, '未审核的通知', '<p>未审核。</p>', 3, 0, 300, 200, 1, 0, NOW());
+
+-- 文件分发 (CymeVo, the column 2037): a file for the members reader1 and reader3 (reader2 is not on
+-- its list), one that has ended. Its file is images/CymeVo/<PKID>/<FileName>.<FileExtension>.
+INSERT INTO users (pkId, userName, fullName, password, gradeId, usersGroupId, examine, appear) VALUES
+    (2001, 'reader1', '读者一', '', 1, 1, 1, 1), (2002, 'reader2', '读者二', '', 1, 1, 1, 1), (2003, 'reader3', '读者三', '', 1, 1, 1, 1);
+INSERT INTO CymeVo (PKID, Title, FileName, FileExtension, JoinTime, UserID, BigClassID, Memo, Users, IsOver) VALUES
+    (2001, '读者分发文件', 'read', 'doc', NOW(), 1, 2037, '请下载、填写后上传。',
+     '<?xml version="1.0" encoding="utf-16"?><ArrayOfCymeVoUsers xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema"><CymeVoUsers><ID>2001</ID><UserName>reader1</UserName><SchoolName>读者一学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers><CymeVoUsers><ID>2003</ID><UserName>reader3</UserName><SchoolName>读者三学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers></ArrayOfCymeVoUsers>', 1),
+    (2002, '已结束的分发文件', 'read', 'doc', NOW(), 1, 2037, '已经结束。',
+     '<?xml version="1.0" encoding="utf-16"?><ArrayOfCymeVoUsers xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema"><CymeVoUsers><ID>2001</ID><UserName>reader1</UserName><SchoolName>读者一学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers></ArrayOfCymeVoUsers>', 2);
+
+-- raltania 文章统计: rows written by reader1 (one unpassed) and reader3
+UPDATE news SET usersId = 2001 WHERE pkId IN (2001, 2002, 2005);
+UPDATE news SET usersId = 2003 WHERE pkId IN (2008);
 -- area: visitors take part, web services (part1; pkIds 3000-3999)
 -- The article layout of part1's articles, surveys and info-search results (newsInfo.aspx): title,
 -- content (or the survey, the discussion, the search result) and comments.
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (3001, '文章布局',
     '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
-    '', 0, '101?width=760,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 1, 0, 1, '');
+    '', 0, '101?width=760@color=#000000@font=宋体@size=4@bold=1,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 0, 0, 1, '');
+
+-- The list layout ("more" page, moreInfo.aspx) of part1's columns: region 201 shows the column, or the
+-- search and calendar results.
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (3002, '列表布局', '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>列表</BUTTON></td></tr></table>',
+    '', 0, '201?isArtDesign=0@width=760@artTemplateId=0', 0, 1, 0, 1, '');
 
 -- A news column "站内新闻" (menu 3001 under the home page) with three passed articles and one waiting for
 -- audit: the site search, the news calendar and CommonService.PostArticle use it.
@@ -417,12 +522,12 @@ SELECT 3013, '食堂满意度调查', pkId, 1, '2026-12-01 08:00:00' FROM templa
 SELECT 3014, '毕业生去向查询', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'infoSearch' UNION ALL
 SELECT 3015, '校园话题讨论', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'discuss';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, displayRoot)
-VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3000, 1, 0),
-       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3000, 1, 0),
-       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3000, 1, 0),
-       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3000, 1, 0),
-       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3000, 1, 3001),
-       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3000, 1, 0);
+VALUES (3010, 3000, '校园活动调查', 1, '', 3010, 4, 1, 0, 10, '1', 3002, 1, 0),
+       (3011, 3000, '站内搜索', 2, '', 3011, 4, 1, 0, 10, '2', 3002, 1, 0),
+       (3012, 3000, '新闻日历', 3, '', 3012, 4, 1, 0, 10, '3', 3002, 1, 0),
+       (3013, 3000, '食堂满意度调查', 4, '', 3013, 4, 1, 0, 10, '4', 3002, 1, 0),
+       (3014, 3000, '毕业生去向查询', 5, '', 3014, 4, 1, 0, 10, '5', 3002, 1, 3001),
+       (3015, 3000, '校园话题讨论', 6, '', 3015, 4, 1, 0, 10, '', 3002, 1, 0);
 INSERT INTO artDesign (pkId, name, menuId) VALUES
     (3010, '校园活动调查', 3010), (3011, '站内搜索', 3011), (3012, '新闻日历', 3012),
     (3013, '食堂满意度调查', 3013), (3014, '毕业生去向查询', 3014), (3015, '校园话题讨论', 3015);
@@ -437,9 +542,9 @@ VALUES (3001, '你最喜欢的校园活动', '运动会', 12, 3010, 3010), (3002
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
 SELECT 3016, '图书馆服务调查', pkId, 1, '2026-12-01 08:00:00' FROM template WHERE code = 'WebResear';
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
-VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3000, 1);
+VALUES (3016, 3000, '图书馆服务调查', 7, '', 3016, 4, 1, 0, 10, 3002, 1);
 INSERT INTO webResearList (pkId, bigClassId, questionnaireSpecialName, ItemType)
-VALUES (3001, 3013, '食堂满意度调查', 1), (3002, 3016, '图书馆服务调查', 1);
+VALUES (3001, 3013, '食堂满意度调查', 3001), (3002, 3016, '图书馆服务调查', 3001);
 INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
     restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
 VALUES (3001, 3001, '食堂满意度调查', -1, 0, 1, 0, 2, 1, 24, 0, '2026-12-01 08:00:00', 1, 1),
@@ -474,3 +579,167 @@ INSERT INTO discussProperty (pkId, discussId, mustLogin, mustCheckPass) VALUES (
 INSERT INTO review (pkId, newsId, name, `content`, title, updateTime, ipAddress, gradeId, passed, userPhoto)
 VALUES (3001, 3011, '高二学生', '晚自习很有用。', '晚自习很有用。', '2026-12-03 09:00:00', '10.0.0.1', 1, 1, ''),
        (3002, 3001, '家长', '运动会办得好！', '运动会办得好！', '2026-12-01 18:00:00', '10.0.0.2', 1, 1, '');
+
+-- The sensitive-word monitor: on, posting what it finds to the platform's stand-in on this machine
+-- (stubs/SensitiveWordPlatform). No word is seeded, so nothing is masked or refused until the
+-- platform (Service/SensitiveWordMonitor.asmx) or the administrator adds words.
+UPDATE siteBasicProperty SET SensitiveWordMonitorEnable = 1, SensitiveWordMonitorPostPlatform = 1,
+    SensitiveWordMonitorPostPlatformServiceUrl = 'http://127.0.0.1:8091/TradeService';
+
+-- 学校评估问卷 (WebResear/ folder): two school accounts (password "school") and the administrator who
+-- views the summaries (password "jyj"); the code fixes the questionnaires' ids: 4 (First, for the
+-- schools that CanVoteFirst) and 6 (SecondResear, CanVoteSecond).
+INSERT INTO users (pkId, userName, fullName, `password`, question, answer, sex, examine, gradeId, departmentId, isSbwUser)
+VALUES (3002, 'school1', '第一中学', 'school', 'q', 'a', '男', 1, 1, 1, 1),
+       (3003, 'school2', '第二中学', 'school', 'q', 'a', '男', 1, 1, 1, 1),
+       (3004, 'jyjadmin', '教育局', 'jyj', 'q', 'a', '男', 1, 1, 1, 1);
+INSERT INTO WebResearSchoolUser (pkId, UserId, SchoolId, SchoolName, CanVoteFirst, CanVoteSecond, Department, IsAdmin)
+VALUES (3001, 3002, 1, '第一中学', 1, 0, 1, 0), (3002, 3003, 2, '第二中学', 1, 1, 2, 0), (3003, 3004, 0, '教育局', 0, 0, 0, 1);
+INSERT INTO webResearTitle (pkId, bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity,
+    restrictObject, restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
+VALUES (3101, 4, '学校基本情况评价', -1, 0, 1, 1, 0, 0, 0, 0, '2026-12-01 08:00:00', 1, 1),
+       (3102, 6, '学校发展规划评价', -1, 0, 1, 1, 0, 0, 0, 0, '2026-12-01 08:00:00', 1, 1);
+INSERT INTO webResear (pkId, questionnaireSpecialId, questionName, NotNull, optionsType, optionsCount)
+VALUES (3101, 4, '办学条件', 1, 1, 3), (3102, 4, '在校学生人数', 0, 3, 1), (3103, 6, '规划是否落实', 1, 1, 2);
+INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
+VALUES (3101, 3101, 0, '好', 0, 0, ''), (3102, 3101, 0, '较好', 0, 0, ''), (3103, 3101, 0, '一般', 0, 0, ''),
+       (3104, 3102, 1, '人数', 0, 0, ''), (3105, 3103, 0, '已落实', 0, 0, ''), (3106, 3103, 0, '未落实', 0, 0, '');
+-- Shared news: the education bureau's sharing host is its stand-in on this machine (stubs/ShareNews,
+-- port 8092), and a column of Module/shareNews.ascx.
+UPDATE siteBasicProperty SET shareNewsUrl = 'http://127.0.0.1:8092';
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4060, '教育局信息', pkId, 1, 0 FROM template WHERE code = 'shareNews';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4060, 4000, '教育局信息', 46, '', 4060, 4, 1, 0, 5, 'B', 135, 1);
+
+-- 参与频道 (menu 4000): a channel whose layout draws the columns above (itemId B) one under another, each
+-- in its box (artDesign), with a latest-messages column; their more pages use layout 135.
+INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
+SELECT 4022, '最新留言', pkId, 1, 0 FROM template WHERE code = 'latestMessage';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (4022, 4000, '最新留言', 47, '', 4022, 4, 1, 0, 5, 'B', 135, 1);
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (4000, '参与频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>导航菜单</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>栏目</BUTTON></td></tr></table>',
+    '', 1, '002?width=760@height=30@dire=0@pkId=1@direction=below,300?isArtDesign=1@itemId=B@width=600', 0, 2, 0, 1, '');
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (4000, 0, '参与频道', 4, 'index.aspx?pkId=4000', 1, 1, 0, 7, 4000, 1, 1);
+INSERT INTO artDesign (pkId, name, menuId, centerTopBackHeight) VALUES
+    (4020, '留言板', 4020, '20'), (4021, '在线问答', 4021, '20'), (4022, '最新留言', 4022, '20'), (4030, '资源下载', 4030, '20'),
+    (4040, '用户申请', 4040, '20'), (4050, '夏令营报名', 4050, '20'), (4060, '教育局信息', 4060, '20');
+-- Rows for the editors to audit and moderate: a passed article with a waiting comment and a passed one,
+-- and one waiting item of each other kind in its column.
+INSERT INTO news (pkId, intactTitle, itemType, content, usersId, editor, updateTime, passed, MenuId, bigClassId, validDays, showReviewLink, gradeId)
+VALUES (5001, '编辑部的文章', 136, '<p>编辑部的文章正文。</p>', 1000, ',admin', NOW() - INTERVAL 1 DAY, 1, 5001, 5001, -1, 1, 1);
+INSERT INTO review (pkId, newsId, name, content, title, updateTime, ipAddress, gradeId, passed)
+VALUES (5001, 5001, '读者甲', '等待审核的评论', '等待审核的评论', NOW(), '127.0.0.1', 1, 0),
+    (5002, 5001, '读者乙', '已通过的评论', '已通过的评论', NOW() - INTERVAL 1 HOUR, '127.0.0.1', 1, 1);
+INSERT INTO link (pkId, name, url, isTop, userId, updateTime, passed, gradeId, gate, bigClassId, menuId, IsPicLink)
+VALUES (5001, '待审链接', 'http://127.0.0.1/', 0, 1000, NOW(), 0, 1, 0, 5010, 5010, 0);
+INSERT INTO people (pkId, introduceType, name, sex, introduce, userId, updateTime, passed, gradeId, gate, menuId, bigClassId)
+VALUES (5001, 0, '待审人物', '男', '<p>人物介绍。</p>', 1000, NOW(), 0, 1, 0, 5013, 5013);
+INSERT INTO board (pkId, name, boardContent, bigClassId, showDay, gradeId, userId, updateTime, passed)
+VALUES (5001, '待审公告', '<p>公告内容。</p>', 5009, 7, 1, 1000, NOW(), 0);
+INSERT INTO linkGroup (pkId, groupname, ordering, isShow, userId, updateTime, gradeId, gate, bigClassId, menuId)
+VALUES (5001, '友情链接', 0, 1, 1000, NOW(), 1, 0, 5012, 5012);
+INSERT INTO linkGang (pkId, name, url, passed, userId, updateTime, gradeId, gate, menuId, groupId)
+VALUES (5001, '待审组内链接', 'http://127.0.0.1/', 0, 1000, NOW(), 1, 0, 5012, 5001);
+INSERT INTO messageBoard (pkId, title, checked, author, email, Content, reContent, updateTime, updateIp, MenuId, gradeId, bigClassId, gate)
+VALUES (5001, '待审留言', 0, '访客丙', 'visitor@localhost', '请问开放时间？', '', NOW(), '127.0.0.1', 5019, 1, 5019, 0);
+-- area: editors publish (3) (pkIds 6000-6999). The modules 投稿 (Contribute) and 横向搜索
+-- (SearchHorizontal) with their rights; contribution states are named by canAuditContribute's
+-- itemChinese (0 待审核, 1 审核通过, 2 已投稿, 3 退稿, 4 锁定退稿, 5 未投稿).
+INSERT INTO template (pkId, name, code) VALUES (6001, '投稿', 'Contribute'), (6002, '横向搜索', 'SearchHorizontal');
+INSERT INTO templatePrivilegeSet (templateId, privilegeName, nameRemark, showType, accreditValue, accreditRemark, itemChinese)
+VALUES (6001, 'canAdd', '添加', 'select', '0|1', '不允许|允许', ''),
+    (6001, 'canEdit', '编辑', 'select', '0|1', '不允许|允许', ''),
+    (6001, 'canDelete', '删除', 'select', '0|1', '不允许|允许', ''),
+    (6001, 'canAuditContribute', '投稿审核', 'select', '0|1', '投稿|审核', '待审核|审核通过|已投稿|退稿|锁定退稿|未投稿'),
+    (6001, 'canSetRecommand', '推荐', 'select', '0|1', '不允许|允许', '不推荐|推荐'),
+    (6001, 'canSetTop', '置顶', 'select', '0|1', '不允许|允许', '不置顶|置顶'),
+    (6001, 'manageAll', '管理全部信息', 'select', '0|1', '否|是', '');
+INSERT INTO templatePrivilegeSet (templateId, privilegeName, nameRemark, showType, accreditValue, accreditRemark, itemChinese)
+SELECT 6002, p.privilegeName, p.nameRemark, p.showType, p.accreditValue, p.accreditRemark, p.itemChinese
+FROM templatePrivilegeSet p JOIN template t ON t.pkId = p.templateId AND t.code = 'search';
+
+-- A channel 编辑测试二 (menu 6000) with a column of each module these editor pages serve, all given
+-- to the editor "admin" (users 1000): 6001 投稿箱 where he contributes, 6002 投稿审核 where he audits,
+-- then sign-up, info search, the search modules, applications, tasks, file delivery and a link menu.
+INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
+SELECT 6000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
+    SELECT 1 AS n, '投稿箱' AS name, 'Contribute' AS code UNION ALL SELECT 2, '投稿审核', 'Contribute'
+    UNION ALL SELECT 4, '活动报名', 'signUp' UNION ALL SELECT 5, '成绩查询', 'infoSearch'
+    UNION ALL SELECT 6, '站内搜索', 'search' UNION ALL SELECT 7, '横向搜索', 'SearchHorizontal'
+    UNION ALL SELECT 8, '新闻日历', 'newsCalendar' UNION ALL SELECT 9, '栏目列表', 'ColumnList'
+    UNION ALL SELECT 10, '用户申请', 'userApply' UNION ALL SELECT 11, '课题管理', 'Tasks'
+    UNION ALL SELECT 12, '文件下发', 'CymeVo') c ON c.code = t.code;
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (6000, 0, '编辑测试二', 60, 'index.aspx?pkId=6000', 0, 1, 1, 0, 10, 1, 1, 6001);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+SELECT b.pkId, 6000, b.name, b.pkId - 6000, '', b.pkId, 4, 1, 0, 10, 1, 1, 6001 FROM bigClass b WHERE b.pkId BETWEEN 6001 AND 6012;
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (6003, 6000, '子站投稿', 3, '', 0, 4, 1, 0, 10, 1, 1, 6001),
+    (6013, 6000, '友情链接', 13, 'http://localhost/', 0, 3, 1, 0, 10, 1, 1, 6001),
+    (6014, 0, '专题导航', 90, '', 0, 2, 1, 0, 10, 1, 1, 1);
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+SELECT m.pkId, 1000, m.pkId, CASE
+    WHEN m.pkId IN (6000, 6013) THEN ''
+    WHEN m.pkId = 6001 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditContribute=0|manageAll=1'
+    WHEN m.pkId = 6002 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditContribute=1|canSetTop=1|canSetRecommand=1|manageAll=1'
+    WHEN m.pkId = 6011 THEN 'canAdd=1|canEdit=1|canDelete=1|manageAll=1|totalGroupTasksAudit=1|leadingGroupTasksAudit=1|tasksOver=1'
+    ELSE 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=1|manageAll=1' END
+FROM menu m WHERE m.pkId BETWEEN 6000 AND 6013 AND m.pkId <> 6003;
+
+-- Contributions: 投稿箱 sends to 本地新闻, 投稿审核 to 本地新闻 and 外地新闻; two contributions of the
+-- editor "editor" wait in 投稿审核, one was returned with a remark; the remarks an auditor picks from.
+INSERT INTO contributeClass (pkId, contributeClassId, bigClassId) VALUES (6001, 6001, 5001), (6002, 6002, 5001), (6003, 6002, 5002);
+INSERT INTO contribute (pkId, intactTitle, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType, autoPageCharNum,
+    content, userId, updateTime, state, MenuId, bigClassId, updateIp, contributeId, auditRemark, newsId)
+VALUES (6001, '校园开放日见闻', '王同学', 'wang@localhost', '初二(1)班', '', '开放日', 0, 2000,
+        '<p>开放日那天，家长们走进了课堂。</p>', 1001, '2026-11-20 09:00:00', 2, 6002, 6002, '127.0.0.1', 5001, '', 0),
+    (6002, '秋季运动会纪实', '李同学', 'li@localhost', '初三(2)班', '', '运动会', 0, 2000,
+        '<p>运动会上同学们奋勇争先。</p>', 1001, '2026-11-21 10:00:00', 2, 6002, 6002, '127.0.0.1', 5002, '', 0),
+    (6003, '食堂新菜谱', '赵同学', 'zhao@localhost', '初一(3)班', '', '食堂', 0, 2000,
+        '<p>食堂推出了新菜谱。</p>', 1001, '2026-11-18 08:00:00', 3, 6002, 6002, '127.0.0.1', 5001, '内容过短，请补充后再投。', 0);
+INSERT INTO contributePostil (pkId, title, content, isSystem)
+VALUES (6001, '内容过短', '内容过短，请补充后再投。', 1), (6002, '与本栏目无关', '稿件内容与投稿栏目无关。', 1);
+
+-- Sub-site contributions, received by 本地新闻.
+INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (6001, 5001);
+INSERT INTO siteContribute (pkId, intactTitle, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType, autoPageCharNum,
+    content, updateTime, state, bigClassId, updateIp, auditRemark, userName, newsId, originalNewsId)
+VALUES (6001, '分校读书节开幕', '分校通讯员', 'fx@localhost', '第一分校', '', '读书节', 0, 2000,
+        '<p>分校读书节今天开幕。</p>', '2026-11-22 09:00:00', 0, 5001, '127.0.0.2', '', '第一分校', 0, 11),
+    (6002, '分校科技周', '分校通讯员', 'fx@localhost', '第一分校', '', '科技周', 0, 2000,
+        '<p>分校举办科技周活动。</p>', '2026-11-23 09:00:00', 0, 5001, '127.0.0.2', '', '第一分校', 0, 12);
+
+-- The administrator's library of sign-up fields the editor picks from (报名字段库).
+INSERT INTO signUpField (PkId, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
+VALUES (6001, 'xingming', 'varchar', 20, '姓名', '单行文本框', '', '', 0, 1, 0),
+    (6002, 'xingbie', 'varchar', 4, '性别', '下拉框', '男|女', '', 1, 0, 0),
+    (6003, 'dianhua', 'varchar', 20, '电话', '单行文本框', '', '', 1, 0, 1),
+    (6004, 'nianling', 'int', 4, '年龄', '单行文本框', '', '', 1, 0, 0),
+    (6005, 'beizhu', 'varchar', 200, '备注', '多行文本框', '', '', 1, 0, 0);
+
+-- 成绩查询: a table imported before (the Excel read needs OLE DB), with its query settings.
+CREATE TABLE Import6005 (pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY, `姓名` varchar(255) NULL, `学号` varchar(255) NULL, `成绩` varchar(255) NULL);
+INSERT INTO Import6005 (pkId, `姓名`, `学号`, `成绩`) VALUES (1, '张三', '2026001', '90'), (2, '李四', '2026002', '85'), (3, '王五', '2026003', '78');
+INSERT INTO infoSearch (pkId, MenuID, BigClassID, `Condition`, WhereCondition, FieldList, Result, TableName, Memo)
+VALUES (6001, 6005, 6005, '学号,=,AND;', '学号,=,AND;', '姓名,学号,成绩',
+    '姓名;;wrap;#000;#fff;12;0,学号;;wrap;#000;#fff;12;0,成绩;;wrap;#000;#fff;12;0', 'Import6005', '0{$$}');
+INSERT INTO DynamicTable (PkId, TableName, CreateTable)
+VALUES (6001, 'Import6005', 'CREATE TABLE [dbo].[Import6005]([pkId] [int] IDENTITY(1,1) NOT NULL,[姓名] [nvarchar] (255) NULL,[学号] [nvarchar] (255) NULL,[成绩] [nvarchar] (255) NULL) ON [PRIMARY]');
+
+-- Applications for an account sent from the site.
+INSERT INTO UserApply (PkId, UnitName, IBE, UserName, `Password`, Province, City, County, UnitType, Phone, Email, AllowSendSms, AllowSmsRemind, Memo)
+VALUES (6001, '实验中学', '6101', 'syzx', 'syzx123', '某省', '某市', '某县', 1, '0100000001', 'syzx@localhost', 1, 0, '申请开通投稿'),
+    (6002, '育才小学', '6201', 'ycxx', 'ycxx123', '某省', '某市', '某县', 1, '0100000002', 'ycxx@localhost', 0, 0, '');
+
+-- Articles of the units (CopyFrom holds the unit id of config/edu_unitinfo.xml) audited by admin,
+-- for the statistics pages.
+INSERT INTO news (pkId, specialId, gradeId, gate, intactTitle, Author, CopyFrom, content, editor, usersId, updateTime, passed,
+    MenuId, bigClassId, itemType, validDays, AuditUserID)
+VALUES (6001, 1, 1, 0, '一中举行科技节', '陈老师', '6101', '<p>科技节。</p>', ',admin', 1000, '2026-11-02 09:00:00', 1, 5001, 5001, 0, -1, 1000),
+    (6002, 1, 1, 0, '一中秋季家长会', '陈老师', '6101', '<p>家长会。</p>', ',admin', 1000, '2026-11-05 09:00:00', 1, 5001, 5001, 0, -1, 1000),
+    (6003, 1, 1, 0, '二中篮球联赛', '刘老师', '6102', '<p>联赛。</p>', ',admin', 1000, '2026-11-08 09:00:00', 0, 5001, 5001, 0, -1, 1000),
+    (6004, 1, 1, 0, '一小读书月', '周老师', '6201', '<p>读书月。</p>', ',admin', 1000, '2026-11-10 09:00:00', 1, 5001, 5001, 0, -1, 1000);
