@@ -285,9 +285,9 @@ VALUES (1000, 1000, 1000, ''),
     (1002, 1001, 1000, ''),
     (1003, 1001, 1001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
 
--- Registration: the agreement shown by regLicense.aspx, new users may log in at once (examine 1),
+-- Registration: the agreement shown by regLicense.aspx, new users may log in at once (not examined),
 -- and one department for the registration form's list.
-UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbidLoginExplain = '本站暂停用户登录。', allowReg = 1, allowLogin = 1, examine = 1;
+UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbidLoginExplain = '本站暂停用户登录。', allowReg = 1, allowLogin = 1, examine = 0;
 
 INSERT INTO department (pkId, name) VALUES (1000, '办公室');
 -- area: read (what a visitor reads). A second channel, 阅读频道 (menu 2000), whose layout places one

@@ -72,15 +72,16 @@ def holder(ticket, via):
 
 
 def forget(ticket):
-    """Forgets a ticket and tells the site that issued the login (its logout notification page)."""
+    """Forgets a ticket and tells the site that the login came from (its logout notification page);
+    gives the site's answer, None for a ticket it did not issue."""
     with lock:
         t = tickets.pop(ticket, None)
-    if t is not None and t["notify"]:
-        try:
-            urllib.request.urlopen(t["notify"], timeout=10).read()
-        except Exception as e:
-            print("notify %s: %s" % (t["notify"], e), flush=True)
-    return t is not None
+    if t is None:
+        return None
+    try:
+        return urllib.request.urlopen(t["notify"], timeout=30).read().decode("utf-8")
+    except Exception as e:
+        return "notify %s: %s" % (t["notify"], e)
 
 
 def sibling(url, page):
@@ -212,10 +213,10 @@ class Handler(BaseHTTPRequestHandler):
         elif path in ("/seltaren/login/logoutByApp.action", "/seltaren/login/logout.action"):
             # logoutByApp: the site signs its user out here; logout.action: the user signs out at
             # the platform. Either way the ticket is forgotten and the site told.
-            self.send(200, "success" if forget(q.get("ticketid", "")) else "unknown ticket", "text/plain; charset=utf-8")
-        elif path == "/login":
+            self.send(200, forget(q.get("ticketid", "")) or "unknown ticket", "text/plain; charset=utf-8")
+        elif path.lower() == "/login":
             self.passport_login(q, None)
-        elif path == "/logout":
+        elif path.lower() == "/logout":
             self.passport_logout(q)
         elif path == "/sso":
             self.mobile(q, None)
@@ -307,12 +308,13 @@ class Handler(BaseHTTPRequestHandler):
             if a is None:
                 return self.send(200, login_form("/sso", {k: v for k, v in f.items() if k not in ("loginName", "password")}, "用户名或密码错误"))
             service = f.get("service", "")
-            ssoid = issue(a["name"], "mobile", service + "?ssoid=")
+            # the site signs a user out at its page with an action other than authc
+            ssoid = issue(a["name"], "mobile", service + "?action=logout&ssoid=")
             with lock:
                 tickets[ssoid]["notify"] += ssoid
             return self.send(302, "", location=service + "?action=authc&ssoid=" + ssoid)
         if action == "logout":
-            return self.send(200, "success" if forget(q.get("ssoid", "")) else "unknown ssoid", "text/plain; charset=utf-8")
+            return self.send(200, forget(q.get("ssoid", "")) or "unknown ssoid", "text/plain; charset=utf-8")
         self.send(400, "unknown action")
 
     def push(self, q):

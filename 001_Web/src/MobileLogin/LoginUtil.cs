@@ -49,6 +49,7 @@ namespace Web.MobileLogin
             Stream responseStream = httpWebResponse.GetResponseStream();
             StreamReader sr = new StreamReader(responseStream, Encoding.GetEncoding("UTF-8"));
             string result = sr.ReadToEnd();//结果内容
+            httpWebResponse.Close();//不关闭则连接不还给连接池，两次之后对移动平台的请求都等不到连接
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(result);

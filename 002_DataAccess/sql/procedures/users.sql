@@ -32,9 +32,10 @@ BEGIN
 END //
 
 -- A new user (reg.aspx, reg2.aspx, the admin's pages). What the page leaves empty follows the
--- registration settings (regUserInfo): examine is the new user's examine (1 may log in, 0 is refused
--- until an administrator passes it) and readInfoType; the user gets the rights set for new users
--- (moduleAssign rows of user -1) and the points and days of regUserInfo in riches.
+-- registration settings (regUserInfo): when registrations are examined (regUserInfo.examine 1) the
+-- new user's examine is 0 (refused until an administrator passes him), else 1; readInfoType; the
+-- user gets the rights set for new users (moduleAssign rows of user -1) and the points and days of
+-- regUserInfo in riches.
 CREATE PROCEDURE Insertusers(OUT pkId INT, IN userName VARCHAR(100), IN fullName VARCHAR(100), IN password VARCHAR(100),
     IN question VARCHAR(100), IN answer VARCHAR(100), IN sex VARCHAR(10), IN born VARCHAR(100),
     IN QQ VARCHAR(100), IN email VARCHAR(100), IN intro VARCHAR(100), IN loginIp VARCHAR(100),
@@ -49,7 +50,7 @@ BEGIN
         appear, networkTest, Auditing, manageAll, usersGroupId, readInfoType, topRight,
         recommandRight, isSbwUser, isDel)
     SELECT userName, fullName, password, question, answer, sex, born, QQ, email, intro, loginIp,
-        IFNULL(loginNum, 0), loginTime, logIp, logTime, tel, photo, IFNULL(examine, r.examine),
+        IFNULL(loginNum, 0), loginTime, logIp, logTime, tel, photo, IFNULL(examine, 1 - r.examine),
         IFNULL(gradeId, 1), IFNULL(departmentId, 0), company, IFNULL(appear, 0),
         IFNULL(networkTest, 0), IFNULL(Auditing, 0), IFNULL(manageAll, 0), IFNULL(usersGroupId, 0),
         IFNULL(readInfoType, r.readInfoType), IFNULL(topRight, 0), IFNULL(recommandRight, 0),
