@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 
 namespace Tests
 {
@@ -55,13 +54,15 @@ namespace Tests
             return Post(path, form);
         }
 
+        // WebUtility, not System.Web's HttpUtility: under Mono that one sets up the web configuration, and
+        // ConfigurationManager then no longer finds the Dsn of the tests' config (the data layer tests fail).
         public string Post(string path, Dictionary<string, string> form)
         {
             StringBuilder body = new StringBuilder();
             foreach (KeyValuePair<string, string> field in form)
             {
                 if (body.Length > 0) body.Append('&');
-                body.Append(HttpUtility.UrlEncode(field.Key)).Append('=').Append(HttpUtility.UrlEncode(field.Value ?? ""));
+                body.Append(WebUtility.UrlEncode(field.Key)).Append('=').Append(WebUtility.UrlEncode(field.Value ?? ""));
             }
             return Send((HttpWebRequest)WebRequest.Create(Url(path)), "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
         }
@@ -110,7 +111,7 @@ namespace Tests
             {
                 Match name = Regex.Match(input.Value, "name=\"([^\"]*)\"");
                 Match value = Regex.Match(input.Value, "value=\"([^\"]*)\"");
-                if (name.Success) fields[name.Groups[1].Value] = HttpUtility.HtmlDecode(value.Success ? value.Groups[1].Value : "");
+                if (name.Success) fields[name.Groups[1].Value] = WebUtility.HtmlDecode(value.Success ? value.Groups[1].Value : "");
             }
             return fields;
         }

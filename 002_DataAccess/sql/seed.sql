@@ -404,7 +404,8 @@ INSERT INTO popWindow (pkId, title, content, popDay, passed, width, height, grad
 -- 文件分发 (CymeVo, the column 2037): a file for the members reader1 and reader3 (reader2 is not on
 -- its list), one that has ended. Its file is images/CymeVo/<PKID>/<FileName>.<FileExtension>.
 INSERT INTO users (pkId, userName, fullName, password, gradeId, usersGroupId, examine, appear) VALUES
-    (2001, 'reader1', '读者一', '', 1, 1, 1, 1), (2002, 'reader2', '读者二', '', 1, 1, 1, 1), (2003, 'reader3', '读者三', '', 1, 1, 1, 1);
+    (2001, 'reader1', '读者一', 'reader1', 1, 1, 1, 1), (2002, 'reader2', '读者二', 'reader2', 1, 1, 1, 1),
+    (2003, 'reader3', '读者三', 'reader3', 1, 1, 1, 1);
 INSERT INTO CymeVo (PKID, Title, FileName, FileExtension, JoinTime, UserID, BigClassID, Memo, Users, IsOver) VALUES
     (2001, '读者分发文件', 'read', 'doc', NOW(), 1, 2037, '请下载、填写后上传。',
      '<?xml version="1.0" encoding="utf-16"?><ArrayOfCymeVoUsers xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema"><CymeVoUsers><ID>2001</ID><UserName>reader1</UserName><SchoolName>读者一学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers><CymeVoUsers><ID>2003</ID><UserName>reader3</UserName><SchoolName>读者三学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers></ArrayOfCymeVoUsers>', 1),
