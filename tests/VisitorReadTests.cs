@@ -53,6 +53,17 @@ namespace Tests
         }
 
         [Fact]
+        public void TodayInHistorySearchPostsTheDayToShow()
+        {
+            Site visitor = new Site();
+            visitor.Get("index.aspx?pkId=2000");
+            string button = Regex.Match(visitor.Html, "name=\"([^\"]*\\$search)\"").Groups[1].Value;
+            string html = visitor.PostBack("index.aspx?pkId=2000", "happenDate", DateTime.Now.AddDays(-40).ToString("MMdd"), button, "查询");
+
+            Assert.Contains("别的日子", html);     // the today-in-history column lists the posted day
+        }
+
+        [Fact]
         public void MorePageStopsAtTheRefusedLicence()
         {
             string html = new Site().Get("moreInfo.aspx?layoutTemplateId=135&bigClassId=2001&currentPageIndex=2");
