@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
+using DataAccess.Model;
 using Xunit;
 
 namespace Tests
@@ -17,6 +21,64 @@ namespace Tests
 
             Assert.Contains("alert('请先登录')", html);
             Assert.DoesNotContain("读者分发文件", html);
+        }
+
+        /// <summary>A member signed in on User/Login.aspx, the code read from its picture.</summary>
+        static Site Member(string name)
+        {
+            Site member = new Site();
+            member.Get("User/Login.aspx");
+            string code = PictureCode.Read(member.GetBytes("Admin/verifyImg.aspx"));
+            member.PostBack("User/Login.aspx", "username", name, "password", name, "VerifyCode", code);
+            Assert.EndsWith("/User/manageInfos.aspx", member.Reached.AbsolutePath);
+            return member;
+        }
+
+        /// <summary>Posts the file delivery page back with a file in AddFile and the upload button.</summary>
+        static string Upload(Site member, string fileName, string content)
+        {
+            StringBuilder body = new StringBuilder();
+            Dictionary<string, string> fields = Site.HiddenFields(member.Html);
+            fields["AddSave"] = "上传";
+            foreach (KeyValuePair<string, string> field in fields)
+            {
+                body.Append("--B\r\nContent-Disposition: form-data; name=\"" + field.Key + "\"\r\n\r\n" + field.Value + "\r\n");
+            }
+            body.Append("--B\r\nContent-Disposition: form-data; name=\"AddFile\"; filename=\"" + fileName + "\"\r\n"
+                + "Content-Type: application/octet-stream\r\n\r\n" + content + "\r\n--B--\r\n");
+            return member.Send("Customize/GarneTia/CymeVo.aspx?pkId=2001", "multipart/form-data; boundary=B", body.ToString(), null);
+        }
+
+        [Fact]
+        public void RecipientDownloadsTheFileAndUploadsHisOfTheSameType()
+        {
+            Site member = Member("reader3");
+            Assert.Contains("读者分发文件", member.Get("Customize/GarneTia/CymeVo.aspx?pkId=2001"));
+            string page = member.Html;
+
+            Assert.Equal("读者分发文件：请填写后上传。\n", member.PostBack("Customize/GarneTia/CymeVo.aspx?pkId=2001", "DownloadFile", "下载"));
+            member.Html = page;
+            Assert.Contains("alert('文件格式不正确!')", Upload(member, "filled.txt", "填好的文件"));
+            member.Html = page;
+            Assert.Contains("alert('上传成功!')", Upload(member, "filled.doc", "填好的文件"));
+
+            string saved = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_Web/src/images/CymeVo/2001/读者三学校.doc");
+            Assert.Equal("填好的文件", File.ReadAllText(saved));
+            File.Delete(saved);
+            Assert.True(CymeVo.Get(2001).Users.Find(u => u.UserName == "reader3").IsSubmit);
+        }
+
+        [Fact]
+        public void FileDeliveryRefusesOthersAndEndedFiles()
+        {
+            Site other = Member("reader2");
+            other.Get("Customize/GarneTia/CymeVo.aspx?pkId=2001");
+            string page = other.Html;
+
+            Assert.Contains("alert('您无权下载此文件!')", other.PostBack("Customize/GarneTia/CymeVo.aspx?pkId=2001", "DownloadFile", "下载"));
+            other.Html = page;
+            Assert.Contains("alert('您无权上传文件!')", Upload(other, "filled.doc", "填好的文件"));
+            Assert.Contains("alert('已经结束!')", other.Get("Customize/GarneTia/CymeVo.aspx?pkId=2002"));
         }
 
         [Fact]

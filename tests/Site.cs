@@ -54,14 +54,16 @@ namespace Tests
             return Post(path, form);
         }
 
-        // WebUtility, not System.Web's HttpUtility: under Mono that one sets up the web configuration, and
-        // ConfigurationManager then no longer finds the Dsn of the tests' config (the data layer tests fail).
+        /// <summary>Encoded (and the hidden fields decoded) with WebUtility: under Mono, HttpUtility's encoders
+        /// switch the test process to the web configuration, where the data layer finds no Dsn.</summary>
         public string Post(string path, Dictionary<string, string> form)
         {
             StringBuilder body = new StringBuilder();
             foreach (KeyValuePair<string, string> field in form)
             {
                 if (body.Length > 0) body.Append('&');
+                // WebUtility, not HttpUtility: under Mono HttpUtility sets up the web configuration, after which
+                // ConfigurationManager no longer reads the tests' own config (Dsn)
                 body.Append(WebUtility.UrlEncode(field.Key)).Append('=').Append(WebUtility.UrlEncode(field.Value ?? ""));
             }
             return Send((HttpWebRequest)WebRequest.Create(Url(path)), "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
