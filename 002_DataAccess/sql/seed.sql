@@ -490,3 +490,6 @@ VALUES (3101, 4, '办学条件', 1, 1, 3), (3102, 4, '在校学生人数', 0, 3,
 INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
 VALUES (3101, 3101, 0, '好', 0, 0, ''), (3102, 3101, 0, '较好', 0, 0, ''), (3103, 3101, 0, '一般', 0, 0, ''),
        (3104, 3102, 1, '人数', 0, 0, ''), (3105, 3103, 0, '已落实', 0, 0, ''), (3106, 3103, 0, '未落实', 0, 0, '');
+
+-- The news calendar column 3012 shows the articles of the column "站内新闻" only.
+INSERT INTO searchOptions (pkId, bigClassId, OptionsName, OptionsValue) VALUES (3001, 3012, '|站内新闻|', '|3001|');
