@@ -93,7 +93,7 @@ namespace Tests
             Assert.Equal(new[] { "运动会田径比赛结果", "校园运动会开幕" }, Titles(new GetData().NewsByTitle(3011, 1, 1, "运动会", 1, 20, 3001).Tables[0]));
             Assert.Equal(new[] { "图书馆延长开放时间", "校园运动会开幕" }, Titles(new GetData().NewsByAuthor(3011, 1, 1, "李明", 1, 20, 3001).Tables[0]));
             Assert.Equal(new[] { "校园运动会开幕" }, Titles(new GetData().NewsByCopyFrom(3011, 1, 1, "教务处", 1, 20, 3001).Tables[0]));
-            Assert.Equal(new[] { "运动会田径比赛结果" }, Titles(new GetData().NewsByTitle(3011, 1, 1, "运动会", 2, 1, 3001).Tables[0]));
+            Assert.Equal(new[] { "校园运动会开幕" }, Titles(new GetData().NewsByTitle(3011, 1, 1, "运动会", 2, 1, 3001).Tables[0]));
             int count = 0;
             new GetData().NewsSearchCount(1, 1, "运动会", 1, 3001, 3011, ref count);
             Assert.Equal(2, count);

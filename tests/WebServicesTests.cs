@@ -114,7 +114,12 @@ namespace Tests
             // an administrator's login needs the picture code of this session first
             Assert.Contains(">0<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "admin", "verifyCode", "abcde"));
             Assert.Contains("<string>0</string>", Soap(visitor, "LoginService.asmx", "CheckAdminIsLogin", Tempuri));
-            Assert.Equal("{\"d\":[{\"__type\":\"Web.Service.ItemModel\",\"PkId\":3001,\"Name\":\"zhangsan\"}]}",
+            string code = PictureCode.Read(visitor.GetBytes("Admin/verifyImg.aspx"));
+            Assert.Contains(">2<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "admin", "verifyCode", "zzzzz"));
+            Assert.Contains(">3<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "wrong", "verifyCode", code));
+            Assert.Contains(">1<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "admin", "verifyCode", code));
+            Assert.Contains("<string>1</string><string>admin</string>", Soap(visitor, "LoginService.asmx", "CheckAdminIsLogin", Tempuri));
+            Assert.Equal("{\"d\":[{\"PkId\":3001,\"Name\":\"zhangsan\"}]}",
                 visitor.Send("Service/LoginService.asmx/GetUserByFilter", "application/json; charset=utf-8", "{\"searchName\":\"zhangs\"}", null));
             Assert.Contains("<UserName>school2</UserName><FullName>第二中学</FullName>", Soap(visitor, "LoginService.asmx", "GetUserTrueNameByFilter", Tempuri, "searchName", "第二中"));
         }
