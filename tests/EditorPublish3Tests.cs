@@ -59,7 +59,7 @@ namespace Tests
             System.Collections.Generic.Dictionary<string, string> form = Site.HiddenFields(site.Html);
             for (int i = 0; i + 1 < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
             System.Text.StringBuilder body = new System.Text.StringBuilder();
-            foreach (var f in form) body.Append(System.Web.HttpUtility.UrlEncode(f.Key)).Append('=').Append(System.Web.HttpUtility.UrlEncode(f.Value)).Append('&');
+            foreach (var f in form) body.Append(System.Net.WebUtility.UrlEncode(f.Key)).Append('=').Append(System.Net.WebUtility.UrlEncode(f.Value)).Append('&');
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(Site.Url(path));
             request.CookieContainer = site.Cookies;
             request.Method = "POST";
