@@ -89,6 +89,27 @@ namespace Tests
         }
 
         [Fact]
+        public void AnonymousPostIsStoredAndHeldForAudit()
+        {
+            const string page = "User/addMessageBoard.aspx?bigClassId=4020&menuId=4020";
+            string title = "匿名留言" + DateTime.Now.Ticks;
+            Site site = new Site();
+            site.Get(page);
+            string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
+            string html = site.PostBack(page, "AuthorTextBox", "访客", "TelTextBox", "010-1", "EmailTextBox", "guest@example.org",
+                "TitleTextBox", title, "ContentTextBox", "留言内容", "UserVerifyCode", code, "Save", "添 加");
+
+            // the seeded rules audit anonymous posts (isAnonymityAuditing 1): stored unchecked, not shown
+            Assert.Contains("<script>location='success.aspx?message=0'</script>", html);
+            Assert.Contains("等待审核通过后将发布到网上", site.Get("User/success.aspx?message=0"));
+            DataRow row = DataAccess.Database.ExecuteDataset(CommandType.Text, "SELECT * FROM messageBoard WHERE title = @t",
+                new[] { DataAccess.Database.MakeInParam("@t", SqlDbType.VarChar, 100, title) }).Tables[0].Rows[0];
+            Assert.Equal(0, row["checked"]);
+            Assert.Equal(4020, row["bigClassId"]);
+            Assert.DoesNotContain(title, new Site().Get(Channel));
+        }
+
+        [Fact]
         public void PostWithAWrongPictureCodeIsRefused()
         {
             Site site = new Site();
