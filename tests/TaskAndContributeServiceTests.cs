@@ -19,13 +19,14 @@ namespace Tests
         [Fact]
         public void TaskServicesAnswerNothingWithoutAnEditorSession()
         {
+            int participants = DataAccess.Model.Task.Tasks.Search(4001).Participants.Length;
             Site visitor = new Site();
             Assert.Equal("{\"d\":null}", Call(visitor, "Participants", "List", "{\"menuID\":4010,\"tid\":4001}"));
             Assert.Equal("{\"d\":0}", Call(visitor, "Participants", "Insert", "{\"menuID\":4010,\"tid\":4001,\"name\":\"x\",\"birthday\":\"1980-01-01\","
                 + "\"title\":0,\"positions\":0,\"education\":0,\"expertise\":\"\",\"department\":\"\"}"));
             Assert.Equal("{\"d\":false}", Call(visitor, "MainResults", "Delete", "{\"menuID\":4010,\"tid\":4001,\"id\":1}"));
             Assert.Equal("{\"d\":null}", Call(visitor, "ResearchUndertakens", "Search", "{\"menuID\":4010,\"tid\":4001,\"id\":1}"));
-            Assert.Equal(2, DataAccess.Model.Task.Tasks.Search(4001).Participants.Length);
+            Assert.Equal(participants, DataAccess.Model.Task.Tasks.Search(4001).Participants.Length);
         }
 
         /// <summary>A call of Service/Contribute.asmx as ContributeServiceProxy sends it (SOAP 1.1; the proxy class
@@ -50,6 +51,39 @@ namespace Tests
                 + "<BigClassId>4001</BigClassId><UserName>branch</UserName></sc>");
             Assert.Equal(0, Database.ExecuteDataset(CommandType.Text, "SELECT * FROM siteContribute WHERE intactTitle = @t",
                 new[] { Database.MakeInParam("@t", SqlDbType.VarChar, 100, title) }).Tables[0].Rows.Count);
+        }
+
+        static void SwitchContributions(int allow)
+        {
+            // the setting's page (Admin/manageSiteBasicProperty) is closed while the licence refuses: its
+            // step is written through its own call, and the administrator's login reloads the settings
+            DataRow basic = new GetData().SiteBasicProperty().Tables["table"].Rows[0];
+            basic["IsAllowContribute"] = allow;
+            new ModifyData().siteBasicProperty(basic);
+            AdminSession.SignIn();
+        }
+
+        [Fact]
+        public void SwitchedOnTheServiceSavesASubSitesContributionForTheMainSitesEditors()
+        {
+            string title = "子站投稿" + DateTime.Now.Ticks;
+            SwitchContributions(1);
+            try
+            {
+                Assert.Contains("<IsAllowContributeResult>true</IsAllowContributeResult>", Contribute("IsAllowContribute", ""));
+                Contribute("SaveContribute", "<sc><PkId>0</PkId><IntactTitle>" + title + "</IntactTitle><Author>赵老师</Author>"
+                    + "<Content>&lt;p&gt;科技节开幕。&lt;/p&gt;</Content><UpdateTime>2026-12-13T10:00:00</UpdateTime><State>0</State>"
+                    + "<BigClassId>4001</BigClassId><UserName>branch</UserName></sc>");
+            }
+            finally
+            {
+                SwitchContributions(0);
+            }
+            DataRow saved = Database.ExecuteDataset(CommandType.Text, "SELECT * FROM siteContribute WHERE intactTitle = @t",
+                new[] { Database.MakeInParam("@t", SqlDbType.VarChar, 100, title) }).Tables[0].Rows[0];
+            Assert.Equal("branch", saved["userName"]);
+            Assert.Equal(4001, saved["bigClassId"]);
+            Assert.Equal(0, saved["state"]);
         }
     }
 }
