@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text.RegularExpressions;
 using DataAccess;
+using DataAccess.Model;
 using Xunit;
 
 namespace Tests
@@ -88,25 +89,69 @@ namespace Tests
             Assert.Equal(2, rows.Rows[0]["UnitType"]);
         }
 
+        const string Board = "User/addMessageBoard.aspx?bigClassId=4020&menuId=4020";
+
+        /// <summary>A visitor's post to the board, the picture code read as a person reads it.</summary>
+        static string Post(string title, string content)
+        {
+            Site site = new Site();
+            site.Get(Board);
+            string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
+            return site.PostBack(Board, "AuthorTextBox", "访客", "TelTextBox", "010-1", "EmailTextBox", "guest@example.org",
+                "TitleTextBox", title, "ContentTextBox", content, "UserVerifyCode", code, "Save", "添 加");
+        }
+
+        static DataTable Messages(string title)
+        {
+            return DataAccess.Database.ExecuteDataset(CommandType.Text, "SELECT * FROM messageBoard WHERE title = @t",
+                new[] { DataAccess.Database.MakeInParam("@t", SqlDbType.VarChar, 100, title) }).Tables[0];
+        }
+
         [Fact]
         public void AnonymousPostIsStoredAndHeldForAudit()
         {
-            const string page = "User/addMessageBoard.aspx?bigClassId=4020&menuId=4020";
             string title = "匿名留言" + DateTime.Now.Ticks;
-            Site site = new Site();
-            site.Get(page);
-            string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
-            string html = site.PostBack(page, "AuthorTextBox", "访客", "TelTextBox", "010-1", "EmailTextBox", "guest@example.org",
-                "TitleTextBox", title, "ContentTextBox", "留言内容", "UserVerifyCode", code, "Save", "添 加");
+            string html = Post(title, "留言内容");
 
             // the seeded rules audit anonymous posts (isAnonymityAuditing 1): stored unchecked, not shown
             Assert.Contains("<script>location='success.aspx?message=0'</script>", html);
-            Assert.Contains("等待审核通过后将发布到网上", site.Get("User/success.aspx?message=0"));
-            DataRow row = DataAccess.Database.ExecuteDataset(CommandType.Text, "SELECT * FROM messageBoard WHERE title = @t",
-                new[] { DataAccess.Database.MakeInParam("@t", SqlDbType.VarChar, 100, title) }).Tables[0].Rows[0];
+            Assert.Contains("等待审核通过后将发布到网上", new Site().Get("User/success.aspx?message=0"));
+            DataRow row = Messages(title).Rows[0];
             Assert.Equal(0, row["checked"]);
             Assert.Equal(4020, row["bigClassId"]);
             Assert.DoesNotContain(title, new Site().Get(Channel));
+        }
+
+        static void Words(string method, string words)
+        {
+            new Site().Send("Service/SensitiveWordMonitor.asmx", "text/xml; charset=utf-8",
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+                + "<" + method + " xmlns=\"http://www.galdaza.example/WebService\">" + words + "<key>" + SensitiveWords.GetKey() + "</key>"
+                + "</" + method + "></soap:Body></soap:Envelope>", "\"http://www.galdaza.example/WebService/" + method + "\"");
+        }
+
+        [Fact]
+        public void SensitiveWordsRefuseAPostOrMaskIt()
+        {
+            // the monitor is on in the seed; the platform adds two words through Service/SensitiveWordMonitor
+            Words("Insert", "<xml>" + System.Net.WebUtility.HtmlEncode("<SensitiveWords><w><ID>part2w3</ID><Level>3</Level><Word>禁词甲四</Word></w>"
+                + "<w><ID>part2w2</ID><Level>2</Level><Word>屏词乙四</Word></w></SensitiveWords>") + "</xml>");
+            try
+            {
+                string refused = "含禁词甲四的留言" + DateTime.Now.Ticks;
+                Assert.Contains("对不起，您发的信息中存在敏感词(禁词甲四)!", Post(refused, "内容"));
+                Assert.Equal(0, Messages(refused).Rows.Count);
+
+                string masked = "含屏词乙四的留言" + DateTime.Now.Ticks;
+                Assert.Contains("success.aspx", Post(masked, "屏词乙四出现在内容里"));
+                DataRow row = Messages(masked.Replace("屏词乙四", "****")).Rows[0];
+                Assert.Equal("****出现在内容里", row["Content"]);
+            }
+            finally
+            {
+                Words("Delete", "<id>part2w3</id>");
+                Words("Delete", "<id>part2w2</id>");
+            }
         }
 
         [Fact]
