@@ -17,7 +17,7 @@ public class MessageService : System.Web.Services.Protocols.SoapHttpClientProtoc
 	
 	/// <remarks/>
 	public MessageService() {
-        this.Url = "http://sms.example/service/messageService";
+        this.Url = System.Configuration.ConfigurationManager.AppSettings["MessageServiceUrl"];
 	}
 	
 	/// <remarks/>

@@ -743,3 +743,14 @@ VALUES (6001, 1, 1, 0, '一中举行科技节', '陈老师', '6101', '<p>科技�
     (6002, 1, 1, 0, '一中秋季家长会', '陈老师', '6101', '<p>家长会。</p>', ',admin', 1000, '2026-11-05 09:00:00', 1, 5001, 5001, 0, -1, 1000),
     (6003, 1, 1, 0, '二中篮球联赛', '刘老师', '6102', '<p>联赛。</p>', ',admin', 1000, '2026-11-08 09:00:00', 0, 5001, 5001, 0, -1, 1000),
     (6004, 1, 1, 0, '一小读书月', '周老师', '6201', '<p>读书月。</p>', ',admin', 1000, '2026-11-10 09:00:00', 1, 5001, 5001, 0, -1, 1000);
+
+-- A message-board column under the id of the customer's columns whose forwarded messages also go to
+-- the SMS platform (User/forwardmessageboard.aspx names 266525 among them), with a message in it.
+INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
+SELECT 266525, '短信留言板', '', t.pkId, 1, NOW() FROM template t WHERE t.code = 'messageBoard';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (5023, 5000, '短信留言板', 23, '', 266525, 4, 1, 0, 10, 135, 1);
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (5023, 1000, 5023, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1');
+INSERT INTO messageBoard (pkId, title, checked, author, email, Content, reContent, updateTime, updateIp, MenuId, gradeId, bigClassId, gate)
+VALUES (5002, '请转教务处', 1, '家长丁', 'parent@localhost', '课表何时公布？', '', NOW(), '127.0.0.1', 5023, 1, 266525, 0);
