@@ -751,3 +751,13 @@ VALUES (6001, 1, 1, 0, '一中举行科技节', '陈老师', '6101', '<p>科技�
 -- The main site that sub-sites contribute to (Config.shareUrl, WebServiceUtil's Service/Contribute.asmx) is this
 -- site on this machine.
 UPDATE aspProperty SET url = 'http://127.0.0.1:8080';
+-- A message-board column under the id of the customer's columns whose forwarded messages also go to
+-- the SMS platform (User/forwardmessageboard.aspx names 266525 among them), with a message in it.
+INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
+SELECT 266525, '短信留言板', '', t.pkId, 1, NOW() FROM template t WHERE t.code = 'messageBoard';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (5023, 5000, '短信留言板', 23, '', 266525, 4, 1, 0, 10, 135, 1);
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (5023, 1000, 5023, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1');
+INSERT INTO messageBoard (pkId, title, checked, author, email, Content, reContent, updateTime, updateIp, MenuId, gradeId, bigClassId, gate)
+VALUES (5002, '请转教务处', 1, '家长丁', 'parent@localhost', '课表何时公布？', '', NOW(), '127.0.0.1', 5023, 1, 266525, 0);
