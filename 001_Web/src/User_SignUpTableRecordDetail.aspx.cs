@@ -33,10 +33,10 @@ public class User_SignUpTableRecordDetail : AdminPageBase
         con = getData.SignUpBuildFieldByTableName(TableName);
 
         DataSet record = new DataSet();
-        record = getData.SignUpTableByPkId(PkId, TableName);
+        record = new GetData().SignUpTableByPkId(PkId, TableName);
 
         DataSet tablename = new DataSet();
-        tablename = getData.BigClassByPkId(bigClassId);
+        tablename = new GetData().BigClassByPkId(bigClassId);
 
         if (tablename.Tables["table"].Rows.Count > 0)
             Page.Title = tablename.Tables["table"].Rows[0]["name"].ToString();

@@ -3,7 +3,7 @@
 <head runat="server"><title>报名记录</title></head>
 <body>
 <form id="form1" runat="server">
-<asp:GridView ID="gvSignUp" runat="server" AutoGenerateColumns="false" DataKeyNames="Name,ShowName">
+<asp:GridView ID="gvSignUp" runat="server" AutoGenerateColumns="false" DataKeyNames="Name,ShowType">
 <Columns>
 <asp:BoundField DataField="ShowName" HeaderText="项目" />
 <asp:BoundField HeaderText="内容" />
