@@ -63,4 +63,13 @@ BEGIN
     DELETE FROM ad WHERE ad.pkId = pkId;
 END //
 
+-- area: read — the passed ads of a column a visitor may see (Module/ad); type 0 asks for every type
+CREATE PROCEDURE GetAdByBigClassIdAndType(IN gradeId INT, IN gateId INT, IN bigClassId INT, IN `type` INT)
+BEGIN
+    SELECT a.* FROM ad a
+    WHERE a.bigClassId = bigClassId AND (`type` = 0 OR a.`type` = `type`) AND a.passed = 1
+        AND a.gradeId <= gradeId AND a.gate <> gateId
+    ORDER BY a.isTop DESC, a.ordering, a.pkId;
+END //
+
 DELIMITER ;

@@ -73,4 +73,18 @@ BEGIN
     DELETE FROM news WHERE news.isDuplicated = 1 AND news.duplicateFrom = 'board' AND news.duplicatedPkId = pkId AND news.bigClassId = bigClassId;
 END //
 
+-- area: read — the passed notices of a column a visitor may see (Module/board), top ones first
+CREATE PROCEDURE GetBoardByBigClassIdAndPassed(IN gradeId INT, IN gateId INT, IN bigClassId INT)
+BEGIN
+    SELECT b.* FROM board b
+    WHERE b.bigClassId = bigClassId AND b.passed = 1 AND b.gradeId <= gradeId AND b.gate <> gateId
+    ORDER BY b.IsTop DESC, b.ordering, b.updateTime DESC, b.pkId DESC;
+END //
+
+-- the source of a copy (no grade or gate filter)
+CREATE PROCEDURE GetBoardByPkIdForDuplicating(IN pkId INT)
+BEGIN
+    SELECT b.* FROM board b WHERE b.pkId = pkId;
+END //
+
 DELIMITER ;

@@ -160,17 +160,4 @@ END //
 
 -- One page of projects; Condition is the caller's WHERE text and Sequence its ORDER BY text, both
 -- with T-SQL [names].
-CREATE PROCEDURE TasksList(IN PageIndex INT, IN PageSize INT, IN `Condition` CHAR(200), IN Sequence CHAR(100),
-    IN SequenceHelp CHAR(100), OUT RecordCount INT, OUT PageCount INT)
-BEGIN
-    SET @w = IF(TRIM(IFNULL(`Condition`, '')) = '', '', CONCAT(' WHERE ', REPLACE(REPLACE(`Condition`, '[', '`'), ']', '`')));
-    SET @o = IF(TRIM(IFNULL(Sequence, '')) = '', ' ORDER BY PKID DESC', CONCAT(' ORDER BY ', REPLACE(REPLACE(Sequence, '[', '`'), ']', '`')));
-    SET @sql = CONCAT('SELECT COUNT(*) INTO @recordCount FROM Tasks', @w);
-    PREPARE s FROM @sql; EXECUTE s; DEALLOCATE PREPARE s;
-    SET RecordCount = @recordCount, PageCount = CEILING(@recordCount / PageSize);
-    SET @pageSize = PageSize, @skip = (PageIndex - 1) * PageSize;
-    SET @sql = CONCAT('SELECT * FROM Tasks', @w, @o, ' LIMIT ?, ?');
-    PREPARE s FROM @sql; EXECUTE s USING @skip, @pageSize; DEALLOCATE PREPARE s;
-END //
-
 DELIMITER ;
