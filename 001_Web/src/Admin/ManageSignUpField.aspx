@@ -12,8 +12,8 @@
 <asp:BoundColumn DataField="ShowName" />
 <asp:BoundColumn DataField="ShowType" />
 <asp:BoundColumn DataField="AllowNull" />
-<asp:BoundColumn DataField="IsOnly" />
 <asp:BoundColumn DataField="IsSystem" />
+<asp:BoundColumn DataField="IsOnly" />
 <asp:TemplateColumn><ItemTemplate>
 <asp:LinkButton ID="btnEdit" runat="server" CommandName="edit" CausesValidation="false">编辑</asp:LinkButton>
 <asp:LinkButton ID="btnDel" runat="server" CommandName="del" CausesValidation="false">删除</asp:LinkButton>

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.menuSet" %>
 <html>
 <head><title>菜单模板管理</title>
-<script type="text/javascript">function menuPreview(p){window.open('previewMenu.aspx?type=1&param='+p);}</script>
+<script type="text/javascript">function menuPreview(p){window.open('previewMenu.aspx?type=0&param='+p);}</script>
 </head>
 <body>
 <form id="Form1" runat="server">
