@@ -2,12 +2,6 @@
 -- (Admin/selectContributeItem.aspx)
 DELIMITER //
 
-CREATE PROCEDURE GetMenuByContributeId(IN contributeId INT, IN gradeId INT)
-BEGIN
-    SELECT cc.pkId, cc.bigClassId, b.name FROM contributeClass cc JOIN bigClass b ON b.pkId = cc.bigClassId
-    WHERE cc.contributeClassId = contributeId ORDER BY cc.pkId;
-END //
-
 CREATE PROCEDURE GetContributeClassById(IN pkId INT)
 BEGIN
     SELECT cc.pkId, cc.contributeClassId, cc.bigClassId FROM contributeClass cc WHERE cc.pkId = pkId;

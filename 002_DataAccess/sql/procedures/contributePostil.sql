@@ -1,11 +1,6 @@
 -- 投稿批注: the remarks an auditor may pick for a contribution (Admin/contributePostil.aspx)
 DELIMITER //
 
-CREATE PROCEDURE GetContributePostil()
-BEGIN
-    SELECT c.pkId, c.title, c.content, c.isSystem FROM contributePostil c ORDER BY c.pkId;
-END //
-
 CREATE PROCEDURE GetContributePostilByPkId(IN pkId INT)
 BEGIN
     SELECT c.pkId, c.title, c.content, c.isSystem FROM contributePostil c WHERE c.pkId = pkId;

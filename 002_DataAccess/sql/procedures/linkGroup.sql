@@ -54,12 +54,14 @@ BEGIN
     DELETE FROM linkGroup WHERE linkGroup.pkId = pkId;
 END //
 
+-- the links of a group: every one for the back office (gate id -1), the passed ones for a visitor
 CREATE PROCEDURE GetLinkGangsByGroupId(IN gradeId INT, IN gateId INT, IN currentPage INT, IN pageSize INT, IN groupId INT, OUT recordCount INT)
 BEGIN
     DECLARE skipRows INT DEFAULT (GREATEST(currentPage, 1) - 1) * pageSize;
-    SELECT COUNT(*) INTO recordCount FROM linkGang x WHERE x.groupId = groupId AND x.gradeId <= gradeId AND x.gate <> gateId;
+    SELECT COUNT(*) INTO recordCount FROM linkGang x WHERE x.groupId = groupId AND x.gradeId <= gradeId AND x.gate <> gateId
+        AND (gateId = -1 OR x.passed = 1);
     SELECT x.*, g.name AS grade FROM linkGang x LEFT JOIN grade g ON g.pkId = x.gradeId
-    WHERE x.groupId = groupId AND x.gradeId <= gradeId AND x.gate <> gateId
+    WHERE x.groupId = groupId AND x.gradeId <= gradeId AND x.gate <> gateId AND (gateId = -1 OR x.passed = 1)
     ORDER BY x.isTop DESC, x.ordering, x.priority DESC, x.pkId
     LIMIT skipRows, pageSize;
 END //

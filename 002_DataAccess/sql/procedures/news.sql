@@ -44,7 +44,8 @@ BEGIN
     -- @table is a table of items (ad, link...) or the module code of a news column (news, picNews...);
     -- searchStr is the " and ..." condition the back-office lists compose
     SET @t = IF(LOWER(`table`) IN ('ad', 'link', 'linkgroup', 'includepage', 'messageboard', 'people', 'popwindow'), `table`, 'news');
-    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE bigClassId = ? AND gradeId <= ? AND gate <> ?',
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE ', IF(@t = 'popwindow', '? IS NOT NULL', 'bigClassId = ?'),
+        ' AND gradeId <= ? AND gate <> ?',
         IF(@t = 'news' AND IFNULL(isForeGround, 0) = 1, ' AND passed = 1 AND IFNULL(validDays, -1) <> 0', ''),
         IF(LOWER(`table`) IN ('picnews', 'picnews1', 'picnews2', 'gamepiclist'), ' AND isImageNews = 1', ''),
         IFNULL(searchStr, ''));
@@ -190,6 +191,57 @@ BEGIN
     LIMIT pageSize;
 END //
 
+-- 文章统计: the number of passed rows a visitor may read in the columns of the channel that
+-- holds the menu
+CREATE PROCEDURE GetArticleStatistics(IN menuId INT, IN passed INT, IN gradeid INT, IN gateid INT)
+BEGIN
+    SELECT COUNT(*) FROM news n
+    WHERE n.bigClassId IN (SELECT c.bigClassId FROM menu c JOIN menu m ON m.parentId = c.parentId WHERE m.pkId = menuId)
+        AND n.passed = passed AND n.gradeId <= gradeid AND n.gate <> gateid
+        AND IFNULL(n.validDays, -1) <> 0;
+END //
+
+-- one page of the rows a T-SQL WHERE piece picks ("pkId>0"; [names] read as `names`), newest
+-- first, with the number of rows and pages
+CREATE PROCEDURE GetNewsByPage(IN searchStr VARCHAR(500), IN pageIndex INT, IN pageSize INT, OUT recordCount INT, OUT pageCount INT)
+BEGIN
+    DECLARE whereSql VARCHAR(600) DEFAULT IF(TRIM(IFNULL(searchStr, '')) = '', '',
+        CONCAT(' WHERE ', REPLACE(REPLACE(searchStr, '[', '`'), ']', '`')));
+    SET @newsCount = 0;
+    SET @newsSql = CONCAT('SELECT COUNT(*) INTO @newsCount FROM news', whereSql);
+    PREPARE newsStatement FROM @newsSql;
+    EXECUTE newsStatement;
+    DEALLOCATE PREPARE newsStatement;
+    SET recordCount = @newsCount;
+    SET pageCount = CEIL(@newsCount / GREATEST(pageSize, 1));
+    SET @newsSql = CONCAT('SELECT * FROM news', whereSql, ' ORDER BY updateTime DESC, pkId DESC LIMIT ',
+        (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize, ', ', pageSize);
+    PREPARE newsStatement FROM @newsSql;
+    EXECUTE newsStatement;
+    DEALLOCATE PREPARE newsStatement;
+END //
+
+-- raltania 文章统计: per user (fullName containing FullName), the rows written in the columns
+-- BigClassIDs ("1,2"; empty for all) between two days and how many of them passed; one page of
+-- users, with the number of users, rows and passed rows
+CREATE PROCEDURE GetUserNewsStatistics(IN PageIndex INT, IN PageSize INT, IN BigClassIDs VARCHAR(4000),
+    IN StartTime DATETIME, IN EndTime DATETIME, IN FullName VARCHAR(50),
+    OUT TotalRecords INT, OUT TotalNews INT, OUT TotalPassed INT)
+BEGIN
+    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(PageIndex, 1), 1) - 1) * PageSize;
+    CREATE TEMPORARY TABLE userNewsStatistics AS
+        SELECT u.pkId, u.userName, u.fullName, COUNT(*) AS newsCount, SUM(n.passed = 1) AS passedCount
+        FROM news n JOIN users u ON u.pkId = n.usersId
+        WHERE (TRIM(IFNULL(BigClassIDs, '')) = '' OR FIND_IN_SET(n.bigClassId, REPLACE(BigClassIDs, ' ', '')) > 0)
+            AND n.updateTime >= DATE(StartTime) AND n.updateTime < DATE(EndTime) + INTERVAL 1 DAY
+            AND u.fullName LIKE CONCAT('%', IFNULL(FullName, ''), '%')
+        GROUP BY u.pkId, u.userName, u.fullName;
+    SELECT COUNT(*), IFNULL(SUM(newsCount), 0), IFNULL(SUM(passedCount), 0) INTO TotalRecords, TotalNews, TotalPassed
+    FROM userNewsStatistics;
+    SELECT * FROM userNewsStatistics ORDER BY newsCount DESC, pkId LIMIT skipRows, PageSize;
+    DROP TEMPORARY TABLE userNewsStatistics;
+END //
+
 DELIMITER ;
 
 -- area: editors publish (news lists, add and edit pages, copies into other columns)
@@ -228,10 +280,12 @@ END //
 CREATE PROCEDURE GetNewsByBigClassIdAndusersIdCount(IN bigClassId INT, IN gradeId INT, IN gateId INT, IN usersId INT,
     IN `table` VARCHAR(100), IN searchStr VARCHAR(200), OUT `count` INT)
 BEGIN
-    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', REPLACE(`table`, '`', ''), '`',
-        ' WHERE bigClassId = ? AND gradeId <= ? AND gate <> ? AND usersId = ?', IFNULL(searchStr, ''));
-    SET @b = bigClassId, @g = gradeId, @t = gateId, @u = usersId;
-    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @t, @u; DEALLOCATE PREPARE s;
+    -- as GetNewsByBigClassIdCount, the rows of one poster (usersId in news, userId in the tables of items)
+    SET @t = IF(LOWER(`table`) IN ('ad', 'link', 'linkgroup', 'includepage', 'messageboard', 'people', 'popwindow'), LOWER(`table`), 'news');
+    SET @sql = CONCAT('SELECT COUNT(*) INTO @c FROM `', @t, '` WHERE ', IF(@t = 'popwindow', '? IS NOT NULL', 'bigClassId = ?'),
+        ' AND gradeId <= ? AND gate <> ? AND ', IF(@t = 'news', 'usersId', 'userId'), ' = ?', IFNULL(searchStr, ''));
+    SET @b = bigClassId, @g = gradeId, @gt = gateId, @u = usersId;
+    PREPARE s FROM @sql; EXECUTE s USING @b, @g, @gt, @u; DEALLOCATE PREPARE s;
     SET `count` = @c;
 END //
 
@@ -482,6 +536,13 @@ END //
 CREATE PROCEDURE DeletediscussProperty(IN discussId INT)
 BEGIN
     DELETE FROM discussProperty WHERE discussProperty.discussId = discussId;
+END //
+
+
+-- the source of a copy (no grade or gate filter): GetData fills a copied row in from it
+CREATE PROCEDURE GetNewsByPkIdForDuplicating(IN pkId INT)
+BEGIN
+    SELECT n.* FROM news n WHERE n.pkId = pkId;
 END //
 
 DELIMITER ;
