@@ -743,3 +743,14 @@ VALUES (6001, 1, 1, 0, '一中举行科技节', '陈老师', '6101', '<p>科技�
     (6002, 1, 1, 0, '一中秋季家长会', '陈老师', '6101', '<p>家长会。</p>', ',admin', 1000, '2026-11-05 09:00:00', 1, 5001, 5001, 0, -1, 1000),
     (6003, 1, 1, 0, '二中篮球联赛', '刘老师', '6102', '<p>联赛。</p>', ',admin', 1000, '2026-11-08 09:00:00', 0, 5001, 5001, 0, -1, 1000),
     (6004, 1, 1, 0, '一小读书月', '周老师', '6201', '<p>读书月。</p>', ',admin', 1000, '2026-11-10 09:00:00', 1, 5001, 5001, 0, -1, 1000);
+
+-- area: administrators' site building (admin2)
+-- Two column frames an administrator picks in the menu tree (Admin/privilioLay3.aspx) and in the
+-- layout pickers (privilioItemBeautify.aspx, privilioItemMore.aspx).
+INSERT INTO artDesignTemplate (pkId, name, leftVert, rightVert, fontPosition, color, size, space, font, bold, italic,
+    topColor, middleColor, bottomColor, border, cellPad, cellSpace, brdrColor, centerTopBackHeight,
+    middleTableBorderColor, middleTableBorderShow, releaseDateVar, releaseDepartmentVar, click, showTopMoreInfo, showBottomMoreInfo)
+VALUES (8001, '简洁边框', 'middle', 'middle', 'left', '#000000', '12px', '0', '宋体', '1', '0',
+    '#EEEEEE', '#FFFFFF', '#EEEEEE', '1', '2', '0', '#CCCCCC', '24', '#CCCCCC', '0', 1, 0, 0, 1, 0),
+    (8002, '蓝色标题', 'middle', 'middle', 'left', '#FFFFFF', '12px', '0', '宋体', '1', '0',
+    '#336699', '#FFFFFF', '#DDEEFF', '1', '2', '0', '#336699', '24', '#336699', '1', 1, 1, 1, 1, 0);
