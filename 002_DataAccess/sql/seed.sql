@@ -761,3 +761,13 @@ INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 VALUES (5023, 1000, 5023, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1');
 INSERT INTO messageBoard (pkId, title, checked, author, email, Content, reContent, updateTime, updateIp, MenuId, gradeId, bigClassId, gate)
 VALUES (5002, '请转教务处', 1, '家长丁', 'parent@localhost', '课表何时公布？', '', NOW(), '127.0.0.1', 5023, 1, 266525, 0);
+-- area: administrators' site building (admin2)
+-- Two column frames an administrator picks in the menu tree (Admin/privilioLay3.aspx) and in the
+-- layout pickers (privilioItemBeautify.aspx, privilioItemMore.aspx).
+INSERT INTO artDesignTemplate (pkId, name, leftVert, rightVert, fontPosition, color, size, space, font, bold, italic,
+    topColor, middleColor, bottomColor, border, cellPad, cellSpace, brdrColor, centerTopBackHeight,
+    middleTableBorderColor, middleTableBorderShow, releaseDateVar, releaseDepartmentVar, click, showTopMoreInfo, showBottomMoreInfo)
+VALUES (8001, '简洁边框', 'middle', 'middle', 'left', '#000000', '12px', '0', '宋体', '1', '0',
+    '#EEEEEE', '#FFFFFF', '#EEEEEE', '1', '2', '0', '#CCCCCC', '24', '#CCCCCC', '0', 1, 0, 0, 1, 0),
+    (8002, '蓝色标题', 'middle', 'middle', 'left', '#FFFFFF', '12px', '0', '宋体', '1', '0',
+    '#336699', '#FFFFFF', '#DDEEFF', '1', '2', '0', '#336699', '24', '#336699', '1', 1, 1, 1, 1, 0);
