@@ -21,7 +21,11 @@ namespace Tests
         public static Site SignIn(string name, string password)
         {
             Site site = new Site();
-            Post(site, name, password);
+            // a code misread (as a person may) is read again from a new picture
+            for (int tries = 0; tries < 3 && (tries == 0 || Message(site.Html) == "验证码错误，请重新登录"); tries++)
+            {
+                Post(site, name, password);
+            }
             // signed in: sent to the frame, by a redirect or (the registration not matching, as here
             // while the licence refuses) by an alert and a script
             if (!site.Reached.AbsolutePath.EndsWith("/manageSystem.aspx", StringComparison.OrdinalIgnoreCase)

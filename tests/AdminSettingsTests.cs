@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Text.RegularExpressions;
 using DataAccess;
 using Xunit;
 
@@ -76,26 +77,34 @@ namespace Tests
                 site.Get("Admin/manageDomainToLayout.aspx");
                 site.PostBack("Admin/manageDomainToLayout.aspx", "Add", "添加");
                 string html = site.PostBack("Admin/manageDomainToLayout.aspx", "domainToLayoutDV$domain", "",
-                    "domainToLayoutDV$layoutTemplateID", "136", "domainToLayoutDV$insert", "添加");
+                    "domainToLayoutDV$layoutTemplateID", "2002", "domainToLayoutDV$insert", "添加");
                 Assert.Contains("请输入域名", html);                                         // refused empty
                 html = site.PostBack("Admin/manageDomainToLayout.aspx", "domainToLayoutDV$domain", "news.example.test",
-                    "domainToLayoutDV$layoutTemplateID", "136", "domainToLayoutDV$memo", "新闻", "domainToLayoutDV$insert", "添加");
-                Assert.Contains("<td>news.example.test</td><td>136</td><td>新闻</td>", html);
+                    "domainToLayoutDV$layoutTemplateID", "2002", "domainToLayoutDV$memo", "新闻", "domainToLayoutDV$insert", "添加");
+                Assert.Contains("<td>news.example.test</td><td>2002</td><td>新闻</td>", html);
 
                 site.Get("Admin/manageDomainToLayout.aspx");
-                site.PostBack("Admin/manageDomainToLayout.aspx", "__EVENTTARGET", "DomainToLayoutGD", "__EVENTARGUMENT", "Edit$0");
+                site.PostBack("Admin/manageDomainToLayout.aspx", "__EVENTTARGET", "DomainToLayoutGD", "__EVENTARGUMENT", "Edit$" + Row(site.Html, "news.example.test"));
                 Assert.Contains("value=\"news.example.test\"", site.Html);
                 html = site.PostBack("Admin/manageDomainToLayout.aspx", "domainToLayoutDV$domain", "www.example.test",
                     "domainToLayoutDV$layoutTemplateID", "2002", "domainToLayoutDV$memo", "主站", "domainToLayoutDV$update", "保存");
                 Assert.Contains("<td>www.example.test</td><td>2002</td><td>主站</td>", html);
 
-                html = site.PostBack("Admin/manageDomainToLayout.aspx", "__EVENTTARGET", "DomainToLayoutGD", "__EVENTARGUMENT", "Delete$0");
+                html = site.PostBack("Admin/manageDomainToLayout.aspx", "__EVENTTARGET", "DomainToLayoutGD", "__EVENTARGUMENT", "Delete$" + Row(html, "www.example.test"));
                 Assert.DoesNotContain("www.example.test", html);
             }
             finally
             {
                 File.WriteAllBytes(file, before);
             }
+        }
+
+        /// <summary>The grid row (from 0) that shows the domain.</summary>
+        static int Row(string html, string domain)
+        {
+            MatchCollection rows = Regex.Matches(html, "<tr>\\s*<td>[0-9]+</td><td>([^<]*)</td>");
+            for (int i = 0; i < rows.Count; i++) if (rows[i].Groups[1].Value == domain) return i;
+            throw new InvalidOperationException("no row shows " + domain);
         }
 
         [Fact]

@@ -48,6 +48,9 @@ namespace Tests
             DataView given = new GetData().ModuleAssignByusersId(userId).Tables[0].DefaultView;
             given.RowFilter = "menuId=3001";
             Assert.Contains("canAdd=1", given[0]["privilegeSet"].ToString());
+            DataView menu = new GetData().MenuAssign(1000000, userId).Tables[0].DefaultView;   // the editor's menu
+            menu.RowFilter = "pkId=3001";
+            Assert.Equal(1, menu.Count);
 
             site.Get("Admin/ImportUserPrivilege.aspx");
             Assert.Contains("用户权限导出成功!", site.Html);
