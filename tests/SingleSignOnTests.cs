@@ -224,13 +224,13 @@ namespace Tests
                 Switch(shipped.Replace("<control>0</control>", "<control>1</control>"));
                 string app = Site.Url("SeltarenLogin/ShareData.aspx");
 
-                // zhaoliu is on the platform only (a new database from ./run start) until it pushes its users
+                // qianba is on the platform only (a new database from ./run start) until it pushes its users
                 Site site = new Site();
-                SignInServer.Follow(site, SignInServer.SignOn("seltaren/login/login.action", "zhaoliu", "zhaoliu"));
+                SignInServer.Follow(site, SignInServer.SignOn("seltaren/login/login.action", "qianba", "qianba"));
                 Assert.Contains("errorMsg=该用户还未同步！", site.Html);
 
                 Assert.Equal("0|Success", PushedResult(SignInServer.Get("sharedata/push?version=2.0&app=" + Uri.EscapeDataString(app))));
-                SignInServer.Follow(site, SignInServer.SignOn("seltaren/login/login.action", "zhaoliu", "zhaoliu"));
+                SignInServer.Follow(site, SignInServer.SignOn("seltaren/login/login.action", "qianba", "qianba"));
                 Assert.Equal("/user/manageInfos.aspx", site.Reached.AbsolutePath);
                 SignInServer.Follow(site, SignInServer.SignOn("seltaren/login/login.action", "sunqi", "sunqi"));
                 Assert.Contains("errorMsg=该应用系统禁止该用户登录！", site.Html);     // locked on the platform
