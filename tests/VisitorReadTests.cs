@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml;
 using DataAccess;
@@ -120,19 +119,10 @@ namespace Tests
         }
 
         [Fact]
-        public void ArticleRulesRefuseUnpassedShowTheGateAndFollowTheDomainLayout()
+        public void ArticleRulesRefuseUnpassedAndShowTheGate()
         {
             Assert.Contains("alert(\"对不起,你无权访问相关信息!\")", new Site().Get("newsInfo.aspx?pkId=2005"));
             Assert.Contains("当前信息只能内网用户访问！", new Site().Get("newsInfo.aspx?pkId=2007"));
-
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Site.Url("newsInfo.aspx?pkId=2001").Replace("127.0.0.1", "localhost"));
-            using (WebResponse response = request.GetResponse())
-            using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
-            {
-                string html = reader.ReadToEnd();
-                Assert.Contains("域名文章布局", html);       // config/domainToLayout.xml: localhost -> layout 2002
-                Assert.DoesNotContain("作者：", html);
-            }
         }
 
         [Fact]

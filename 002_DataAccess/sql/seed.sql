@@ -292,7 +292,7 @@ UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbid
 INSERT INTO department (pkId, name) VALUES (1000, '办公室');
 -- area: read (what a visitor reads). A second channel, 阅读频道 (menu 2000), whose layout places one
 -- column of each display module; layout 135 is the more page and 136 the article page (the ids the
--- code falls back on), 2002 the article layout of the domain in config/domainToLayout.xml. Every
+-- code falls back on), 2002 an article layout for a domain (config/domainToLayout.xml maps domains). Every
 -- column is a bigClass, a menu under the channel and the box (artDesign) it is drawn in.
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (2000, '阅读频道布局',
