@@ -207,6 +207,9 @@ CREATE PROCEDURE GetNewsByPage(IN searchStr VARCHAR(500), IN pageIndex INT, IN p
 BEGIN
     DECLARE whereSql VARCHAR(600) DEFAULT IF(TRIM(IFNULL(searchStr, '')) = '', '',
         CONCAT(' WHERE ', REPLACE(REPLACE(searchStr, '[', '`'), ']', '`')));
+    -- Admin/UserInfoSearch's datediff(d, updateTime,'M/d/yyyy' or 'y-M-d'): MariaDB's DATEDIFF(date, updateTime)
+    SET whereSql = REGEXP_REPLACE(whereSql, 'datediff\\(d, *([A-Za-z]+) *, *\'([0-9]{1,2})/([0-9]{1,2})/([0-9]{4})\'\\)', 'DATEDIFF(\'\\4-\\2-\\3\', \\1)');
+    SET whereSql = REGEXP_REPLACE(whereSql, 'datediff\\(d, *([A-Za-z]+) *, *\'([0-9]{4})[-/]([0-9]{1,2})[-/]([0-9]{1,2})\'\\)', 'DATEDIFF(\'\\2-\\3-\\4\', \\1)');
     SET @newsCount = 0;
     SET @newsSql = CONCAT('SELECT COUNT(*) INTO @newsCount FROM news', whereSql);
     PREPARE newsStatement FROM @newsSql;
