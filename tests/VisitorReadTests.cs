@@ -123,6 +123,11 @@ namespace Tests
         {
             Assert.Contains("alert(\"对不起,你无权访问相关信息!\")", new Site().Get("newsInfo.aspx?pkId=2005"));
             Assert.Contains("当前信息只能内网用户访问！", new Site().Get("newsInfo.aspx?pkId=2007"));
+            // a research task shown as an article: its results as checked boxes (9 = 专著 + 研究报告)
+            string task = new Site().Get("newsInfo.aspx?pkId=2001&template=tasks");
+            Assert.Contains("读者课题", task);
+            Assert.Equal(2, Regex.Matches(task, "checked=\"checked\"").Count);
+            Assert.EndsWith("<script>history.go(-1);</script>", new Site().Get("newsInfo.aspx?pkId=2002&template=tasks"));
         }
 
         [Fact]
