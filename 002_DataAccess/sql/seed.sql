@@ -333,7 +333,7 @@ INSERT INTO readColumn VALUES
     (2025, '公告栏目', 'board', 5, 0), (2026, '文字链接栏目', 'letterLink', 5, 0),
     (2027, '图片链接栏目', 'picLink', 5, 0), (2028, '滚动图片链接栏目', 'scrollPicLink', 5, 0),
     (2029, '链接组栏目', 'linkGroup', 5, 0), (2030, '列表链接栏目', 'listLink', 5, 0),
-    (2031, '人物栏目', 'people', 5, 0), (2033, '广告栏目', 'ad', 5, 0),
+    (2031, '人物栏目', 'people', 5, 0), (2032, '下载栏目', 'download', 5, 0), (2033, '广告栏目', 'ad', 5, 0),
     (2034, '包含页面栏目', 'IncludePage', 5, 0), (2035, '专题栏目', 'special', 5, 0),
     (2036, '课题栏目', 'Tasks', 5, 0), (2037, '文件分发栏目', 'CymeVo', 5, 0),
     (2038, '栏目列表栏目', 'ColumnList', 5, 0), (2039, '在线人数栏目', 'OnlineStatistics', 5, 0),
@@ -771,3 +771,8 @@ VALUES (8001, '简洁边框', 'middle', 'middle', 'left', '#000000', '12px', '0'
     '#EEEEEE', '#FFFFFF', '#EEEEEE', '1', '2', '0', '#CCCCCC', '24', '#CCCCCC', '0', 1, 0, 0, 1, 0),
     (8002, '蓝色标题', 'middle', 'middle', 'left', '#FFFFFF', '12px', '0', '宋体', '1', '0',
     '#336699', '#FFFFFF', '#DDEEFF', '1', '2', '0', '#336699', '24', '#336699', '1', 1, 1, 1, 1, 0);
+
+-- 下载 (the column 2032, Module/download.ascx): a resource and its clicks
+INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
+VALUES (2001, 2032, 10240, '读者下载资料', '/images/CymeVo/2001/read.doc', NOW(), NOW(), '七年级', '语文', '教案');
+INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (2001, 2001, 0);
