@@ -86,6 +86,18 @@ namespace Tests
         }
 
         [Fact]
+        public void SharedListsGiveTheBackOfficeEveryRowAndAVisitorThePassedOnes()
+        {
+            int visitorCount = 0, backCount = 0;
+            // gate id -1 is the back office's (UserPageBase.backGateId); a visitor's is 1 or 2
+            Assert.Equal(3, new GetData().PeopleByBigClassId(1, -1, 2031, 1, 10).Tables[0].Rows.Count);
+            Assert.Equal(2, new GetData().PeopleByBigClassId(1, 1, 2031, 1, 10).Tables[0].Rows.Count);
+            new GetData().LinkGangsByGroupId(1, 1, 1, 10, 2001, ref visitorCount);
+            new GetData().LinkGangsByGroupId(1, -1, 1, 10, 2001, ref backCount);
+            Assert.Equal(new[] { 1, 2 }, new[] { visitorCount, backCount });
+        }
+
+        [Fact]
         public void TopicAndTodayInHistoryListsKeepTheirRows()
         {
             DataTable topic = new GetData().NewsBySpecialAndPassed(1, -1, 2001, 1, 10, 1).Tables[0];
