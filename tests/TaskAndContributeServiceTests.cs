@@ -29,6 +29,58 @@ namespace Tests
             Assert.Equal(participants, DataAccess.Model.Task.Tasks.Search(4001).Participants.Length);
         }
 
+        /// <summary>The participants' JSON of task 4001 as the editor's session lists them.</summary>
+        static string Participants(Site session)
+        {
+            return Call(session, "Participants", "List", "{\"menuID\":4010,\"tid\":4001}");
+        }
+
+        [Fact]
+        public void EditorMaintainsATasksParticipantsAndResults()
+        {
+            Site admin = EditorSession.SignIn();      // manages every task of the column (manageAll)
+            string name = "参加者" + DateTime.Now.Ticks % 100000;
+            string inserted = Call(admin, "Participants", "Insert", "{\"menuID\":4010,\"tid\":4001,\"name\":\"" + name + "\","
+                + "\"birthday\":\"1985-04-03\",\"title\":19,\"positions\":3,\"education\":4,\"expertise\":\"英语\",\"department\":\"英语组\"}");
+            string id = inserted.Substring(5, inserted.Length - 6);        // {"d":N}
+            Assert.Contains("\"Name\":\"" + name + "\"", Participants(admin));
+
+            Assert.Equal("{\"d\":true}", Call(admin, "Participants", "Update", "{\"menuID\":4010,\"tid\":4001,\"id\":" + id + ",\"name\":\"" + name
+                + "\",\"birthday\":\"1985-04-03\",\"title\":19,\"positions\":3,\"education\":4,\"expertise\":\"英语教学\",\"department\":\"外语组\"}"));
+            Assert.Contains("\"Expertise\":\"英语教学\",\"Department\":\"外语组\"", Call(admin, "Participants", "Search",
+                "{\"menuID\":4010,\"tid\":4001,\"id\":" + id + "}"));
+            Assert.Equal("{\"d\":true}", Call(admin, "Participants", "Delete", "{\"menuID\":4010,\"tid\":4001,\"id\":" + id + "}"));
+            Assert.DoesNotContain(name, Participants(admin));
+
+            // the results lists of the same task, read through their own services
+            Assert.Contains("提问记录表", Call(admin, "MainResults", "List", "{\"menuID\":4010,\"tid\":4001}"));
+            Assert.Contains("研究报告", Call(admin, "FinalResearchResults", "Search", "{\"menuID\":4010,\"tid\":4001,\"id\":1}"));
+            Assert.Contains("提问策略综述", Call(admin, "RelatedResearchResults", "List", "{\"menuID\":4010,\"tid\":4001}"));
+            Assert.Contains("分层作业研究", Call(admin, "ResearchUndertakens", "Search", "{\"menuID\":4010,\"tid\":4001,\"id\":1}"));
+        }
+
+        [Fact]
+        public void WritesNeedTheirRightAndATaskOpenToChange()
+        {
+            // "editor" may only add in the column (canAdd=1, canEdit=0, canDelete=0), and task 4001 is his
+            Site editor = EditorSession.SignIn("editor", "editor");
+            string result = "{\"menuID\":4010,\"tid\":4001,\"id\":1,\"no\":\"1\",\"starttime\":\"2025-09-01\",\"endtime\":\"2026-01-01\","
+                + "\"resultsname\":\"改名\",\"resultsform\":\"表格\",\"name\":\"陈红\"}";
+            Assert.Equal("{\"d\":false}", Call(editor, "MainResults", "Update", result));
+            Assert.Equal("{\"d\":false}", Call(editor, "MainResults", "Delete", "{\"menuID\":4010,\"tid\":4001,\"id\":1}"));
+            Assert.Contains("提问记录表", Call(editor, "MainResults", "List", "{\"menuID\":4010,\"tid\":4001}"));
+
+            string added = Call(editor, "ResearchUndertakens", "Insert", "{\"menuID\":4010,\"tid\":4001,\"name\":\"作业设计研究\","
+                + "\"category\":\"市级\",\"passtime\":\"2026-03-01\",\"department\":\"实验中学\",\"status\":\"在研\"}");
+            Assert.NotEqual("{\"d\":0}", added);
+            Assert.Equal("{\"d\":true}", Call(EditorSession.SignIn(), "ResearchUndertakens", "Delete",
+                "{\"menuID\":4010,\"tid\":4001,\"id\":" + added.Substring(5, added.Length - 6) + "}"));
+
+            // task 4002 waits for audit: its status allows no change, even to the column's manager
+            Assert.Equal("{\"d\":0}", Call(EditorSession.SignIn(), "Participants", "Insert", "{\"menuID\":4010,\"tid\":4002,\"name\":\"x\","
+                + "\"birthday\":\"1980-01-01\",\"title\":1,\"positions\":3,\"education\":4,\"expertise\":\"\",\"department\":\"\"}"));
+        }
+
         /// <summary>A call of Service/Contribute.asmx as ContributeServiceProxy sends it (SOAP 1.1; the proxy class
         /// itself is not used here: under Mono it switches the test process to the web configuration).</summary>
         static string Contribute(string method, string parameters)
