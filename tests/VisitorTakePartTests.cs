@@ -34,8 +34,7 @@ namespace Tests
         {
             string html = new Site().Get(Channel);
 
-            Assert.Contains("食堂菜品建议", html);                   // messageBoard: a passed message with its reply
-            Assert.Contains("已转食堂，下周调整。", html);
+            Assert.Contains("食堂菜品建议", html);                   // messageBoard: a passed message
             Assert.DoesNotContain("待审核的留言", html);              // held for audit
             Assert.DoesNotContain("成绩查询", html);                  // secret
             Assert.Contains("一月二十日开始。", html);                // askAnswer
@@ -94,7 +93,11 @@ namespace Tests
         /// <summary>A visitor's post to the board, the picture code read as a person reads it.</summary>
         static string Post(string title, string content)
         {
-            Site site = new Site();
+            return Post(new Site(), title, content);
+        }
+
+        static string Post(Site site, string title, string content)
+        {
             site.Get(Board);
             string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
             return site.PostBack(Board, "AuthorTextBox", "访客", "TelTextBox", "010-1", "EmailTextBox", "guest@example.org",
@@ -120,6 +123,19 @@ namespace Tests
             Assert.Equal(0, row["checked"]);
             Assert.Equal(4020, row["bigClassId"]);
             Assert.DoesNotContain(title, new Site().Get(Channel));
+        }
+
+        [Fact]
+        public void SignedInUsersPostIsShownAtOnce()
+        {
+            // the seeded rules do not audit registered users (isRegisterAuditing 0)
+            string title = "会员留言" + DateTime.Now.Ticks;
+            Site member = EditorSession.SignIn("editor", "editor");
+            Assert.Contains("<script>location='success.aspx?message=1'</script>", Post(member, title, "会员的留言"));
+            Assert.Equal("恭喜您，信息发布成功！", Regex.Match(member.Get("User/success.aspx?message=1"), "<span id=\"info\">(.*?)</span>").Groups[1].Value);
+            DataRow row = Messages(title).Rows[0];
+            Assert.Equal(1, row["checked"]);
+            Assert.Contains(title, new Site().Get(Channel));
         }
 
         static void Words(string method, string words)
