@@ -34,7 +34,7 @@ namespace Tests
         {
             string html = new Site().Get(Channel);
 
-            Assert.Contains("食堂菜品建议", html);                   // messageBoard: a passed message
+            Assert.Contains("user/AddMessageBoard.aspx?bigClassId=4020&amp;menuId=4020", html);   // messageBoard
             Assert.DoesNotContain("待审核的留言", html);              // held for audit
             Assert.DoesNotContain("成绩查询", html);                  // secret
             Assert.Contains("一月二十日开始。", html);                // askAnswer
