@@ -136,6 +136,7 @@ namespace Tests
             Assert.Equal("branch", saved["userName"]);
             Assert.Equal(4001, saved["bigClassId"]);
             Assert.Equal(0, saved["state"]);
+            Assert.Contains(title, EditorSession.SignIn().Get("User/manageSiteContribute.aspx"));     // 子站投稿, not yet audited
         }
     }
 }
