@@ -11,7 +11,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Linq;
 
-string port = args.Length > 0 ? args[0] : "8095";
+string port = args.Length > 0 ? args[0] : "8096";
 string store = args.Length > 1 ? args[1] : "messages.txt";
 const string SendCode = "SEND_CODE_PLACEHOLDER";   // the code User/forwardmessageboard.aspx signs with
 XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";

@@ -192,4 +192,114 @@ BEGIN
     GROUP BY a.questionId, a.optionsId ORDER BY a.questionId, a.optionsId;
 END //
 
+
+-- area: editors publish — building a survey (User/manageWebResear, manageWebResearQuestion,
+-- manageWebResearOptions) and reviewing its written answers (User/VoteReview): a survey
+-- (webResearList) of a column, its settings (webResearTitle, by the survey's pkId in bigClassId), its
+-- questions (webResear, questionnaireSpecialId = the survey) and their options.
+CREATE PROCEDURE InsertWebResearList(IN pkId INT, IN bigClassId INT, IN questionnaireSpecialName VARCHAR(1000), IN ItemType INT)
+BEGIN
+    INSERT INTO webResearList (bigClassId, questionnaireSpecialName, ItemType) VALUES (bigClassId, questionnaireSpecialName, ItemType);
+END //
+
+CREATE PROCEDURE UpdateWebResearList(IN pkId INT, IN bigClassId INT, IN questionnaireSpecialName VARCHAR(1000), IN ItemType INT)
+BEGIN
+    UPDATE webResearList l SET l.questionnaireSpecialName = questionnaireSpecialName, l.ItemType = ItemType WHERE l.pkId = pkId;
+END //
+
+-- a survey goes with its settings, questions, options and answers
+CREATE PROCEDURE DeleteWebResearList(IN pkId INT)
+BEGIN
+    DELETE o FROM webResearOptions o JOIN webResear q ON q.pkId = o.questionId WHERE q.questionnaireSpecialId = pkId;
+    DELETE FROM webResearAnswer WHERE webResearAnswer.ResearId = pkId;
+    DELETE FROM webResear WHERE webResear.questionnaireSpecialId = pkId;
+    DELETE FROM webResearTitle WHERE webResearTitle.bigClassId = pkId;
+    DELETE FROM webResearList WHERE webResearList.pkId = pkId;
+END //
+
+CREATE PROCEDURE InsertWebResearByTitle(IN bigClassId INT, IN questionnaireSpecialName VARCHAR(1000), IN validDays INT, IN gate INT,
+    IN gradeId INT, IN IsAnonymity INT, IN restrictObject INT, IN restrictMode INT, IN restrictTime INT, IN IsVerify INT,
+    IN generateDate DATETIME, IN IsShow INT, IN IsShowNumber INT)
+BEGIN
+    INSERT INTO webResearTitle (bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity, restrictObject,
+        restrictMode, restrictTime, IsVerify, generateDate, IsShow, IsShowNumber)
+    VALUES (bigClassId, questionnaireSpecialName, validDays, gate, gradeId, IsAnonymity, restrictObject, restrictMode,
+        restrictTime, IsVerify, generateDate, IsShow, IsShowNumber);
+END //
+
+CREATE PROCEDURE UpdateWebResearByTitle(IN pkId INT, IN questionnaireSpecialName VARCHAR(1000), IN validDays INT, IN gate INT,
+    IN gradeId INT, IN IsAnonymity INT, IN restrictObject INT, IN restrictMode INT, IN restrictTime INT, IN IsVerify INT,
+    IN generateDate DATETIME, IN IsShow INT, IN IsShowNumber INT)
+BEGIN
+    UPDATE webResearTitle t SET t.questionnaireSpecialName = questionnaireSpecialName, t.validDays = validDays, t.gate = gate,
+        t.gradeId = gradeId, t.IsAnonymity = IsAnonymity, t.restrictObject = restrictObject, t.restrictMode = restrictMode,
+        t.restrictTime = restrictTime, t.IsVerify = IsVerify, t.generateDate = generateDate, t.IsShow = IsShow,
+        t.IsShowNumber = IsShowNumber
+    WHERE t.bigClassId = pkId;
+END //
+
+CREATE PROCEDURE InsertWebResear(IN pkId INT, IN questionnaireSpecialId INT, IN questionName VARCHAR(1000), IN NotNull INT,
+    IN optionsType INT, IN optionsCount INT)
+BEGIN
+    INSERT INTO webResear (questionnaireSpecialId, questionName, NotNull, optionsType, optionsCount)
+    VALUES (questionnaireSpecialId, questionName, IFNULL(NotNull, 0), IFNULL(optionsType, 1), IFNULL(optionsCount, 0));
+END //
+
+CREATE PROCEDURE UpdateWebResear(IN pkId INT, IN questionnaireSpecialId INT, IN questionName VARCHAR(1000), IN NotNull INT,
+    IN optionsType INT, IN optionsCount INT)
+BEGIN
+    UPDATE webResear q SET q.questionnaireSpecialId = questionnaireSpecialId, q.questionName = questionName, q.NotNull = NotNull,
+        q.optionsType = optionsType, q.optionsCount = optionsCount
+    WHERE q.pkId = pkId;
+END //
+
+CREATE PROCEDURE DeleteWebResear(IN pkId INT)
+BEGIN
+    DELETE FROM webResearOptions WHERE webResearOptions.questionId = pkId;
+    DELETE FROM webResearAnswer WHERE webResearAnswer.questionId = pkId;
+    DELETE FROM webResear WHERE webResear.pkId = pkId;
+END //
+
+CREATE PROCEDURE GetWebResearOptionsByOptionsId(IN pkId INT)
+BEGIN
+    SELECT o.* FROM webResearOptions o WHERE o.pkId = pkId;
+END //
+
+-- a question's options count follows its options
+CREATE PROCEDURE InsertWebResearOptions(IN pkId INT, IN questionId INT, IN IsTextbox INT, IN optionsName VARCHAR(1000), IN counter INT,
+    IN isPic INT, IN txtName VARCHAR(1000))
+BEGIN
+    INSERT INTO webResearOptions (questionId, IsTextbox, optionsName, counter, isPic, txtName)
+    VALUES (questionId, IFNULL(IsTextbox, 0), optionsName, IFNULL(counter, 0), IFNULL(isPic, 0), IFNULL(txtName, ''));
+    UPDATE webResear q SET q.optionsCount = (SELECT COUNT(*) FROM webResearOptions o WHERE o.questionId = q.pkId) WHERE q.pkId = questionId;
+END //
+
+CREATE PROCEDURE UpdateWebResearOptions(IN pkId INT, IN questionId INT, IN IsTextbox INT, IN optionsName VARCHAR(1000), IN counter INT,
+    IN isPic INT, IN txtName VARCHAR(1000))
+BEGIN
+    UPDATE webResearOptions o SET o.questionId = questionId, o.IsTextbox = IsTextbox, o.optionsName = optionsName,
+        o.counter = counter, o.isPic = isPic, o.txtName = IFNULL(txtName, '')
+    WHERE o.pkId = pkId;
+END //
+
+CREATE PROCEDURE DeleteWebResearOptions(IN pkId INT)
+BEGIN
+    DECLARE q INT DEFAULT (SELECT o.questionId FROM webResearOptions o WHERE o.pkId = pkId);
+    DELETE FROM webResearAnswer WHERE webResearAnswer.optionsId = pkId;
+    DELETE FROM webResearOptions WHERE webResearOptions.pkId = pkId;
+    UPDATE webResear r SET r.optionsCount = (SELECT COUNT(*) FROM webResearOptions o WHERE o.questionId = r.pkId) WHERE r.pkId = q;
+END //
+
+-- the written answers of a question (VoteReview passes the question's pkId)
+CREATE PROCEDURE GetWebResearAnswerByBigClassId(IN BigClassId INT)
+BEGIN
+    SELECT a.pkId, a.questionId, a.Message, a.userName, a.IP, a.IsSaved, a.`date`, a.optionsId
+    FROM webResearAnswer a WHERE a.questionId = BigClassId AND IFNULL(a.Message, '') <> '' ORDER BY a.pkId;
+END //
+
+CREATE PROCEDURE DeleteWebResearAnswerBypkId(IN pkId INT)
+BEGIN
+    DELETE FROM webResearAnswer WHERE webResearAnswer.pkId = pkId;
+END //
+
 DELIMITER ;
