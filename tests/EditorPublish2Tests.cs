@@ -129,5 +129,47 @@ namespace Tests
             string authority = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile("hasEditRightsOn266525", "MD5");
             Assert.Contains("请转教务处", editor.Get("User/messageForwardShow.aspx?type=266525&menuId=5023&userId=1001&accountName=editor&authority=" + authority));
         }
+
+        // J057: a survey, its settings (a subject is required), a question and its options
+        [Fact]
+        public void SurveyIsBuiltWithQuestionsAndOptions()
+        {
+            Site editor = EditorSession.SignIn();
+            const string surveys = "User/manageWebResear.aspx?type=5018&menuId=5018";
+            string name = EditorPublishTests.Unique("满意度调查");
+            editor.Get(surveys);
+            editor.PostBack(surveys, "ResearName", name, "add", "添 加");
+            int survey;
+            string row = EditorPublishTests.Row(editor.Get(surveys), name, out survey);
+            editor.PostBack(surveys, "__EVENTTARGET", row + "QuestionManage");
+            string questions = editor.Reached.PathAndQuery.TrimStart('/');
+            Assert.Contains("调查主题不能为空！", editor.PostBack(questions, "title", "", "ok", "添 加"));
+            editor.Get(questions);
+            editor.PostBack(questions, "title", name, "ok", "添 加");
+            editor.PostBack(questions, "add", "添加问题");
+            editor.PostBack(questions, "txtName", "食堂满意吗", "ddlType", "radio", "update", "添 加");
+            int question;
+            row = EditorPublishTests.Row(editor.Get(questions), "食堂满意吗", out question);
+            editor.PostBack(questions, "__EVENTTARGET", row + "AddOptions");
+            string options = editor.Reached.PathAndQuery.TrimStart('/');
+            editor.PostBack(options, "txtName", "满意", "update", "添 加");
+            editor.Get(options);
+            editor.PostBack(options, "txtName", "不满意", "update", "添 加");
+            Assert.Matches("满意[\\s\\S]*不满意", editor.Get(options));
+            Assert.Matches("<td>食堂满意吗</td><td>2</td>", editor.Get(questions));
+        }
+
+        // J055: a resource is added with its grade, subject and type, and listed with its counter
+        [Fact]
+        public void DownloadResourceIsListedInItsColumn()
+        {
+            Site editor = EditorSession.SignIn();
+            const string list = "User/managedownload.aspx?type=5016&menuId=5016";
+            string name = EditorPublishTests.Unique("jiaoan");
+            editor.Get(list);
+            editor.PostBack(list, "FilePath", "images/uploadfiles/" + name + ".doc", "FileSize", "120", "grade", "七年级",
+                "subject", "语文", "AutoType", "教案", "update", "添 加");
+            Assert.Matches("<td>" + name + "</td>[\\s\\S]*?<td>七年级</td><td>语文</td><td>教案</td><td>0</td>", editor.Get(list));
+        }
     }
 }

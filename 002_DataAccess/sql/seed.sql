@@ -771,3 +771,7 @@ VALUES (8001, '简洁边框', 'middle', 'middle', 'left', '#000000', '12px', '0'
     '#EEEEEE', '#FFFFFF', '#EEEEEE', '1', '2', '0', '#CCCCCC', '24', '#CCCCCC', '0', 1, 0, 0, 1, 0),
     (8002, '蓝色标题', 'middle', 'middle', 'left', '#FFFFFF', '12px', '0', '宋体', '1', '0',
     '#336699', '#FFFFFF', '#DDEEFF', '1', '2', '0', '#336699', '24', '#336699', '1', 1, 1, 1, 1, 0);
+
+-- The download column's grade, subject and type lists (User/managedownload.aspx's drop-downs).
+INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
+VALUES (5016, 5016, '|七年级|八年级', '|语文|数学', '|课件|教案', '编辑部资源');

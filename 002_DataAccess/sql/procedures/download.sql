@@ -33,4 +33,31 @@ BEGIN
     INSERT INTO ResourceClick (ResourceId, Click) VALUES (pkId, 1) ON DUPLICATE KEY UPDATE Click = Click + 1;
 END //
 
+
+-- area: editors publish — the resources of a download column as its editor keeps them
+-- (User/managedownload.aspx); each has its click counter row, which the lists join.
+CREATE PROCEDURE InsertDownloadFile(IN DownloadSpecialId INT, IN FileSize INT, IN FileName VARCHAR(1000), IN FilePath VARCHAR(1000),
+    IN Grade VARCHAR(100), IN Subject VARCHAR(100), IN AutoType VARCHAR(100), IN createtime DATETIME, IN updatetime DATETIME, IN pkId INT)
+BEGIN
+    INSERT INTO ResourceList (DownloadSpecialId, FileSize, FileName, FilePath, Grade, Subject, AutoType, createtime, updatetime)
+    VALUES (DownloadSpecialId, IFNULL(FileSize, 0), FileName, FilePath, IFNULL(Grade, ''), IFNULL(Subject, ''), IFNULL(AutoType, ''),
+        IFNULL(createtime, NOW()), IFNULL(updatetime, IFNULL(createtime, NOW())));
+    INSERT INTO ResourceClick (ResourceId, Click) VALUES (LAST_INSERT_ID(), 0);
+END //
+
+CREATE PROCEDURE UpdateDownloadFile(IN DownloadSpecialId INT, IN FileSize INT, IN FileName VARCHAR(1000), IN FilePath VARCHAR(1000),
+    IN Grade VARCHAR(100), IN Subject VARCHAR(100), IN AutoType VARCHAR(100), IN createtime DATETIME, IN updatetime DATETIME, IN pkId INT)
+BEGIN
+    UPDATE ResourceList r SET r.DownloadSpecialId = DownloadSpecialId, r.FileSize = FileSize, r.FileName = FileName,
+        r.FilePath = FilePath, r.Grade = IFNULL(Grade, ''), r.Subject = IFNULL(Subject, ''), r.AutoType = IFNULL(AutoType, ''),
+        r.updatetime = IFNULL(updatetime, NOW())
+    WHERE r.pkId = pkId;
+END //
+
+CREATE PROCEDURE DeleteDownloadFileBypkId(IN pkId INT)
+BEGIN
+    DELETE FROM ResourceClick WHERE ResourceClick.ResourceId = pkId;
+    DELETE FROM ResourceList WHERE ResourceList.pkId = pkId;
+END //
+
 DELIMITER ;
