@@ -778,3 +778,6 @@ VALUES (8001, '简洁边框', 'middle', 'middle', 'left', '#000000', '12px', '0'
 INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
 VALUES (2001, 2032, 10240, '读者下载资料', '/images/CymeVo/2001/read.doc', NOW(), NOW(), '七年级', '语文', '教案');
 INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (2001, 2001, 0);
+-- The download column's grade, subject and type lists (User/managedownload.aspx's drop-downs).
+INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
+VALUES (5016, 5016, '|七年级|八年级', '|语文|数学', '|课件|教案', '编辑部资源');
