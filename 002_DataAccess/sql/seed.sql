@@ -131,15 +131,15 @@ INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserNam
     ADUserName2Time, TotalGroupViews, TotalGroupViewsUserName, TotalGroupViewsUserNameTime, LeadingGroupViews,
     LeadingGroupViewsUserName, LeadingGroupViewsUserNameTime, `Status`, DocFile, BigClassID, Integrity)
 VALUES (4001, 'KT2026-01', '课堂提问的有效性研究', '实验中学', '2026-09-01', '刘明', '2026-09-01', 1001, '1970-01-01', 0,
-    0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
+    0, '1970-01-01', '1970-01-01', 0, '刘明', 1, '1', '1975-03-02', '3', '20', '教育学', '3', '实验中学', '城东路1号',
     '100000', '010-1234', 'liu@example.org',
-    '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组{$$}2{$}周强{$}1983-07-08{$}0{$}0{$}0{$}语文{$}语文组', 0,
+    '1{$}陈红{$}1980-05-06{$}18{$}3{$}4{$}数学{$}数学组{$$}2{$}周强{$}1983-07-08{$}12{$}3{$}4{$}语文{$}语文组', 8,
     '1{$}提问策略综述{$}陈红{$}论文{$}教育研究{$}2025-06-01', '1{$}分层作业研究{$}区级{$}2025-01-01{$}实验中学{$}在研',
     '', '', '1{$}1{$}2025-09-01{$}2026-01-01{$}提问记录表{$}表格{$}陈红', '1{$}1{$}2026-09-01{$}2027-06-30{$}研究报告{$}报告{$}刘明',
     '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 0, '', 4010, 0),
     (4002, 'KT2026-02', '作业量调查', '实验中学', '2026-09-02', '刘明', '2026-09-02', 1001, '1970-01-01', 0,
-    0, '1970-01-01', '1970-01-01', 0, '刘明', 0, '0', '1975-03-02', '0', '0', '教育学', '0', '实验中学', '城东路1号',
-    '100000', '010-1234', 'liu@example.org', '1{$}陈红{$}1980-05-06{$}0{$}0{$}0{$}数学{$}数学组', 0, '', '', '', '',
+    0, '1970-01-01', '1970-01-01', 0, '刘明', 1, '1', '1975-03-02', '3', '20', '教育学', '3', '实验中学', '城东路1号',
+    '100000', '010-1234', 'liu@example.org', '1{$}陈红{$}1980-05-06{$}18{$}3{$}4{$}数学{$}数学组', 8, '', '', '', '',
     '', '', '', '', '1970-01-01', '', '', '1970-01-01', '', '', '1970-01-01', 1, '', 4010, 0);
 
 -- Message board and Q&A columns: passed messages, one held for audit, a secret one with a reply (查看编号
@@ -285,9 +285,9 @@ VALUES (1000, 1000, 1000, ''),
     (1002, 1001, 1000, ''),
     (1003, 1001, 1001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
 
--- Registration: the agreement shown by regLicense.aspx, new users may log in at once (examine 1),
+-- Registration: the agreement shown by regLicense.aspx, new users may log in at once (not examined),
 -- and one department for the registration form's list.
-UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbidLoginExplain = '本站暂停用户登录。', allowReg = 1, allowLogin = 1, examine = 1;
+UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbidLoginExplain = '本站暂停用户登录。', allowReg = 1, allowLogin = 1, examine = 0;
 
 INSERT INTO department (pkId, name) VALUES (1000, '办公室');
 -- area: read (what a visitor reads). A second channel, 阅读频道 (menu 2000), whose layout places one
@@ -433,7 +433,8 @@ INSERT INTO popWindow (pkId, title, content, popDay, passed, width, height, grad
 -- 文件分发 (CymeVo, the column 2037): a file for the members reader1 and reader3 (reader2 is not on
 -- its list), one that has ended. Its file is images/CymeVo/<PKID>/<FileName>.<FileExtension>.
 INSERT INTO users (pkId, userName, fullName, password, gradeId, usersGroupId, examine, appear) VALUES
-    (2001, 'reader1', '读者一', '', 1, 1, 1, 1), (2002, 'reader2', '读者二', '', 1, 1, 1, 1), (2003, 'reader3', '读者三', '', 1, 1, 1, 1);
+    (2001, 'reader1', '读者一', 'reader1', 1, 1, 1, 1), (2002, 'reader2', '读者二', 'reader2', 1, 1, 1, 1),
+    (2003, 'reader3', '读者三', 'reader3', 1, 1, 1, 1);
 INSERT INTO CymeVo (PKID, Title, FileName, FileExtension, JoinTime, UserID, BigClassID, Memo, Users, IsOver) VALUES
     (2001, '读者分发文件', 'read', 'doc', NOW(), 1, 2037, '请下载、填写后上传。',
      '<?xml version="1.0" encoding="utf-16"?><ArrayOfCymeVoUsers xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema"><CymeVoUsers><ID>2001</ID><UserName>reader1</UserName><SchoolName>读者一学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers><CymeVoUsers><ID>2003</ID><UserName>reader3</UserName><SchoolName>读者三学校</SchoolName><Region>本区</Region><IsSubmit>false</IsSubmit><SubmitTime>0001-01-01T00:00:00</SubmitTime></CymeVoUsers></ArrayOfCymeVoUsers>', 1),
@@ -604,6 +605,9 @@ VALUES (3101, 4, '办学条件', 1, 1, 3), (3102, 4, '在校学生人数', 0, 3,
 INSERT INTO webResearOptions (pkId, questionId, IsTextbox, optionsName, counter, isPic, txtName)
 VALUES (3101, 3101, 0, '好', 0, 0, ''), (3102, 3101, 0, '较好', 0, 0, ''), (3103, 3101, 0, '一般', 0, 0, ''),
        (3104, 3102, 1, '人数', 0, 0, ''), (3105, 3103, 0, '已落实', 0, 0, ''), (3106, 3103, 0, '未落实', 0, 0, '');
+
+-- The news calendar column 3012 shows the articles of the column "站内新闻" only.
+INSERT INTO searchOptions (pkId, bigClassId, OptionsName, OptionsValue) VALUES (3001, 3012, '|站内新闻|', '|3001|');
 -- Shared news: the education bureau's sharing host is its stand-in on this machine (stubs/ShareNews,
 -- port 8092), and a column of Module/shareNews.ascx.
 UPDATE siteBasicProperty SET shareNewsUrl = 'http://127.0.0.1:8092';
@@ -743,3 +747,27 @@ VALUES (6001, 1, 1, 0, '一中举行科技节', '陈老师', '6101', '<p>科技�
     (6002, 1, 1, 0, '一中秋季家长会', '陈老师', '6101', '<p>家长会。</p>', ',admin', 1000, '2026-11-05 09:00:00', 1, 5001, 5001, 0, -1, 1000),
     (6003, 1, 1, 0, '二中篮球联赛', '刘老师', '6102', '<p>联赛。</p>', ',admin', 1000, '2026-11-08 09:00:00', 0, 5001, 5001, 0, -1, 1000),
     (6004, 1, 1, 0, '一小读书月', '周老师', '6201', '<p>读书月。</p>', ',admin', 1000, '2026-11-10 09:00:00', 1, 5001, 5001, 0, -1, 1000);
+
+-- The main site that sub-sites contribute to (Config.shareUrl, WebServiceUtil's Service/Contribute.asmx) is this
+-- site on this machine.
+UPDATE aspProperty SET url = 'http://127.0.0.1:8080';
+-- A message-board column under the id of the customer's columns whose forwarded messages also go to
+-- the SMS platform (User/forwardmessageboard.aspx names 266525 among them), with a message in it.
+INSERT INTO bigClass (pkId, name, remark, templateId, adminId, updateTime)
+SELECT 266525, '短信留言板', '', t.pkId, 1, NOW() FROM template t WHERE t.code = 'messageBoard';
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (5023, 5000, '短信留言板', 23, '', 266525, 4, 1, 0, 10, 135, 1);
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (5023, 1000, 5023, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1');
+INSERT INTO messageBoard (pkId, title, checked, author, email, Content, reContent, updateTime, updateIp, MenuId, gradeId, bigClassId, gate)
+VALUES (5002, '请转教务处', 1, '家长丁', 'parent@localhost', '课表何时公布？', '', NOW(), '127.0.0.1', 5023, 1, 266525, 0);
+-- area: administrators' site building (admin2)
+-- Two column frames an administrator picks in the menu tree (Admin/privilioLay3.aspx) and in the
+-- layout pickers (privilioItemBeautify.aspx, privilioItemMore.aspx).
+INSERT INTO artDesignTemplate (pkId, name, leftVert, rightVert, fontPosition, color, size, space, font, bold, italic,
+    topColor, middleColor, bottomColor, border, cellPad, cellSpace, brdrColor, centerTopBackHeight,
+    middleTableBorderColor, middleTableBorderShow, releaseDateVar, releaseDepartmentVar, click, showTopMoreInfo, showBottomMoreInfo)
+VALUES (8001, '简洁边框', 'middle', 'middle', 'left', '#000000', '12px', '0', '宋体', '1', '0',
+    '#EEEEEE', '#FFFFFF', '#EEEEEE', '1', '2', '0', '#CCCCCC', '24', '#CCCCCC', '0', 1, 0, 0, 1, 0),
+    (8002, '蓝色标题', 'middle', 'middle', 'left', '#FFFFFF', '12px', '0', '宋体', '1', '0',
+    '#336699', '#FFFFFF', '#DDEEFF', '1', '2', '0', '#336699', '24', '#336699', '1', 1, 1, 1, 1, 0);
