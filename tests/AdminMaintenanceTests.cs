@@ -188,6 +188,11 @@ namespace Tests
             string url = "Admin/Upload.aspx?type=IMAGE&directory=uploadfiles&position=&fileId=0&uploadType=";
             site.Get(url);
             Assert.Contains("支持的格式有（gif|jpg|jpeg|png|bmp）", Alert(Upload(site, url, "uploadfile", "a.ttf", picture)));
+            site.Get(url.Replace("uploadfiles", "../up8001"));
+            Assert.Equal("上传路径非法!", Alert(Upload(site, url.Replace("uploadfiles", "../up8001"), "uploadfile", "a.gif", picture)));
+            Site visitor = new Site();
+            visitor.Get(url);
+            Assert.Contains("exceedPowers", visitor.Reached.AbsolutePath);
 
             site.Get(url);
             string html = Upload(site, url, "uploadfile", "a8001.gif", picture, "isSynch", "true");
@@ -196,7 +201,10 @@ namespace Tests
             {
                 Assert.Equal(picture, File.ReadAllBytes(Path.Combine(folder, name)));
                 // J111: the network disk's copy comes back into the uploads
-                string copy = ConfigurationManager.AppSettings["NetDiskUploadUrl"].Replace("/upload", "/files/0/0/") + name;
+                // the disk keeps it under the site's application id (SSOConfig.xml) and the account (none here)
+                DataSet sso = new DataSet();
+                sso.ReadXml(Path.Combine(AdminSiteTests.SiteFolder(), "SELTARENLogin", "SSOConfig.xml"));
+                string copy = ConfigurationManager.AppSettings["NetDiskUploadUrl"].Replace("/upload", "/files/" + sso.Tables[0].Rows[0]["appId"] + "/0/") + name;
                 html = new Site().Get("Editor/Dialog/netDisk.aspx?upload=true&fileName=b.gif&fileUri=" + Uri.EscapeDataString(copy));
                 string pulled = Regex.Match(html, "parent.UploadSaved\\('([^']*)'\\)").Groups[1].Value;
                 Assert.Equal(picture, File.ReadAllBytes(Path.Combine(folder, pulled)));
