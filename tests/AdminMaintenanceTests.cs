@@ -76,7 +76,7 @@ namespace Tests
         [Fact]
         public void BackupPackageIsUploadedListedRemarkedDownloadedAndDeleted()
         {
-            Site site = AdminSession.SignIn();
+            Site site = AdminSiteTests.SignIn();
             byte[] package = Package("备份8001");
             site.Get("Admin/Backup/operate.aspx");
             Assert.Equal("上传备份文件成功！", Alert(Upload(site, "Admin/Backup/operate.aspx", "uploadfile", "b.zip", package, "uploadName", "备份8001", "upload", "上传")));
@@ -118,7 +118,7 @@ namespace Tests
         [Fact]
         public void PagesTheLicenceOrTheirCodeCloseStayClosed()
         {
-            Site site = AdminSession.SignIn();
+            Site site = AdminSiteTests.SignIn();
             // the super administrator's gate reads the licence's date, which the refusing stand-in leaves empty
             foreach (string page in new string[] { "Admin/generate.aspx", "Admin/manageRegService.aspx", "Admin/contributePostil.aspx" })
             {
@@ -159,7 +159,7 @@ namespace Tests
         public void NavigationPageIsWrittenOnlyAsHtm()
         {
             string file = Path.Combine(AdminSiteTests.SiteFolder(), "images", "nav8001.htm");
-            Site site = AdminSession.SignIn();
+            Site site = AdminSiteTests.SignIn();
             try
             {
                 site.Get("Admin/creatNavigation_.aspx?nav8001.htm");
@@ -184,7 +184,7 @@ namespace Tests
         {
             string folder = Path.Combine(AdminSiteTests.SiteFolder(), "images", "uploadfiles");
             byte[] picture = File.ReadAllBytes(Path.Combine(AdminSiteTests.SiteFolder(), "Admin", "font", "OLORT.TTF"));
-            Site site = AdminSession.SignIn();
+            Site site = AdminSiteTests.SignIn();
             string url = "Admin/Upload.aspx?type=IMAGE&directory=uploadfiles&position=&fileId=0&uploadType=";
             site.Get(url);
             Assert.Contains("支持的格式有（gif|jpg|jpeg|png|bmp）", Alert(Upload(site, url, "uploadfile", "a.ttf", picture)));
@@ -219,7 +219,7 @@ namespace Tests
         [Fact]
         public void SignUpFieldLibraryChecksNamesAndTypes()
         {
-            Site site = AdminSession.SignIn();
+            Site site = AdminSiteTests.SignIn();
             site.Get("Admin/ManageSignUpField.aspx");
             string[] field = { "txtName", "XueHao8001", "ddlType", "varchar", "txtSize", "20", "ddlAllowNull", "0", "ddlIsOnly", "1",
                 "txtShowName", "学号", "ddlShowType", "下拉框", "txtShowValue", "一年级|二年级", "add", "添 加" };
@@ -240,7 +240,7 @@ namespace Tests
         [Fact]
         public void ColumnAssociationsAreSavedFromTheirDialogs()
         {
-            Site site = AdminSession.SignIn();
+            Site site = AdminSiteTests.SignIn();
             // menu 8001 stands for a LatestImageNews or contribution column placed on a page
             site.Get("Admin/selectImageNewsBigClassItem.aspx?menuId=8001");
             Assert.Contains("<option value=\"2002\">图片新闻栏目</option>", site.Html);

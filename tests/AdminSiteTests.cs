@@ -20,6 +20,22 @@ namespace Tests
             return "<BUTTON id=DRATAVEL2005><INPUT type=hidden id=QXNSY2005 name=" + item + ">" + label + "</BUTTON>";
         }
 
+        // the administrator's session; the picture code is read again when it was misread
+        internal static Site SignIn()
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    return AdminSession.SignIn();
+                }
+                catch (InvalidOperationException e)
+                {
+                    if (i == 2 || !e.Message.Contains("验证码错误")) throw;
+                }
+            }
+        }
+
         internal static string Alert(string html)
         {
             Match m = Regex.Match(html, "alert\\([\"']((?:(?!序列号)[^\"'])*)[\"']\\)");
@@ -48,7 +64,7 @@ namespace Tests
         [Fact]
         public void ColumnManagerAndColumnPickersStopAtTheLicencesModuleFilter()
         {
-            Site site = AdminSession.SignIn();
+            Site site = SignIn();
             // itemControle reads the refused licence's empty function string: the pages offer nothing
             foreach (string page in new string[] { "Admin/BigClass.aspx", "Admin/selectItem.aspx?parentId=1", "Admin/SelectBigClassItem.aspx?menuId=1" })
             {
@@ -61,7 +77,7 @@ namespace Tests
         [Fact]
         public void NewChannelOfTheMenuTreeShowsTheColumnPlacedOnIt()
         {
-            Site site = AdminSession.SignIn();
+            Site site = SignIn();
             int layout = SaveLayout(site, "两栏频道8001", Region("002?width=760@height=30@dire=0@pkId=1@direction=below", "菜单")
                 + Region("300?isArtDesign=1@width=200@itemId=left@regionName=左栏", "左栏")
                 + Region("300?isArtDesign=1@width=560@itemId=main@regionName=主栏", "主栏"));
@@ -103,7 +119,7 @@ namespace Tests
         [Fact]
         public void LayoutTemplateNeedsOneMenuAtMostAndAColumnRegionAndAFreeName()
         {
-            Site site = AdminSession.SignIn();
+            Site site = SignIn();
             string column = Region("300?isArtDesign=0@width=760@itemId=a@regionName=a", "a");
             string menu = Region("002?width=760@height=30@dire=0@pkId=1@direction=below", "菜单");
             site.Get("Admin/pageLayoutTemplate.aspx?layoutTemplateType=2");
@@ -125,7 +141,7 @@ namespace Tests
         [Fact]
         public void BannerLibraryAndMenuStyleUsedByALayoutAreKept()
         {
-            Site site = AdminSession.SignIn();
+            Site site = SignIn();
             site.Get("Admin/managerBanner.aspx");
             site.PostBack("Admin/managerBanner.aspx", "bannerName", "横幅8001", "bannerExplain", "", "bannerUrl", "", "bannerGrouping", "3",
                 "bannerMaterial", "b8001.jpg", "bannerBackGround", "", "add", "添 加");
@@ -191,7 +207,7 @@ namespace Tests
             int first = Convert.ToInt32(columns[0]["pkId"]), second = Convert.ToInt32(columns[1]["pkId"]);
             try
             {
-                Site site = AdminSession.SignIn();
+                Site site = SignIn();
                 site.Get("Admin/visualArtDesign.aspx?menuId=" + first + "&width=200&name=x&parentId=" + parent + "&itemNum=");
                 Assert.Contains("当前栏", site.Html);
                 string data = "top.gif,,,,,,item.gif,,,,,,,,new.gif,hot.gif,,,";
@@ -224,7 +240,7 @@ namespace Tests
         public void ColumnCssIsWrittenAndAnEmptyOneRefused()
         {
             string file = Path.Combine(SiteFolder(), "images", "CSS", "bigClass.css");
-            Site site = AdminSession.SignIn();
+            Site site = SignIn();
             site.Get("Admin/ftppublishconfig.aspx");
             string before = File.ReadAllText(file);
             Assert.Contains(".login_font", site.Html);
