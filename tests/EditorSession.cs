@@ -31,12 +31,17 @@ namespace Tests
         }
 
         /// <summary>Fills in User/Login.aspx as a person does (name, password, the code read from the
-        /// picture) and sends it; the session then holds the page that answered.</summary>
+        /// picture) and sends it, once more with a new picture when the code was misread; the session then
+        /// holds the page that answered.</summary>
         public static string Post(Site site, string name, string password)
         {
-            site.Get("User/Login.aspx");
-            string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
-            return site.PostBack("User/Login.aspx", "username", name, "password", password, "VerifyCode", code);
+            for (int i = 0; ; i++)
+            {
+                site.Get("User/Login.aspx");
+                string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
+                site.PostBack("User/Login.aspx", "username", name, "password", password, "VerifyCode", code);
+                if (i == 2 || Message(site.Html) != "验证码错误。") return site.Html;
+            }
         }
 
         /// <summary>The text of the login page's message label (error).</summary>
