@@ -155,11 +155,14 @@ namespace Tests
         public void LinkedRowsAreNotDeleted()
         {
             // the steps behind the closed pages: grade 1 and a department with users stay, as does a user
-            // with articles; the page then says the data is linked
+            // with articles (the page says the data is linked), and the special 读者专题 has articles
             Assert.Throws<SqlException>(() => new DeleteData().grade(1));
             Assert.Throws<SqlException>(() => new DeleteData().Department(1000));
             Assert.Throws<SqlException>(() => new DeleteData().users(0));
             Assert.Equal(1, new GetData().GradeByPkId(1).Tables[0].Rows.Count);
+            int articles = 0, pages = 0;
+            new GetData().NewsByPage("[specialId]=2001", 1, 1, ref articles, ref pages);   // special.aspx's IsHaveArticle
+            Assert.True(articles > 0);
         }
 
         [Fact]
