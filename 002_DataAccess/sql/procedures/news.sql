@@ -122,14 +122,16 @@ BEGIN
     LIMIT pageSize;
 END //
 
--- 最新信息: the newest passed rows of every column, with the name of their column
+-- 最新信息 / 最新图片新闻: the newest passed rows of the columns associated with the module's menu
+-- (bigClassAssociate, chosen on Admin/SelectBigClassItem and selectImageNewsBigClassItem), with the
+-- name of their column
 CREATE PROCEDURE GetLatestNewsByPassed(IN gradeId INT, IN gateId INT, IN pageIndex INT, IN pageSize INT,
     IN passed INT, IN recordCount INT, IN pageCount INT, IN menuId INT)
 BEGIN
     DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize;
     SELECT n.*, IFNULL(d.name, '') AS department, b.name AS bigClassName
     FROM news n LEFT JOIN department d ON d.pkId = n.departmentId LEFT JOIN bigClass b ON b.pkId = n.bigClassId
-    WHERE n.passed = passed AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
+    WHERE n.bigClassId IN (SELECT a.bigClassId FROM bigClassAssociate a WHERE a.menuId = menuId) AND n.passed = passed AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
     ORDER BY n.updateTime DESC, n.pkId DESC
     LIMIT skipRows, pageSize;
 END //
@@ -191,13 +193,13 @@ BEGIN
     LIMIT pageSize;
 END //
 
--- 文章统计: the number of passed rows a visitor may read in the columns of the channel that
--- holds the menu
+-- 文章统计: the number of passed rows a visitor may read in the columns associated with the module's
+-- menu (bigClassAssociate, chosen on Admin/GetArticleStatistics); the module asks with gate id 0, every gate
 CREATE PROCEDURE GetArticleStatistics(IN menuId INT, IN passed INT, IN gradeid INT, IN gateid INT)
 BEGIN
     SELECT COUNT(*) FROM news n
-    WHERE n.bigClassId IN (SELECT c.bigClassId FROM menu c JOIN menu m ON m.parentId = c.parentId WHERE m.pkId = menuId)
-        AND n.passed = passed AND n.gradeId <= gradeid AND n.gate <> gateid
+    WHERE n.bigClassId IN (SELECT a.bigClassId FROM bigClassAssociate a WHERE a.menuId = menuId)
+        AND n.passed = passed AND n.gradeId <= gradeid AND (gateid = 0 OR n.gate <> gateid)
         AND IFNULL(n.validDays, -1) <> 0;
 END //
 
