@@ -98,13 +98,14 @@ namespace Tests
         }
 
         [Fact]
-        public void LatestAndStatisticsModulesReadTheColumnsAssociatedWithTheirMenu()
+        public void LatestHotAndStatisticsModulesReadTheColumnsAssociatedWithTheirMenu()
         {
             DataTable latest = new GetData().LatestNewsByPassed(1, -1, 1, 50, 1, 2010).Tables[0];
 
             Assert.Equal(7, latest.Rows.Count);                     // columns 2001 and 2002, passed and valid
             Assert.Empty(latest.Select("bigClassId NOT IN (2001, 2002)"));
             Assert.Equal("7", new GetData().ArticleStatistics(2041, 1, 1, 0).Tables[0].Rows[0][0].ToString());
+            Assert.Equal("读者新闻二", new GetData().NewsByClick(1, 1, 5, 2012).Tables[0].Rows[0]["intactTitle"]);   // most read
         }
 
         [Fact]

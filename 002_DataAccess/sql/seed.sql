@@ -777,6 +777,8 @@ INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath,
 VALUES (2001, 2032, 10240, '读者下载资料', '/images/CymeVo/2001/read.doc', NOW(), NOW(), '七年级', '语文', '教案');
 INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (2001, 2001, 0);
 
--- the columns whose rows the latest-news (2010), latest-picture (2011) and statistics (2041) columns show
+-- the columns whose rows the latest-news (2010), latest-picture (2011), hot (2012) and statistics (2041)
+-- columns show
 INSERT INTO bigClassAssociate (pkId, menuId, bigClassId) VALUES
-    (2001, 2010, 2001), (2002, 2010, 2002), (2003, 2011, 2002), (2004, 2011, 2014), (2005, 2041, 2001), (2006, 2041, 2002);
+    (2001, 2010, 2001), (2002, 2010, 2002), (2003, 2011, 2002), (2004, 2011, 2014), (2005, 2041, 2001), (2006, 2041, 2002),
+    (2007, 2012, 2001), (2008, 2012, 2002);

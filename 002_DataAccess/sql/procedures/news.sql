@@ -95,12 +95,13 @@ BEGIN
     LIMIT pageSize;
 END //
 
--- 热点文章排行: the most read passed rows of the columns placed under a menu's channel
+-- 热点文章排行: the most read passed rows of the columns associated with the module's menu
+-- (bigClassAssociate, chosen on Admin/SelectBigClassItem)
 CREATE PROCEDURE GetNewsByClick(IN gradeId INT, IN gateId INT, IN pageSize INT, IN menuId INT)
 BEGIN
     SELECT n.*, IFNULL(d.name, '') AS department
     FROM news n LEFT JOIN department d ON d.pkId = n.departmentId
-    WHERE n.passed = 1 AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
+    WHERE n.bigClassId IN (SELECT a.bigClassId FROM bigClassAssociate a WHERE a.menuId = menuId) AND n.passed = 1 AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
     ORDER BY n.click DESC, n.pkId DESC
     LIMIT pageSize;
 END //
