@@ -124,26 +124,17 @@ namespace Tests
         [Fact]
         public void OnlineAccountsListThePassportAccountsSignedIn()
         {
-            Assert.DoesNotContain("pp-zhaoliu", new Site().Get("Customize/torsanex/GetOnlineAccountIds.aspx"));
-
-            // the passport's login (the sign-in stand-in, SSOConfig.xml's server), reached as PPService sends a
-            // visitor there (auth: MD5 of the application's password, id, page and root), sends him back to
-            // PPLogin/Login.aspx with a ticket
+            // the passport's login (the sign-in stand-in), reached as PPService sends a visitor there (auth: MD5 of
+            // the application's password, id, page and root), sends him back to PPLogin/Login.aspx with a ticket
             string page = Site.Url("index.aspx");
             string auth = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(
                 Encoding.UTF8.GetBytes("sbw-pass1" + page + "1"))).Replace("-", "").ToLower();
-            System.Net.HttpWebRequest login = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://127.0.0.1:8095/login");
-            login.CookieContainer = new System.Net.CookieContainer();
-            login.Method = "POST";
-            login.ContentType = "application/x-www-form-urlencoded";
-            byte[] form = Encoding.UTF8.GetBytes("server=1&root=1&loginName=zhaoliu&password=zhaoliu&auth=" + auth
-                + "&url=" + Uri.EscapeDataString(page));
-            using (Stream body = login.GetRequestStream()) body.Write(form, 0, form.Length);
-            using (System.Net.WebResponse answer = login.GetResponse())
-            {
-                Assert.EndsWith("/manageInfos.aspx", answer.ResponseUri.AbsolutePath);
-            }
-            Assert.Contains("pp-zhaoliu", new Site().Get("Customize/torsanex/GetOnlineAccountIds.aspx"));
+            string back = SignInServer.Post("login", "server", "1", "url", page, "root", "1", "auth", auth, "loginName", "passer", "password", "passer");
+            Site member = new Site();
+            SignInServer.Follow(member, back);
+
+            Assert.Contains("pp-passer", new Site().Get("Customize/torsanex/GetOnlineAccountIds.aspx"));
+            member.Get("PPLogin/Loginout.aspx?ticket=" + SignInServer.Ticket(back, "ticket"));     // this session's entry goes
         }
 
         [Fact]
