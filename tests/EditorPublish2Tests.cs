@@ -29,14 +29,19 @@ namespace Tests
             return editor.PostBack(editor.Reached.PathAndQuery.TrimStart('/'), all);
         }
 
-        // J048-J053: each add page stores its item, which its list then shows; a picture link needs its picture
+        // J048-J053: each add page stores its item, which its list then shows (a text link, once passed, in
+        // the channel too); a picture link needs its picture
         [Fact]
         public void LinksGroupsPeopleAdsAndEmbeddedPagesAreStored()
         {
             Site editor = EditorSession.SignIn();
             string name = EditorPublishTests.Unique("链接");
             Add(editor, "manageLetterLink.aspx?type=5010&menuId=5010", "add", "name", name, "url", "http://127.0.0.1/");
-            Assert.Contains(name, editor.Get("User/manageLetterLink.aspx?type=5010&menuId=5010"));
+            int link;
+            string row = EditorPublishTests.Row(editor.Get("User/manageLetterLink.aspx?type=5010&menuId=5010"), name, out link);
+            Assert.DoesNotContain(name, new Site().Get("index.aspx?pkId=5000"));    // waiting for audit
+            editor.PostBack("User/manageLetterLink.aspx?type=5010&menuId=5010", row + "pass", "1", "save", "保 存");
+            Assert.Contains(name, new Site().Get("index.aspx?pkId=5000"));          // in the channel's text links
 
             Assert.Contains("对不起，链接图片没有上传！", Add(editor, "managePicLink.aspx?type=5011&menuId=5011", "add", "name", name, "url", "http://127.0.0.1/"));
             Add(editor, "managePicLink.aspx?type=5011&menuId=5011", "add", "name", name, "url", "http://127.0.0.1/", "pic", "logo.gif", "width", "88", "height", "31");
@@ -44,7 +49,7 @@ namespace Tests
 
             Add(editor, "manageLinkGroup.aspx?type=5012&menuId=5012", "add", "name", name, "orderingTextbox", "1");
             int group;
-            string row = EditorPublishTests.Row(editor.Get("User/manageLinkGroup.aspx?type=5012&menuId=5012"), name, out group);
+            row = EditorPublishTests.Row(editor.Get("User/manageLinkGroup.aspx?type=5012&menuId=5012"), name, out group);
             editor.PostBack("User/manageLinkGroup.aspx?type=5012&menuId=5012", "__EVENTTARGET", row + "editLinkGang");
             string gang = editor.Reached.PathAndQuery.TrimStart('/');
             Assert.EndsWith("&pkId=" + group, gang);
@@ -75,27 +80,29 @@ namespace Tests
             Assert.Contains("popwindow.aspx?pkId=" + pkId + "\"", new Site().Get("index.aspx"));
         }
 
-        // J056: the poll needs a subject; options are added; a new subject starts the counts again
+        // J056: the poll needs a subject; options are added; the same subject keeps the counts, a new one
+        // starts them again
         [Fact]
         public void PollOptionsAndANewSubjectResetTheCounts()
         {
             Site editor = EditorSession.SignIn();
             const string poll = "User/manageResear.aspx?type=5017&menuId=5017";
+            string subject = EditorPublishTests.Unique("最喜欢的课程"), first = EditorPublishTests.Unique("语文");
             editor.Get(poll);
             Assert.Contains("调查主题不能为空！", editor.PostBack(poll, "title", "", "add", "修改主题"));
             editor.Get(poll);
-            editor.PostBack(poll, "title", "最喜欢的课程", "name", "语文", "ok", "添 加");
-            editor.PostBack(poll, "title", "最喜欢的课程", "name", "数学", "ok", "添 加");
-            Assert.Matches("<td>语文</td><td>0</td>[\\s\\S]*<td>数学</td><td>0</td>", editor.Get(poll));
-
+            editor.PostBack(poll, "title", subject, "add", "修改主题");
+            editor.PostBack(poll, "title", subject, "name", first, "ok", "添 加");
+            editor.PostBack(poll, "title", subject, "name", EditorPublishTests.Unique("数学"), "ok", "添 加");
             int option;
-            EditorPublishTests.Row(editor.Html, "语文", out option);
-            new Site().Get("User/resear.aspx?bigClassId=5017&pkId=" + option);    // a visitor's vote
-            editor.PostBack(poll, "title", "最喜欢的课程", "add", "修改主题");    // the same subject: counts stay
-            Assert.Matches("<td>语文</td><td>1</td>", editor.Get(poll));
+            EditorPublishTests.Row(editor.Get(poll), first, out option);
+            Assert.Contains("<td>" + first + "</td><td>0</td>", editor.Html);
 
-            editor.PostBack(poll, "title", "新的调查", "add", "修改主题");
-            Assert.Matches("<td>语文</td><td>0</td>", editor.Get(poll));
+            new Site().Get("User/resear.aspx?bigClassId=5017&pkId=" + option);    // a visitor's vote
+            editor.PostBack(poll, "title", subject, "add", "修改主题");
+            Assert.Contains("<td>" + first + "</td><td>1</td>", editor.Get(poll));
+            editor.PostBack(poll, "title", EditorPublishTests.Unique("新的调查"), "add", "修改主题");
+            Assert.Contains("<td>" + first + "</td><td>0</td>", editor.Get(poll));
         }
 
         // J058, J059: a reply is mailed to the poster; a forward needs a user, is listed for him and goes

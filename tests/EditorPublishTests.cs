@@ -12,15 +12,15 @@ namespace Tests
     /// </summary>
     public class EditorPublishTests
     {
-        /// <summary>The name prefix ("newsGrid$ctl03$") of the grid row that shows text, and the row's first
-        /// cell (the item's pkId).</summary>
+        /// <summary>The name prefix ("newsGrid$ctl03$") of the grid row that shows text (from its fields or
+        /// its link buttons' post backs), and the row's first cell (the item's pkId).</summary>
         internal static string Row(string html, string text, out int pkId)
         {
             foreach (Match tr in Regex.Matches(html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
             {
                 if (!tr.Value.Contains(text)) continue;
                 pkId = Convert.ToInt32(Regex.Match(tr.Value, "<td[^>]*>(\\d+)</td>").Groups[1].Value);
-                return Regex.Match(tr.Value, "name=\"(\\w+\\$ctl\\d+\\$)").Groups[1].Value;
+                return Regex.Match(tr.Value, "(?:name=\"|__doPostBack\\(&#39;|__doPostBack\\(')(\\w+\\$ctl\\d+\\$)").Groups[1].Value;
             }
             throw new InvalidOperationException("no row shows " + text);
         }
