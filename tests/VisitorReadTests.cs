@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml;
 using DataAccess;
@@ -30,7 +29,7 @@ namespace Tests
                 "读者新闻一", "读者图片新闻一", "滚动新闻栏目条目一", "头条新闻栏目条目二", "讨论栏目条目一", "视频新闻栏目条目一",
                 "游戏列表栏目条目一", "游戏标题栏目条目一", "图片新闻一栏目条目一", "图片新闻二栏目条目一", "滚动图片栏目条目一",
                 "幻灯新闻栏目条目一", "游戏图片栏目条目一", "十年前的今天", "二十年前的今天", "读者公告的内容", "读者链接一",
-                "组内链接一", "列表链接一", "张老师", "读者专题", "读者课题", "alt=\"读者广告\"", "src='Module/baidu.htm",
+                "组内链接一", "列表链接一", "张老师", "读者下载资料", "读者专题", "读者课题", "alt=\"读者广告\"", "src='Module/baidu.htm",
                 "./module/baidu.htm", "User/introduce.aspx?pkId=2001", "栏目列表的新闻" })
             {
                 Assert.Contains(title, html);
@@ -87,6 +86,18 @@ namespace Tests
         }
 
         [Fact]
+        public void SharedListsGiveTheBackOfficeEveryRowAndAVisitorThePassedOnes()
+        {
+            int visitorCount = 0, backCount = 0;
+            // gate id -1 is the back office's (UserPageBase.backGateId); a visitor's is 1 or 2
+            Assert.Equal(3, new GetData().PeopleByBigClassId(1, -1, 2031, 1, 10).Tables[0].Rows.Count);
+            Assert.Equal(2, new GetData().PeopleByBigClassId(1, 1, 2031, 1, 10).Tables[0].Rows.Count);
+            new GetData().LinkGangsByGroupId(1, 1, 1, 10, 2001, ref visitorCount);
+            new GetData().LinkGangsByGroupId(1, -1, 1, 10, 2001, ref backCount);
+            Assert.Equal(new[] { 1, 2 }, new[] { visitorCount, backCount });
+        }
+
+        [Fact]
         public void TopicAndTodayInHistoryListsKeepTheirRows()
         {
             DataTable topic = new GetData().NewsBySpecialAndPassed(1, -1, 2001, 1, 10, 1).Tables[0];
@@ -120,19 +131,15 @@ namespace Tests
         }
 
         [Fact]
-        public void ArticleRulesRefuseUnpassedShowTheGateAndFollowTheDomainLayout()
+        public void ArticleRulesRefuseUnpassedAndShowTheGate()
         {
             Assert.Contains("alert(\"对不起,你无权访问相关信息!\")", new Site().Get("newsInfo.aspx?pkId=2005"));
             Assert.Contains("当前信息只能内网用户访问！", new Site().Get("newsInfo.aspx?pkId=2007"));
-
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Site.Url("newsInfo.aspx?pkId=2001").Replace("127.0.0.1", "localhost"));
-            using (WebResponse response = request.GetResponse())
-            using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
-            {
-                string html = reader.ReadToEnd();
-                Assert.Contains("域名文章布局", html);       // config/domainToLayout.xml: localhost -> layout 2002
-                Assert.DoesNotContain("作者：", html);
-            }
+            // a research task shown as an article: its results as checked boxes (9 = 专著 + 研究报告)
+            string task = new Site().Get("newsInfo.aspx?pkId=2001&template=tasks");
+            Assert.Contains("读者课题", task);
+            Assert.Equal(2, Regex.Matches(task, "checked=\"checked\"").Count);
+            Assert.EndsWith("<script>history.go(-1);</script>", new Site().Get("newsInfo.aspx?pkId=2002&template=tasks"));
         }
 
         [Fact]

@@ -86,11 +86,13 @@ INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate
 VALUES (1, 0, '首页', 0, 'index.aspx?pkId=1', 1, 1, 0, 7, 1, 1, 1);
 
 -- area: administrators (admin1)
--- An ordinary administrator "manager" (password "manager1") and one whose sign-in is forbidden,
--- "forbidden" (password "forbidden1"); passwords as upper-case MD5 hex like "admin"'s.
+-- Ordinary administrators "manager" (password "manager1") and "auditor" ("auditor1", whose password the
+-- tests change), and one whose sign-in is forbidden, "forbidden" ("forbidden1"); passwords as
+-- upper-case MD5 hex like "admin"'s.
 INSERT INTO admin (pkId, adminName, fullName, password, allowAllAssign, allowEditOthersAdmin, isEqualAdmin, allowLogin, isSbwAdmin)
 VALUES (7001, 'manager', '普通管理员', 'C240642DDEF994358C96DA82C0361A58', 0, 0, 0, 1, 0),
-    (7002, 'forbidden', '停用管理员', 'A8DA5DA633D74163B436EA5D98EE67B0', 0, 0, 0, 0, 0);
+    (7002, 'forbidden', '停用管理员', 'A8DA5DA633D74163B436EA5D98EE67B0', 0, 0, 0, 0, 0),
+    (7003, 'auditor', '审核管理员', '175D2E7A63F386554A4DD66E865C3E14', 0, 0, 0, 1, 0);
 -- area: visitors take part (2) and the contribution service (part2; keys 4000-4999)
 -- Columns the visitor modules and the services serve.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
@@ -292,7 +294,7 @@ UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbid
 INSERT INTO department (pkId, name) VALUES (1000, '办公室');
 -- area: read (what a visitor reads). A second channel, 阅读频道 (menu 2000), whose layout places one
 -- column of each display module; layout 135 is the more page and 136 the article page (the ids the
--- code falls back on), 2002 the article layout of the domain in config/domainToLayout.xml. Every
+-- code falls back on), 2002 an article layout for a domain (config/domainToLayout.xml maps domains). Every
 -- column is a bigClass, a menu under the channel and the box (artDesign) it is drawn in.
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (2000, '阅读频道布局',
@@ -333,7 +335,7 @@ INSERT INTO readColumn VALUES
     (2025, '公告栏目', 'board', 5, 0), (2026, '文字链接栏目', 'letterLink', 5, 0),
     (2027, '图片链接栏目', 'picLink', 5, 0), (2028, '滚动图片链接栏目', 'scrollPicLink', 5, 0),
     (2029, '链接组栏目', 'linkGroup', 5, 0), (2030, '列表链接栏目', 'listLink', 5, 0),
-    (2031, '人物栏目', 'people', 5, 0), (2033, '广告栏目', 'ad', 5, 0),
+    (2031, '人物栏目', 'people', 5, 0), (2032, '下载栏目', 'download', 5, 0), (2033, '广告栏目', 'ad', 5, 0),
     (2034, '包含页面栏目', 'IncludePage', 5, 0), (2035, '专题栏目', 'special', 5, 0),
     (2036, '课题栏目', 'Tasks', 5, 0), (2037, '文件分发栏目', 'CymeVo', 5, 0),
     (2038, '栏目列表栏目', 'ColumnList', 5, 0), (2039, '在线人数栏目', 'OnlineStatistics', 5, 0),
@@ -422,7 +424,7 @@ UPDATE news SET specialId = 2001 WHERE pkId IN (2001, 2003);
 INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1Time, PassTime, LeadingPassTime, OverTime, RPSex,
     RPNational, RPBirthday, RPPositions, RPTitle, RPEducation, FinalResultsExpected, ADUserName2Time,
     TotalGroupViewsUserNameTime, LeadingGroupViewsUserNameTime, `Status`, BigClassID) VALUES
-    (2001, 'R2001', '读者课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 0, NOW(), NOW(), NOW(), 3, 2036),
+    (2001, 'R2001', '读者课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 9, NOW(), NOW(), NOW(), 3, 2036),
     (2002, 'R2002', '未审核的课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 0, NOW(), NOW(), NOW(), 1, 2036);
 
 -- 弹出窗口: a passed window with days left, and an unpassed one
@@ -772,6 +774,10 @@ VALUES (8001, '简洁边框', 'middle', 'middle', 'left', '#000000', '12px', '0'
     (8002, '蓝色标题', 'middle', 'middle', 'left', '#FFFFFF', '12px', '0', '宋体', '1', '0',
     '#336699', '#FFFFFF', '#DDEEFF', '1', '2', '0', '#336699', '24', '#336699', '1', 1, 1, 1, 1, 0);
 
+-- 下载 (the column 2032, Module/download.ascx): a resource and its clicks
+INSERT INTO ResourceList (pkId, DownloadSpecialId, FileSize, FileName, FilePath, createtime, updatetime, Grade, Subject, AutoType)
+VALUES (2001, 2032, 10240, '读者下载资料', '/images/CymeVo/2001/read.doc', NOW(), NOW(), '七年级', '语文', '教案');
+INSERT INTO ResourceClick (pkId, ResourceId, Click) VALUES (2001, 2001, 0);
 -- The download column's grade, subject and type lists (User/managedownload.aspx's drop-downs).
 INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
 VALUES (5016, 5016, '|七年级|八年级', '|语文|数学', '|课件|教案', '编辑部资源');
