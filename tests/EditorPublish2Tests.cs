@@ -47,7 +47,9 @@ namespace Tests
             Add(editor, "managePicLink.aspx?type=5011&menuId=5011", "add", "name", name, "url", "http://127.0.0.1/", "pic", "logo.gif", "width", "88", "height", "31");
             Assert.Contains(name, editor.Get("User/managePicLink.aspx?type=5011&menuId=5011"));
 
-            Add(editor, "manageLinkGroup.aspx?type=5012&menuId=5012", "add", "name", name, "orderingTextbox", "1");
+            Add(editor, "manageLinkGroup.aspx?type=5012&menuId=5012", "add", "name", name, "orderingTextbox", "9");
+            Add(editor, "manageLinkGroup.aspx?type=5012&menuId=5012", "add", "name", name + "前", "orderingTextbox", "8");
+            Assert.Matches(name + "前[\\s\\S]*" + name + "<", editor.Get("User/manageLinkGroup.aspx?type=5012&menuId=5012"));   // by ordering
             int group;
             row = EditorPublishTests.Row(editor.Get("User/manageLinkGroup.aspx?type=5012&menuId=5012"), name, out group);
             editor.PostBack("User/manageLinkGroup.aspx?type=5012&menuId=5012", "__EVENTTARGET", row + "editLinkGang");
