@@ -342,7 +342,7 @@ namespace Tests
         }
 
         // J069: a file goes to the user list of images/CymeVo/users.xml; only .doc and .xls are sent; only
-        // the sender may delete it
+        // the sender may delete it (which removes its files)
         [Fact]
         public void FileIsDeliveredToTheUserList()
         {
@@ -361,6 +361,7 @@ namespace Tests
             Assert.Equal(new[] { "school1", "school2" }, sent.Users.ConvertAll(u => u.UserName).ToArray());
             Assert.Contains("第一中学", site.Get("User/manageCymeVo.aspx?ac=stat&id=" + sent.ID + "&bigClassID=6012&menuID=6012"));
             Assert.Contains("你没有权限删除!", site.Get("User/manageCymeVo.aspx?ac=delete&id=2001&bigClassID=6012&menuID=6012"));
+            Assert.Contains("删除成功!", site.Get("User/manageCymeVo.aspx?ac=delete&id=" + sent.ID + "&bigClassID=6012&menuID=6012"));
         }
 
         // J070, J071, J073, J074: a link menu renamed; own search by title; the move dialog lists the

@@ -47,7 +47,7 @@
 重复栏目<asp:TextBox ID="txtDuplicateBigClass" runat="server" />
 <input type="hidden" id="hiddenName" runat="server" />
 <input type="hidden" id="hiddenValue" runat="server" />
-批注<asp:DropDownList ID="ddlContributePostil" runat="server" DataTextField="title" DataValueField="content" />
+批注<asp:DropDownList ID="ddlContributePostil" runat="server" DataTextField="title" DataValueField="content" onchange="document.getElementById('RemarkTextBox').value = this.value;" />
 <asp:TextBox ID="RemarkTextBox" runat="server" TextMode="MultiLine" />
 <asp:Button ID="ok" runat="server" OnClick="ok_Click" />
 <asp:Button ID="cancel" runat="server" Text="关闭" CausesValidation="false" OnClick="cancel_Click" />

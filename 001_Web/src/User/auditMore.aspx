@@ -34,7 +34,7 @@ function openWin(pkId) { window.open("auditContribute.aspx?pkId=" + pkId, "audit
 版式<asp:DropDownList ID="itemType" runat="server" DataTextField="name" DataValueField="pkId" />
 推荐<asp:DropDownList ID="Setrecommand" runat="server" />
 置顶<asp:DropDownList ID="SetTop" runat="server" />
-批注<asp:DropDownList ID="ddlContributePostil" runat="server" DataTextField="title" DataValueField="content" />
+批注<asp:DropDownList ID="ddlContributePostil" runat="server" DataTextField="title" DataValueField="content" onchange="document.getElementById('RemarkTextBox').value = this.value;" />
 <asp:TextBox ID="RemarkTextBox" runat="server" TextMode="MultiLine" />
 <asp:Button ID="save" runat="server" Text="审核" OnClick="save_Click" />
 </form>
