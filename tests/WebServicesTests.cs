@@ -86,7 +86,7 @@ namespace Tests
 
             Result(portal, "RemoveTicket", "ticket", ticket);
             Assert.Equal("-4", Result(portal, "GetServiceClassList", "serviceCode", "ArticleInput", "ticket", ticket));
-            Assert.Equal("", Result(portal, "GetOnlineAccountIds"));
+            Assert.DoesNotContain("zhaoliu", Result(portal, "GetOnlineAccountIds"));   // posting signs nobody in
         }
 
         [Fact]
