@@ -9,7 +9,7 @@
 <Columns>
 <asp:BoundColumn DataField="pkId" HeaderText="编号" />
 <asp:BoundColumn DataField="questionnaireSpecialName" HeaderText="调查" />
-<asp:BoundColumn DataField="ItemType" HeaderText="布局" />
+<asp:BoundColumn DataField="ItemTypeName" HeaderText="布局" />
 <asp:TemplateColumn HeaderText="操作"><ItemTemplate><asp:LinkButton ID="edit" runat="server" CommandName="edit" Text="编辑" CausesValidation="false" /> <asp:LinkButton ID="del" runat="server" CommandName="del" Text="删除" CausesValidation="false" /> <asp:LinkButton ID="QuestionManage" runat="server" CommandName="Manage" Text="问题" CausesValidation="false" /></ItemTemplate></asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>

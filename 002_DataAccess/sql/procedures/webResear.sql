@@ -16,7 +16,8 @@ END //
 
 CREATE OR REPLACE PROCEDURE GetWebResearListUser(IN bigClassPkId int)
 BEGIN
-    SELECT l.pkId, l.bigClassId, l.questionnaireSpecialName, l.ItemType FROM webResearList l
+    SELECT l.pkId, l.bigClassId, l.questionnaireSpecialName, l.ItemType, lt.name AS ItemTypeName
+    FROM webResearList l LEFT JOIN layoutTemplate lt ON lt.pkId = l.ItemType
     WHERE l.bigClassId = bigClassPkId ORDER BY l.pkId DESC;
 END //
 
