@@ -29,11 +29,14 @@ namespace Tests
                 "读者新闻一", "读者图片新闻一", "滚动新闻栏目条目一", "头条新闻栏目条目二", "讨论栏目条目一", "视频新闻栏目条目一",
                 "游戏列表栏目条目一", "游戏标题栏目条目一", "图片新闻一栏目条目一", "图片新闻二栏目条目一", "滚动图片栏目条目一",
                 "幻灯新闻栏目条目一", "游戏图片栏目条目一", "十年前的今天", "二十年前的今天", "读者公告的内容", "读者链接一",
-                "组内链接一", "列表链接一", "张老师", "读者下载资料", "读者专题", "读者课题", "alt=\"读者广告\"", "src='Module/baidu.htm",
+                "组内链接一", "列表链接一", "张老师", "读者下载资料", "读者专题", "读者课题", "src='Module/baidu.htm",
                 "./module/baidu.htm", "User/introduce.aspx?pkId=2001", "栏目列表的新闻" })
             {
                 Assert.Contains(title, html);
             }
+            // the ads from the editor/script templates: in the page, and floating with a close link
+            Assert.Matches("<div id=\"divx[0-9]\"><a href=\"index.aspx\\?pkId=2000\" target=\"_blank\"><img src=\"http://[^\"]*/images/ad/read.gif\"", html);
+            Assert.Contains("alt=\"漂浮广告\" /></a><br /><a href=\"javascript:void(0)\" onclick=\"document.getElementById('divx", html);
             // the module of the layout's domain page is the same (J003)
             Assert.Contains("读者图片新闻一", new Site().Get("DomainIndex.aspx?pkId=2000"));
         }

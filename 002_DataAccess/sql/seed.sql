@@ -413,7 +413,9 @@ INSERT INTO people (pkId, name, sex, department, pic, introduce, passed, bigClas
 
 INSERT INTO ad (pkId, title, `type`, url, showUrl, width, height, passed, bigClassId, menuId, gradeId, gate, updatetime) VALUES
     (2001, '读者广告', 4, 'index.aspx?pkId=2000', 'images/ad/read.gif', 468, 60, 1, 2033, 2033, 0, 0, NOW()),
-    (2002, '未审核的广告', 4, 'index.aspx', 'images/ad/read2.gif', 468, 60, 0, 2033, 2033, 0, 0, NOW());
+    (2002, '未审核的广告', 4, 'index.aspx', 'images/ad/read2.gif', 468, 60, 0, 2033, 2033, 0, 0, NOW()),
+    (2003, '漂浮广告', 1, 'index.aspx?pkId=2000', 'images/ad/float.gif', 80, 80, 1, 2033, 2033, 0, 0, NOW());
+UPDATE ad SET speed = 30, showClose = 1 WHERE pkId = 2003;
 
 INSERT INTO includePage (pkId, pageUrl, height, iframeborder, iframescroll, passed, bigClassId, menuId, gradeId, gate, updatetime) VALUES
     (2001, 'Module/baidu.htm', 40, 0, 0, 1, 2034, 2034, 0, 0, NOW());
