@@ -90,7 +90,7 @@ namespace Tests
         // contribution fields of addContribute/auditContribute (names, then values)
         static string[] Contribution(string title, string about, string pageChars, params string[] more)
         {
-            List<string> f = new List<string> { "contributeClass", "5001", "intactTitle", title, "author", "孙同学", "copyFrom", "初二班",
+            List<string> f = new List<string> { "contributeClass", "6015", "intactTitle", title, "author", "孙同学", "copyFrom", "初二班",
                 "authorMail", "sun@localhost", "copyFromLink", "", "about", about, "pageType", "0", "autoPageCharNum", pageChars,
                 "readPoint", "0", "content1", "<p>" + title + "的正文。</p>" };
             f.AddRange(more);

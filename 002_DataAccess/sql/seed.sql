@@ -680,11 +680,12 @@ SELECT 6000 + c.n, c.name, '', t.pkId, 1, NOW() FROM template t JOIN (
     UNION ALL SELECT 6, '站内搜索', 'search' UNION ALL SELECT 7, '横向搜索', 'SearchHorizontal'
     UNION ALL SELECT 8, '新闻日历', 'newsCalendar' UNION ALL SELECT 9, '栏目列表', 'ColumnList'
     UNION ALL SELECT 10, '用户申请', 'userApply' UNION ALL SELECT 11, '课题管理', 'Tasks'
-    UNION ALL SELECT 12, '文件下发', 'CymeVo') c ON c.code = t.code;
+    UNION ALL SELECT 12, '文件下发', 'CymeVo' UNION ALL SELECT 15, '投稿新闻', 'news'
+    UNION ALL SELECT 16, '投稿新闻二', 'news') c ON c.code = t.code;
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (6000, 0, '编辑测试二', 60, 'index.aspx?pkId=6000', 0, 1, 1, 0, 10, 1, 1, 6001);
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
-SELECT b.pkId, 6000, b.name, b.pkId - 6000, '', b.pkId, 4, 1, 0, 10, 1, 1, 6001 FROM bigClass b WHERE b.pkId BETWEEN 6001 AND 6012;
+SELECT b.pkId, 6000, b.name, b.pkId - 6000, '', b.pkId, 4, 1, 0, 10, 1, 1, 6001 FROM bigClass b WHERE b.pkId BETWEEN 6001 AND 6016;
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
 VALUES (6003, 6000, '子站投稿', 3, '', 0, 4, 1, 0, 10, 1, 1, 6001),
     (6013, 6000, '友情链接', 13, 'http://localhost/', 0, 3, 1, 0, 10, 1, 1, 6001),
@@ -696,30 +697,31 @@ SELECT m.pkId, 1000, m.pkId, CASE
     WHEN m.pkId = 6002 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditContribute=1|canSetTop=1|canSetRecommand=1|manageAll=1'
     WHEN m.pkId = 6011 THEN 'canAdd=1|canEdit=1|canDelete=1|manageAll=1|totalGroupTasksAudit=1|leadingGroupTasksAudit=1|tasksOver=1'
     ELSE 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=1|manageAll=1' END
-FROM menu m WHERE m.pkId BETWEEN 6000 AND 6013 AND m.pkId <> 6003;
+FROM menu m WHERE m.pkId BETWEEN 6000 AND 6016 AND m.pkId NOT IN (6003, 6014);
 
--- Contributions: 投稿箱 sends to 本地新闻, 投稿审核 to 本地新闻 and 外地新闻; two contributions of the
--- editor "editor" wait in 投稿审核, one was returned with a remark; the remarks an auditor picks from.
-INSERT INTO contributeClass (pkId, contributeClassId, bigClassId) VALUES (6001, 6001, 5001), (6002, 6002, 5001), (6003, 6002, 5002);
+-- Contributions: 投稿箱 sends to 投稿新闻, 投稿审核 to 投稿新闻 and 投稿新闻二 (news columns of their own);
+-- two contributions of the editor "editor" wait in 投稿审核, one was returned with a remark; the
+-- remarks an auditor picks from.
+INSERT INTO contributeClass (pkId, contributeClassId, bigClassId) VALUES (6001, 6001, 6015), (6002, 6002, 6015), (6003, 6002, 6016);
 INSERT INTO contribute (pkId, intactTitle, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType, autoPageCharNum,
     content, userId, updateTime, state, MenuId, bigClassId, updateIp, contributeId, auditRemark, newsId)
 VALUES (6001, '校园开放日见闻', '王同学', 'wang@localhost', '初二(1)班', '', '开放日', 0, 2000,
-        '<p>开放日那天，家长们走进了课堂。</p>', 1001, '2026-11-20 09:00:00', 2, 6002, 6002, '127.0.0.1', 5001, '', 0),
+        '<p>开放日那天，家长们走进了课堂。</p>', 1001, '2026-11-20 09:00:00', 2, 6002, 6002, '127.0.0.1', 6015, '', 0),
     (6002, '秋季运动会纪实', '李同学', 'li@localhost', '初三(2)班', '', '运动会', 0, 2000,
-        '<p>运动会上同学们奋勇争先。</p>', 1001, '2026-11-21 10:00:00', 2, 6002, 6002, '127.0.0.1', 5002, '', 0),
+        '<p>运动会上同学们奋勇争先。</p>', 1001, '2026-11-21 10:00:00', 2, 6002, 6002, '127.0.0.1', 6016, '', 0),
     (6003, '食堂新菜谱', '赵同学', 'zhao@localhost', '初一(3)班', '', '食堂', 0, 2000,
-        '<p>食堂推出了新菜谱。</p>', 1001, '2026-11-18 08:00:00', 3, 6002, 6002, '127.0.0.1', 5001, '内容过短，请补充后再投。', 0);
+        '<p>食堂推出了新菜谱。</p>', 1001, '2026-11-18 08:00:00', 3, 6002, 6002, '127.0.0.1', 6015, '内容过短，请补充后再投。', 0);
 INSERT INTO contributePostil (pkId, title, content, isSystem)
 VALUES (6001, '内容过短', '内容过短，请补充后再投。', 1), (6002, '与本栏目无关', '稿件内容与投稿栏目无关。', 1);
 
--- Sub-site contributions, received by 本地新闻.
-INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (6001, 5001);
+-- Sub-site contributions, received by 投稿新闻.
+INSERT INTO siteContributeClass (pkId, bigClassId) VALUES (6001, 6015);
 INSERT INTO siteContribute (pkId, intactTitle, Author, AuthorMail, CopyFrom, copyFromLink, about, pageType, autoPageCharNum,
     content, updateTime, state, bigClassId, updateIp, auditRemark, userName, newsId, originalNewsId)
 VALUES (6001, '分校读书节开幕', '分校通讯员', 'fx@localhost', '第一分校', '', '读书节', 0, 2000,
-        '<p>分校读书节今天开幕。</p>', '2026-11-22 09:00:00', 0, 5001, '127.0.0.2', '', '第一分校', 0, 11),
+        '<p>分校读书节今天开幕。</p>', '2026-11-22 09:00:00', 0, 6015, '127.0.0.2', '', '第一分校', 0, 11),
     (6002, '分校科技周', '分校通讯员', 'fx@localhost', '第一分校', '', '科技周', 0, 2000,
-        '<p>分校举办科技周活动。</p>', '2026-11-23 09:00:00', 0, 5001, '127.0.0.2', '', '第一分校', 0, 12);
+        '<p>分校举办科技周活动。</p>', '2026-11-23 09:00:00', 0, 6015, '127.0.0.2', '', '第一分校', 0, 12);
 
 -- The administrator's library of sign-up fields the editor picks from (报名字段库).
 INSERT INTO signUpField (PkId, Name, Type, Size, ShowName, ShowType, ShowValue, ShowComments, AllowNull, IsSystem, IsOnly)
