@@ -21,11 +21,7 @@ namespace Tests
         public static Site SignIn(string name, string password)
         {
             Site site = new Site();
-            // a code misread (as a person may) is read again from a new picture
-            for (int tries = 0; tries < 3 && (tries == 0 || Message(site.Html) == "验证码错误，请重新登录"); tries++)
-            {
-                Post(site, name, password);
-            }
+            Post(site, name, password);
             // signed in: sent to the frame, by a redirect or (the registration not matching, as here
             // while the licence refuses) by an alert and a script
             if (!site.Reached.AbsolutePath.EndsWith("/manageSystem.aspx", StringComparison.OrdinalIgnoreCase)
@@ -37,12 +33,17 @@ namespace Tests
         }
 
         /// <summary>Fills in Admin/login.aspx as a person does (the name, the password and the code read from
-        /// the picture) and sends it; the session then holds the page that answered.</summary>
+        /// the picture) and sends it, once more with a new picture when the code was misread (as a person
+        /// may); the session then holds the page that answered.</summary>
         public static string Post(Site site, string name, string password)
         {
-            site.Get("Admin/login.aspx");
-            string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
-            return site.PostBack("Admin/login.aspx", "name", name, "password", password, "VerifyCode", code, "ok.x", "5", "ok.y", "5");
+            for (int i = 0; ; i++)
+            {
+                site.Get("Admin/login.aspx");
+                string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
+                site.PostBack("Admin/login.aspx", "name", name, "password", password, "VerifyCode", code, "ok.x", "5", "ok.y", "5");
+                if (i == 2 || Message(site.Html) != "验证码错误，请重新登录") return site.Html;
+            }
         }
 
         /// <summary>The text of the login page's message label (Label1).</summary>

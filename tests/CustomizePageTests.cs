@@ -26,12 +26,7 @@ namespace Tests
         /// <summary>A member signed in on User/Login.aspx, the code read from its picture.</summary>
         static Site Member(string name)
         {
-            Site member = new Site();
-            member.Get("User/Login.aspx");
-            string code = PictureCode.Read(member.GetBytes("Admin/verifyImg.aspx"));
-            member.PostBack("User/Login.aspx", "username", name, "password", name, "VerifyCode", code);
-            Assert.EndsWith("/User/manageInfos.aspx", member.Reached.AbsolutePath);
-            return member;
+            return EditorSession.SignIn(name, name);
         }
 
         /// <summary>Posts the file delivery page back with a file in AddFile and the upload button.</summary>

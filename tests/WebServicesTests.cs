@@ -116,6 +116,10 @@ namespace Tests
             Assert.Contains("<string>0</string>", Soap(visitor, "LoginService.asmx", "CheckAdminIsLogin", Tempuri));
             string code = PictureCode.Read(visitor.GetBytes("Admin/verifyImg.aspx"));
             Assert.Contains(">2<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "admin", "verifyCode", "zzzzz"));
+            for (int i = 0; i < 2 && Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "wrong", "verifyCode", code).Contains(">2<"); i++)
+            {
+                code = PictureCode.Read(visitor.GetBytes("Admin/verifyImg.aspx"));     // misread: a new picture
+            }
             Assert.Contains(">3<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "wrong", "verifyCode", code));
             Assert.Contains(">1<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "admin", "verifyCode", code));
             Assert.Contains("<string>1</string><string>admin</string>", Soap(visitor, "LoginService.asmx", "CheckAdminIsLogin", Tempuri));
