@@ -5,6 +5,10 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 
+// One test at a time: the tests share one site and one database (its settings rows, its files), and a
+// test that changes them must not be seen by another running at the same moment.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>
