@@ -791,3 +791,38 @@ INSERT INTO bigClassAssociate (pkId, menuId, bigClassId) VALUES
 -- The download column's grade, subject and type lists (User/managedownload.aspx's drop-downs).
 INSERT INTO specialShowType (pkId, bigClassId, GradeList, SubjectList, AutoTypeList, SpecialName)
 VALUES (5016, 5016, '|七年级|八年级', '|语文|数学', '|课件|教案', '编辑部资源');
+-- area: contribution display modules (contrib; pkIds 9000-9499). A channel 投稿频道 (menu 9000) whose
+-- column group A holds 最新投稿, 投稿统计 (ranked by passed ones) and 投稿排行; two contributors' units
+-- (users 9001, 9002) with contributions sent this month, passed ones published into the news column
+-- 投稿采用新闻 (9004), one unpassed news, a draft and one sent a year ago (counted by neither).
+INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
+VALUES (9000, '投稿频道布局',
+    '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>导航菜单</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>栏目</BUTTON></td></tr></table>',
+    '', 1, '002?width=760@height=30@dire=0@pkId=1@direction=below,300?isArtDesign=1@itemId=A@width=600', 0, 2, 0, 1, '');
+INSERT INTO menu (pkId, parentId, name, ordering, address, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId, displayRoot)
+VALUES (9000, 0, '投稿频道', 91, 'index.aspx?pkId=9000', 1, 1, 0, 7, 9000, 1, 1);
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 9000 + c.n, c.name, t.pkId, 1, NOW() FROM template t JOIN (
+    SELECT 1 AS n, '最新投稿栏目' AS name, 'latestContribute' AS code UNION ALL SELECT 2, '投稿统计栏目', 'contributeStat'
+    UNION ALL SELECT 3, '投稿排行栏目', 'contributeTop' UNION ALL SELECT 4, '投稿采用新闻', 'news') c ON c.code = t.code;
+INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId, navigate, contributeSortType)
+SELECT b.pkId, 9000, b.name, b.pkId - 9000, b.pkId, 4, 1, 0, 10, 'A', 135, 1, 1, IF(b.pkId = 9002, 1, 0)
+FROM bigClass b WHERE b.pkId BETWEEN 9001 AND 9003;
+INSERT INTO artDesign (name, menuId, centerTopBackHeight, topMoreInfoImageVar)
+SELECT b.name, b.pkId, '20', 'more.gif' FROM bigClass b WHERE b.pkId BETWEEN 9001 AND 9003;
+INSERT INTO users (pkId, userName, fullName, password, company, gradeId, usersGroupId, examine, appear) VALUES
+    (9001, 'unit9001', '实验一中通讯员', 'unit9001', '实验一中', 1, 1, 1, 1),
+    (9002, 'unit9002', '育才小学通讯员', 'unit9002', '', 1, 1, 1, 1);
+INSERT INTO news (pkId, intactTitle, itemType, content, usersId, updateTime, passed, MenuId, bigClassId, validDays, gradeId, gate, click) VALUES
+    (9001, '一中投稿：校园艺术节', 136, '<p>校园艺术节。</p>', 9001, NOW() - INTERVAL 1 HOUR, 1, 9004, 9004, -1, 0, 0, 3),
+    (9002, '一中投稿：冬季长跑', 136, '<p>冬季长跑。</p>', 9001, NOW() - INTERVAL 2 DAY, 1, 9004, 9004, -1, 0, 0, 1),
+    (9003, '育才投稿：书法比赛', 136, '<p>书法比赛。</p>', 9002, NOW() - INTERVAL 3 DAY, 1, 9004, 9004, -1, 0, 0, 2),
+    (9004, '育才投稿：未审核的新闻', 136, '<p>未审核。</p>', 9002, NOW() - INTERVAL 4 DAY, 0, 9004, 9004, -1, 0, 0, 0);
+INSERT INTO contribute (pkId, intactTitle, content, userId, updateTime, state, MenuId, bigClassId, contributeId, newsId) VALUES
+    (9001, '一中投稿：校园艺术节', '<p>校园艺术节。</p>', 9001, NOW(), 1, 9004, 9004, 9004, 9001),
+    (9002, '一中投稿：冬季长跑', '<p>冬季长跑。</p>', 9001, NOW(), 1, 9004, 9004, 9004, 9002),
+    (9003, '一中投稿：待审稿件', '<p>待审。</p>', 9001, NOW(), 2, 9004, 9004, 9004, 0),
+    (9004, '一中投稿：草稿', '<p>草稿。</p>', 9001, NOW(), 5, 9004, 9004, 9004, 0),
+    (9005, '育才投稿：书法比赛', '<p>书法比赛。</p>', 9002, NOW(), 1, 9004, 9004, 9004, 9003),
+    (9006, '育才投稿：未审核的新闻', '<p>未审核。</p>', 9002, NOW(), 1, 9004, 9004, 9004, 9004),
+    (9007, '育才投稿：去年的稿件', '<p>去年。</p>', 9002, NOW() - INTERVAL 1 YEAR, 2, 9004, 9004, 9004, 0);

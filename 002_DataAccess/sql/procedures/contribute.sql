@@ -118,4 +118,61 @@ BEGIN
     SELECT p.* FROM contributePostil p ORDER BY p.pkId;
 END //
 
+-- The published contributions (the news an audit made of them, contribute.newsId) for the visitors'
+-- modules: the latest of all (最新投稿), and one contributor's (moreInfo's unitId, a users pkId).
+CREATE PROCEDURE GetContributesByPassed(IN pageIndex INT, IN pageSize INT, IN gradeId INT, IN gateId INT,
+    IN passed INT, OUT recordCount INT)
+BEGIN
+    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize;
+    SELECT COUNT(*) INTO recordCount FROM news n JOIN contribute c ON c.newsId = n.pkId
+    WHERE n.passed = passed AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0;
+    SELECT n.*, IFNULL(d.name, '') AS department, IFNULL(b.name, '') AS bigClassName
+    FROM news n JOIN contribute c ON c.newsId = n.pkId LEFT JOIN department d ON d.pkId = n.departmentId
+        LEFT JOIN bigClass b ON b.pkId = n.bigClassId
+    WHERE n.passed = passed AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
+    ORDER BY n.updateTime DESC, n.pkId DESC LIMIT skipRows, pageSize;
+END //
+
+CREATE PROCEDURE GetContributesByUserId(IN pageIndex INT, IN pageSize INT, IN gradeId INT, IN gateId INT,
+    IN userId INT, OUT recordCount INT)
+BEGIN
+    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize;
+    SELECT COUNT(*) INTO recordCount FROM news n JOIN contribute c ON c.newsId = n.pkId
+    WHERE c.userId = userId AND n.passed = 1 AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0;
+    SELECT n.*, IFNULL(d.name, '') AS department
+    FROM news n JOIN contribute c ON c.newsId = n.pkId LEFT JOIN department d ON d.pkId = n.departmentId
+    WHERE c.userId = userId AND n.passed = 1 AND n.gradeId <= gradeId AND n.gate <> gateId AND IFNULL(n.validDays, -1) <> 0
+    ORDER BY n.updateTime DESC, n.pkId DESC LIMIT skipRows, pageSize;
+END //
+
+-- The contributors' units (a users row: its company, else its full name) with the contributions they
+-- sent (every state but 5 未投稿) and those passed (1, 采用); contributeSortType 0 ranks by the first,
+-- 1 by the second. ByStatTime: those sent in [beginTime, endTime); ByPage: all.
+CREATE PROCEDURE GetContributeByStatTime(IN beginTime DATETIME, IN endTime DATETIME, IN pageIndex INT,
+    IN pageSize INT, OUT recordCount INT, IN contributeSortType INT)
+BEGIN
+    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize;
+    SELECT COUNT(DISTINCT c.userId) INTO recordCount FROM contribute c
+    WHERE c.state <> 5 AND c.updateTime >= beginTime AND c.updateTime < endTime;
+    SELECT c.userId AS unitId, IFNULL(NULLIF(u.company, ''), u.fullName) AS unitName,
+        COUNT(*) AS contributeCount, SUM(c.state = 1) AS adoptCount
+    FROM contribute c LEFT JOIN users u ON u.pkId = c.userId
+    WHERE c.state <> 5 AND c.updateTime >= beginTime AND c.updateTime < endTime
+    GROUP BY c.userId, u.company, u.fullName
+    ORDER BY IF(contributeSortType = 1, SUM(c.state = 1), COUNT(*)) DESC, c.userId LIMIT skipRows, pageSize;
+END //
+
+CREATE PROCEDURE GetContributesByPage(IN pageIndex INT, IN pageSize INT, IN contributeSortType INT,
+    OUT recordCount INT)
+BEGIN
+    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize;
+    SELECT COUNT(DISTINCT c.userId) INTO recordCount FROM contribute c WHERE c.state <> 5;
+    SELECT c.userId AS unitId, IFNULL(NULLIF(u.company, ''), u.fullName) AS unitName,
+        COUNT(*) AS contributeCount, SUM(c.state = 1) AS adoptCount
+    FROM contribute c LEFT JOIN users u ON u.pkId = c.userId
+    WHERE c.state <> 5
+    GROUP BY c.userId, u.company, u.fullName
+    ORDER BY IF(contributeSortType = 1, SUM(c.state = 1), COUNT(*)) DESC, c.userId LIMIT skipRows, pageSize;
+END //
+
 DELIMITER ;
