@@ -165,14 +165,7 @@ END //
 CREATE PROCEDURE GetContributesByPage(IN pageIndex INT, IN pageSize INT, IN contributeSortType INT,
     OUT recordCount INT)
 BEGIN
-    DECLARE skipRows INT DEFAULT (GREATEST(IFNULL(pageIndex, 1), 1) - 1) * pageSize;
-    SELECT COUNT(DISTINCT c.userId) INTO recordCount FROM contribute c WHERE c.state <> 5;
-    SELECT c.userId AS unitId, IFNULL(NULLIF(u.company, ''), u.fullName) AS unitName,
-        COUNT(*) AS contributeCount, SUM(c.state = 1) AS adoptCount
-    FROM contribute c LEFT JOIN users u ON u.pkId = c.userId
-    WHERE c.state <> 5
-    GROUP BY c.userId, u.company, u.fullName
-    ORDER BY IF(contributeSortType = 1, SUM(c.state = 1), COUNT(*)) DESC, c.userId LIMIT skipRows, pageSize;
+    CALL GetContributeByStatTime('1000-01-01', '9999-12-31', pageIndex, pageSize, recordCount, contributeSortType);
 END //
 
 DELIMITER ;
