@@ -341,6 +341,16 @@ namespace Tests
             Assert.Contains("对不起,预期最终成果限选三项!", site.PostBack("User/" + step1, first.ToArray()));
         }
 
+        // J068: the view step shows the task through Module/TaskDetail, its expected result (8) ticked
+        [Fact]
+        public void TaskIsViewed()
+        {
+            string html = Editor.Get("User/ManageTasks.aspx?bigClassID=4010&menuID=4010&ac=edd&step=0&tid=4002");
+            Assert.Contains("课题名称</td><td>作业量调查</td>", html);
+            Assert.Contains("申报单位</td><td>实验中学</td>", html);
+            Assert.Contains("checked=\"checked\" value=\"8\"", html);
+        }
+
         // J069: a file goes to the user list of images/CymeVo/users.xml; only .doc and .xls are sent; only
         // the sender may delete it (which removes its files)
         [Fact]
