@@ -37,13 +37,8 @@ namespace Tests
         /// may); the session then holds the page that answered.</summary>
         public static string Post(Site site, string name, string password)
         {
-            for (int i = 0; ; i++)
-            {
-                site.Get("Admin/login.aspx");
-                string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
-                site.PostBack("Admin/login.aspx", "name", name, "password", password, "VerifyCode", code, "ok.x", "5", "ok.y", "5");
-                if (i == 2 || Message(site.Html) != "验证码错误，请重新登录") return site.Html;
-            }
+            return PictureCode.PostBack(site, "Admin/login.aspx", "VerifyCode", ">验证码错误，请重新登录<",
+                "name", name, "password", password, "ok.x", "5", "ok.y", "5");
         }
 
         /// <summary>The text of the login page's message label (Label1).</summary>

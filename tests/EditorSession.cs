@@ -35,13 +35,7 @@ namespace Tests
         /// holds the page that answered.</summary>
         public static string Post(Site site, string name, string password)
         {
-            for (int i = 0; ; i++)
-            {
-                site.Get("User/Login.aspx");
-                string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
-                site.PostBack("User/Login.aspx", "username", name, "password", password, "VerifyCode", code);
-                if (i == 2 || Message(site.Html) != "验证码错误。") return site.Html;
-            }
+            return PictureCode.PostBack(site, "User/Login.aspx", "VerifyCode", ">验证码错误。<", "username", name, "password", password);
         }
 
         /// <summary>The text of the login page's message label (error).</summary>

@@ -38,14 +38,8 @@ namespace Tests
         /// <summary>Fills in reg2.aspx as a visitor does, the code read from the picture.</summary>
         public static string Register(Site site, string name, string password, string password2)
         {
-            for (int i = 0; ; i++)
-            {
-                site.Get("reg2.aspx");
-                string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
-                site.PostBack("reg2.aspx", "TxtUserName", name, "TxtPassword", password, "TxtPasswrod2", password2,
-                    "TxtFullName", "李四", "TxtEmail", name + "@localhost", "TxtVerifyCode", code, "Save", "注册");
-                if (i == 2 || !site.Html.Contains("对不起,验证码不正确!")) return site.Html;   // a misread code: a new picture
-            }
+            return PictureCode.PostBack(site, "reg2.aspx", "TxtVerifyCode", "对不起,验证码不正确!", "TxtUserName", name,
+                "TxtPassword", password, "TxtPasswrod2", password2, "TxtFullName", "李四", "TxtEmail", name + "@localhost", "Save", "注册");
         }
 
         [Fact]

@@ -21,6 +21,24 @@ namespace Tests
         static Font font;
         static readonly object drawing = new object();  // one drawing at a time (tests run in parallel)
 
+        /// <summary>Opens a page that asks for the picture code, reads the code from a new picture and posts the
+        /// page back with it in codeField beside the given fields (name, value...); once more with a new
+        /// picture, as a person does, while the answer holds the page's word for a wrong code (three tries).
+        /// The session then holds the page that answered.</summary>
+        public static string PostBack(Site site, string page, string codeField, string wrongCode, params string[] fields)
+        {
+            string[] form = new string[fields.Length + 2];
+            fields.CopyTo(form, 0);
+            form[fields.Length] = codeField;
+            for (int i = 0; ; i++)
+            {
+                site.Get(page);
+                form[fields.Length + 1] = Read(site.GetBytes("Admin/verifyImg.aspx"));
+                site.PostBack(page, form);
+                if (i == 2 || !site.Html.Contains(wrongCode)) return site.Html;
+            }
+        }
+
         /// <summary>The code in the picture (the bytes verifyImg.aspx sends).</summary>
         public static string Read(byte[] picture)
         {

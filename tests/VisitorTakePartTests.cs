@@ -98,14 +98,8 @@ namespace Tests
 
         static string Post(Site site, string title, string content)
         {
-            for (int i = 0; ; i++)
-            {
-                site.Get(Board);
-                string code = PictureCode.Read(site.GetBytes("Admin/verifyImg.aspx"));
-                site.PostBack(Board, "AuthorTextBox", "访客", "TelTextBox", "010-1", "EmailTextBox", "guest@example.org",
-                    "TitleTextBox", title, "ContentTextBox", content, "UserVerifyCode", code, "Save", "添 加");
-                if (i == 2 || !site.Html.Contains(">验证码错误<")) return site.Html;   // a misread code: a new picture
-            }
+            return PictureCode.PostBack(site, Board, "UserVerifyCode", ">验证码错误<", "AuthorTextBox", "访客", "TelTextBox", "010-1",
+                "EmailTextBox", "guest@example.org", "TitleTextBox", title, "ContentTextBox", content, "Save", "添 加");
         }
 
         static DataTable Messages(string title)
