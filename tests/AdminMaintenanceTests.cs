@@ -180,6 +180,31 @@ namespace Tests
         }
 
         [Fact]
+        public void ChannelIsWrittenAsAStaticPage()
+        {
+            // J107: GenerateDefault.aspx shows the channel (behind the licence's script); its page script puts the
+            // page as shown into GaldazaHidden, and Button1 writes it between generate/generatehead.txt and generatebottom.txt
+            string file = Path.Combine(AdminSiteTests.SiteFolder(), "static8001.htm");
+            Site site = new Site();
+            string url = "GenerateDefault.aspx?pkId=1&filename=static8001";
+            string body = Regex.Match(site.Get(url), "<body>(.*)</body>", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Contains("<title>本机测试单位－首页</title>", site.Html);
+            try
+            {
+                site.PostBack(url, "GaldazaHidden", body, "Button1", "生成");
+                string page = new Site().Get("static8001.htm");
+                Assert.StartsWith("<html>", page);
+                Assert.Contains("<p>版权所有　本机测试单位</p>", page);
+                Assert.Contains("name=\"Button1\" style=\"display:none\"", page);
+                Assert.EndsWith("</body>\n</html>\n", page);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void EditorUploadKeepsAllowedTypesAndCopiesToTheNetworkDisk()
         {
             string folder = Path.Combine(AdminSiteTests.SiteFolder(), "images", "uploadfiles");

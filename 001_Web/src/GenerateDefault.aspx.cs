@@ -361,12 +361,12 @@ namespace web
         protected void Button1_Click(object sender, EventArgs e)
         {
             //生成静态页面
-            CsFile f = new CsFile(Server.MapPath("~\\generate\\generatehead.txt"));
+            CsFile f = new CsFile(Server.MapPath("~/generate/generatehead.txt"));
             f.OpenForRead();
             string head = f.readAll();
             f.close();
             //页面头部
-            f = new CsFile(Server.MapPath("~\\generate\\generatebottom.txt"));
+            f = new CsFile(Server.MapPath("~/generate/generatebottom.txt"));
             f.OpenForRead();
             string bottom = f.readAll();
             f.close();
@@ -392,7 +392,7 @@ namespace web
             {
                 root += System.IO.Path.DirectorySeparatorChar;
             }
-            string target = System.IO.Path.GetFullPath(Server.MapPath("~\\" + news + ".htm"));
+            string target = System.IO.Path.GetFullPath(Server.MapPath("~/" + news + ".htm"));
             if (!target.StartsWith(root, StringComparison.OrdinalIgnoreCase))
             {
                 return;
