@@ -1,6 +1,8 @@
 using System;
 using System.Configuration;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -201,6 +203,44 @@ namespace Tests
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void EditorUploadDrawsTheWatermark()
+        {
+            // J110: switched on by the upload settings (read at the administrator's sign-in) and the form's watermarkUseMode
+            string folder = Path.Combine(AdminSiteTests.SiteFolder(), "images", "uploadfiles");
+            DataRow upload = new GetData().UploadFilesProperty().Tables["table"].Rows[0];
+            string text = upload["watermarkText"].ToString();
+            upload["watermarkText"] = "W8001";
+            new ModifyData().uploadFilesProperty(upload);
+            MemoryStream png = new MemoryStream();
+            using (Bitmap gray = new Bitmap(200, 100))
+            {
+                using (Graphics g = Graphics.FromImage(gray)) g.Clear(Color.Gray);
+                gray.Save(png, ImageFormat.Png);
+            }
+            string name = "";
+            try
+            {
+                Site site = AdminSiteTests.SignIn();
+                string url = "Admin/Upload.aspx?type=IMAGE&directory=uploadfiles&position=&fileId=0&uploadType=";
+                site.Get(url);
+                name = Regex.Match(Upload(site, url, "uploadfile", "w8001.png", png.ToArray(), "watermarkUseMode", "1"), "parent.UploadSaved\\('([^']*)'\\)").Groups[1].Value;
+                Assert.EndsWith("_new.PNG", name);
+                int marked = 0;
+                using (Bitmap saved = new Bitmap(Path.Combine(folder, name)))
+                    for (int x = 0; x < saved.Width; x++)
+                        for (int y = 0; y < saved.Height; y++)
+                            if (saved.GetPixel(x, y).ToArgb() != Color.Gray.ToArgb()) marked++;
+                Assert.True(marked > 50);
+            }
+            finally
+            {
+                upload["watermarkText"] = text;
+                new ModifyData().uploadFilesProperty(upload);
+                if (name != "") File.Delete(Path.Combine(folder, name));
             }
         }
 

@@ -310,8 +310,8 @@ namespace web.Admin
                 string str = System.IO.Path.GetExtension(fileName).ToUpper();
                 string str3 = DateTime.Now.ToString("yyyyMMddhhmmss") + "_new" + str;
                 string str4 = Server.MapPath(@"..\Images\" + directory);
-                path = str4 + @"\" + str3;
-                str4 = str4 + @"\" + fileName;
+                path = Path.Combine(str4, str3);
+                str4 = Path.Combine(str4, fileName);
                 Image image = Image.FromFile(str4);
                 Graphics graphics = Graphics.FromImage(image);
                 graphics.DrawImage(image, 0, 0, image.Width, image.Height);
@@ -354,8 +354,8 @@ namespace web.Admin
                 string extension = System.IO.Path.GetExtension(fileName).ToUpper();
                 string newFileName = DateTime.Now.ToString("yyyyMMddhhmmss") + "_new" + extension;
                 string path = Server.MapPath(@"..\Images\" + directory);
-                string newFilePath = path + @"\" + newFileName;
-                path = path + @"\" + fileName;
+                string newFilePath = Path.Combine(path, newFileName);
+                path = Path.Combine(path, fileName);
                 float num = (float)(Config.watermarkClarity * 0.1);
                 float[][] newColorMatrix = new float[][] {
                     new float[] {1f, 0f, 0f, 0f, 0f}, new float[] {0f, 1f, 0f, 0f, 0f}, new float[] {0f, 0f, 1f, 0f, 0f}, new float[] {0f, 0f, 0f, num, 0f},
@@ -365,7 +365,7 @@ namespace web.Admin
                 ImageAttributes imageAttr = new ImageAttributes();
                 imageAttr.SetColorMatrix(matrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
                 System.Drawing.Image image = System.Drawing.Image.FromFile(path);
-                System.Drawing.Image watermark = System.Drawing.Image.FromFile(Server.MapPath(@"..\images\watermark\") + Config.watermarkPic);
+                System.Drawing.Image watermark = System.Drawing.Image.FromFile(Path.Combine(Server.MapPath(@"..\images\watermark\"), Config.watermarkPic));
                 try
                 {
                     Graphics graphics = Graphics.FromImage(image);
