@@ -79,9 +79,12 @@ namespace Tests
                 "annex", "", "username", "zhangsan", "id", "0", "datetime", "", "classId", "3001"));
 
             string office = Result(portal, "PostArticleForOffice", "serviceCode", "ArticleInput", "ticket", ticket, "title", "办公通知",
-                "body", body, "annex", "", "username", "zhaoliu", "id", "0", "datetime", "2026-12-12 09:00", "classId", "3001",
+                "body", body, "annex", Site.Url("Service/ServiceList.xml") + ",通知.xls", "username", "zhaoliu", "id", "0", "datetime", "2026-12-12 09:00", "classId", "3001",
                 "userpwd", "zl123", "realname", "赵六", "sex", "1", "unitName", "第一中学", "departmentName", "教务处", "isListTitle", "1");
-            Assert.Equal("第一中学,教务处", new GetData().NewsByPkId(Convert.ToInt32(office), 1, 1).Tables[0].Rows[0]["CopyFrom"]);
+            news = new GetData().NewsByPkId(Convert.ToInt32(office), 1, 1).Tables[0].Rows[0];
+            Assert.Equal("第一中学,教务处", news["CopyFrom"]);
+            Match annex = Regex.Match(news["content"].ToString(), "^<p>门户的文章</p><br><div align='right'><IMG src=\"/editor/sysimage/file/xls.gif\" border=0><A href=\"http://[^/]+/(images/uploadfiles/[^\"]+)\" target=_blank>通知.xls</A></div>$");
+            Assert.Equal(portal.Get("Service/ServiceList.xml"), portal.Get(annex.Groups[1].Value));   // fetched
             Assert.Equal("赵六", new GetData().UsersByName("zhaoliu").Tables[0].Rows[0]["fullName"]);
 
             Result(portal, "RemoveTicket", "ticket", ticket);

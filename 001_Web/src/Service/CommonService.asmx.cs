@@ -363,6 +363,7 @@ namespace web.Service
                     {
                         NewsPostTime = DateTime.Now;
                     }
+                    body = this.SaveRemoteFile(annex, body);
                     ret = this.SaveArticleForOffice(id, title, body, NewsPostTime, classId, userId, username, unitName, departmentName,isListTitle,realname);
                 }
             }
