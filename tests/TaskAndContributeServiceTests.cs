@@ -81,6 +81,24 @@ namespace Tests
                 + "\"birthday\":\"1980-01-01\",\"title\":1,\"positions\":3,\"education\":4,\"expertise\":\"\",\"department\":\"\"}"));
         }
 
+        static string Task(Site session, int menuID, int id)
+        {
+            return WebServicesTests.Soap(session, "Task/Tasks.asmx", "Search", "http://www.galdaza.com/service/task/Tasks.asmx",
+                "menuID", menuID.ToString(), "id", id.ToString());
+        }
+
+        // J162: Tasks.asmx (SOAP) shows a task to the column's manager and to its owner only
+        [Fact]
+        public void TheTaskServiceShowsATaskToItsOwnerAndTheColumnsManager()
+        {
+            Assert.Contains("<Title>课堂提问的有效性研究</Title>", Task(EditorSession.SignIn(), 4010, 4001));
+            Site editor = EditorSession.SignIn("editor", "editor");     // manageAll=0 in the column
+            Assert.Contains("<Title>作业量调查</Title>", Task(editor, 4010, 4002));
+            Assert.Equal("", Task(editor, 4010, 2001));      // another's task: an empty answer, not a fault
+            Assert.Contains("<SearchResponse", editor.Html);
+            Assert.DoesNotContain("<Title>", Task(new Site(), 4010, 4001));
+        }
+
         /// <summary>A call of Service/Contribute.asmx as ContributeServiceProxy sends it (SOAP 1.1; the proxy class
         /// itself is not used here: under Mono it switches the test process to the web configuration).</summary>
         static string Contribute(string method, string parameters)

@@ -22,7 +22,9 @@ namespace Web.Service.Task
         [WebMethod(EnableSession = true)]
         public DataAccess.Model.Task.Tasks Search(int menuID, int id)
         {
-            return null;
+            if (!Init(menuID))
+                return null;
+            return base.Search(menuID, id);
         }
 
     }
