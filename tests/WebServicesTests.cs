@@ -104,6 +104,28 @@ namespace Tests
             Assert.Equal("<GetForwardMessagesByAccountIdResult />", Soap(site, "ForwardMessageService.asmx", "GetForwardMessagesByAccountId", Tempuri, "AccountName", "nobody", "Status", "0"));
         }
 
+        // J155: only the rows of templates 32 and 63 (school1's 局长信箱) carry a link; it opens the forwarded
+        // messages at Customize/torsanex/, which lead on to the unanswered ones and to the reply
+        [Fact]
+        public void OnlyACustomersColumnLinksToItsForwardedMessagesAndTheirReply()
+        {
+            Site site = new Site();
+            string rows = Soap(site, "ForwardMessageService.asmx", "GetForwardMessagesByAccountId", Tempuri, "AccountName", "school1", "Status", "0");
+            Assert.EndsWith("@校长信箱^3002^1^@</GetForwardMessagesByAccountIdResult>", rows);
+            Assert.EndsWith("@校长信箱^3002^2^@\"}", site.Send("Service/ForwardMessageService.asmx/GetForwardMessagesTotalCountByAccountId",
+                "application/json; charset=utf-8", "{\"AccountName\":\"school1\",\"Status\":1}", null));
+            string link = Regex.Match(rows, "局长信箱\\^2998\\^1\\^http://[^/]+/(Customize/torsanex/messageForwardShow\\.aspx\\?type=2998&[^@]+)@").Groups[1].Value;
+            int pkId;
+            string row = EditorPublishTests.Row(site.Get(link), "招聘何时公布", out pkId);
+            site.PostBack(link, "__EVENTTARGET", row + "reply");
+            Assert.Equal("/Customize/torsanex/replymessage.aspx", site.Reached.AbsolutePath);
+            string reply = EditorPublishTests.Unique("一月公布");
+            Assert.Contains("window.location.href=\"messageForwardShow.aspx?type=2998&", site.PostBack(site.Reached.PathAndQuery.TrimStart('/'), "ReContentTextBox", reply, "Save", "回 复"));
+            Assert.Equal(reply, new GetData().MessageBoardByPkId(pkId, 1, -1).Tables[0].Rows[0]["reContent"]);
+            string unanswered = WebUtility.HtmlDecode(Regex.Match(site.Get(link), "id=\"NoReply\" href=\"(messageForwardShowReply.aspx[^\"]+)\"").Groups[1].Value);
+            Assert.Contains("id=\"newsGrid\"", site.Get("Customize/torsanex/" + unanswered));     // relative to the list
+        }
+
         [Fact]
         public void AUserSignsInAndOutThroughTheLoginService()
         {

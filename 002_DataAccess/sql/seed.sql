@@ -504,6 +504,15 @@ VALUES (3001, '食堂饭菜太咸', 1, '家长甲', '希望改进。', '2026-12-
        (3003, '操场照明', 1, '学生丙', '晚上太暗。', '2026-12-02 10:00:00', 3002, 1, 3002);
 INSERT INTO messageForward (pkId, messageId, ForwardToUserName, `Status`)
 VALUES (3001, 3001, 'zhangsan', 0), (3002, 3002, 'zhangsan', 0), (3003, 3003, 'zhangsan', 1);
+-- A column of template 32 (one of the two whose forwarded messages ForwardMessageService links to
+-- Customize/torsanex/messageForwardShow.aspx), "局长信箱", before 校长信箱; school1 has a message of each
+-- forwarded in each status.
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime) VALUES (2998, '局长信箱', 32, 1, '2026-12-01 08:00:00');
+INSERT INTO messageBoard (pkId, title, checked, author, email, `Content`, updateTime, MenuId, gradeId, bigClassId)
+VALUES (3004, '招聘何时公布', 1, '教师丁', 'teacher@localhost', '请问今年的招聘安排。', '2026-12-02 11:00:00', 2998, 1, 2998),
+       (3005, '职称评审', 1, '教师戊', 'teacher@localhost', '材料何时提交？', '2026-12-02 12:00:00', 2998, 1, 2998);
+INSERT INTO messageForward (pkId, messageId, ForwardToUserName, `Status`)
+VALUES (3004, 3004, 'school1', 0), (3005, 3005, 'school1', 1), (3006, 3001, 'school1', 0), (3007, 3003, 'school1', 1);
 
 -- 大学生调查: the closing date of the survey, and one registration made earlier.
 INSERT INTO bigResear (pkId, Area, Address, Zipcode, `Name`, Department, Duty, Phone, DateY, DateM, DateD, Answer, `Date`)

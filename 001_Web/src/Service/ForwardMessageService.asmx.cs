@@ -52,6 +52,7 @@ namespace Web.Service
                             + FormsAuthentication.HashPasswordForStoringInConfigFile("hasEditRightsOn" + bigClassId, "MD5");
                         break;
                     default:
+                        url = "";
                         break;
                 }
                 sb.Append(menuName + "^" + bigClassId + "^" + count + "^" + url + "@");
@@ -99,6 +100,7 @@ namespace Web.Service
                             + FormsAuthentication.HashPasswordForStoringInConfigFile("hasEditRightsOn" + bigClassId, "MD5");
                         break;
                     default:
+                        url = "";
                         break;
                 }
                 sb.Append(menuName + "^" + bigClassId + "^" + totalMessageCount + "^" + url + "@");
