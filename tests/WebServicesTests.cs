@@ -79,9 +79,12 @@ namespace Tests
                 "annex", "", "username", "zhangsan", "id", "0", "datetime", "", "classId", "3001"));
 
             string office = Result(portal, "PostArticleForOffice", "serviceCode", "ArticleInput", "ticket", ticket, "title", "办公通知",
-                "body", body, "annex", "", "username", "zhaoliu", "id", "0", "datetime", "2026-12-12 09:00", "classId", "3001",
+                "body", body, "annex", Site.Url("Service/ServiceList.xml") + ",通知.xls", "username", "zhaoliu", "id", "0", "datetime", "2026-12-12 09:00", "classId", "3001",
                 "userpwd", "zl123", "realname", "赵六", "sex", "1", "unitName", "第一中学", "departmentName", "教务处", "isListTitle", "1");
-            Assert.Equal("第一中学,教务处", new GetData().NewsByPkId(Convert.ToInt32(office), 1, 1).Tables[0].Rows[0]["CopyFrom"]);
+            news = new GetData().NewsByPkId(Convert.ToInt32(office), 1, 1).Tables[0].Rows[0];
+            Assert.Equal("第一中学,教务处", news["CopyFrom"]);
+            Match annex = Regex.Match(news["content"].ToString(), "^<p>门户的文章</p><br><div align='right'><IMG src=\"/editor/sysimage/file/xls.gif\" border=0><A href=\"http://[^/]+/(images/uploadfiles/[^\"]+)\" target=_blank>通知.xls</A></div>$");
+            Assert.Equal(portal.Get("Service/ServiceList.xml"), portal.Get(annex.Groups[1].Value));   // fetched
             Assert.Equal("赵六", new GetData().UsersByName("zhaoliu").Tables[0].Rows[0]["fullName"]);
 
             Result(portal, "RemoveTicket", "ticket", ticket);
@@ -99,6 +102,28 @@ namespace Tests
             Assert.Equal("{\"d\":\"校长信箱^3002^1^@\"}", site.Send("Service/ForwardMessageService.asmx/GetForwardMessagesTotalCountByAccountId",
                 "application/json; charset=utf-8", "{\"AccountName\":\"zhangsan\",\"Status\":1}", null));
             Assert.Equal("<GetForwardMessagesByAccountIdResult />", Soap(site, "ForwardMessageService.asmx", "GetForwardMessagesByAccountId", Tempuri, "AccountName", "nobody", "Status", "0"));
+        }
+
+        // J155: only the rows of templates 32 and 63 (school1's 局长信箱) carry a link; it opens the forwarded
+        // messages at Customize/torsanex/, which lead on to the unanswered ones and to the reply
+        [Fact]
+        public void OnlyACustomersColumnLinksToItsForwardedMessagesAndTheirReply()
+        {
+            Site site = new Site();
+            string rows = Soap(site, "ForwardMessageService.asmx", "GetForwardMessagesByAccountId", Tempuri, "AccountName", "school1", "Status", "0");
+            Assert.EndsWith("@校长信箱^3002^1^@</GetForwardMessagesByAccountIdResult>", rows);
+            Assert.EndsWith("@校长信箱^3002^2^@\"}", site.Send("Service/ForwardMessageService.asmx/GetForwardMessagesTotalCountByAccountId",
+                "application/json; charset=utf-8", "{\"AccountName\":\"school1\",\"Status\":1}", null));
+            string link = Regex.Match(rows, "局长信箱\\^2998\\^1\\^http://[^/]+/(Customize/torsanex/messageForwardShow\\.aspx\\?type=2998&[^@]+)@").Groups[1].Value;
+            int pkId;
+            string row = EditorPublishTests.Row(site.Get(link), "招聘何时公布", out pkId);
+            site.PostBack(link, "__EVENTTARGET", row + "reply");
+            Assert.Equal("/Customize/torsanex/replymessage.aspx", site.Reached.AbsolutePath);
+            string reply = EditorPublishTests.Unique("一月公布");
+            Assert.Contains("window.location.href=\"messageForwardShow.aspx?type=2998&", site.PostBack(site.Reached.PathAndQuery.TrimStart('/'), "ReContentTextBox", reply, "Save", "回 复"));
+            Assert.Equal(reply, new GetData().MessageBoardByPkId(pkId, 1, -1).Tables[0].Rows[0]["reContent"]);
+            string unanswered = WebUtility.HtmlDecode(Regex.Match(site.Get(link), "id=\"NoReply\" href=\"(messageForwardShowReply.aspx[^\"]+)\"").Groups[1].Value);
+            Assert.Contains("id=\"newsGrid\"", site.Get("Customize/torsanex/" + unanswered));     // relative to the list
         }
 
         [Fact]
