@@ -123,7 +123,9 @@ namespace Tests
             Assert.Contains("window.location.href=\"messageForwardShow.aspx?type=2998&", site.PostBack(site.Reached.PathAndQuery.TrimStart('/'), "ReContentTextBox", reply, "Save", "回 复"));
             Assert.Equal(reply, new GetData().MessageBoardByPkId(pkId, 1, -1).Tables[0].Rows[0]["reContent"]);
             string unanswered = WebUtility.HtmlDecode(Regex.Match(site.Get(link), "id=\"NoReply\" href=\"(messageForwardShowReply.aspx[^\"]+)\"").Groups[1].Value);
-            Assert.Contains("id=\"newsGrid\"", site.Get("Customize/torsanex/" + unanswered));     // relative to the list
+            string noReply = site.Get("Customize/torsanex/" + unanswered);     // relative to the list
+            Assert.Contains("职称评审", noReply);
+            Assert.DoesNotContain("招聘何时公布", noReply);
         }
 
         [Fact]

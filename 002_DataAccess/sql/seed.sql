@@ -426,8 +426,8 @@ UPDATE news SET specialId = 2001 WHERE pkId IN (2001, 2003);
 INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1Time, PassTime, LeadingPassTime, OverTime, RPSex,
     RPNational, RPBirthday, RPPositions, RPTitle, RPEducation, FinalResultsExpected, ADUserName2Time,
     TotalGroupViewsUserNameTime, LeadingGroupViewsUserNameTime, `Status`, BigClassID) VALUES
-    (2001, 'R2001', '读者课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 9, NOW(), NOW(), NOW(), 3, 2036),
-    (2002, 'R2002', '未审核的课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 0, '0', '1980-01-01', '0', '0', '0', 0, NOW(), NOW(), NOW(), 1, 2036);
+    (2001, 'R2001', '读者课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 1, '0', '1980-01-01', '0', '0', '0', 9, NOW(), NOW(), NOW(), 3, 2036),
+    (2002, 'R2002', '未审核的课题', '本机测试单位', NOW(), NOW(), NOW(), NOW(), NOW(), 1, '0', '1980-01-01', '0', '0', '0', 0, NOW(), NOW(), NOW(), 1, 2036);
 
 -- 弹出窗口: a passed window with days left, and an unpassed one
 INSERT INTO popWindow (pkId, title, content, popDay, passed, width, height, gradeId, gate, updateTime) VALUES

@@ -145,7 +145,7 @@ BEGIN
     INSERT INTO messageForward (messageId, ForwardToUserName, `Status`) VALUES (messageId, ForwardToUserName, IFNULL(`Status`, 0));
 END //
 
--- the messages of a column forwarded to a user; isReply 1: answered ones, 0: unanswered, else all
+-- the messages of a column forwarded to a user; isReply 1: unanswered ones (messageForwardShowReply), 0: answered, else all
 CREATE PROCEDURE GetMessageBoardByBigClassIdAndForwardUser(IN gradeId INT, IN gateId INT, IN bigClassId INT, IN currentPage INT,
     IN pageSize INT, IN userName VARCHAR(250), IN isReply INT)
 BEGIN
