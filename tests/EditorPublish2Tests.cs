@@ -60,7 +60,11 @@ namespace Tests
             Assert.Contains(name + "组内", editor.Get(gang));
 
             Add(editor, "managePeople.aspx?type=5013&menuId=5013", "ok", "name", name, "content1", "<p>介绍</p>");
-            Assert.Contains(name, editor.Get("User/managePeople.aspx?type=5013&menuId=5013"));
+            int person;
+            row = EditorPublishTests.Row(editor.Get("User/managePeople.aspx?type=5013&menuId=5013"), name, out person);
+            editor.PostBack("User/managePeople.aspx?type=5013&menuId=5013", "__EVENTTARGET", row + "edit");   // the person opens to edit
+            Assert.Contains("value=\"" + name + "\"", editor.Html);
+            Assert.Contains("<option selected=\"selected\" value=\"0\">人物</option>", editor.Html);
             Add(editor, "manageAd.aspx?type=5014&menuId=5014", "add", "title", name, "showUrl", "ad.gif", "url", "http://127.0.0.1/");
             Assert.Contains(name, editor.Get("User/manageAd.aspx?type=5014&menuId=5014"));
             Add(editor, "manageIncludePage.aspx?type=5015&menuId=5015", "add", "pageUrl", "http://127.0.0.1/" + name);

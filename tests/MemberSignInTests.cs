@@ -51,6 +51,7 @@ namespace Tests
             Assert.Contains("alert('帐号注册成功！')", Register(site, name, "pw123", "pw123"));
 
             Assert.Contains("CheckUserLogin(", site.Get("index.aspx?pkId=1000"));   // the channel's login box
+            Assert.Matches("ManageType\">\\s*<option value=\"0\">用户</option>", site.Html);   // the user/administrator box: "0" is CheckUserLogin
             Assert.Equal("{\"d\":1}", SignIn(site, name, "PW123"));
             Assert.Equal("{\"d\":[\"1\",\"" + name + "\"]}", WhoIsSignedIn(site));
             Assert.Contains("User/editUser.aspx", site.Get("index.aspx?pkId=1000"));  // the statistics' edit link
