@@ -56,7 +56,7 @@ while (true)
         status = 500;
         answer = new XElement(soap + "Fault", new XElement("faultcode", "soap:Client"), new XElement("faultstring", e.Message));
     }
-    byte[] body = Encoding.UTF8.GetBytes(new XDocument(new XElement(soap + "Envelope", new XElement(soap + "Body", answer))).ToString());
+    byte[] body = Encoding.UTF8.GetBytes(new XDocument(new XElement(soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", soap), new XElement(soap + "Body", answer))).ToString());
     context.Response.StatusCode = status;
     context.Response.ContentType = "text/xml; charset=utf-8";
     context.Response.OutputStream.Write(body, 0, body.Length);
