@@ -111,8 +111,8 @@ namespace Tests
             Assert.Contains("<td>" + first + "</td><td>0</td>", editor.Get(poll));
         }
 
-        // J058, J059: a reply is mailed to the poster; a forward needs a user, is listed for him and goes
-        // to the SMS platform for the customer's columns
+        // J058, J059: a reply is mailed to the poster; a forward needs a user (found by name), is listed for
+        // him and goes to the SMS platform for the customer's columns (which refuses a forward to nobody)
         [Fact]
         public void ReplyIsMailedAndForwardIsRecorded()
         {
@@ -136,6 +136,11 @@ namespace Tests
             const string forward = "User/forwardmessageboard.aspx?bigClassId=266525&menuId=5023&pkId=5002";
             string title = EditorPublishTests.Unique("请转教务处");
             editor.Get(forward);
+            Assert.Contains("no receiver", editor.PostBack(forward, "selectedTxt", "", "Save", "转 发"));   // the platform's refusal
+            Assert.Equal("{\"d\":[{\"UserName\":\"editor\",\"FullName\":\"栏目编辑\"}]}",   // users found by name, chosen into selectedTxt
+                MemberSignInTests.Call(editor, "GetUserTrueNameByFilter", "{\"searchName\":\"栏目\"}"));
+            Assert.Contains("LoginService.asmx/js", editor.Get(forward));
+            Assert.Contains("<select id=\"foundUsers\"", editor.Html);
             Assert.Contains("留言成功转发给", editor.PostBack(forward, "selectedTxt", "editor@栏目编辑|", "TitleTextBox", title, "Save", "转 发"));
             Assert.Contains("<to>栏目编辑</to><title>" + title + "</title>", File.ReadAllText(RunFile("messages.txt")));
 
