@@ -39,7 +39,8 @@ namespace Tests
         public static string Register(Site site, string name, string password, string password2)
         {
             return PictureCode.PostBack(site, "reg2.aspx", "TxtVerifyCode", "对不起,验证码不正确!", "TxtUserName", name,
-                "TxtPassword", password, "TxtPasswrod2", password2, "TxtFullName", "李四", "TxtEmail", name + "@localhost", "Save", "注册");
+                "TxtPassword", password, "TxtPasswrod2", password2, "TxtFullName", "李四", "TxtDepartment", "1000", "TxtRoles", "1001",
+                "TxtEmail", name + "@localhost", "Save", "注册");
         }
 
         [Fact]
@@ -49,6 +50,9 @@ namespace Tests
             Assert.Contains("请遵守本站的使用规定。", site.Get("regLicense.aspx"));
             string name = NewName();
             Assert.Contains("alert('帐号注册成功！')", Register(site, name, "pw123", "pw123"));
+            DataRow member = new GetData().UsersByName(name).Tables["table"].Rows[0];
+            Assert.Equal(1000, Convert.ToInt32(member["departmentId"]));
+            Assert.Equal(1001, Convert.ToInt32(DataAccess.Model.UsersInRoles.SearchWithUserID(Convert.ToInt32(member["pkId"])).Rows[0]["RoleID"]));
 
             Assert.Contains("CheckUserLogin(", site.Get("index.aspx?pkId=1000"));   // the channel's login box
             Assert.Matches("ManageType\">\\s*<option value=\"0\">用户</option>", site.Html);   // the user/administrator box: "0" is CheckUserLogin

@@ -12,8 +12,10 @@
 <asp:CompareValidator ID="CompareValidator1" runat="server" ControlToValidate="TxtPasswrod2" ControlToCompare="TxtPassword" ErrorMessage="两次输入的密码不一致" />
 姓名：<asp:TextBox ID="TxtFullName" runat="server" />
 <asp:RequiredFieldValidator ID="RequiredFieldValidator4" runat="server" ControlToValidate="TxtFullName" ErrorMessage="请输入姓名" />
-部门：<asp:DropDownList ID="TxtDepartment" runat="server" />
-角色：<asp:DropDownList ID="TxtRoles" runat="server" />
+部门：<asp:DropDownList ID="TxtDepartment" runat="server" DataSourceID="departments" DataTextField="name" DataValueField="pkId" />
+<asp:ObjectDataSource ID="departments" runat="server" TypeName="DataAccess.GetData" SelectMethod="Department" />
+角色：<asp:DropDownList ID="TxtRoles" runat="server" DataSourceID="roles" DataTextField="RoleName" DataValueField="pkId" />
+<asp:ObjectDataSource ID="roles" runat="server" TypeName="DataAccess.Model.Roles" SelectMethod="List" />
 单位：<asp:TextBox ID="TxtCompany" runat="server" />
 地址：<asp:TextBox ID="TxtAddress" runat="server" />
 邮编：<asp:TextBox ID="TxtPostCode" runat="server" />

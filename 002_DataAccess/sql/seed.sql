@@ -288,10 +288,11 @@ VALUES (1000, 1000, 1000, ''),
     (1003, 1001, 1001, 'canAdd=1|canEdit=1|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
 
 -- Registration: the agreement shown by regLicense.aspx, new users may log in at once (not examined),
--- and one department for the registration form's list.
+-- and one department and two roles for the registration form's lists.
 UPDATE regUserInfo SET regProtocol = '请遵守本站的使用规定。', forbidLoginExplain = '本站暂停用户登录。', allowReg = 1, allowLogin = 1, examine = 0;
 
 INSERT INTO department (pkId, name) VALUES (1000, '办公室');
+INSERT INTO Roles (pkId, RoleName, Description) VALUES (1000, '教师', ''), (1001, '学生', '');
 -- area: read (what a visitor reads). A second channel, 阅读频道 (menu 2000), whose layout places one
 -- column of each display module; layout 135 is the more page and 136 the article page (the ids the
 -- code falls back on), 2002 an article layout for a domain (config/domainToLayout.xml maps domains). Every
