@@ -60,7 +60,11 @@ namespace Tests
             Assert.Contains(name + "组内", editor.Get(gang));
 
             Add(editor, "managePeople.aspx?type=5013&menuId=5013", "ok", "name", name, "content1", "<p>介绍</p>");
-            Assert.Contains(name, editor.Get("User/managePeople.aspx?type=5013&menuId=5013"));
+            int person;
+            row = EditorPublishTests.Row(editor.Get("User/managePeople.aspx?type=5013&menuId=5013"), name, out person);
+            editor.PostBack("User/managePeople.aspx?type=5013&menuId=5013", "__EVENTTARGET", row + "edit");   // the person opens to edit
+            Assert.Contains("value=\"" + name + "\"", editor.Html);
+            Assert.Contains("<option selected=\"selected\" value=\"0\">人物</option>", editor.Html);
             Add(editor, "manageAd.aspx?type=5014&menuId=5014", "add", "title", name, "showUrl", "ad.gif", "url", "http://127.0.0.1/");
             Assert.Contains(name, editor.Get("User/manageAd.aspx?type=5014&menuId=5014"));
             Add(editor, "manageIncludePage.aspx?type=5015&menuId=5015", "add", "pageUrl", "http://127.0.0.1/" + name);
@@ -107,8 +111,8 @@ namespace Tests
             Assert.Contains("<td>" + first + "</td><td>0</td>", editor.Get(poll));
         }
 
-        // J058, J059: a reply is mailed to the poster; a forward needs a user, is listed for him and goes
-        // to the SMS platform for the customer's columns
+        // J058, J059: a reply is mailed to the poster; a forward needs a user (found by name), is listed for
+        // him and goes to the SMS platform for the customer's columns (which refuses a forward to nobody)
         [Fact]
         public void ReplyIsMailedAndForwardIsRecorded()
         {
@@ -132,6 +136,11 @@ namespace Tests
             const string forward = "User/forwardmessageboard.aspx?bigClassId=266525&menuId=5023&pkId=5002";
             string title = EditorPublishTests.Unique("请转教务处");
             editor.Get(forward);
+            Assert.Contains("no receiver", editor.PostBack(forward, "selectedTxt", "", "Save", "转 发"));   // the platform's refusal
+            Assert.Equal("{\"d\":[{\"UserName\":\"editor\",\"FullName\":\"栏目编辑\"}]}",   // users found by name, chosen into selectedTxt
+                MemberSignInTests.Call(editor, "GetUserTrueNameByFilter", "{\"searchName\":\"栏目\"}"));
+            Assert.Contains("LoginService.asmx/js", editor.Get(forward));
+            Assert.Contains("<select id=\"foundUsers\"", editor.Html);
             Assert.Contains("留言成功转发给", editor.PostBack(forward, "selectedTxt", "editor@栏目编辑|", "TitleTextBox", title, "Save", "转 发"));
             Assert.Contains("<to>栏目编辑</to><title>" + title + "</title>", File.ReadAllText(RunFile("messages.txt")));
 
