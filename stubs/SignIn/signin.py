@@ -258,7 +258,10 @@ class Handler(BaseHTTPRequestHandler):
             return self.send(200, login_form(path, hidden, "用户名或密码错误"))
         service = f.get("service", "")
         new = path == "/seltaren/login/login.action"
-        ticket = issue(a["name"], "sso20" if new else "sso", sibling(service, "index.aspx"))
+        # the platform tells the site of a logout at SELTARENLogin/index.aspx?ticketid=
+        ticket = issue(a["name"], "sso20" if new else "sso", sibling(service, "index.aspx") + "?ticketid=")
+        with lock:
+            tickets[ticket]["notify"] += ticket
         back = "seltaren.ticket=" + ticket + "&mustlogin=" + urllib.parse.quote(f.get("mustlogin", ""))
         if new:
             back += "&version=2.0"

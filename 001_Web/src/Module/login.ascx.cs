@@ -41,6 +41,11 @@ namespace web.Module
 		/// </summary>
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+			if(webBase.Config.isControlForSELTAREN)
+			{
+				SeltarenUtil u = new SeltarenUtil();
+				u.InitSELTARENLogin();
+			}
 			getAparams();
 			if (!Page.IsPostBack)
 			{
