@@ -157,8 +157,9 @@ namespace web.PPLogin
                 Tlist.Add(Ticket);
             }
 
-            // The session-to-account map is created on first use and stored back while the lock is
-            // held. A repeat login in the same session overwrites the entry.
+            // The ticket-to-account map is created on first use and stored back while the lock is
+            // held. The passport's logout notice (Loginout.aspx) and the session's end remove the
+            // entry by its ticket.
             Dictionary<string, string> AccountIds = Application["OnlineAccountIds"] as Dictionary<string, string>;
 
             if (AccountIds == null)
@@ -166,7 +167,7 @@ namespace web.PPLogin
                 AccountIds = new Dictionary<string, string>();
             }
 
-            AccountIds[Session.SessionID] = user.id;
+            AccountIds[Ticket] = user.id;
 
             Application["OnlineAccountIds"] = AccountIds;
 

@@ -34,9 +34,9 @@ namespace Web.PPLogin
             {
                 onLindAccountIDs = new Dictionary<string, string>();
             }
-            if (onLindAccountIDs.ContainsKey(Session.SessionID))
+            if (onLindAccountIDs.ContainsKey(Ticket))
             {
-                onLindAccountIDs.Remove(Session.SessionID);
+                onLindAccountIDs.Remove(Ticket);
             }
             Application["OnlineAccountIds"] = onLindAccountIDs;
 

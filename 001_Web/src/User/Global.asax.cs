@@ -113,8 +113,9 @@ namespace web.User {
             {
                 dt = new Dictionary<string, string>();
             }
-		    if (dt.ContainsKey(Session.SessionID)) {
-		        dt.Remove(Session.SessionID);
+		    string ticket = Convert.ToString(Session["Ticket"]);
+		    if (dt.ContainsKey(ticket)) {
+		        dt.Remove(ticket);
 		    }
 
 			Application["OnlineAccountIds"]=dt;
