@@ -245,6 +245,7 @@ namespace web.Module
 				Stream stream=web.OpenRead(url+"?WSDL");
 			
 				System.Web.Services.Description.ServiceDescription sd=System.Web.Services.Description.ServiceDescription.Read(stream);
+				stream.Close();
 				System.Web.Services.Description.ServiceDescriptionImporter sdi=new System.Web.Services.Description.ServiceDescriptionImporter();
 				sdi.AddServiceDescription(sd,"","");
 				System.CodeDom.CodeNamespace cn=new System.CodeDom.CodeNamespace(@namespace);
