@@ -18,7 +18,8 @@ namespace Web.PassPortLogin
 
         protected void Page_Load(object sender, EventArgs e)
         {
-
+            ppService.ModifyUser(GetSyncAccount());
+            Response.Write("success");
         }
 
         /// <summary>
