@@ -141,7 +141,9 @@ namespace Tests
             Assert.Equal("/user/manageInfos.aspx", site.Reached.AbsolutePath);
             Assert.Equal("{\"d\":[\"1\",\"passer\"]}", MemberSignInTests.WhoIsSignedIn(site));
             Assert.Equal("过客", new GetData().UsersByName("passer").Tables["table"].Rows[0]["fullName"]);
+            Assert.Contains("pp-passer", new Site().Get("Customize/torsanex/GetOnlineAccountIds.aspx"));
             Assert.Equal("success", new Site().Get("PPLogin/Loginout.aspx?ticket=" + SignInServer.Ticket(back, "ticket")));
+            Assert.DoesNotContain("pp-passer", new Site().Get("Customize/torsanex/GetOnlineAccountIds.aspx"));   // the user's entry goes
         }
 
         /// <summary>The site's passport check: MD5 of the application's password and the given text.</summary>
@@ -182,18 +184,18 @@ namespace Tests
         }
 
         [Fact]
-        public void PassportAccountSyncStoresNothing()
+        public void PassportAccountSyncStoresTheAccount()
         {
-            Site site = new Site();
-            site.Get("PassPortLogin/SyncAccount.aspx?username=syncedaway&email=a@localhost");
-            Assert.Equal(200, site.Status);
-            Assert.Equal(0, new GetData().UsersByName("syncedaway").Tables["table"].Rows.Count);
+            string name = MemberSignInTests.NewName();
+            Assert.Equal("success", new Site().Get("PassPortLogin/SyncAccount.aspx?username=" + name + "&realName=Synced&email=a@localhost"));
+            Assert.Equal("Synced", new GetData().UsersByName(name).Tables["table"].Rows[0]["fullName"]);
         }
     }
 
     /// <summary>
     /// With single sign-on switched on (SSOConfig.xml's control 1, read again when an administrator signs
-    /// in): the platform pushes its users, and User/Login.aspx sends editors to the sign-on or the passport.
+    /// in): the platform pushes its users, User/Login.aspx sends editors to the sign-on or the passport, and the
+    /// front page's login box sends visitors to the sign-on and signs out those whose ticket a platform's logout ended.
     /// </summary>
     [Collection("site settings")]
     public class SingleSignOnSwitchedOnTests
@@ -235,7 +237,10 @@ namespace Tests
                 SignInServer.Follow(site, SignInServer.SignOn("seltaren/login/login.action", "sunqi", "sunqi"));
                 Assert.Contains("errorMsg=该应用系统禁止该用户登录！", site.Html);     // locked on the platform
 
-                Assert.Equal("0|Success", PushedResult(SignInServer.Get("sharedata/push?sync=000&appID=1&app=" + Uri.EscapeDataString(app))));
+                for (int i = 1; i <= 3; i++)    // old-version pushes in a row: each reads the WSDL of endSync
+                {
+                    Assert.Equal("0|Success", PushedResult(SignInServer.Get("sharedata/push?sync=000&appID=" + i + "&app=" + Uri.EscapeDataString(app))));
+                }
 
                 site = new Site();
                 site.Get("User/Login.aspx");
@@ -245,6 +250,44 @@ namespace Tests
                 site.Get("User/Login.aspx?from=2");
                 Assert.Equal("/login", site.Reached.AbsolutePath);          // the passport's login form
                 Assert.Contains("name=\"auth\"", site.Html);
+            }
+            finally
+            {
+                Switch(shipped);
+            }
+        }
+
+        [Fact]
+        public void LoginBoxSignsInThroughTheSignOnAndOutAfterThePlatformsLogout()
+        {
+            string shipped = File.ReadAllText(SignInServer.ConfigFile);
+            try
+            {
+                Switch(shipped.Replace("<control>0</control>", "<control>1</control>"));
+                Site site = new Site();
+                site.Get("index.aspx?pkId=1000");
+                Assert.Contains("/seltaren/login/login.action?sysID=sbw&service=" + Site.Url("SeltarenLogin/login.aspx") + "&mustlogin=0&fromSmallLogin=1", site.Reached.ToString());
+
+                string back = SignInServer.Post("seltaren/login/login.action", "sysID", "sbw", "service", Site.Url("SeltarenLogin/login.aspx"),
+                    "mustlogin", "0", "fromSmallLogin", "1", "loginName", "editor", "password", "editor");
+                SignInServer.Follow(site, back);
+                Assert.Equal("/index.aspx", site.Reached.AbsolutePath.ToLower());
+                Assert.Contains("CheckUserLogin(", site.Get("index.aspx?pkId=1000"));
+                Assert.Equal("{\"d\":[\"1\",\"editor\"]}", MemberSignInTests.WhoIsSignedIn(site));
+
+                // the platform's logout ends the ticket; the next page with the login box signs the user out
+                Assert.Equal("success", SignInServer.Get("seltaren/login/logout.action?ticketid=" + SignInServer.Ticket(back, "seltaren.ticket")));
+                site.Get("index.aspx?pkId=1000");
+                Assert.EndsWith("/quit.aspx", site.Reached.AbsolutePath);
+                Assert.Equal("{\"d\":[\"0\",\"\"]}", MemberSignInTests.WhoIsSignedIn(site));
+
+                // so does the mobile platform's logout
+                back = SignInServer.Post("sso", "action", "login", "service", Site.Url("MobileLogin/Login.aspx"), "loginName", "mobi", "password", "mobi");
+                SignInServer.Follow(site, back);
+                Assert.Equal("{\"d\":[\"1\",\"mobi\"]}", MemberSignInTests.WhoIsSignedIn(site));
+                SignInServer.Get("sso?action=logout&ssoid=" + SignInServer.Ticket(back, "ssoid"));
+                site.Get("index.aspx?pkId=1000");
+                Assert.Equal("{\"d\":[\"0\",\"\"]}", MemberSignInTests.WhoIsSignedIn(site));
             }
             finally
             {
