@@ -19,7 +19,7 @@ namespace Tests
     public class AdminMaintenanceTests
     {
         // a multipart post of the last page's form with one file, as a browser sends it
-        static string Upload(Site site, string path, string fileField, string fileName, byte[] file, params string[] fields)
+        internal static string Upload(Site site, string path, string fileField, string fileName, byte[] file, params string[] fields)
         {
             string boundary = "----8001" + DateTime.Now.Ticks.ToString("x");
             MemoryStream body = new MemoryStream();

@@ -205,20 +205,31 @@ namespace Tests
             }
             DataRowCollection columns = new GetData().MenuByParentId(parent, 10000).Tables["table"].Rows;
             int first = Convert.ToInt32(columns[0]["pkId"]), second = Convert.ToInt32(columns[1]["pkId"]);
+            string mine = null;
             try
             {
                 Site site = SignIn();
                 site.Get("Admin/visualArtDesign.aspx?menuId=" + first + "&width=200&name=x&parentId=" + parent + "&itemNum=");
                 Assert.Contains("当前栏", site.Html);
-                string data = "top.gif,,,,,,item.gif,,,,,,,,new.gif,hot.gif,,,";
+                Assert.Empty(Site.UndefinedFunctions(site.Html));                         // every function the panels call
+                Assert.Contains("window.open('itemSave.aspx?menuId=' + val('menuId') + '&saveMode=' + val('saveMode') + '&parentId='", site.Html);
+                // a picture of one's own for the item panel, uploaded as its 自定义 (openwin) uploads it
+                string upload = "Admin/Upload.aspx?type=image&directory=subject/itemImage&position=&uploadType=&fileId=0";
+                site.Get(upload);
+                mine = Regex.Match(AdminMaintenanceTests.Upload(site, upload, "uploadfile", "mine.gif",
+                    Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==")), "parent.UploadSaved\\('([^']*)'\\)").Groups[1].Value;
+                string data = "top.gif,,,,,," + mine + ",,,,,,,,new.gif,hot.gif,,,";
                 string data1 = "16,16,,middle,50,50,,middle,50,50,,left,%23003399,12px,0,font,1,0,%23ddeeff,%23ffffff,%23ddeeff,1,2,2,%23336699,24,%23cccccc,1,1,0,1,1,0,";
                 string url = "Admin/itemSave.aspx?menuId=" + first + "&saveMode=0&parentId=" + parent + "&data=" + data + "&data1=" + data1 + "title8001";
                 Assert.Contains("你真的要保存到当前栏吗", site.Get(url));
                 Assert.Equal("保存成功！", Alert(site.PostBack(url, "ok", "确定")));
                 Assert.Equal("title8001", new GetData().ArtDesignByMenuId(first).Tables["table"].Rows[0]["name"]);
                 Assert.Equal("", new GetData().ArtDesignByMenuId(second).Tables["table"].Rows[0]["itemImageVar"]);
+                site.Get("Admin/visualArtDesign.aspx?menuId=" + first + "&width=200&name=x&parentId=" + parent + "&itemNum=");
+                Assert.Contains("itemImage/" + mine + ",", site.Html);                  // saved, so no longer an unsaved upload
+                Assert.True(File.Exists(Path.Combine(SiteFolder(), "images", "subject", "itemImage", mine)));
 
-                url = "Admin/itemSave.aspx?menuId=" + first + "&saveMode=-1&parentId=" + parent + "&data=" + data.Replace("item.gif", "all.gif") + "&data1=" + data1 + "title8001";
+                url = "Admin/itemSave.aspx?menuId=" + first + "&saveMode=-1&parentId=" + parent + "&data=" + data.Replace(mine, "all.gif") + "&data1=" + data1 + "title8001";
                 site.Get(url);
                 site.PostBack(url, "ok", "确定");
                 DataRow other = new GetData().ArtDesignByMenuId(second).Tables["table"].Rows[0];
@@ -232,6 +243,7 @@ namespace Tests
             finally
             {
                 new DeleteData().Menu(parent);
+                if (!string.IsNullOrEmpty(mine)) File.Delete(Path.Combine(SiteFolder(), "images", "subject", "itemImage", mine));
             }
             Assert.Equal(0, new GetData().ArtDesignByMenuId(first).Tables["table"].Rows.Count);
         }

@@ -108,6 +108,22 @@ namespace Tests
             }
         }
 
+        /// <summary>The functions that the page's handlers (onclick=..., onchange=...) call and its script does
+        /// not define.</summary>
+        public static List<string> UndefinedFunctions(string html)
+        {
+            List<string> missing = new List<string>();
+            foreach (Match handler in Regex.Matches(html, "\\son\\w+=(\"[^\"]*\"|'[^']*'|[^\\s>]+)", RegexOptions.IgnoreCase))
+            {
+                foreach (Match call in Regex.Matches(handler.Groups[1].Value, "(?<![\\w.$])([A-Za-z_$][\\w$]*)\\s*\\("))
+                {
+                    string name = call.Groups[1].Value;
+                    if (!html.Contains("function " + name + "(") && !missing.Contains(name)) missing.Add(name);
+                }
+            }
+            return missing;
+        }
+
         public static Dictionary<string, string> HiddenFields(string html)
         {
             Dictionary<string, string> fields = new Dictionary<string, string>();

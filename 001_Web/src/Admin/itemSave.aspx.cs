@@ -83,6 +83,8 @@ namespace web.Admin
 				//修改artDesign为0
 				modify=new ModifyData();
 				modify.UpdateMenuArtDesign(this.menuId, 0);
+				//上传的自定义美工图片随美工保存，不再作为垃圾文件删除
+				RubbishFileNames = "";
 				alert("保存成功！");
 				close();
 			}
