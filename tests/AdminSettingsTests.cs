@@ -60,6 +60,18 @@ namespace Tests
             Assert.DoesNotContain("系统不允许新用户注册!", site.Get("Admin/reg2.aspx"));
         }
 
+        [Fact]
+        public void RegistrationSettingsOpenTheRightsOfNewUsers()
+        {
+            Site site = AdminSession.SignIn();
+            site.Get("Admin/regUserInfo.aspx");
+            Assert.Contains("ShowDialog(-1,&#39;新注册用户获得的权限&#39;)", site.Html);
+            Assert.Empty(Site.UndefinedFunctions(site.Html));
+            Assert.Contains("window.open('accredit.aspx?pkId='+pkId+'&name='+encodeURIComponent(name))", site.Html);
+            site.Get("Admin/accredit.aspx?pkId=-1&name=" + Uri.EscapeDataString("新注册用户获得的权限"));
+            Assert.Contains("用户帐号：新注册用户获得的权限", site.Html);
+        }
+
         static void SaveRegistration(Site site, string allowReg)
         {
             site.Get("Admin/regUserInfo.aspx");

@@ -1,6 +1,8 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.regUserInfo" %>
 <html>
-<head><title>用户注册设置</title></head>
+<head><title>用户注册设置</title>
+<script type="text/javascript">function ShowDialog(pkId,name){window.open('accredit.aspx?pkId='+pkId+'&name='+encodeURIComponent(name));}</script>
+</head>
 <body>
 <form id="Form1" runat="server">
 <table>
