@@ -137,6 +137,30 @@ namespace Tests
         }
 
         [Fact]
+        public void SingleSignOnSettingsAreSavedWhereTheSignOnReadsThem()
+        {
+            byte[] before = File.ReadAllBytes(SignInServer.ConfigFile);
+            try
+            {
+                PageSteps.Run(SaveSingleSignOn, "");
+                Assert.Contains("<createtime>7001</createtime>", File.ReadAllText(SignInServer.ConfigFile));
+            }
+            finally
+            {
+                File.WriteAllBytes(SignInServer.ConfigFile, before);
+            }
+        }
+
+        // User/ManageSSOProperty's own load and save, as a request of the page makes them
+        static void SaveSingleSignOn()
+        {
+            web.User.ManageSSOProperty page = PageSteps.Page<web.User.ManageSSOProperty>("User/ManageSSOProperty.aspx", "", true);
+            DataSet settings = page.LoadSSOConfig();
+            settings.Tables[0].Rows[0]["createtime"] = "7001";
+            page.SaveSSOConfig(settings);
+        }
+
+        [Fact]
         public void SettingsRowsAreWrittenBackAsTheClosedPagesWriteThem()
         {
             // the steps behind the closed pages, through their own calls (a GetData serves one call)

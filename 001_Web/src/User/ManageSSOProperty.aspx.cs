@@ -38,8 +38,8 @@ namespace web.User
 
 		public ManageSSOProperty()
 		{
-			 // The default constructor resolves the file next to this page.
-			 SSOConfigFile=Server.MapPath("SSOConfig.xml");
+			 // The default constructor resolves the file the sign-on's readers read.
+			 SSOConfigFile=Server.MapPath("~/SELTARENLogin/SSOConfig.xml");
 		}
 		
 		protected void Page_Load(object sender, System.EventArgs e)
