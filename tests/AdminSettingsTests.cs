@@ -2,7 +2,10 @@ using System;
 using System.Data;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Web;
+using System.Web.UI.WebControls;
 using DataAccess;
+using DataAccess.Model;
 using Xunit;
 
 namespace Tests
@@ -158,6 +161,36 @@ namespace Tests
             DataSet settings = page.LoadSSOConfig();
             settings.Tables[0].Rows[0]["createtime"] = "7001";
             page.SaveSSOConfig(settings);
+        }
+
+        [Fact]
+        public void SensitiveWordIsEditedByItsPage()
+        {
+            SensitiveWords.Insert(new SensitiveWord { ID = Guid.NewGuid().ToString("N"), Level = 1, Word = "旧词7001" });
+            int pkId = SensitiveWords.GetSensitiveWords().Find(w => w.Word == "旧词7001").pkId;
+            try
+            {
+                Assert.Equal("/Admin/ManageSensitiveWord.aspx?ac=ls", PageSteps.Run(EditSensitiveWord, pkId.ToString()));
+                Assert.Equal("新词7001", SensitiveWords.Get(pkId).Word);
+                Assert.Equal(3, SensitiveWords.Get(pkId).Level);
+            }
+            finally
+            {
+                SensitiveWords.Delete(pkId);
+            }
+        }
+
+        // ManageSensitiveWord.aspx?ac=edit&id=: the word and level typed in, then EditSave
+        static void EditSensitiveWord()
+        {
+            web.Admin.ManageSensitiveWord page = PageSteps.Page<web.Admin.ManageSensitiveWord>("Admin/ManageSensitiveWord.aspx", "ac=edit&id=" + PageSteps.Argument, true);
+            PageSteps.Set(page, "AddWord", new TextBox { Text = "新词7001" });
+            DropDownList level = new DropDownList();
+            level.Items.Add("1"); level.Items.Add("3");
+            level.SelectedValue = "3";
+            PageSteps.Set(page, "AddLevel", level);
+            PageSteps.Click(page, "EditSave_Click");
+            PageSteps.Result = HttpContext.Current.Response.RedirectLocation;
         }
 
         [Fact]

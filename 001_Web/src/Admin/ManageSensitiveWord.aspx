@@ -19,7 +19,7 @@
 级别：<asp:DropDownList ID="AddLevel" runat="server"><asp:ListItem Value="1">记录</asp:ListItem><asp:ListItem Value="2">屏蔽</asp:ListItem><asp:ListItem Value="3">拒绝</asp:ListItem></asp:DropDownList>
 <% if (SensitiveWordInstance != null) { %>（原：<%= Server.HtmlEncode(SensitiveWordInstance.Word) %>，级别 <%= SensitiveWordInstance.Level %>）<% } %>
 <asp:Button ID="AddSave" runat="server" Text="添加" Visible="false" OnClick="AddSave_Click" />
-<asp:Button ID="EditSave" runat="server" Text="保存" Visible="false" />
+<asp:Button ID="EditSave" runat="server" Text="保存" Visible="false" OnClick="EditSave_Click" />
 </td></tr>
 </table>
 </form>

@@ -131,5 +131,27 @@ namespace web.Admin
                 this.alert("敏感词不能为空！");
             }
         }
+
+        protected void EditSave_Click(object sender, EventArgs e)
+        {
+            string word = this.AddWord.Text.Trim();
+            DataAccess.Model.SensitiveWord w = this.SensitiveWordInstance;
+            if (w == null)
+            {
+                Response.Write("<html><head><script>alert('找不到相关信息！');history.go(-1);</script></head></html>");
+                return;
+            }
+            if (!String.IsNullOrEmpty(word))
+            {
+                w.Level = Convert.ToInt32(this.AddLevel.SelectedValue);
+                w.Word = word;
+                DataAccess.Model.SensitiveWords.Update(w);
+                Response.Redirect("ManageSensitiveWord.aspx?ac=ls");
+            }
+            else
+            {
+                this.alert("敏感词不能为空！");
+            }
+        }
     }
 }
