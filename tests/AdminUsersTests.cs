@@ -152,6 +152,23 @@ namespace Tests
         }
 
         [Fact]
+        public void SavedAdministratorsGoBackToTheirList()
+        {
+            Site site = new Site();
+            site.Get(PageSteps.Run(SaveAdministrators, ""));
+            Assert.EndsWith("/exceedPowers%20.htm", site.Reached.AbsolutePath);      // the list, closed while the licence refuses
+        }
+
+        // Admin/manageManger.aspx's save (ok), its grid with no rows
+        static void SaveAdministrators()
+        {
+            web.Admin.manageManger page = PageSteps.Page<web.Admin.manageManger>("Admin/manageManger.aspx", "", true);
+            PageSteps.Set(page, "adminDataGrid", new System.Web.UI.WebControls.DataGrid());
+            PageSteps.Click(page, "ok_Click");
+            PageSteps.Result = System.Web.HttpContext.Current.Response.RedirectLocation;
+        }
+
+        [Fact]
         public void LinkedRowsAreNotDeleted()
         {
             // the steps behind the closed pages: grade 1 and a department with users stay, as does a user

@@ -186,7 +186,7 @@ namespace web.Admin
 			{
 				saveRow(Convert.ToInt32(item.Cells[0].Text),Convert.ToInt32(((DropDownList)item.FindControl("allowAllAssign")).SelectedItem.Value),Convert.ToInt32(((DropDownList)item.FindControl("allowEditOthersAdmin")).SelectedItem.Value),Convert.ToInt32(((DropDownList)item.FindControl("isEqualAdmin")).SelectedItem.Value),Convert.ToInt32(((DropDownList)item.FindControl("allowLogin")).SelectedItem.Value));
 			}
-			string url="manageManager.aspx";
+			string url="manageManger.aspx";
 			SetOperationLog("管理员管理：保存","操作成功","");
 			Response.Redirect(url);
 		}
