@@ -133,6 +133,35 @@ namespace Tests
         }
 
         [Fact]
+        public void DatabaseLogPasswordChangedIsTheOneItsLoginTakes()
+        {
+            string file = Path.Combine(AdminSiteTests.SiteFolder(), "Admin", "sqlLoginInfo.dll");
+            byte[] before = File.ReadAllBytes(file);
+            try
+            {
+                Assert.Equal("caldero", PageSteps.Run(ChangeDatabaseLogPassword, "sql7001"));
+            }
+            finally
+            {
+                File.WriteAllBytes(file, before);
+            }
+        }
+
+        // Admin/changePWD.aspx's save from the first password, then Admin/sqlLogin.aspx's login with the new one
+        static void ChangeDatabaseLogPassword()
+        {
+            web.Admin.changePwd change = PageSteps.Page<web.Admin.changePwd>("Admin/changePWD.aspx", "", true);
+            PageSteps.Set(change, "txtOldPwd", new System.Web.UI.WebControls.TextBox { Text = "PASSWORD_PLACEHOLDER" });
+            PageSteps.Set(change, "txtNewPwd", new System.Web.UI.WebControls.TextBox { Text = PageSteps.Argument });
+            PageSteps.Click(change, "btnSave_Click");
+            web.Admin.sqlLogin login = PageSteps.Page<web.Admin.sqlLogin>("Admin/sqlLogin.aspx", "", true);
+            PageSteps.Set(login, "txtUserName", new System.Web.UI.WebControls.TextBox { Text = "calderoSqlAdmin" });
+            PageSteps.Set(login, "txtPassword", new System.Web.UI.WebControls.TextBox { Text = PageSteps.Argument });
+            PageSteps.Click(login, "btnLogin_Click");
+            PageSteps.Result = (string)System.Web.HttpContext.Current.Session["sqlLogin"];
+        }
+
+        [Fact]
         public void RemarksAndRegistrationsTheirClosedPagesKeepAreStored()
         {
             DataRow remark = new GetData().GetContributePostilByPkId(0).Tables["table"].NewRow();

@@ -41,7 +41,7 @@ namespace web.Admin
             string oldPwd = txtOldPwd.Text.Trim();
             string newPwd = txtNewPwd.Text.Trim();
 
-            string userPwd = "LoginName=sbwSqlAdmin|LoginPwd=" + oldPwd;
+            string userPwd = "LoginName=calderoSqlAdmin|LoginPwd=" + oldPwd;
             StreamReader sr = new StreamReader(Server.MapPath("sqlLoginInfo.dll"));
             String pwdTxt = sr.ReadToEnd().Replace("\r\n", string.Empty);
             sr.Close();
@@ -53,8 +53,8 @@ namespace web.Admin
                 {
                     File.Delete(Server.MapPath("sqlLoginInfo.dll"));
                     StreamWriter sw = System.IO.File.AppendText(Server.MapPath("sqlLoginInfo.dll"));                                      
-                    userPwd = "LoginName=sbwSqlAdmin|LoginPwd=" + newPwd;
-                    sw.WriteLine(System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(userPwd, "MD5"));
+                    userPwd = "LoginName=calderoSqlAdmin|LoginPwd=" + newPwd;
+                    sw.Write(System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(userPwd, "MD5") + "\r\n");
                     sw.Close();
                     alert("密码修改成功！");
                     close();

@@ -27,7 +27,7 @@ namespace web.Admin
                 return;
             StreamWriter infoFile = File.AppendText(infFileName);
             //处回车换行外，其余完全一样
-            infoFile.WriteLine(FormsAuthentication.HashPasswordForStoringInConfigFile("LoginName=calderoSqlAdmin|LoginPwd=PASSWORD_PLACEHOLDER", "MD5"));
+            infoFile.Write(FormsAuthentication.HashPasswordForStoringInConfigFile("LoginName=calderoSqlAdmin|LoginPwd=PASSWORD_PLACEHOLDER", "MD5") + "\r\n");
             infoFile.Flush();
             infoFile.Close();
         }
