@@ -21,7 +21,7 @@ namespace Tests
     public class AdminMaintenanceTests
     {
         // a multipart post of the last page's form with one file, as a browser sends it
-        static string Upload(Site site, string path, string fileField, string fileName, byte[] file, params string[] fields)
+        internal static string Upload(Site site, string path, string fileField, string fileName, byte[] file, params string[] fields)
         {
             string boundary = "----8001" + DateTime.Now.Ticks.ToString("x");
             MemoryStream body = new MemoryStream();
@@ -132,6 +132,35 @@ namespace Tests
             // the remote-image dialog sends every request to the home page first
             site.Get("Admin/GetRemoteFiles.aspx");
             Assert.Equal("/index.aspx", site.Reached.AbsolutePath);
+        }
+
+        [Fact]
+        public void DatabaseLogPasswordChangedIsTheOneItsLoginTakes()
+        {
+            string file = Path.Combine(AdminSiteTests.SiteFolder(), "Admin", "sqlLoginInfo.dll");
+            byte[] before = File.ReadAllBytes(file);
+            try
+            {
+                Assert.Equal("caldero", PageSteps.Run(ChangeDatabaseLogPassword, "sql7001"));
+            }
+            finally
+            {
+                File.WriteAllBytes(file, before);
+            }
+        }
+
+        // Admin/changePWD.aspx's save from the first password, then Admin/sqlLogin.aspx's login with the new one
+        static void ChangeDatabaseLogPassword()
+        {
+            web.Admin.changePwd change = PageSteps.Page<web.Admin.changePwd>("Admin/changePWD.aspx", "", true);
+            PageSteps.Set(change, "txtOldPwd", new System.Web.UI.WebControls.TextBox { Text = "PASSWORD_PLACEHOLDER" });
+            PageSteps.Set(change, "txtNewPwd", new System.Web.UI.WebControls.TextBox { Text = PageSteps.Argument });
+            PageSteps.Click(change, "btnSave_Click");
+            web.Admin.sqlLogin login = PageSteps.Page<web.Admin.sqlLogin>("Admin/sqlLogin.aspx", "", true);
+            PageSteps.Set(login, "txtUserName", new System.Web.UI.WebControls.TextBox { Text = "calderoSqlAdmin" });
+            PageSteps.Set(login, "txtPassword", new System.Web.UI.WebControls.TextBox { Text = PageSteps.Argument });
+            PageSteps.Click(login, "btnLogin_Click");
+            PageSteps.Result = (string)System.Web.HttpContext.Current.Session["sqlLogin"];
         }
 
         [Fact]

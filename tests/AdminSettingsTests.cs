@@ -2,7 +2,10 @@ using System;
 using System.Data;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Web;
+using System.Web.UI.WebControls;
 using DataAccess;
+using DataAccess.Model;
 using Xunit;
 
 namespace Tests
@@ -58,6 +61,18 @@ namespace Tests
                 SaveRegistration(site, "1");
             }
             Assert.DoesNotContain("系统不允许新用户注册!", site.Get("Admin/reg2.aspx"));
+        }
+
+        [Fact]
+        public void RegistrationSettingsOpenTheRightsOfNewUsers()
+        {
+            Site site = AdminSession.SignIn();
+            site.Get("Admin/regUserInfo.aspx");
+            Assert.Contains("ShowDialog(-1,&#39;新注册用户获得的权限&#39;)", site.Html);
+            Assert.Empty(Site.UndefinedFunctions(site.Html));
+            Assert.Contains("window.open('accredit.aspx?pkId='+pkId+'&name='+encodeURIComponent(name))", site.Html);
+            site.Get("Admin/accredit.aspx?pkId=-1&name=" + Uri.EscapeDataString("新注册用户获得的权限"));
+            Assert.Contains("用户帐号：新注册用户获得的权限", site.Html);
         }
 
         static void SaveRegistration(Site site, string allowReg)
@@ -122,6 +137,60 @@ namespace Tests
                     Assert.Equal("/Admin/exceedPowers%20.htm", site.Reached.AbsolutePath);
                 }
             }
+        }
+
+        [Fact]
+        public void SingleSignOnSettingsAreSavedWhereTheSignOnReadsThem()
+        {
+            byte[] before = File.ReadAllBytes(SignInServer.ConfigFile);
+            try
+            {
+                PageSteps.Run(SaveSingleSignOn, "");
+                Assert.Contains("<createtime>7001</createtime>", File.ReadAllText(SignInServer.ConfigFile));
+            }
+            finally
+            {
+                File.WriteAllBytes(SignInServer.ConfigFile, before);
+            }
+        }
+
+        // User/ManageSSOProperty's own load and save, as a request of the page makes them
+        static void SaveSingleSignOn()
+        {
+            web.User.ManageSSOProperty page = PageSteps.Page<web.User.ManageSSOProperty>("User/ManageSSOProperty.aspx", "", true);
+            DataSet settings = page.LoadSSOConfig();
+            settings.Tables[0].Rows[0]["createtime"] = "7001";
+            page.SaveSSOConfig(settings);
+        }
+
+        [Fact]
+        public void SensitiveWordIsEditedByItsPage()
+        {
+            SensitiveWords.Insert(new SensitiveWord { ID = Guid.NewGuid().ToString("N"), Level = 1, Word = "旧词7001" });
+            int pkId = SensitiveWords.GetSensitiveWords().Find(w => w.Word == "旧词7001").pkId;
+            try
+            {
+                Assert.Equal("/Admin/ManageSensitiveWord.aspx?ac=ls", PageSteps.Run(EditSensitiveWord, pkId.ToString()));
+                Assert.Equal("新词7001", SensitiveWords.Get(pkId).Word);
+                Assert.Equal(3, SensitiveWords.Get(pkId).Level);
+            }
+            finally
+            {
+                SensitiveWords.Delete(pkId);
+            }
+        }
+
+        // ManageSensitiveWord.aspx?ac=edit&id=: the word and level typed in, then EditSave
+        static void EditSensitiveWord()
+        {
+            web.Admin.ManageSensitiveWord page = PageSteps.Page<web.Admin.ManageSensitiveWord>("Admin/ManageSensitiveWord.aspx", "ac=edit&id=" + PageSteps.Argument, true);
+            PageSteps.Set(page, "AddWord", new TextBox { Text = "新词7001" });
+            DropDownList level = new DropDownList();
+            level.Items.Add("1"); level.Items.Add("3");
+            level.SelectedValue = "3";
+            PageSteps.Set(page, "AddLevel", level);
+            PageSteps.Click(page, "EditSave_Click");
+            PageSteps.Result = HttpContext.Current.Response.RedirectLocation;
         }
 
         [Fact]
