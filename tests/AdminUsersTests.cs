@@ -51,6 +51,8 @@ namespace Tests
             DataView menu = new GetData().MenuAssign(1000000, userId).Tables[0].DefaultView;   // the editor's menu
             menu.RowFilter = "pkId=3001";
             Assert.Equal(1, menu.Count);
+            site.Get("Admin/accredit.aspx?pkId=1001&name=editor");                  // a seeded editor's rights, every column
+            Assert.Equal(200, site.Status);
 
             site.Get("Admin/ImportUserPrivilege.aspx");
             Assert.Contains("用户权限导出成功!", site.Html);

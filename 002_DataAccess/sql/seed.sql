@@ -123,8 +123,8 @@ INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, g
 VALUES (4010, 1, '课题研究', 40, '', 4010, 4, 1, 0, 1, 1);
 -- The editors' rights in it: admin (1000) manages every task; editor (1001) may add but not edit or delete.
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
-VALUES (4010, 1000, 4010, 'canAdd=1|canEdit=1|canDelete=1|manageAll=1'),
-    (4011, 1001, 4010, 'canAdd=1|canEdit=0|canDelete=0|manageAll=0');
+VALUES (4010, 1000, 4010, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=1'),
+    (4011, 1001, 4010, 'canAdd=1|canEdit=0|canDelete=0|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=0');
 INSERT INTO Tasks (PKID, NO, Title, Department, JoinTime, ADUserName1, ADUserName1Time, UserID, PassTime, PassUserID,
     LeadingPassUserID, LeadingPassTime, OverTime, OverUserID, ResponsiblePersons, RPSex, RPNational, RPBirthday,
     RPPositions, RPTitle, RPExpertise, RPEducation, RPWorkDepartment, RPAddress, RPPostCode, RPPhone, RPEmail,
@@ -703,9 +703,9 @@ VALUES (6003, 6000, '子站投稿', 3, '', 0, 4, 1, 0, 10, 1, 1, 6001),
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 SELECT m.pkId, 1000, m.pkId, CASE
     WHEN m.pkId IN (6000, 6013) THEN ''
-    WHEN m.pkId = 6001 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditContribute=0|manageAll=1'
+    WHEN m.pkId = 6001 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditContribute=0|canSetTop=0|canSetRecommand=0|manageAll=1'
     WHEN m.pkId = 6002 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditContribute=1|canSetTop=1|canSetRecommand=1|manageAll=1'
-    WHEN m.pkId = 6011 THEN 'canAdd=1|canEdit=1|canDelete=1|manageAll=1|totalGroupTasksAudit=1|leadingGroupTasksAudit=1|tasksOver=1'
+    WHEN m.pkId = 6011 THEN 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=0|canSetTop=0|canSetRecommand=0|defaultPassed=0|manageAll=1|totalGroupTasksAudit=1|leadingGroupTasksAudit=1|tasksOver=1'
     ELSE 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=1|manageAll=1' END
 FROM menu m WHERE m.pkId BETWEEN 6000 AND 6016 AND m.pkId NOT IN (6003, 6014);
 
