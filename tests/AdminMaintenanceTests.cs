@@ -51,14 +51,16 @@ namespace Tests
         }
 
         // a package as Admin/Backup/operate.aspx makes one: privilio.ini (sn, versionId, the unit's
-        // information, the backup type) and the tables' XML under Images/DataBase
-        static byte[] Package(string name)
+        // information, the backup type) and the tables' XML under Images/DataBase; with privilio, a
+        // system template package as operateSys.aspx makes one (its unit, no type, the encrypted last line)
+        static byte[] Package(string name, string privilio = null)
         {
             MemoryStream zip = new MemoryStream();
             ZipOutputStream s = new ZipOutputStream(zip);
             s.PutNextEntry(new ZipEntry("Images/privilio.ini"));
-            byte[] ini = Encoding.UTF8.GetBytes("sn=galvador\r\nversionId=v1.0\r\nsiteName=本机测试网站\r\nsiteUrl=http://localhost/\r\nunitName=本机测试单位\r\n"
-                + "backupType=数据备份\r\n创建压缩包名称=" + name + "\r\n压缩包创建时间=2026-12-13 10:00:00\r\n");
+            byte[] ini = Encoding.UTF8.GetBytes("sn=galvador\r\nversionId=v1.0\r\nsiteName=本机测试网站\r\nsiteUrl=http://localhost/\r\nunitName="
+                + (privilio == null ? "本机测试单位\r\nbackupType=数据备份" : "浙大网络系统模板包") + "\r\n创建压缩包名称=" + name + "\r\n压缩包创建时间=2026-12-13 10:00:00\r\n"
+                + (privilio == null ? "" : "privilio=" + new SystemFramework.des().Encrypto(privilio) + "\r\n"));
             s.Write(ini, 0, ini.Length);
             s.PutNextEntry(new ZipEntry("Images/DataBase/DynamicTable.xml"));
             byte[] xml = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" standalone=\"yes\"?>\r\n<NewDataSet />\r\n");
@@ -113,6 +115,28 @@ namespace Tests
                 site.PostBack("Admin/Backup/operate.aspx", "__EVENTTARGET", AdminSiteTests.Target(site.Html, name, "dell"), "__EVENTARGUMENT", "");
                 Assert.DoesNotContain(name, site.Html);
             }
+        }
+
+        // J105: a system template package, uploaded on the backup page, is listed and edited on its own page
+        [Fact]
+        public void SystemTemplatePackageIsUploadedListedAndEdited()
+        {
+            Site site = AdminSiteTests.SignIn();
+            site.Get("Admin/Backup/operate.aspx");
+            Assert.Equal("上传备份文件成功！", Alert(Upload(site, "Admin/Backup/operate.aspx", "uploadfile", "s.zip",
+                Package("模板8001", "name=模板8001@info=说明8001@system=2"), "uploadName", "", "upload", "上传")));
+            site.Get("Admin/Backup/operateSys.aspx");
+            site.PostBack("Admin/Backup/operateSys.aspx", "__EVENTTARGET", AdminSiteTests.Target(site.Html, "模板8001", "EditLinkButton"), "__EVENTARGUMENT", "");
+            Assert.Contains("value=\"说明8001\"", site.Html);
+            Assert.Contains("<option selected=\"selected\" value=\"2\">", site.Html);
+            Assert.Equal("修改成功!", Alert(site.PostBack("Admin/Backup/operateSys.aspx", "bannerName", "模板8002", "InfoTextBox", "说明8002", "EditButton", "修改")));
+            site.Get("Admin/Backup/operateSys.aspx");
+            Assert.Contains("<td title=\"模板8002\">模板8002</td>", site.Html);
+            Assert.Contains("说明8002</span>", site.Html);
+            // the administrator may not delete a system package on this page
+            DataRow row = new GetData().BackupInfo().Tables[0].Select("name='模板8002'")[0];
+            new DeleteData().BackupInfo(Convert.ToInt32(row["pkId"]));
+            File.Delete(Path.Combine(AdminSiteTests.SiteFolder(), "Backup", row["zipName"].ToString()));
         }
 
         [Fact]

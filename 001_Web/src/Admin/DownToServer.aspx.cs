@@ -274,8 +274,8 @@ namespace web.Admin
             string[] split = strInfo.Split('\n');
             int length = split.Length;
             string privilioInfoLastLine = split[length-2];
-            string prefix = privilioInfoLastLine.Substring(0,3);
-            string suffix = privilioInfoLastLine.Substring(4, privilioInfoLastLine.Length - 4);
+            string prefix = privilioInfoLastLine.Substring(0,8);
+            string suffix = privilioInfoLastLine.Substring(9, privilioInfoLastLine.Length - 9);
             string s = split[4];
             string[] s1 = s.Split('=');
             string s2 = s1[1];//新媒体集群共享备份包 /浙大网络系统模板包

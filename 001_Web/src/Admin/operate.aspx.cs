@@ -1387,8 +1387,8 @@ namespace web.Admin
 			string[] sArray = privilioString.Split('\n');
 			int count = sArray.Length;
 			string str_last_second = sArray[count - 2];
-			string type = str_last_second.Substring(0, 3);//区分模板数据和 备份数据
-			string dataName = str_last_second.Substring(4, str_last_second.Length - 4); //获取类型名
+			string type = str_last_second.Substring(0, 8);//区分模板数据和 备份数据
+			string dataName = str_last_second.Substring(9, str_last_second.Length - 9); //获取类型名
 
 			#region 增加新的验证 防止指定恶意构造假数据进行撞库破解
 			string[] s = sArray[4].Split('=');

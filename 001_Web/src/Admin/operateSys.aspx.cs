@@ -236,9 +236,9 @@ namespace web.Admin {
       sa = s.Split('\n');
       length = sa.Length;
       lastLine = sa[length - 2];
-      privilio = lastLine.Substring(0, 3);
+      privilio = lastLine.Substring(0, 8);
 
-      privilioInfo = lastLine.Substring(4, lastLine.Length - 4);
+      privilioInfo = lastLine.Substring(9, lastLine.Length - 9);
       privilioValue = sa[4].Split('=')[1];
 
       if (privilioValue == "浙大网络系统模板包") {
@@ -982,7 +982,20 @@ namespace web.Admin {
       return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
     }
     protected void EditButton_Click(object sender, System.EventArgs e) {
-
+      if (bannerName.Text.Trim().Equals(string.Empty)) {
+        alert("模板名称不能为空！");
+        return;
+      }
+      DataSet ds = new DataSet();
+      ds = new GetData().BackupInfoByPkId(pkId);
+      DataRow dr = ds.Tables["table"].Rows[0];
+      dr["name"] = bannerName.Text.Trim();
+      dr["pkId"] = Convert.ToInt32(Session["BackUpInfoPkId"]);
+      dr["remark"] = InfoTextBox.Text;
+      new ModifyData().BackupInfo(dr);
+      Response.Write("<script>alert('修改成功!')</script>");
+      Response.Write("<script>location='operateSys.aspx'</script>");
+      Response.End();
     }
   }
 }
