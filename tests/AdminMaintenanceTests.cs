@@ -140,6 +140,33 @@ namespace Tests
         }
 
         [Fact]
+        public void SharedPackageIsFetchedFromTheMainSiteOnce()
+        {
+            // J106: the main site's stand-in shares the packages put in .run/sharebackup
+            string file = Path.Combine(AdminSiteTests.SiteFolder(), "..", "..", ".run", "sharebackup", "p8001.zip");
+            File.WriteAllBytes(file, Package("共享8001"));
+            try
+            {
+                Site site = AdminSiteTests.SignIn();
+                // the list read three times: each reading gives its connection to the main site back (Mono
+                // keeps two a host), else the fetch waits for one
+                string list = "";
+                for (int i = 0; i < 3; i++) list = WebUtility.HtmlDecode(site.Get("Admin/Backup/ShareBackup.aspx"));
+                string link = "Admin/Backup/" + Regex.Match(list, "href=\"(DownToServer.aspx[^\"]*)\"[^>]*>共享8001<").Groups[1].Value;
+                Assert.Contains("alert('共享模板包“共享8001”已经下载到本地服务器上！", site.Get(link));
+                Assert.Equal("共享模板包“共享8001”在本地服务器上已经存在！", Alert(site.Get(link)));
+                site.Get("Admin/Backup/operate.aspx");
+                Assert.Contains("<td title=\"共享8001\">共享8001</td>", site.Html);
+                site.PostBack("Admin/Backup/operate.aspx", "__EVENTTARGET", AdminSiteTests.Target(site.Html, "共享8001", "dell"), "__EVENTARGUMENT", "");
+                Assert.DoesNotContain("共享8001", site.Html);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void PagesTheLicenceOrTheirCodeCloseStayClosed()
         {
             Site site = AdminSiteTests.SignIn();

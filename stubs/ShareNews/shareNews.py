@@ -5,9 +5,19 @@
 #   GetShareNews(currentPage, pageSize) -> DataSet, one page of the shared news, newest first (Module/shareNews)
 #   GetRecordCount() -> int, how many there are (moreInfo.aspx?...&template=sharenews)
 #   GetShareNewsByPkID(pkId) -> DataSet, one article (newsInfo.aspx?pkId=&template=sharenews)
-# The shared news are the rows of news.json beside this file. Usage: shareNews.py PORT
-import json, os, re, sys
+# The shared news are the rows of news.json beside this file.
+# It also stands in for the host's two pages of shared template packages, which Admin/Backup/ShareBackup.aspx
+# and Admin/Backup/DownToServer.aspx read:
+#   GET /admin/ShareBackup/operate.aspx?action=view -> an HTML fragment listing the packages, each with a link
+#       DownToServer.aspx?pkId=<n>&name=<its name, percent-encoded> (the names written as character references:
+#       ShareBackup.aspx decodes what it reads 512 bytes at a time)
+#   GET /admin/ShareBackup/down.aspx?pkId=<n> -> that package's zip bytes, 404 for one it doesn't have
+# The packages are the .zip files of FOLDER, numbered from 1 in the order of their file names; it makes none
+# itself. A package's name is the one its privilio.ini was made with (创建压缩包名称), else its file name.
+# Usage: shareNews.py PORT [FOLDER]
+import json, os, re, sys, zipfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from urllib.parse import parse_qs, quote, urlsplit
 from xml.sax.saxutils import escape
 
 NS = "http://tempuri.org/"
@@ -44,6 +54,24 @@ def dataset(rows):
             '<diffgr:diffgram xmlns:msdata="urn:schemas-microsoft-com:xml-msdata" '
             'xmlns:diffgr="urn:schemas-microsoft-com:xml-diffgram-v1"><NewDataSet xmlns="">' + "".join(body) +
             '</NewDataSet></diffgr:diffgram>')
+
+
+def package_name(path):
+    try:
+        with zipfile.ZipFile(path) as z:
+            ini = [e for e in z.namelist() if e.replace("\\", "/").split("/")[-1] == "privilio.ini"]
+            for line in z.read(ini[0]).decode("utf-8").splitlines():
+                if line.startswith("创建压缩包名称="):
+                    return line.split("=", 1)[1]
+    except (zipfile.BadZipFile, IndexError, UnicodeDecodeError):
+        pass
+    return os.path.basename(path)[:-4]
+
+
+def packages():
+    folder = sys.argv[2] if len(sys.argv) > 2 else ""
+    files = sorted(f for f in os.listdir(folder) if f.lower().endswith(".zip")) if os.path.isdir(folder) else []
+    return [(i + 1, os.path.join(folder, f), package_name(os.path.join(folder, f))) for i, f in enumerate(files)]
 
 
 def call(operation, args):
@@ -95,8 +123,27 @@ class Handler(BaseHTTPRequestHandler):
         self.wfile.write(data)
 
     def do_GET(self):
+        url = urlsplit(self.path)
+        query = parse_qs(url.query)
         if self.path.lower().endswith("?wsdl"):
             self.send(200, wsdl("http://%s%s" % (self.headers["Host"], self.path.split("?")[0])))
+        elif url.path.lower() == "/admin/sharebackup/operate.aspx" and query.get("action") == ["view"]:
+            rows = "".join('<li><a href="DownToServer.aspx?pkId=%d&amp;name=%s" target="_blank">%s</a></li>'
+                           % (n, quote(name, safe=""), escape(name).encode("ascii", "xmlcharrefreplace").decode())
+                           for n, path, name in packages())
+            self.send(200, "<ul>%s</ul>" % rows, "text/html; charset=utf-8")
+        elif url.path.lower() == "/admin/sharebackup/down.aspx":
+            found = [path for n, path, name in packages() if [str(n)] == query.get("pkId")]
+            if not found:
+                self.send(404, "not found", "text/plain")
+                return
+            with open(found[0], "rb") as f:
+                data = f.read()
+            self.send_response(200)
+            self.send_header("Content-Type", "application/x-zip-compressed")
+            self.send_header("Content-Length", str(len(data)))
+            self.end_headers()
+            self.wfile.write(data)
         else:
             self.send(404, "not found", "text/plain")
 

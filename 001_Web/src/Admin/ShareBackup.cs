@@ -133,6 +133,8 @@ namespace web.Admin
 					strReturnResult += encode.GetString(b,0,length);
 					length = answerData.Read(b , 0, 512);
 				}; 			
+				//关闭回应，把到主站的连接还回去
+				wResponse.Close();
 
 			}
 			catch
