@@ -55,7 +55,9 @@ namespace Tests
         public void SignUpIsStoredInTheFormsOwnTable()
         {
             string idNumber = DateTime.Now.Ticks.ToString().Substring(0, 18);
-            Assert.Contains("提交成功！", SignUp("测试学生", idNumber));
+            string html = SignUp("测试学生", idNumber);
+            Assert.Contains("提交成功！", html);
+            Assert.DoesNotContain("提交失败", html);
 
             DataTable rows = new GetData().SignUpTableByStringField("SignUp_4050", "sfzh", idNumber).Tables[0];
             Assert.Equal(1, rows.Rows.Count);

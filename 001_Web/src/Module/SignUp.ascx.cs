@@ -572,14 +572,13 @@ namespace web.Module
                 // The current URL is escaped so quotes or line breaks in it cannot end the script
                 // string.
                 Response.Write("<script>location.href='" + EncodeJsString(Request.Url.ToString()) + "'</script>");
-                Response.End();
             }
             catch
             {
                 alert("提交失败，请联系管理员！");
                 Response.Write("<script>history.back()</script>");
-                Response.End();
             }
+            Response.End();
         }
         /// <summary>
         /// 转义用于脚本字符串中的文本
