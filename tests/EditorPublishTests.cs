@@ -135,6 +135,35 @@ namespace Tests
             Assert.Equal("/User/login.aspx", editor.Reached.AbsolutePath);
         }
 
+        /// <summary>Adds an item with the fields through the list's 添加 button, passes it in the list and
+        /// returns the channel 编辑测试 as a visitor reads it.</summary>
+        static string AddPassAndRead(string list, string title, params string[] fields)
+        {
+            Site editor = EditorSession.SignIn();
+            editor.Get(list);
+            editor.PostBack(list, "ok", "添 加");
+            string[] all = new string[fields.Length + 4];
+            fields.CopyTo(all, 2);
+            all[0] = "intactTitle";
+            all[1] = title;
+            all[fields.Length + 2] = "ok";
+            all[fields.Length + 3] = "添 加";
+            editor.PostBack(editor.Reached.PathAndQuery.TrimStart('/'), all);
+            int pkId;
+            string row = Row(editor.Get(list), title, out pkId);
+            editor.PostBack(list, row + "pass", "1", "save", "保 存");
+            return new Site().Get("index.aspx?pkId=5000");
+        }
+
+        // J044: a media item passed in its list shows in the channel's media box
+        [Fact]
+        public void PassedMediaNewsShowsInTheChannel()
+        {
+            string title = Unique("视频新闻");
+            Assert.Contains(title, AddPassAndRead("User/manageMediaNews.aspx?type=5007&menuId=5007", title,
+                "imageName", "read.mp3", "width", "120", "height", "90"));
+        }
+
         // J040-J045, J047: discussions, picture news, media news, today in history and announcements are
         // stored by their add pages and listed by their lists; an announcement copied to another column
         [Fact]

@@ -407,7 +407,7 @@ BEGIN
         NOW()), IFNULL(passed, 0), IFNULL(isReview, 0), IFNULL(isImageNews, 0), IFNULL(imageName, ''),
         IFNULL(MenuId, 0), IFNULL(bigClassId, 0), IFNULL(width, 0), IFNULL(height, 0), IFNULL(updateIp, ''),
         IFNULL(useSubHeading, 0), IFNULL(isDuplicated, 0), IFNULL(duplicateFrom, ''), IFNULL(duplicatedPkId,
-        0), IFNULL(validDays, 0), IFNULL(mediaAutostart, 0), IFNULL(AuditUserID, 0));
+        0), IFNULL(validDays, -1), IFNULL(mediaAutostart, 0), IFNULL(AuditUserID, 0));
     SET pkId = LAST_INSERT_ID();
 END //
 
