@@ -155,13 +155,22 @@ namespace Tests
             return new Site().Get("index.aspx?pkId=5000");
         }
 
-        // J044: a media item passed in its list shows in the channel's media box
+        // J044, J045: a media item and a today-in-history item (of this day) passed in their lists show
+        // in the channel's boxes
         [Fact]
         public void PassedMediaNewsShowsInTheChannel()
         {
             string title = Unique("视频新闻");
             Assert.Contains(title, AddPassAndRead("User/manageMediaNews.aspx?type=5007&menuId=5007", title,
                 "imageName", "read.mp3", "width", "120", "height", "90"));
+        }
+
+        [Fact]
+        public void PassedTodayInHistoryShowsInTheChannel()
+        {
+            string title = Unique("历史上的今天");
+            Assert.Contains(title, AddPassAndRead("User/manageTodayInHistory.aspx?type=5008&menuId=5008", title,
+                "happenDate", DateTime.Now.AddYears(-40).ToString("yyyy-MM-dd"), "DescriptTextBox", "x"));
         }
 
         // J040-J045, J047: discussions, picture news, media news, today in history and announcements are

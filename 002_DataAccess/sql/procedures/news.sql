@@ -347,6 +347,9 @@ BEGIN
         n.duplicateFrom = duplicateFrom, n.duplicatedPkId = duplicatedPkId, n.validDays = validDays,
         n.AuditUserID = IFNULL(AuditUserID, 0), n.Priority = IFNULL(Priority, 0)
     WHERE n.pkId = pkId;
+    -- a today-in-history item's own row (same pkId) takes what its list and the audit set
+    UPDATE todayInHistory h SET h.passed = passed, h.isTop = isTop, h.gradeId = gradeId, h.gate = gate,
+        h.isRecommand = isRecommand WHERE h.pkId = pkId;
 END //
 
 -- an article goes with its copies in other columns and its comments
