@@ -324,7 +324,7 @@ INSERT INTO readColumn VALUES
     (2003, '滚动新闻栏目', 'scrollUpNews', 5, 0), (2004, '头条新闻栏目', 'bigNews', 5, 0),
     (2005, '讨论栏目', 'discuss', 5, 0), (2006, '视频新闻栏目', 'mediaNews', 5, 0),
     (2007, '游戏列表栏目', 'gameList', 5, 0), (2008, '游戏标题栏目', 'gameTitleList', 5, 0),
-    (2009, '新闻摘要栏目', 'newsSummary', 5, 0), (2010, '最新信息栏目', 'LatestNews', 5, 0),
+    (2009, '江北教育动态栏目', 'newsSummary', 5, 0), (2010, '最新信息栏目', 'LatestNews', 5, 0),
     (2011, '最新图片新闻栏目', 'LatestImageNews', 5, 0), (2012, '热点文章栏目', 'newsTop', 5, 0),
     (2013, '导航栏目', 'nav', 5, 0), (2014, '图片新闻一栏目', 'PicNews1', 5, 0),
     (2015, '图片新闻二栏目', 'PicNews2', 5, 0), (2016, '滚动图片栏目', 'scrollPicNews', 5, 0),
@@ -359,6 +359,14 @@ INSERT INTO news (pkId, intactTitle, itemType, content, updateTime, passed, isIm
     WHERE c.code IN ('scrollUpNews', 'bigNews', 'discuss', 'mediaNews', 'gameList', 'gameTitleList', 'PicNews1',
         'PicNews2', 'scrollPicNews', 'scrollFlashNews', 'gamePicList');
 DROP TEMPORARY TABLE readColumn;
+-- 新闻摘要 (Module/01.ascx.cs) shows the columns that its column's name picks: 江北教育动态栏目
+-- shows the customer's news columns 112 and 217, here 112 with two passed rows and an unpassed one.
+INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
+SELECT 112, '江北教育动态', pkId, 1, NOW() FROM template WHERE code = 'news';
+INSERT INTO news (pkId, intactTitle, itemType, content, updateTime, passed, MenuId, bigClassId, validDays) VALUES
+    (2301, '江北教育动态一', 136, '<p>江北教育动态一。</p>', NOW() - INTERVAL 1 DAY, 1, 0, 112, -1),
+    (2302, '江北教育动态二', 136, '<p>江北教育动态二。</p>', NOW() - INTERVAL 2 DAY, 1, 0, 112, -1),
+    (2303, '江北教育未审动态', 136, '<p>未审。</p>', NOW() - INTERVAL 3 DAY, 0, 0, 112, -1);
 
 -- news rows: passed ones, an unpassed one, one for the inner network only (gate 1: outer visitors,
 -- gate id 1, may not read it), one past its valid days (validDays 0), a long one

@@ -89,7 +89,7 @@ END //
 -- 新闻摘要 and RssMulti: the newest passed rows of several columns ("1,2,3" or "|1|2|3|")
 CREATE PROCEDURE GetNewsByBigClassIds(IN bigClassIds VARCHAR(250), IN pageSize INT)
 BEGIN
-    SELECT n.* FROM news n
+    SELECT n.*, IFNULL(d.name, '') AS department FROM news n LEFT JOIN department d ON d.pkId = n.departmentId
     WHERE FIND_IN_SET(n.bigClassId, REPLACE(REPLACE(bigClassIds, '|', ','), ' ', '')) > 0 AND n.passed = 1 AND IFNULL(n.validDays, -1) <> 0
     ORDER BY n.isTop DESC, n.updateTime DESC, n.pkId DESC
     LIMIT pageSize;
