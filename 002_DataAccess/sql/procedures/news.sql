@@ -89,7 +89,7 @@ END //
 -- 新闻摘要 and RssMulti: the newest passed rows of several columns ("1,2,3" or "|1|2|3|")
 CREATE PROCEDURE GetNewsByBigClassIds(IN bigClassIds VARCHAR(250), IN pageSize INT)
 BEGIN
-    SELECT n.* FROM news n
+    SELECT n.*, IFNULL(d.name, '') AS department FROM news n LEFT JOIN department d ON d.pkId = n.departmentId
     WHERE FIND_IN_SET(n.bigClassId, REPLACE(REPLACE(bigClassIds, '|', ','), ' ', '')) > 0 AND n.passed = 1 AND IFNULL(n.validDays, -1) <> 0
     ORDER BY n.isTop DESC, n.updateTime DESC, n.pkId DESC
     LIMIT pageSize;
@@ -347,6 +347,9 @@ BEGIN
         n.duplicateFrom = duplicateFrom, n.duplicatedPkId = duplicatedPkId, n.validDays = validDays,
         n.AuditUserID = IFNULL(AuditUserID, 0), n.Priority = IFNULL(Priority, 0)
     WHERE n.pkId = pkId;
+    -- a today-in-history item's own row (same pkId) takes what its list and the audit set
+    UPDATE todayInHistory h SET h.passed = passed, h.isTop = isTop, h.gradeId = gradeId, h.gate = gate,
+        h.isRecommand = isRecommand WHERE h.pkId = pkId;
 END //
 
 -- an article goes with its copies in other columns and its comments
@@ -407,7 +410,7 @@ BEGIN
         NOW()), IFNULL(passed, 0), IFNULL(isReview, 0), IFNULL(isImageNews, 0), IFNULL(imageName, ''),
         IFNULL(MenuId, 0), IFNULL(bigClassId, 0), IFNULL(width, 0), IFNULL(height, 0), IFNULL(updateIp, ''),
         IFNULL(useSubHeading, 0), IFNULL(isDuplicated, 0), IFNULL(duplicateFrom, ''), IFNULL(duplicatedPkId,
-        0), IFNULL(validDays, 0), IFNULL(mediaAutostart, 0), IFNULL(AuditUserID, 0));
+        0), IFNULL(validDays, -1), IFNULL(mediaAutostart, 0), IFNULL(AuditUserID, 0));
     SET pkId = LAST_INSERT_ID();
 END //
 
