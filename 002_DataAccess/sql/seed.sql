@@ -389,12 +389,13 @@ INSERT INTO news (pkId, intactTitle, subheading, Author, AuthorMail, CopyFrom, a
 INSERT INTO menu (pkId, parentId, name, ordering, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
 VALUES (2042, 2038, '栏目列表的新闻', 0, 2001, 4, 1, 0, 3, 135, 1);
 
--- 历史上的今天: this day in earlier years (passed, unpassed, with a picture), and another day
+-- 历史上的今天: this day in earlier years (passed, unpassed, with a picture), and another day; pkIds
+-- of their own, as UpDateNews also updates the todayInHistory row of a news row's pkId
 INSERT INTO todayInHistory (pkId, intactTitle, content, happenDate, passed, isImageNews, imageName, width, height, bigClassId, MenuId, itemType, updateTime) VALUES
-    (2001, '十年前的今天', '<p>十年前。</p>', CURDATE() - INTERVAL 10 YEAR, 1, 0, '', 0, 0, 2021, 2021, 136, NOW()),
-    (2002, '二十年前的今天', '<p>二十年前。</p>', CURDATE() - INTERVAL 20 YEAR, 1, 1, 'read0.jpg', 120, 90, 2021, 2021, 136, NOW()),
-    (2003, '未审核的今天', '<p>未审核。</p>', CURDATE() - INTERVAL 30 YEAR, 0, 0, '', 0, 0, 2021, 2021, 136, NOW()),
-    (2004, '别的日子', '<p>别的日子。</p>', CURDATE() - INTERVAL 10 YEAR - INTERVAL 40 DAY, 1, 0, '', 0, 0, 2021, 2021, 136, NOW());
+    (2101, '十年前的今天', '<p>十年前。</p>', CURDATE() - INTERVAL 10 YEAR, 1, 0, '', 0, 0, 2021, 2021, 136, NOW()),
+    (2102, '二十年前的今天', '<p>二十年前。</p>', CURDATE() - INTERVAL 20 YEAR, 1, 1, 'read0.jpg', 120, 90, 2021, 2021, 136, NOW()),
+    (2103, '未审核的今天', '<p>未审核。</p>', CURDATE() - INTERVAL 30 YEAR, 0, 0, '', 0, 0, 2021, 2021, 136, NOW()),
+    (2104, '别的日子', '<p>别的日子。</p>', CURDATE() - INTERVAL 10 YEAR - INTERVAL 40 DAY, 1, 0, '', 0, 0, 2021, 2021, 136, NOW());
 
 INSERT INTO board (pkId, name, boardContent, bigClassId, passed, gradeId, gate, updateTime) VALUES
     (2001, '读者公告', '<p>读者公告的内容。</p>', 2025, 1, 0, 0, NOW()),

@@ -153,7 +153,7 @@ BEGIN
     SELECT m.* FROM messageBoard m
     WHERE m.bigClassId = bigClassId AND m.gradeId <= gradeId AND m.gate <> gateId
         AND EXISTS (SELECT 1 FROM messageForward f WHERE f.messageId = m.pkId AND f.ForwardToUserName = userName)
-        AND (isReply IS NULL OR isReply NOT IN (0, 1) OR (isReply = 1) = (IFNULL(m.reContent, '') <> ''))
+        AND (isReply IS NULL OR isReply NOT IN (0, 1) OR (isReply = 1) = (IFNULL(m.reContent, '') = ''))
     ORDER BY m.isTop DESC, m.updateTime DESC, m.pkId DESC LIMIT skipRows, pageSize;
 END //
 
