@@ -65,7 +65,7 @@ namespace web.Admin
                 Response.ClearContent();
                 Response.ContentType = "image/gif";
                 Response.BinaryWrite(stream.ToArray());
-                Response.End();
+                Context.ApplicationInstance.CompleteRequest();
             }
             catch (Exception ex)
             {
