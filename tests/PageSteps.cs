@@ -65,8 +65,9 @@ namespace Tests
         public static void Set(object page, string field, object value)
         {
             Type type = page.GetType();
-            while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) type = type.BaseType;
-            type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).SetValue(page, value);
+            FieldInfo found;
+            while ((found = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) == null) type = type.BaseType;
+            found.SetValue(page, value);
         }
 
         /// <summary>Calls the page's handler of a click.</summary>

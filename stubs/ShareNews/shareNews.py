@@ -115,7 +115,7 @@ def wsdl(url):
 
 class Handler(BaseHTTPRequestHandler):
     def send(self, code, body, kind="text/xml; charset=utf-8"):
-        data = body.encode("utf-8")
+        data = body if isinstance(body, bytes) else body.encode("utf-8")
         self.send_response(code)
         self.send_header("Content-Type", kind)
         self.send_header("Content-Length", str(len(data)))
@@ -138,12 +138,7 @@ class Handler(BaseHTTPRequestHandler):
                 self.send(404, "not found", "text/plain")
                 return
             with open(found[0], "rb") as f:
-                data = f.read()
-            self.send_response(200)
-            self.send_header("Content-Type", "application/x-zip-compressed")
-            self.send_header("Content-Length", str(len(data)))
-            self.end_headers()
-            self.wfile.write(data)
+                self.send(200, f.read(), "application/x-zip-compressed")
         else:
             self.send(404, "not found", "text/plain")
 
