@@ -171,6 +171,47 @@ namespace Tests
         }
 
         [Fact]
+        public void NewAdministratorIsListedAmongPlatformAdministrators()
+        {
+            try
+            {
+                Assert.Equal("manager7004", PageSteps.Run(AddAdministrator, "manager7004"));
+            }
+            finally
+            {
+                foreach (DataRow added in new GetData().adminByAdminName("manager7004").Tables[0].Rows) new DeleteData().admin(Convert.ToInt32(added["pkId"]));
+            }
+        }
+
+        // Admin/manageManger.aspx's 添加 with 平台管理员 chosen: the names the list then binds (its rows'
+        // IsEditUser, read after the binding, fails on the refused licence's function string)
+        static void AddAdministrator()
+        {
+            web.Admin.manageManger page = PageSteps.Page<web.Admin.manageManger>("Admin/manageManger.aspx", "", true);
+            System.Web.UI.WebControls.DataGrid grid = new System.Web.UI.WebControls.DataGrid();
+            System.Web.UI.WebControls.DropDownList type = new System.Web.UI.WebControls.DropDownList();
+            type.Items.Add("0");
+            type.Items.Add("1");
+            type.SelectedValue = "1";
+            PageSteps.Set(page, "adminDataGrid", grid);
+            PageSteps.Set(page, "ddlUserType", type);
+            foreach (string field in new string[] { "adminName", "fullName", "password" })
+                PageSteps.Set(page, field, new System.Web.UI.WebControls.TextBox() { Text = PageSteps.Argument });
+            PageSteps.Set(page, "add", new System.Web.UI.WebControls.Button() { Text = "添加" });
+            PageSteps.Set(page, "cancel", new System.Web.UI.WebControls.Button());
+            try
+            {
+                PageSteps.Click(page, "add_Click");
+            }
+            catch (System.Reflection.TargetInvocationException)
+            {
+            }
+            string listed = "";
+            foreach (DataRowView row in (DataView)grid.DataSource) listed += row["adminName"];
+            PageSteps.Result = listed;
+        }
+
+        [Fact]
         public void LinkedRowsAreNotDeleted()
         {
             // the steps behind the closed pages: grade 1 and a department with users stay, as does a user

@@ -85,8 +85,7 @@ CREATE TABLE regUserInfo (
     readInfoType int NOT NULL DEFAULT 0
 );
 
--- admin: back-office accounts. ModifyData.admin reads a row back by position (row[0..8]); the
--- read procedures also return isSbwAdmin under its other name isCalderoAdmin.
+-- admin: back-office accounts. ModifyData.admin reads a row back by position (row[0..8]).
 CREATE TABLE admin (
     pkId INT AUTO_INCREMENT PRIMARY KEY,
     adminName VARCHAR(100) NOT NULL,

@@ -1,6 +1,8 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.manageManger" %>
 <html>
-<head><title>管理员管理</title></head>
+<head><title>管理员管理</title>
+<script type="text/javascript">function ShowDialog(pkId,name){window.open('managerAccredit.aspx?pkId='+pkId+'&name='+encodeURIComponent(name));}</script>
+</head>
 <body>
 <form id="Form1" runat="server">
 <asp:DropDownList ID="ddlUserType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlUserType_SelectedIndexChanged"><asp:ListItem Value="0">全部管理员</asp:ListItem><asp:ListItem Value="1">平台管理员</asp:ListItem></asp:DropDownList>

@@ -59,7 +59,7 @@ namespace web.Admin
 			//如果选择内部用户，那么就进行相关筛选
 			if (ddlUserType.SelectedValue!="0")
 			{
-				dataview.RowFilter="isCalderoAdmin=1";
+				dataview.RowFilter="isSbwAdmin=1";
 			}
 			adminDataGrid.DataSource=dataview;
 			adminDataGrid.DataBind();
@@ -138,7 +138,7 @@ namespace web.Admin
 				dr["allowEditOthersAdmin"]=0;
 				dr["isEqualAdmin"]=0;
 				dr["allowLogin"]=0;
-				dr["isCalderoAdmin"]=1;
+				dr["isSbwAdmin"]=1;
 				SetOperationLog("管理员管理：添加管理员","操作成功","添加管理员："+adminName.Text);
 			}
 			dr["adminName"]=adminName.Text.Trim().ToLower();

@@ -5,28 +5,28 @@ DELIMITER //
 CREATE PROCEDURE GetAdmin()
 BEGIN
     SELECT a.pkId, a.adminName, a.fullName, a.password, a.allowAllAssign, a.allowEditOthersAdmin,
-        a.isEqualAdmin, a.allowLogin, a.isSbwAdmin, a.isSbwAdmin AS isCalderoAdmin
+        a.isEqualAdmin, a.allowLogin, a.isSbwAdmin
     FROM admin a ORDER BY a.pkId;
 END //
 
 CREATE PROCEDURE GetAdminByPkId(IN pkId INT)
 BEGIN
     SELECT a.pkId, a.adminName, a.fullName, a.password, a.allowAllAssign, a.allowEditOthersAdmin,
-        a.isEqualAdmin, a.allowLogin, a.isSbwAdmin, a.isSbwAdmin AS isCalderoAdmin
+        a.isEqualAdmin, a.allowLogin, a.isSbwAdmin
     FROM admin a WHERE a.pkId = pkId;
 END //
 
 CREATE PROCEDURE GetAdminByAdminName(IN adminName VARCHAR(100))
 BEGIN
     SELECT a.pkId, a.adminName, a.fullName, a.password, a.allowAllAssign, a.allowEditOthersAdmin,
-        a.isEqualAdmin, a.allowLogin, a.isSbwAdmin, a.isSbwAdmin AS isCalderoAdmin
+        a.isEqualAdmin, a.allowLogin, a.isSbwAdmin
     FROM admin a WHERE a.adminName = adminName;
 END //
 
 CREATE PROCEDURE GetAdminByAdminNameAndPassword(IN adminName VARCHAR(100), IN password VARCHAR(100))
 BEGIN
     SELECT a.pkId, a.adminName, a.fullName, a.password, a.allowAllAssign, a.allowEditOthersAdmin,
-        a.isEqualAdmin, a.allowLogin, a.isSbwAdmin, a.isSbwAdmin AS isCalderoAdmin
+        a.isEqualAdmin, a.allowLogin, a.isSbwAdmin
     FROM admin a WHERE a.adminName = adminName AND a.password = password;
 END //
 
