@@ -289,11 +289,13 @@ namespace Tests
         [Fact]
         public void EditorUploadDrawsTheWatermark()
         {
-            // J110: switched on by the upload settings (read at the administrator's sign-in) and the form's watermarkUseMode
+            // J110: switched on by the upload settings (read at the administrator's sign-in), which the
+            // upload form takes into its watermarkUseMode
             string folder = Path.Combine(AdminSiteTests.SiteFolder(), "images", "uploadfiles");
             DataRow upload = new GetData().UploadFilesProperty().Tables["table"].Rows[0];
             string text = upload["watermarkText"].ToString();
             upload["watermarkText"] = "W8001";
+            upload["watermarkUseMode"] = 1;
             new ModifyData().uploadFilesProperty(upload);
             MemoryStream png = new MemoryStream();
             using (Bitmap gray = new Bitmap(200, 100))
@@ -307,7 +309,7 @@ namespace Tests
                 Site site = AdminSiteTests.SignIn();
                 string url = "Admin/Upload.aspx?type=IMAGE&directory=uploadfiles&position=&fileId=0&uploadType=";
                 site.Get(url);
-                name = Regex.Match(Upload(site, url, "uploadfile", "w8001.png", png.ToArray(), "watermarkUseMode", "1"), "parent.UploadSaved\\('([^']*)'\\)").Groups[1].Value;
+                name = Regex.Match(Upload(site, url, "uploadfile", "w8001.png", png.ToArray()), "parent.UploadSaved\\('([^']*)'\\)").Groups[1].Value;
                 Assert.EndsWith("_new.PNG", name);
                 int marked = 0;
                 using (Bitmap saved = new Bitmap(Path.Combine(folder, name)))
@@ -319,7 +321,9 @@ namespace Tests
             finally
             {
                 upload["watermarkText"] = text;
+                upload["watermarkUseMode"] = 0;
                 new ModifyData().uploadFilesProperty(upload);
+                AdminSiteTests.SignIn();
                 if (name != "") File.Delete(Path.Combine(folder, name));
             }
         }

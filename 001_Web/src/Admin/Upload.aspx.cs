@@ -51,6 +51,7 @@ namespace web.Admin
             if (!base.IsPostBack)
             {
                 this.uploadfile.Attributes["onchange"] = "parent.WindowResize(0,this.value);";
+                this.watermarkUseMode.Value = Config.watermarkUseMode.ToString();
                 int count = Request.QueryString.Count;
                 string str = Request.QueryString[0];
                 string str2 = Request.QueryString[1];

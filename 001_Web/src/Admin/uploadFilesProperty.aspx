@@ -10,8 +10,8 @@
 <tr><td>其他类型</td><td><asp:TextBox ID="otherType" runat="server" /></td><td>大小(K)</td><td><asp:TextBox ID="otherSize" runat="server" /></td></tr>
 <tr><td>远程图片类型</td><td><asp:TextBox ID="remoteType" runat="server" /></td><td>大小(K)</td><td><asp:TextBox ID="remoteSize" runat="server" /></td></tr>
 <tr id="trInfo" runat="server"><td colspan="4"><asp:Label ID="lblInfo" runat="server" /></td></tr>
-<tr><td>水印</td><td><asp:DropDownList ID="watermarkStat" runat="server"><asp:ListItem Value="0">关闭</asp:ListItem><asp:ListItem Value="1">开启</asp:ListItem></asp:DropDownList></td>
-<td>水印方式</td><td><asp:DropDownList ID="watermarkUseMode" runat="server"><asp:ListItem Value="0">文字</asp:ListItem><asp:ListItem Value="1">图片</asp:ListItem></asp:DropDownList></td></tr>
+<tr><td>水印</td><td><asp:DropDownList ID="watermarkUseMode" runat="server"><asp:ListItem Value="0">关闭</asp:ListItem><asp:ListItem Value="1">开启</asp:ListItem></asp:DropDownList></td>
+<td>水印方式</td><td><asp:DropDownList ID="watermarkStat" runat="server"><asp:ListItem Value="0">文字</asp:ListItem><asp:ListItem Value="1">图片</asp:ListItem></asp:DropDownList></td></tr>
 <tr><td>水印文字</td><td colspan="3"><asp:TextBox ID="watermarkText" runat="server" /></td></tr>
 <tr><td>文字颜色</td><td><asp:TextBox ID="watermarkFontColor" runat="server" /><table id="watermarkFontColorTable" runat="server"><tr><td></td></tr></table></td>
 <td>阴影颜色</td><td><asp:TextBox ID="watermarkShadowColor" runat="server" /><table id="watermarkShadowColorTable" runat="server"><tr><td></td></tr></table></td></tr>

@@ -61,6 +61,7 @@ namespace webBase
 		public static string watermarkPic = "";	//images/watermark下的图片
 		public static string watermarkPlace = "RB";
 		public static int watermarkClarity = 10;	//透明度，乘0.1
+		public static int watermarkUseMode = 0;	//0：关闭，1：开启
 		#endregion
 
 		#region 使用单位信息 GetUnitInfo
@@ -215,6 +216,7 @@ namespace webBase
 			watermarkPic = dr["watermarkPic"].ToString().Trim();
 			watermarkPlace = dr["watermarkPlace"].ToString().Trim();
 			watermarkClarity = Convert.ToInt32(dr["watermarkClarity"]);
+			watermarkUseMode = Convert.ToInt32(dr["watermarkUseMode"]);
 		}
 
 		public static void configUnitInfo()
