@@ -211,6 +211,7 @@ namespace Tests
                 Site site = SignIn();
                 site.Get("Admin/visualArtDesign.aspx?menuId=" + first + "&width=200&name=x&parentId=" + parent + "&itemNum=");
                 Assert.Contains("当前栏", site.Html);
+                Assert.Contains("/images/subject/centerTopFrontImage/a.gif", site.Html);   // a panel's picture, from its folder
                 Assert.Empty(Site.UndefinedFunctions(site.Html));                         // every function the panels call
                 Assert.Contains("window.open('itemSave.aspx?menuId=' + val('menuId') + '&saveMode=' + val('saveMode') + '&parentId='", site.Html);
                 // a picture of one's own for the item panel, uploaded as its 自定义 (openwin) uploads it

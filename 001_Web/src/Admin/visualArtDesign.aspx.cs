@@ -362,7 +362,7 @@ namespace web.Admin
 			{
 				// The current folder name is kept in ViewState for singleTdPic, which reads it
 				// while this layer is built.
-				path = allDircell[i];
+				path = allDircell[i] + "Image";
 				// msg collects the HTML for one panel, so it must be cleared before each layer.
 				msg = "";
 				Layer(allDircell[i]);
@@ -465,7 +465,7 @@ namespace web.Admin
 				{
 					// An index past the end of the list throws. The catch turns that into the
 					// placeholder image.
-					singleTdPic(listFile[tr*td + i].ToString());
+					singleTdPic(listFile[tr*td + i].Name);
 				}
 				catch 
 				{
