@@ -133,6 +133,9 @@ namespace Tests
 
             editor.Get("User/forwardmessageboard.aspx?bigClassId=5019&menuId=5019&pkId=5001");
             Assert.Contains("请选择一个用户", editor.PostBack("User/forwardmessageboard.aspx?bigClassId=5019&menuId=5019&pkId=5001", "selectedTxt", "", "Save", "转 发"));
+            const string chief = "User/forwardmessageboard.aspx?bigClassId=2998&menuId=2998&pkId=3004";   // 局长信箱, reached through its menu
+            editor.Get(chief);
+            Assert.Contains("留言成功转发给", editor.PostBack(chief, "selectedTxt", "editor@栏目编辑|", "Save", "转 发"));
             const string forward = "User/forwardmessageboard.aspx?bigClassId=266525&menuId=5023&pkId=5002";
             string title = EditorPublishTests.Unique("请转教务处");
             editor.Get(forward);

@@ -61,6 +61,19 @@ namespace Tests
             Assert.Contains(title + "的正文。", new Site().Get("newsInfo.aspx?pkId=" + pkId));
         }
 
+        // J006: the column the news summary box reads (江北教育动态, 112) is published to as the others are
+        [Fact]
+        public void SummaryColumnArticlePassedShowsInTheSummaryBox()
+        {
+            Site editor = EditorSession.SignIn();
+            string title = Unique("江北动态");
+            AddNews(editor, 112, "intactTitle", title, "content1", "<p>" + title + "</p>");
+            int pkId;
+            string row = Row(editor.Get("User/manageNews.aspx?type=112&menuId=112"), title, out pkId);
+            editor.PostBack("User/manageNews.aspx?type=112&menuId=112", row + "pass", "1", "save", "保 存");
+            Assert.Contains(title, new Site().Get("index.aspx?pkId=2000"));
+        }
+
         // J038: related words may not hold punctuation (checked before anything is saved)
         [Fact]
         public void AddPageRefusesPunctuationInRelatedWords()

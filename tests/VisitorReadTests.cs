@@ -37,6 +37,10 @@ namespace Tests
             // the ads from the editor/script templates: in the page, and floating with a close link
             Assert.Matches("<div id=\"divx[0-9]\"><a href=\"index.aspx\\?pkId=2000\" target=\"_blank\"><img src=\"http://[^\"]*/images/ad/read.gif\"", html);
             Assert.Contains("alt=\"漂浮广告\" /></a><br /><a href=\"javascript:void(0)\" onclick=\"document.getElementById('divx", html);
+            // the picture-news rotator's pictures, at the address it builds
+            Assert.Contains("/Images/UpLoadFiles/read0.jpg", html);
+            visitor.Get("Images/UpLoadFiles/read0.jpg");
+            Assert.Equal(200, visitor.Status);
             // the module of the layout's domain page is the same (J003)
             Assert.Contains("读者图片新闻一", new Site().Get("DomainIndex.aspx?pkId=2000"));
         }

@@ -361,13 +361,18 @@ INSERT INTO news (pkId, intactTitle, itemType, content, updateTime, passed, isIm
         'PicNews2', 'scrollPicNews', 'scrollFlashNews', 'gamePicList');
 DROP TEMPORARY TABLE readColumn;
 -- 新闻摘要 (Module/01.ascx.cs) shows the columns that its column's name picks: 江北教育动态栏目
--- shows the customer's news columns 112 and 217, here 112 with two passed rows and an unpassed one.
+-- shows the customer's news columns 112 and 217, here 112 (a column of 阅读频道 that the editor "admin"
+-- publishes to, placed in no box) with two passed rows and an unpassed one, written by him.
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime)
 SELECT 112, '江北教育动态', pkId, 1, NOW() FROM template WHERE code = 'news';
-INSERT INTO news (pkId, intactTitle, itemType, content, updateTime, passed, MenuId, bigClassId, validDays) VALUES
-    (2301, '江北教育动态一', 136, '<p>江北教育动态一。</p>', NOW() - INTERVAL 1 DAY, 1, 0, 112, -1),
-    (2302, '江北教育动态二', 136, '<p>江北教育动态二。</p>', NOW() - INTERVAL 2 DAY, 1, 0, 112, -1),
-    (2303, '江北教育未审动态', 136, '<p>未审。</p>', NOW() - INTERVAL 3 DAY, 0, 0, 112, -1);
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, itemId, layoutTemplateId, adminId)
+VALUES (112, 2000, '江北教育动态', 1000, '', 112, 4, 1, 0, 10, '', 135, 1);
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (112, 1000, 112, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1');
+INSERT INTO news (pkId, intactTitle, itemType, content, updateTime, passed, usersId, MenuId, bigClassId, validDays) VALUES
+    (2301, '江北教育动态一', 136, '<p>江北教育动态一。</p>', NOW() - INTERVAL 1 DAY, 1, 1000, 112, 112, -1),
+    (2302, '江北教育动态二', 136, '<p>江北教育动态二。</p>', NOW() - INTERVAL 2 DAY, 1, 1000, 112, 112, -1),
+    (2303, '江北教育未审动态', 136, '<p>未审。</p>', NOW() - INTERVAL 3 DAY, 0, 1000, 112, 112, -1);
 
 -- news rows: passed ones, an unpassed one, one for the inner network only (gate 1: outer visitors,
 -- gate id 1, may not read it), one past its valid days (validDays 0), a long one
@@ -516,8 +521,12 @@ INSERT INTO messageForward (pkId, messageId, ForwardToUserName, `Status`)
 VALUES (3001, 3001, 'zhangsan', 0), (3002, 3002, 'zhangsan', 0), (3003, 3003, 'zhangsan', 1);
 -- A column of template 32 (one of the two whose forwarded messages ForwardMessageService links to
 -- Customize/torsanex/messageForwardShow.aspx), "局长信箱", before 校长信箱; school1 has a message of each
--- forwarded in each status.
+-- forwarded in each status. Its menu is beside 校长信箱's, and the editor "admin" may forward from it.
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime) VALUES (2998, '局长信箱', 32, 1, '2026-12-01 08:00:00');
+INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
+VALUES (2998, 1, '局长信箱', 1, '', 2998, 4, 1, 0, 10, 1, 1);
+INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
+VALUES (2998, 1000, 2998, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1');
 INSERT INTO messageBoard (pkId, title, checked, author, email, `Content`, updateTime, MenuId, gradeId, bigClassId)
 VALUES (3004, '招聘何时公布', 1, '教师丁', 'teacher@localhost', '请问今年的招聘安排。', '2026-12-02 11:00:00', 2998, 1, 2998),
        (3005, '职称评审', 1, '教师戊', 'teacher@localhost', '材料何时提交？', '2026-12-02 12:00:00', 2998, 1, 2998);
