@@ -35,15 +35,15 @@ namespace Tests
             Assert.Contains("对不起,此用户已经存在!", html);                                  // a name is taken once
             int userId = Convert.ToInt32(new GetData().UsersByName("wang7001").Tables[0].Rows[0]["pkId"]);
 
-            // the rights tree: 首页 and its first column 站内新闻 (3001); the page's script hands back the
-            // drawn rights (Hidden1) in Hidden2
+            // the rights tree: 首页 and its second column 站内新闻 (3001, after 局长信箱 2998); the page's script
+            // hands back the drawn rights (Hidden1) in Hidden2
             string page = "Admin/accredit.aspx?pkId=" + userId + "&name=wang7001";
             site.Get(page);
             string rights = Site.HiddenFields(site.Html)["Hidden1"];
-            html = site.PostBack(page, "treeMenu_cs_0_0", "on", "Hidden2", rights + "|", "checkButton", "确定");
+            html = site.PostBack(page, "treeMenu_cs_0_1", "on", "Hidden2", rights + "|", "checkButton", "确定");
             Assert.Contains("处权限设置错误", html);                                          // a column without its channel
             site.Get(page);
-            html = site.PostBack(page, "treeMenu_cs_0", "on", "treeMenu_cs_0_0", "on", "Hidden2", rights + "|", "checkButton", "确定");
+            html = site.PostBack(page, "treeMenu_cs_0", "on", "treeMenu_cs_0_1", "on", "Hidden2", rights + "|", "checkButton", "确定");
             Assert.Contains("恭喜您，权限分配成功！", html);
             DataView given = new GetData().ModuleAssignByusersId(userId).Tables[0].DefaultView;
             given.RowFilter = "menuId=3001";

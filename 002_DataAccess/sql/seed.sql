@@ -524,7 +524,7 @@ VALUES (3001, 3001, 'zhangsan', 0), (3002, 3002, 'zhangsan', 0), (3003, 3003, 'z
 -- forwarded in each status. Its menu is beside 校长信箱's, and the editor "admin" may forward from it.
 INSERT INTO bigClass (pkId, name, templateId, adminId, updateTime) VALUES (2998, '局长信箱', 32, 1, '2026-12-01 08:00:00');
 INSERT INTO menu (pkId, parentId, name, ordering, address, bigClassId, modeId, gradeId, gate, recorderNum, layoutTemplateId, adminId)
-VALUES (2998, 1, '局长信箱', 1, '', 2998, 4, 1, 0, 10, 1, 1);
+VALUES (2998, 1, '局长信箱', 3, '', 2998, 4, 1, 0, 10, 1, 1);
 INSERT INTO moduleAssign (pkId, usersId, menuId, privilegeSet)
 VALUES (2998, 1000, 2998, 'canAdd=1|canEdit=1|canDelete=1|canAuditNews=1|canSetTop=1|canSetRecommand=1|defaultPassed=0|manageAll=1');
 INSERT INTO messageBoard (pkId, title, checked, author, email, `Content`, updateTime, MenuId, gradeId, bigClassId)
