@@ -45,32 +45,21 @@ namespace Tests
         }
 
         // J038, J039: an article waits for audit, a visitor may not read it; passed in the list, it is read
+        // (J006: here in 江北教育动态, 112, the column the news summary box of 阅读频道 reads)
         [Fact]
         public void ArticleAddedThenPassedIsReadByVisitors()
         {
             Site editor = EditorSession.SignIn();
             string title = Unique("编辑的新闻");
-            string html = AddNews(editor, 5001, "intactTitle", title, "content1", "<p>" + title + "的正文。</p>", "author", "张编辑");
+            string html = AddNews(editor, 112, "intactTitle", title, "content1", "<p>" + title + "的正文。</p>", "author", "张编辑");
             Assert.Contains("恭喜您，信息发布成功，等待审核通过后将发布到网上！", html);
 
             int pkId;
-            string row = Row(editor.Get("User/manageNews.aspx?type=5001&menuId=5001"), title, out pkId);
+            string row = Row(editor.Get("User/manageNews.aspx?type=112&menuId=112"), title, out pkId);
             Assert.Contains("对不起,你无权访问相关信息!", new Site().Get("newsInfo.aspx?pkId=" + pkId));
 
-            editor.PostBack("User/manageNews.aspx?type=5001&menuId=5001", row + "pass", "1", "save", "保 存");
-            Assert.Contains(title + "的正文。", new Site().Get("newsInfo.aspx?pkId=" + pkId));
-        }
-
-        // J006: the column the news summary box reads (江北教育动态, 112) is published to as the others are
-        [Fact]
-        public void SummaryColumnArticlePassedShowsInTheSummaryBox()
-        {
-            Site editor = EditorSession.SignIn();
-            string title = Unique("江北动态");
-            AddNews(editor, 112, "intactTitle", title, "content1", "<p>" + title + "</p>");
-            int pkId;
-            string row = Row(editor.Get("User/manageNews.aspx?type=112&menuId=112"), title, out pkId);
             editor.PostBack("User/manageNews.aspx?type=112&menuId=112", row + "pass", "1", "save", "保 存");
+            Assert.Contains(title + "的正文。", new Site().Get("newsInfo.aspx?pkId=" + pkId));
             Assert.Contains(title, new Site().Get("index.aspx?pkId=2000"));
         }
 
