@@ -324,6 +324,8 @@ namespace web.Admin
 			typeTemplatedv.RowFilter="typeId="+dr["typeId"].ToString();
 			template.DataSource=typeTemplatedv;
 			template.DataBind();
+			cssDropDownList.DataSource=typeTemplatedv;
+			cssDropDownList.DataBind();
 			
 
 			if(dr["cssName"].ToString().Trim()==string.Empty || dr["cssName"].ToString().Trim()==null)
