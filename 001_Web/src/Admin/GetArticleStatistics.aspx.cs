@@ -91,10 +91,10 @@ namespace web.Admin
 			Regex r=new Regex(",");
 			string[] pksz=r.Split(d_name.Value);			 //左边的值
 			string[] pksz1=r.Split(d_value.Value);			//右边的值
-			int n=pksz.Length;
+			int n=pksz1.Length;
 			// Splitting an empty string yields one empty element. Setting n to 0 then makes every
 			// existing link count as removed.
-			if(pksz[0]=="")
+			if(pksz1[0]=="")
 			{		
 				n=0;
 			}
