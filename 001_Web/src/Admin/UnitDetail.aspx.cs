@@ -73,7 +73,21 @@ namespace web.Admin
         Response.End();
       }
       //绑定数据时，过滤出指定单位id的行，以便显示该单位所含的单位
-      DataRow[] rows = ds.Tables[1].Select("unitstype_Id=" + this.uid);
+      DataRow[] rows = null;
+      if (ds.Tables.Count > 1)
+      {
+        //按类别id找到其在数据集中的行号
+        this.uid = -1;
+        foreach (DataRow r in ds.Tables[0].Rows)
+        {
+          if (r["id"].ToString() == this.Id)
+          {
+            this.uid = Convert.ToInt32(r["unitstype_Id"]);
+            break;
+          }
+        }
+        rows = ds.Tables[1].Select("unitstype_Id=" + this.uid);
+      }
       if (rows == null || rows.Length == 0)
       {
         grid1.DataSource = null;
@@ -177,7 +191,15 @@ namespace web.Admin
         XmlNodeList nodeList = xmlDoc.SelectSingleNode("config").ChildNodes;//获取config节点
         foreach (XmlNode xn in nodeList)
         {
-          tId += xn.ChildNodes.Count;
+          foreach (XmlNode x in xn.ChildNodes)
+          {
+            XmlElement ele = (XmlElement)x;
+            int cid;
+            if (int.TryParse(ele.GetAttribute("id"), out cid) && cid > tId)
+            {
+              tId = cid;
+            }
+          }
         }
         AddXml(tId + 1, name, "config");//新增单位类别信息
         SetOperationLog("管理单位类别：新增单位类别", "操作成功", "新增单位类别：" + name);
