@@ -43,7 +43,7 @@ namespace web.Admin
                 netDiskUploadFile.Visible = false;
                 uploadfile.Visible = true;
             }
-            if ((Session["AdminName"] == null) && (string.IsNullOrEmpty(PurviewSet.UserName) && (!IsSignUp() && (this.fileId != 1))))
+            if ((Session["AdminName"] == null) && ((PurviewSet == null || string.IsNullOrEmpty(PurviewSet.UserName)) && (!IsSignUp() && (this.fileId != 1))))
             {
                 this.Response.Redirect("../admin/exceedPowers .htm");
             }
