@@ -46,7 +46,7 @@ namespace web.Admin
 					
 			riches.DataSource=ds;
 			riches.DataBind();
-			usersLabel.Text=name;
+			usersLabel.Text=HttpUtility.HtmlEncode(name);
 		}
 		protected override int pkId
 		{
