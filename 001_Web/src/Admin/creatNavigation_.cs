@@ -56,7 +56,7 @@ namespace web.Admin
 		private void fileExsit()
 		{
 			string name=Request.QueryString[0].ToString();
-			if(name=="")
+			if(name=="" || name!=Path.GetFileName(name))
 				return;
 			string pathname=Server.MapPath("..\\images\\")+name;
 
@@ -103,9 +103,15 @@ namespace web.Admin
 			try
 			{
 				//判断是否存在扩展名
-				if(name.IndexOf(".htm",0)==-1 && name.IndexOf(".html",0)==-1)
+				string ext=Path.GetExtension(name.Trim()).ToLower();
+				if(ext!=".htm" && ext!=".html")
 				{
 					alert("只能输入扩展名为htm或者html的文件名！");
+					return;
+				}
+				if(name.Trim()!=Path.GetFileName(name.Trim()))
+				{
+					alert("存盘错误！");
 					return;
 				}
 
