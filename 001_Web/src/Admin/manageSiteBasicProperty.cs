@@ -128,8 +128,8 @@ namespace web.Admin
 			reviewFiltrate.Text=drSetting["reviewFiltrate"].ToString();
 			reviewAlternation.Text=drSetting["reviewAlternation"].ToString();
 
-			SensitiveWordMonitorEnable.SelectedValue=drSetting["SensitiveWordMonitorEnable"]==DBNull.Value?"0":Convert.ToBoolean(drSetting["SensitiveWordMonitorEnable"]).ToString();
-			SensitiveWordMonitorPostPlatform.SelectedValue=drSetting["SensitiveWordMonitorPostPlatform"]==DBNull.Value?"0":Convert.ToBoolean(drSetting["SensitiveWordMonitorPostPlatform"]).ToString();
+			SensitiveWordMonitorEnable.SelectedValue=drSetting["SensitiveWordMonitorEnable"]==DBNull.Value?false.ToString():Convert.ToBoolean(drSetting["SensitiveWordMonitorEnable"]).ToString();
+			SensitiveWordMonitorPostPlatform.SelectedValue=drSetting["SensitiveWordMonitorPostPlatform"]==DBNull.Value?false.ToString():Convert.ToBoolean(drSetting["SensitiveWordMonitorPostPlatform"]).ToString();
 			SensitiveWordMonitorPostPlatformServiceUrl.Text=drSetting["SensitiveWordMonitorPostPlatformServiceUrl"]==DBNull.Value?"":drSetting["SensitiveWordMonitorPostPlatformServiceUrl"].ToString();
 
 			DataSet dsLayoutTemplates=new DataSet();
