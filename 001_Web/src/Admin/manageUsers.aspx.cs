@@ -92,7 +92,7 @@ namespace web.Admin
         /// <returns></returns>
         private string popAccredit(int pkId,string name,int isQuick)
         {
-            string popUrl = "javascript:ShowDialog(" + pkId + ",'" + name + "'," + isQuick + ");return false;";
+            string popUrl = "javascript:ShowDialog(" + pkId + ",'" + HttpUtility.JavaScriptStringEncode(name) + "'," + isQuick + ");return false;";
             return popUrl;
         }
 
@@ -168,7 +168,7 @@ namespace web.Admin
 
 		private void accreditItem(int pkId,string name)
 		{
-			string callbackScript="<script>window.open(\"accredit.aspx?pkId="+pkId+"&name="+name+"\",\"权限管理\",\"center:yes,width=400,height=450,status=1,resizable=yes,scrollbars=yes\");</script>";
+			string callbackScript="<script>window.open(\"accredit.aspx?pkId="+pkId+"&name="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(name))+"\",\"权限管理\",\"center:yes,width=400,height=450,status=1,resizable=yes,scrollbars=yes\");</script>";
 			Response.Write(callbackScript);
 		}
 
