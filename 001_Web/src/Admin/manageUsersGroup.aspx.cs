@@ -88,11 +88,12 @@ namespace web.Admin
 			DataRow dr = ds.Tables["table"].NewRow();
 			dr["groupName"] = groupName.Text.Trim().ToLower();
 			dr["explain"] = explain.Text.Trim();
-			dr["readInfoType"] = 0;	
-			dr["Auditing"] = 0;
-			dr["topRight"] = 0;
-			dr["recommandRight"] = 0;
-			dr["allowLogin"] = 0;
+			DataRow old = (add.Text == "更新" && ds.Tables["table"].Rows.Count > 0) ? ds.Tables["table"].Rows[0] : null;
+			dr["readInfoType"] = old != null ? old["readInfoType"] : 0;	
+			dr["Auditing"] = old != null ? old["Auditing"] : 0;
+			dr["topRight"] = old != null ? old["topRight"] : 0;
+			dr["recommandRight"] = old != null ? old["recommandRight"] : 0;
+			dr["allowLogin"] = old != null ? old["allowLogin"] : 0;
 			if(add.Text == "更新")
 			{
 				dr["pkId"] = this.pkId;
