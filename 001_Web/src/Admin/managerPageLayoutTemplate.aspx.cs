@@ -186,6 +186,11 @@ namespace web.Admin
 				}
 				m = m.NextMatch();
 			}
+			if ( alias == "" )
+			{
+				alert("对不起，没有可供恢复的上次设置！");
+				return;
+			}
 			alias = alias.Substring(0, alias.Length - 1);
 			alias = alias.Replace(">", ",");
 			dr["itemNum"] = newsItem;
