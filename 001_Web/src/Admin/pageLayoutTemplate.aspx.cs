@@ -373,7 +373,7 @@ namespace web.Admin
             DataRow row;
             DataSet ds = new DataSet();
             GetData data2 = new GetData();
-            ds = data2.LayoutTemplateByPkId(this.pkId);
+            ds = data2.LayoutTemplateByPkId(base.IsPostBack ? Convert.ToInt32(this.HiddenPkId.Value) : this.pkId);
             if (ds.Tables["table"].Rows.Count == 0)
             {
                 row = ds.Tables["table"].NewRow();
