@@ -144,6 +144,7 @@ namespace web.Admin
 		{
 			menuSet = new string[20];
 			menuPkId = new int[20];
+			menuNum = 0;
 			if ( parentId != 0)
 			{
 				menuNavBuild(parentId);
@@ -454,8 +455,8 @@ namespace web.Admin
 							int.TryParse(li.Cells[0].Text, out nid);
 							GetData getData = new GetData();
 							DataSet tds = getData.GetTemplateByMenuId(nid);
-							int ntl;
-							int.TryParse(tds.Tables[0].Rows[0]["templateId"].ToString(), out ntl);
+							int ntl = 0;
+							if (tds.Tables[0].Rows.Count > 0) int.TryParse(tds.Tables[0].Rows[0]["templateId"].ToString(), out ntl);
 							if (ntl == 58) moreItemdropDown.Enabled = false;
 							((DropDownList)(li.FindControl("position"))).Visible = true;  
 							((CheckBox)(li.FindControl("navigate"))).Visible = true;
