@@ -44,7 +44,7 @@ namespace web.Admin
 				int pkId=Convert.ToInt32(Request.QueryString[0]);//用户编号
 				string uName=Convert.ToString(Request.QueryString[1]);//用户帐号
 				if(uName.Trim()=="admin") uName="默认注册用户权限";
-				else uName="用户帐号："+uName;
+				else uName="用户帐号："+HttpUtility.HtmlEncode(uName);
 				userName.Text=uName;
 				
                 menu();//建立设置权限的栏目树
