@@ -109,8 +109,10 @@ namespace web.Admin
             //单位
             dataRow["company"] = company.Text.Trim();
             //生日
-            string born = born2.SelectedItem.Text.Trim() + "/" + born3.SelectedItem.Value + "/" + born1.SelectedItem.Value;
-            dataRow["born"] = System.Convert.ToDateTime(born);
+            int bornYear = System.Convert.ToInt32(born1.SelectedItem.Value);
+            int bornMonth = System.Convert.ToInt32(born2.SelectedItem.Value);
+            int bornDay = Math.Min(System.Convert.ToInt32(born3.SelectedItem.Value), DateTime.DaysInMonth(bornYear, bornMonth));
+            dataRow["born"] = new DateTime(bornYear, bornMonth, bornDay);
             dataRow["isDel"] = 0;
 
             dataRow["appear"] = 0;
