@@ -36,6 +36,7 @@ namespace web.Admin
         this.ddlTemplate.DataSource = ds;
         this.ddlTemplate.DataBind();
         this.ddlTemplate.Items.Insert(0, new ListItem("全部栏目", "0"));
+        InitDB1();
         initSelect();
       }
     }
