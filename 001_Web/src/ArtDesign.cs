@@ -256,7 +256,7 @@ namespace web
 			Match mh = r.Match(layoutTemplate);
 
 			string item;
-			int len = mh.Length;
+			int len = r.Matches(layoutTemplate).Count;
 			string[] returnStr = new string[len];
           len=0;
 			while(mh.Success)
