@@ -151,7 +151,7 @@ namespace web.Customize.mobile
                     appPath = "";
                 }
                 string webServerName;
-                if (count == 80)
+                if (this.Context.Request.Url.IsDefaultPort)
                 {
                     webServerName = this.Context.Request.Url.Host + appPath;
                 }
@@ -159,7 +159,7 @@ namespace web.Customize.mobile
                 {
                     webServerName = this.Context.Request.Url.Host + ":" + count.ToString() + appPath;
                 }
-                string result = "http://" + webServerName + "/";
+                string result = this.Context.Request.Url.Scheme + "://" + webServerName + "/";
                 return result;
             }
         }
