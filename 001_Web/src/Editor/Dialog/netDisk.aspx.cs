@@ -32,12 +32,23 @@ namespace Web.Editor.Dialog
                 {
                     return;
                 }
-                client.DownloadFile(new Uri(fileUri), targetPath);
-                Response.Write("<script>try {dialogArguments.addFileNames('" + fileName + "'); } catch(e){}</script>");
-                Response.Write("<script>parent.UploadSaved('"+fileName+"');</script>"); 
+                Uri sourceUri;
+                if (!Uri.TryCreate(fileUri, UriKind.Absolute, out sourceUri) || (sourceUri.Scheme != Uri.UriSchemeHttp && sourceUri.Scheme != Uri.UriSchemeHttps) || IsServerScript(targetPath))
+                {
+                    return;
+                }
+                client.DownloadFile(sourceUri, targetPath);
+                Response.Write("<script>try {dialogArguments.addFileNames('" + HttpUtility.JavaScriptStringEncode(fileName) + "'); } catch(e){}</script>");
+                Response.Write("<script>parent.UploadSaved('"+HttpUtility.JavaScriptStringEncode(fileName)+"');</script>"); 
             }
            
             
+        }
+        private static bool IsServerScript(string path)
+        {
+            string[] blocked = { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".axd", ".asa", ".cer", ".cdx", ".config", ".cs", ".vb", ".cshtml", ".vbhtml", ".master", ".svc", ".soap", ".rem", ".xamlx", ".shtml", ".shtm", ".stm", ".php", ".jsp", ".exe", ".dll", ".bat", ".cmd" };
+            string ext = System.IO.Path.GetExtension(path.TrimEnd('.', ' ')).ToLowerInvariant();
+            return Array.IndexOf(blocked, ext) >= 0;
         }
         public string md5TimeTick
         {
