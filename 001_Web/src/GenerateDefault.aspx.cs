@@ -263,6 +263,10 @@ namespace web
                 case "100": case "105": case "106": case "107": case "108": case "200": case "201": break;
 
             }
+            if (module == "")
+            {
+                return;
+            }
             string userControlName = "./Module/" + module + ".ascx";
             Control ctrl = this.Page.LoadControl(userControlName);
             parent.Controls.Add(ctrl);
