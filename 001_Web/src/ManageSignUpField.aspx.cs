@@ -37,6 +37,7 @@ public class Admin_ManageSignUpField : web.Admin.AdminPageBase
 
         if (!IsPostBack)
         {
+            revert();
             init();
         }
 
