@@ -99,7 +99,7 @@ namespace web.Module
 
             LayoutTemplate.Text = layoutTemplateId.ToString();
 
-            string temp = ConditionList.ClientID.Substring(0, 6);
+            string temp = ConditionList.ClientID;
             string conditionNameList = "";
             string[] condit = condition.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);//分割出栏目
             for (int i = 0; i < condit.Length; i++)
