@@ -145,6 +145,7 @@ namespace web.Module
 			{
 				string subHeading;
 				string listTitle;
+				int titleWidth=Width;
 
 				if (titlePic=="")	// 没有新闻图标，
 				{
@@ -170,9 +171,9 @@ namespace web.Module
 				if (releaseDepartmentVar==1)
 				{
 					((Label) dgi.FindControl("depart")).Visible=true;
-					// Width is not restored per item, so these reductions build up over the rows
-					// of the list.
-					Width=Width-GetPixelOfString(((Label)dgi.FindControl("depart")).Text)-6;
+					// titleWidth starts from Width for each item, so these reductions apply to
+					// this row only.
+					titleWidth=titleWidth-GetPixelOfString(((Label)dgi.FindControl("depart")).Text)-6;
 				}
 
 				if (releaseDateVar==0)
@@ -183,7 +184,7 @@ namespace web.Module
 				{
 					((Label) dgi.FindControl("time")).Text=ConvertDate(((Label) dgi.FindControl("time")).Text,releaseDateVar);
 
-					Width=Width-GetPixelOfString(((Label)dgi.FindControl("time")).Text)-6;
+					titleWidth=titleWidth-GetPixelOfString(((Label)dgi.FindControl("time")).Text)-6;
 				}
 
 				if (userIntercept==1)
@@ -196,7 +197,7 @@ namespace web.Module
 				else
 				{
 					// Text is cut to half the width minus 20 pixels, e.g. 300 gives 130.
-					subHeading=GetSubString(subHeading,Width/2-20);
+					subHeading=GetSubString(subHeading,titleWidth/2-20);
 				}
 
 				((HyperLink) dgi.FindControl("intactTitle")).ToolTip = ((HyperLink) dgi.FindControl("intactTitle")).Text;
