@@ -124,7 +124,7 @@ namespace web.Module
 				        "newsInfo.aspx?pkId=" +
 				        rv["pkId"].ToString() +
 				        " title=\"" +
-				        rv["intactTitle"].ToString() +
+				        System.Web.HttpUtility.HtmlEncode(rv["intactTitle"].ToString()) +
 				        "\" >" + tmpPicture + "</a>";
 
 				}
@@ -178,7 +178,7 @@ namespace web.Module
 				//计算描述的宽度
 				descriptWidth=Width-titleWitdh;
 
-				if(descriptTxt.Length*12/descriptWidth*24>titleHight)
+				if(descriptWidth>0 && descriptTxt.Length*12/descriptWidth*24>titleHight)
 				{
 
 					descriptTxt=descriptTxt.Substring(0,titleHight*descriptWidth/13/25)+"...";
