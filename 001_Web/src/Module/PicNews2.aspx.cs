@@ -101,7 +101,7 @@ namespace web.Module
 					dr["about"] = dr["intactTitle"].ToString();
 
 				if(dr["imageName"].ToString()!="")
-					dr["imageName"]="<a target=_blank href="+PathPrefix+"newsInfo.aspx?pkId="+dr["pkId"].ToString()+" title=\"" +dr["intactTitle"].ToString()+ "\" >"+pic+"</a>" ;
+					dr["imageName"]="<a target=_blank href="+PathPrefix+"newsInfo.aspx?pkId="+dr["pkId"].ToString()+" title=\"" +HttpUtility.HtmlEncode(dr["intactTitle"].ToString())+ "\" >"+pic+"</a>" ;
 
 
                 newsCount ++;
@@ -159,7 +159,7 @@ namespace web.Module
 					param2=param2-30;
 				if(param2<30)
 					param2=30;
-				if(((des.Length*12/param1)-1)*24>y_size)
+				if(param1!=0 && ((des.Length*12/param1)-1)*24>y_size)
 				{
 					des=des.Substring(0,(y_size<=20?0:y_size-20)*param1/13/25)+"...";
 				}
