@@ -111,7 +111,7 @@ namespace web.Module
 				if(drv["imageName"].ToString()!="")
 				{
 					
-					drv["imageName"]="<a target=_blank href="+PathPrefix+"newsInfo.aspx?pkId="+drv["pkId"].ToString()+" title=\""+drv["intactTitle"].ToString()+"\" >"+ConvertString.htmlString(PathPrefix,drv["imageName"].ToString(),Convert.ToInt32(drv["height"].ToString()),Convert.ToInt32(drv["width"].ToString()),webBase.Config.uploadUploadFiles)+"</a>";
+					drv["imageName"]="<a target=_blank href="+PathPrefix+"newsInfo.aspx?pkId="+drv["pkId"].ToString()+" title=\""+HttpUtility.HtmlEncode(drv["intactTitle"].ToString())+"\" >"+ConvertString.htmlString(PathPrefix,drv["imageName"].ToString(),Convert.ToInt32(drv["height"].ToString()),Convert.ToInt32(drv["width"].ToString()),webBase.Config.uploadUploadFiles)+"</a>";
 				}
 
 				count++;
