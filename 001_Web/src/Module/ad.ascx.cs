@@ -50,7 +50,7 @@ namespace web.Module
 				String strLine,js,url,show;
 				url=dv[i].Row["url"].ToString();
 				show=dv[i].Row["showUrl"].ToString().Trim();
-				if(show.Substring(show.Length-3,3).ToLower()!="swf")
+				if(!show.ToLower().EndsWith("swf"))
 				{
 					if(dv[i].Row["type"].ToString().Trim()=="1" || dv[i].Row["type"].ToString().Trim()=="7"|| dv[i].Row["type"].ToString().Trim()=="8")
 					{
