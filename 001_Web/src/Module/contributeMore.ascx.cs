@@ -80,12 +80,12 @@ namespace web.Module
             int TotalPageSize = 0;
 
             //如果不是来自数据总库的访问
-            dsContribute = getData.GetContributeByPage(CurrentPage, Config.pageSize, ref TotalPageSize, 0);
+            dsContribute = getData.GetContributeByPage(CurrentPage, PageSize, ref TotalPageSize, 0);
 
             this.gvStatResult.DataSource = dsContribute;
             this.gvStatResult.DataBind();
 
-            turnOverPage(CurrentPage, TotalPageSize, Config.pageSize, url, lblPage);
+            turnOverPage(CurrentPage, TotalPageSize, PageSize, url, lblPage);
 
             foreach (GridViewRow gvr in this.gvStatResult.Rows)
             {
