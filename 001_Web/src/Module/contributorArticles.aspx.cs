@@ -250,7 +250,9 @@ namespace web.Module
 		{
 			get
 			{
-				return Convert.ToInt32(Request.Params["unitId"].ToString()); 
+				int id;
+				int.TryParse(Request.Params["unitId"], out id);
+				return id;
 			}
 		}
 		private string url
