@@ -81,7 +81,8 @@ namespace web.Module
 			// 在此处放置用户代码以初始化页面
 			getAparams();
 			review(newsId);
-			reviewName.Text=UserName;
+			if(!this.Page.IsPostBack)
+				reviewName.Text=UserName;
             if (!this.Page.IsPostBack)
             {
                 okReview.Attributes["onClick"] += "javascript:return validReview('" + id + "','" + Config.reviewFiltrate + "');";
@@ -111,7 +112,8 @@ namespace web.Module
 
 		private void review(int pkId)
 		{
-			reviewName.Text=UserName;
+			if(!this.Page.IsPostBack)
+				reviewName.Text=UserName;
 	        //审核信息设定
 			DataSet  dsProperty = new DataSet();
 			GetData pr = new GetData();
@@ -133,7 +135,7 @@ namespace web.Module
 			}//
 			DataSet  ds = new DataSet();
 			GetData gd = new GetData();
-			ds = gd.TopicReviewByNewsId(condition,currentPageIndex,Config.pageSize,ref recordCount,ref pageCount);
+			ds = gd.TopicReviewByNewsId(condition,currentPageIndex,pagesize,ref recordCount,ref pageCount);
 	
 			DataSet  dt = new DataSet();
 			GetData gd1 = new GetData();
@@ -183,7 +185,7 @@ namespace web.Module
 				reviewInfo.Visible=false;
 			}//else
 
-			turnOverPage(currentPageIndex,recordCount,Config.pageSize,currentUrl
+			turnOverPage(currentPageIndex,recordCount,pagesize,currentUrl
 					,showPage);
 		}//review
 		//检查是否有过滤字符
