@@ -108,9 +108,9 @@ namespace web.Module
 
             int num1 = dataview.Count;
 
-            // The more link shows only when the list came back full (exactly num rows), paging is
-            // off, a layout is set and a more image is configured.
-            if (num1 == num && PageSize == 0 && layoutTemplateId != 0 && topMoreInfoImageVar != "")
+            // The more link shows only when the list came back full (exactly num rows per column),
+            // paging is off, a layout is set and a more image is configured.
+            if (num1 == num * this.columnNum && PageSize == 0 && layoutTemplateId != 0 && topMoreInfoImageVar != "")
             {
                 more.Visible = true;
                 more.NavigateUrl = "../jak.aspx?bigClassPkId=" + bigClassPkId;
