@@ -98,7 +98,8 @@ namespace web.Module
         protected void GetInfoSearchParams()
         {
             Common.Des Des = new Common.Des();
-            condition = CheckCondition(System.Web.HttpUtility.UrlDecode(Request.Cookies.Get("condition").Value.Trim()));
+            System.Web.HttpCookie conditionCookie = Request.Cookies.Get("condition");
+            condition = conditionCookie == null ? "" : CheckCondition(System.Web.HttpUtility.UrlDecode(conditionCookie.Value.Trim()));
             result = Des.Decrypto(System.Web.HttpUtility.UrlDecode(Request.Cookies.Get("result").Value.Trim()));
             if (string.IsNullOrEmpty(condition))
             {
