@@ -60,7 +60,10 @@ namespace web.Module
 				allowReview.Visible=false;//不允许评论
 			}
 					
-			this.reviewName.Text=this.UserName;
+			if(!this.Page.IsPostBack)
+			{
+				this.reviewName.Text=this.UserName;
+			}
 		}
 
 		private void review(int pkId)
