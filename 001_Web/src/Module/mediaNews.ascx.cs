@@ -42,6 +42,11 @@ namespace web.Module
 				GetCssName();
 				init();
 			}
+			else
+			{
+				getAparams();
+				init();
+			}
 		}
 
 
