@@ -636,7 +636,10 @@ namespace web.Module {
 			getAparams();
 
 			string url=PathPrefix+"moreInfo.aspx?layoutTemplateId="+layoutTemplateId+"&bigClassPkId="+bigClassPkId+"&search=@type="+NameTextBox.Text.Trim()+"@t=1@key="+PwdTextBox.Text.Trim();
-			IsViewer=true;　//此处赋值为true
+			DataSet viewerDs=new GetData().MessageBoardByNameAndPwd(NameTextBox.Text.Trim(),PwdTextBox.Text.Trim());
+			if(viewerDs.Tables["table"].Rows.Count!=0) {
+				IsViewer=true;　//此处赋值为true
+			}
 			Response.Redirect(url);
 
 		}
