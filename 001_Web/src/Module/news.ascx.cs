@@ -418,15 +418,19 @@ namespace web.Module
         /// </summary>
         bool result = true;
         /// <summary>
-        /// Removes each "&lt;...&gt;" span in turn and leaves the text in newListTitle. A '&gt;'
-        /// before the first '&lt;' breaks the cut.
+        /// Removes each "&lt;...&gt;" span in turn and leaves the text in newListTitle. A '&lt;'
+        /// with no '&gt;' after it ends the cut and stays in the text.
         /// </summary>
         public   void GetNewListTitle(string title)
         {
             while (title.IndexOf('<') > -1)
             {
                 startIndex = title.IndexOf('<');
-                endIndex = title.IndexOf('>');
+                endIndex = title.IndexOf('>', startIndex);
+                if (endIndex < 0)
+                {
+                    break;
+                }
                 startListTitle = title.Substring(0, startIndex);
                 endListTitle = title.Substring(endIndex + 1, title.Length - 1 - endIndex);
                 title = (startListTitle + endListTitle).ToString();
