@@ -142,13 +142,13 @@ namespace web.Module
                 {
                     string SqlStr = @"'|and |exec |insert |select |delete |update |count | * |chr |mid |master |truncate |char |declare ";
                     string[] anySqlStr = SqlStr.Split('|');
-                    // Each entry is trimmed before the search, so "and " matches "and" anywhere,
-                    // even inside a longer word. The untrimmed entry is what goes into outStr.
+                    // Each entry is searched as written, so the trailing space in "and " keeps it
+                    // from matching a longer word that merely starts with "and". The entry goes into outStr.
                     foreach (string ss in anySqlStr)
                     {
                         // The input is URL-decoded first, so encoded forms such as %27 for a quote
                         // are found too.
-                        if (HttpUtility.UrlDecode(Str).IndexOf(ss.Trim()) >= 0)
+                        if (HttpUtility.UrlDecode(Str).IndexOf(ss) >= 0)
                         {
                             ReturnValue = false;
                             outStr = ss;
