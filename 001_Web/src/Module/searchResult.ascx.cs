@@ -154,11 +154,11 @@ namespace web.Module
 					{
 						intactTitle = dv[i]["intactTitle"].ToString();
 					}
-                    ((HyperLink)DataGridItem.FindControl("intactTitle")).Text = GetSubString(((HyperLink)DataGridItem.FindControl("intactTitle")).Text, Width - 6);
+                    ((HyperLink)DataGridItem.FindControl("intactTitle")).Text = GetSubString(intactTitle, Width - 6);
 
 					if (Config.showClick == 1)
 					{
-						((HyperLink)DataGridItem.FindControl("intactTitle")).Text = intactTitle + " <font color='#cc0000'>" + DataGridItem.Cells[2].Text + "</font>";
+						((HyperLink)DataGridItem.FindControl("intactTitle")).Text = ((HyperLink)DataGridItem.FindControl("intactTitle")).Text + " <font color='#cc0000'>" + DataGridItem.Cells[2].Text + "</font>";
 					}
 					if (Config.newsOpenMode == 1)
 					{
