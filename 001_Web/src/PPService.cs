@@ -74,7 +74,7 @@ public class PPService
     /// </summary>
     public void SeltarenLogout()
     {
-        string ticket = HttpContext.Current.Session["Ticket"].ToString();
+        string ticket = Convert.ToString(HttpContext.Current.Session["Ticket"]);
         HttpContext.Current.Application.Lock();
         IList<string> list = HttpContext.Current.Application["Ticket"] as IList<string>;
         if (list.Contains(ticket))
