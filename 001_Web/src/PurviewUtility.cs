@@ -385,7 +385,7 @@ namespace web
                     break;
                 }
             }
-            if (isContributeClass)
+            if (isContributeClass && purView != null)
             {
                 purView = ConvertPurviewData(purView, state);
             }
@@ -410,7 +410,7 @@ namespace web
                     break;
                 }
             }
-            if (isContributeClass)
+            if (isContributeClass && purView != null)
             {
                 purView = ConvertPurviewData(purView, state);
             }
