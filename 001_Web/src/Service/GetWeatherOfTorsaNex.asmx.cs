@@ -24,15 +24,19 @@ namespace Web.Service
             // Customize.
             string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;   Data Source=" + Server.MapPath("..\\Customize\\torsanex\\tqyb.mdb");
             StringBuilder sb = new StringBuilder();
-            OleDbConnection conn = new OleDbConnection(connectionString);
-            // Takes the row with the highest id, which is the newest forecast.
-            OleDbCommand cmd = new OleDbCommand("select top 1 tqyb from tq order by id desc", conn);
-            conn.Open();
-            OleDbDataReader sdr = cmd.ExecuteReader();
-            // The result of Read is not checked, so an empty table makes GetString throw instead
-            // of returning an empty string.
-            sdr.Read();
-            sb.Append(sdr.GetString(0));
+            using (OleDbConnection conn = new OleDbConnection(connectionString))
+            {
+                // Takes the row with the highest id, which is the newest forecast.
+                OleDbCommand cmd = new OleDbCommand("select top 1 tqyb from tq order by id desc", conn);
+                conn.Open();
+                using (OleDbDataReader sdr = cmd.ExecuteReader())
+                {
+                    // The result of Read is not checked, so an empty table makes GetString throw instead
+                    // of returning an empty string.
+                    sdr.Read();
+                    sb.Append(sdr.GetString(0));
+                }
+            }
             return sb.ToString();
         }
 
