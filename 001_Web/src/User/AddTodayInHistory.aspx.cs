@@ -55,6 +55,7 @@ namespace web.User
     public int fileId;
 
 	private bool canManage = false;
+	private bool saveFailed = false;
 
 
 protected void Page_Load(object sender, System.EventArgs e)
@@ -257,7 +258,8 @@ private void GetDuplicatedInfo(int pkId)
 				Response.Write("<script>alert('相关信息不能包括\"\\'\\*\\?\\,\\.\\(\\)等特殊字符')</script>");
 				return;
 			}
-			if(!(System.Text.RegularExpressions.Regex.IsMatch(happenDate.Text.Trim()!=null?happenDate.Text.Trim():"","^[0-9]{4}-[0-9]{2}-[0-9]{2}$")))
+			DateTime tmpHappenDate;
+			if(!(System.Text.RegularExpressions.Regex.IsMatch(happenDate.Text.Trim()!=null?happenDate.Text.Trim():"","^[0-9]{4}-[0-9]{2}-[0-9]{2}$")) || !DateTime.TryParse(happenDate.Text.Trim(), out tmpHappenDate))
 			{
 				Response.Write("<script>alert('输入日期格式不符！')</script>");
 				return;
@@ -297,6 +299,10 @@ private void GetDuplicatedInfo(int pkId)
 			else
 			{
 				saveRow(0);
+			}
+			if(saveFailed)
+			{
+				return;
 			}
 			RubbishFileNames = "";
 			Response.Redirect("success.aspx?bigClassId="+bigClassId.ToString()+"&menuId="+menuId.ToString());
@@ -355,6 +361,7 @@ private void GetDuplicatedInfo(int pkId)
 					catch(Exception)
 					{
 						alert("高度、宽度输入应为数字，且不能为空！");
+						saveFailed = true;
 						return;
 					}
 					dr["click"] = defaultClick.Text.Trim();
@@ -412,6 +419,7 @@ private void GetDuplicatedInfo(int pkId)
 					catch(Exception)
 					{
 						alert("高度、宽度输入应为数字，且不能为空！");
+						saveFailed = true;
 						return;
 					}
 					dr["click"] = defaultClick.Text.Trim();
