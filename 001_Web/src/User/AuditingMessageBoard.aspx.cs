@@ -344,12 +344,31 @@ namespace web.User
                 Response.Write("<script>alert('对不起,您没有选择正确的目标栏目!');history.go(-1);</script>");
                 return;
             }
+            DataRow objectRow = new GetData().MessageBoardByPkId(MoveObjectId, GradeId, backGateId).Tables["table"].Rows[0];
+            if (!CanManageClassMenu(Convert.ToInt32(objectRow["bigClassId"]), Convert.ToInt32(objectRow["MenuId"]), true)
+                || !CanManageClassMenu(TargetBigClassID, TargetMenuID, TargetMenuID == 0))
+            {
+                Response.Write("<script>alert('对不起,您没有权限移动该信息!');history.go(-1);</script>");
+                return;
+            }
             string logStr = "";
             saveRow(MoveObjectId, TargetBigClassID, TargetMenuID, ref logStr);
             if(logStr != "")
                 SetOperationLog("留言信息管理：移动操作", "操作成功", "移动操作：" + logStr);
             string jump="AuditingMessageBoard.aspx?a="+a;
                 Response.Redirect(jump);
+        }
+
+        private bool CanManageClassMenu(int bigClassId, int menuId, bool useFirstMenu)
+        {
+            DataTable classMenus = new GetData().MenuByBigClassId(bigClassId).Tables[0];
+            bool inClass = false;
+            foreach (DataRow row in classMenus.Rows)
+            {
+                if (Convert.ToInt32(row["pkId"]) == menuId) inClass = true;
+            }
+            if (inClass && GetMenuPurviewData(menuId) != null) return true;
+            return useFirstMenu && classMenus.Rows.Count > 0 && GetMenuPurviewData(Convert.ToInt32(classMenus.Rows[0]["pkId"])) != null;
         }
 
         private void saveRow(int pkId, int bci, int mi,ref string str)
