@@ -187,7 +187,7 @@ namespace web.User
                     {
                         saveRow(pkId, isRecommand, pass, grade, isTop, gate);
                     }
-                    catch { }
+                    catch { throw; }
                 }
                 if (check)
                 {
@@ -394,6 +394,11 @@ namespace web.User
             DataSet set1 = new DataSet();
             set1 = gd.NewsByPkId(pkId, GradeId, backGateId);
             DataRow dr = set1.Tables["table"].Rows[0];
+
+            PurviewData srcData = PurviewSet.GetPurView(Convert.ToInt32(dr["menuId"]));
+            PurviewData dstData = PurviewSet.GetPurView(mi);
+            if (srcData == null || !srcData.CanAudit || dstData == null || !dstData.CanAdd)
+                return;
 
             dr["bigClassId"] = bci;
             dr["menuId"] = mi;
