@@ -94,7 +94,9 @@ namespace web.User
         {
             if (Session["verifycode"] != null)
             {
-                if (string.Compare(Session["verifycode"].ToString(), VerifyCode.Text.Trim().ToString(), true) != 0)
+                string sessionCode = Session["verifycode"].ToString();
+                Session.Remove("verifycode");
+                if (string.Compare(sessionCode, VerifyCode.Text.Trim().ToString(), true) != 0)
                 {
                     error.Visible = true;
                     error.Text = "验证码错误。";
