@@ -518,6 +518,12 @@ namespace web.User
                 Response.Write("<html><head><script>alert('对不起,找不到相关数据!');history.go(-1);</script></head></html>");
                 return;
             }
+            if (status != Enum.TaskStatus.结题 && !Tasks.OnStatusCanModify(task))
+            {
+                Response.Write("<html><head><script>alert('对不起,课题为" + task.Status.ToString() + "状态,不允许修改课题!');history.go(-1);</script></head></html>");
+                Response.End();
+                return;
+            }
             task.Status = status;
             if (status == Enum.TaskStatus.结题)
             {
@@ -873,7 +879,10 @@ namespace web.User
             int nat = 0;
             Int32.TryParse(TxtRPNational.SelectedValue, out nat);
             DateTime birthDay = DateTime.Now;
-            DateTime.TryParse(TxtRPBirthday.Text, out birthDay);
+            if (!DateTime.TryParse(TxtRPBirthday.Text, out birthDay))
+            {
+                birthDay = DateTime.Now;
+            }
             int pos = 0;
             Int32.TryParse(TxtRPPositions.SelectedValue, out pos);
 
@@ -1082,7 +1091,10 @@ namespace web.User
 
             task.ADUserName2 = userName2;
             DateTime dt;
-            DateTime.TryParse(userName2Time, out dt);
+            if (!DateTime.TryParse(userName2Time, out dt))
+            {
+                dt = DateTime.Now;
+            }
             task.ADUserName2Time = dt;
 
             if (Tasks.Update(task))
@@ -1135,7 +1147,10 @@ namespace web.User
 
             task.TotalGroupViewsUserName = userName;
             DateTime dt;
-            DateTime.TryParse(userNameTime, out dt);
+            if (!DateTime.TryParse(userNameTime, out dt))
+            {
+                dt = DateTime.Now;
+            }
             task.TotalGroupViewsUserNameTime = dt;
             task.PassUserID = this.UserId;
             task.PassTime = DateTime.Now;
@@ -1188,7 +1203,10 @@ namespace web.User
             }
             task.LeadingGroupViewsUserName = userName;
             DateTime dt;
-            DateTime.TryParse(userNameTime, out dt);
+            if (!DateTime.TryParse(userNameTime, out dt))
+            {
+                dt = DateTime.Now;
+            }
             task.LeadingGroupViewsUserNameTime = dt;
             task.LeadingPassUserID = this.UserId;
             task.LeadingPassTime = DateTime.Now;
