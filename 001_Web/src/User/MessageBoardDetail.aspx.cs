@@ -73,7 +73,7 @@ namespace web.User
 			AddButton.Visible=false;			
 			if(IsShowIp||IsManage)
 			{
-				IpPanel.Visible=false;
+				IpPanel.Visible=true;
 			}
 			else
 			{
