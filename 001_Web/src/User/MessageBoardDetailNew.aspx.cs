@@ -112,9 +112,9 @@ namespace web.User
 
             //开始呈递
             NameLabel.Text = FilterJavaScript(row["author"].ToString());
-            SexLabel.Text = row["sex"].ToString();
+            SexLabel.Text = HttpUtility.HtmlEncode(row["sex"].ToString());
             TelLabel.Text = FilterJavaScript(row["tel"].ToString());
-            EmailLabel.Text = row["email"].ToString();
+            EmailLabel.Text = HttpUtility.HtmlEncode(row["email"].ToString());
             HomepageLabel.Text = FilterJavaScript(row["homePage"].ToString());
             TitleLabel.Text = FilterJavaScript(row["title"].ToString());
             ContentLabel.Text = FormatString(row["content"].ToString());
