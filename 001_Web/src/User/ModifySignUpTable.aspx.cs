@@ -23,6 +23,7 @@ namespace web.User
         public int fileId;
         private bool canManage;
         private string tableName = "";
+        private bool saved = false;
 
         #region 页面处理
         protected void Page_Load(object sender, EventArgs e)
@@ -193,6 +194,8 @@ namespace web.User
             if (this.pkId != 0)
             {
                 this.saveRow(this.pkId);
+                if (!this.saved)
+                    return;
             }
             edit = true;
             this.RubbishFileNames = "";
@@ -274,6 +277,7 @@ namespace web.User
             {
                 DataAccess.ModifyData pModifyData = new ModifyData();
                 pModifyData.SignUpTable(drContent, tableName);
+                this.saved = true;
             }
             catch
             {
