@@ -52,9 +52,16 @@ namespace web.User
             int err = 0;
             string errText = "";
 
+            if (!checkUserRegState())
+            {
+                Response.Write("<html><head><script>alert('系统不允许新用户注册!');window.close();</script></head></html>");
+                return;
+            }
+
 
 
             string verifycode = (string)Session["verifycode"];
+            Session["verifycode"] = ConvertString.RndString(5);
             string txtVerifycode = TxtVerifyCode.Text.Trim();
             string userName = TxtUserName.Text.Trim();
             string passwrod = TxtPassword.Text.Trim();
