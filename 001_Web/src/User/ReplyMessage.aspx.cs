@@ -51,7 +51,7 @@ namespace web.User
 				if (edit && Request.QueryString.Count >= 3)
 				{
 					//如果没有编辑权限
-					if(!IsManage && this.Authority == "")
+					if(!IsManage && Array.IndexOf(this.Authority.Split(','), System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile("hasEditRightsOn" + this.BigClassId.ToString(), "MD5")) < 0)
 					{
 						this.alert("警告，你没有权限!");
 						Response.Write("<script>history.back()</script>");
