@@ -321,7 +321,7 @@ namespace web.User
             myDataView.Table = myData.Tables["table"];
             foreach (DataRowView row in myDataView)
             {
-                if (row["adminName"].ToString().Trim() == adminName.Trim())
+                if (String.Equals(row["adminName"].ToString().Trim(), adminName.Trim(), StringComparison.OrdinalIgnoreCase))
                 {
                     return false;
                 }
