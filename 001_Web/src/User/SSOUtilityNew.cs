@@ -422,7 +422,7 @@ namespace web.User
 
             foreach (DataRowView drv in dv)
             {
-                if (drv["adminName"].ToString().Trim() == adminName.Trim())
+                if (String.Equals(drv["adminName"].ToString().Trim(), adminName.Trim(), StringComparison.OrdinalIgnoreCase))
                 {
                     return false;
                 }
