@@ -33,14 +33,14 @@ namespace web.User
 			 {
 				for (int i = 1;i<pageIndex;i++)
 				{
-					retVal = retVal + " [<a href='" + Request.Path + "?pkId=" + pkId + "&pageIndex=" + i + "'>"+i+"</a>] ";
+					retVal = retVal + " [<a href='" + Server.HtmlEncode(Request.Path) + "?pkId=" + pkId + "&pageIndex=" + i + "'>"+i+"</a>] ";
 				}
 				retVal += " [<font color='red'><b>"+pageIndex+"</b></font>] ";
 
 
                 for (int i = pageIndex + 1; i <= totalPage; i++)
                 {
-                    retVal = retVal + " [<a href='" + Request.Path + "?pkId=" + pkId + "&pageIndex=" + i + "'>" + i + "</a>] ";
+                    retVal = retVal + " [<a href='" + Server.HtmlEncode(Request.Path) + "?pkId=" + pkId + "&pageIndex=" + i + "'>" + i + "</a>] ";
                 }
                 retVal = retVal + "</p>";
                
