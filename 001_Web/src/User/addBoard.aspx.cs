@@ -52,6 +52,7 @@ namespace web.User
 		}	
 
 		private bool canManage=false;
+		private bool duplicateFailed=false;
 		#endregion
 
 		#region Web 窗体设计器生成的代码
@@ -173,6 +174,8 @@ namespace web.User
 				else
 					saveRow(0);
 			RubbishFileNames="";
+			if (duplicateFailed)
+				return;
 			
 			Response.Redirect("success.aspx?bigClassId="+bigClassId.ToString()+"&menuId="+menuId.ToString());////重定向 
 		}
@@ -343,6 +346,7 @@ namespace web.User
                 }
                 catch (Exception ex)
                 {
+                    duplicateFailed = true;
                     alert(ex.Message);
                 }
             }
