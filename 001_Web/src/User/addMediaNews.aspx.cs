@@ -378,15 +378,24 @@ namespace web.User
             try
             {
                 int autoPageCharNumValues = Convert.ToInt32(autoPageCharNum.Text.Trim());
-                // A value under 1000 raises the alert but does not return, so the save goes on;
-                // only non-numeric text stops it.
                 if (autoPageCharNumValues < 1000) {
                     alert("必须大于1000!");
+                    return;
                 }
             }
             catch
             {
                 alert("必须输入数字类型!");
+                return;
+            }
+            try
+            {
+                Convert.ToInt32(this.width.Text.Trim());
+                Convert.ToInt32(this.height.Text.Trim());
+            }
+            catch
+            {
+                alert("高度、宽度输入应为数字，且不能为空！");
                 return;
             }
             //save
