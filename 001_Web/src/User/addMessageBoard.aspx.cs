@@ -244,7 +244,7 @@ namespace web.User
 				Save.Text="添 加";
                 if (edit && Request.QueryString.Count >= 3)
 				{
-                    if (IsManage || Authority != "")
+                    if (IsManage || Array.IndexOf(Authority.Split(','), System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile("hasEditRightsOn" + BigClassId, "MD5")) >= 0)
                     {
                         //权限合格
                     }
