@@ -100,6 +100,7 @@ namespace web.User
 				introduceType.SelectedIndex = Convert.ToInt32(dRow["introduceType"]);
 				dropDown( grade, dRow["grade"].ToString() );
 				gate.SelectedIndex = Convert.ToInt32(dRow["gate"]);
+				isTop.Checked = Convert.ToInt32(dRow["isTop"]) == 1;
 				pho.InnerHtml = webBase.ConvertString.htmlString(PathPrefix, dRow["pic"].ToString(), Convert.ToInt32(dRow["height"]), Convert.ToInt32(dRow["width"]), Config.uploadUploadFiles);
 				imageName.Value = dRow["pic"].ToString();
 				width.Text = dRow["width"].ToString();
