@@ -83,7 +83,7 @@ namespace web.User
 				height.Text = dr["height"].ToString();
 				if(this.IsOuterLink(dr["pic"].ToString()))
 				{
-					this.pho.InnerHtml = "<IMG onload='javascript:if(this.width>screen.width-333)this.width=screen.width-333' src='"+dr["pic"].ToString()+"' height="+Convert.ToInt32(dr["height"])+" width="+Convert.ToInt32(dr["width"])+" border=0>";
+					this.pho.InnerHtml = "<IMG onload='javascript:if(this.width>screen.width-333)this.width=screen.width-333' src='"+HttpUtility.HtmlEncode(dr["pic"].ToString())+"' height="+Convert.ToInt32(dr["height"])+" width="+Convert.ToInt32(dr["width"])+" border=0>";
 				}
 				else
 					this.pho.InnerHtml = ConvertString.htmlString(this.PathPrefix,dr["pic"].ToString(),Convert.ToInt32(dr["height"]),Convert.ToInt32(dr["width"]),Config.uploadUploadFiles);
