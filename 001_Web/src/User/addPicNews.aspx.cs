@@ -457,6 +457,12 @@ namespace web.User
 				base.alert("必须输入数字类型!");
 				return;
 			}
+            int w, h;
+            if (!Int32.TryParse(width.Text.Trim(), out w) || !Int32.TryParse(height.Text.Trim(), out h))
+            {
+                alert("高度、宽度输入应为数字，且不能为空！");
+                return;
+            }
             if (edit)
             {
 				saveRow(pkId,validdays);
