@@ -77,6 +77,7 @@ namespace web.User
 		#region 变量
 		public int fileId;
 		private bool canManage = false; //是否可管理
+		private bool saveFailed = false; //保存是否失败
 		#endregion
 		
 		#region 页面装载
@@ -396,6 +397,7 @@ namespace web.User
 				if (num<0)
 				{
 					this.alert("必须大于等于零!");
+					return;
 				}
 			}
 			catch
@@ -412,6 +414,7 @@ namespace web.User
 				if (pageCharNum<1000)
 				{
 					this.alert("必须大于1000!");
+					return;
 				}
 			}
 			catch
@@ -435,6 +438,10 @@ namespace web.User
 			else
 			{				
 				this.saveRow(0,validDays);
+			}
+			if (saveFailed)
+			{
+				return;
 			}
             RubbishFileNames = "";
 			Response.Redirect("success.aspx?bigClassId="+this.bigClassId.ToString ()+"&menuId="+this.menuId.ToString()); 
@@ -548,6 +555,7 @@ namespace web.User
 				catch
 				{
 					this.alert("高度、宽度输入应为数字，且不能为空！");
+					saveFailed = true;
 					return;
 				}
 				//点击数
@@ -659,6 +667,7 @@ namespace web.User
 				catch
 				{
 					this.alert("高度、宽度输入应为数字，且不能为空！");
+					saveFailed = true;
 					return;
 				}
 				//点击数
