@@ -13,6 +13,7 @@ namespace web.User
 		protected System.Web.UI.HtmlControls.HtmlInputHidden listTitle;
 		public int fileId = 0;
 		bool canManage = false;
+		private bool saveFailed = false;
 
 		protected System.Web.UI.HtmlControls.HtmlForm addNews;
 		protected web.Module.menuout MenuBack1;
@@ -474,6 +475,11 @@ namespace web.User
                 this.saveRow(0, validDays);
 			}
 
+            if (saveFailed)
+            {
+                return;
+            }
+
             this.RubbishFileNames = "";
 
             Response.Redirect("success.aspx?bigClassId=" + bigClassId + "&menuId=" + menuId);
@@ -583,6 +589,7 @@ namespace web.User
                 catch
                 {
                     alert("高度、宽度输入应为数字，且不能为空！");
+                    saveFailed = true;
                     return;
                 }
 
@@ -691,6 +698,7 @@ namespace web.User
                 catch
                 {
                     alert("高度、宽度输入应为数字，且不能为空！");
+                    saveFailed = true;
 
                     return;
                 }
