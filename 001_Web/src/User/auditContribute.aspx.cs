@@ -239,6 +239,7 @@ namespace web.User
                 if (pageNum < 1000)
                 {
                     alert("必须大于1000!");
+                    return;
                 }
             }
             catch
