@@ -150,7 +150,7 @@ namespace web.User
                 int pkId = Convert.ToInt32(item.Cells[0].Text);
                 box = (CheckBox) item.FindControl("chk");
                 text = ((HyperLink) item.FindControl("intactTitle")).Text;
-                if (box.Checked)
+                if (box.Checked && PurviewSet.GetPurView(this.menuId, Convert.ToInt32(item.Cells[8].Text)).CanAudit)
                 {
                     i = 1;
                     if (this.StateRadioButtonList.SelectedValue == "1")
