@@ -268,6 +268,18 @@ namespace web.User
             } else {
                 r["auditRemark"] = "";
             }
+            if (StateRadioButtonList.SelectedValue == "1") {
+                if (useListTitle.Checked && checkListTitle(listTitle.Value.Trim()) == "") {
+                    alert("使用列表标题时不能为空!");
+                    Response.Write("<script>history.back()</script>");
+                    Response.End();
+                }
+                if (useSubHeading.Checked && subheading.Text.Trim() == "") {
+                    alert("使用副标题选中时，副标题不能为空！");
+                    Response.Write("<script>history.back()</script>");
+                    Response.End();
+                }
+            }
             md.siteContribute(r);
 
             if (StateRadioButtonList.SelectedValue == "1") { PublishContribute(pkId); }
