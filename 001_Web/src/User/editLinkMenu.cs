@@ -51,6 +51,9 @@ namespace web.User {
 #endregion
 	
 	    protected void Button1_Click(object sender, System.EventArgs e) {
+	        if(!canManage) {
+	            return;
+	        }
 	        DataSet ds = new DataSet();
 	        GetData gd = new GetData();
 	        ModifyData md = new ModifyData();
