@@ -158,8 +158,14 @@ namespace web.User {
 	        row["photo"] = photo.Text.Trim();
 	        row["departmentId"] = department.SelectedItem.Value;
 	        row["company"] = company.Text.Trim();
-	        string str = born2.SelectedItem.Text.Trim() + "/" + born3.SelectedItem.Value + "/" + born1.SelectedItem.Value;
-	        row["born"] = Convert.ToDateTime(str);
+	        int bornYear = Convert.ToInt32(born1.SelectedItem.Value);
+	        int bornMonth = Convert.ToInt32(born2.SelectedItem.Value);
+	        int bornDay = Convert.ToInt32(born3.SelectedItem.Value);
+	        if(bornDay > DateTime.DaysInMonth(bornYear, bornMonth)) {
+	            alert("出生日期错误！");
+	            return;
+	        }
+	        row["born"] = new DateTime(bornYear, bornMonth, bornDay);
 	        md.users(row);
 	        RubbishFileNames = "";
 	        string sss = "<script>alert(\"恭喜您，用户资料修改成功！\")</script>";
