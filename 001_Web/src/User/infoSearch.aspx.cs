@@ -147,7 +147,7 @@ namespace web.User
                 {
                     DataSet dataSet = new GetData().MenuByBigClassId(Convert.ToInt32(i.Cells[14].Text.Trim()));
                     int temp = Convert.ToInt32(dataSet.Tables[0].Rows[0]["pkId"]);
-                    data1 = GetMenuPurviewData(menuId);
+                    data1 = GetMenuPurviewData(temp);
                 }
                 IC.InitStateDropDownList(pass, Convert.ToInt32(pass.SelectedValue), 1, data1);
                 IC.InitStateDropDownList(isTop, Convert.ToInt32(isTop.SelectedValue), 3, data1);
