@@ -37,9 +37,9 @@ namespace web.User
 		{
 			get
 			{
-				// Exactly two query parameters are expected, read by position: category id, then
-				// menu id. Any other count gives 0.
-				if (Request.QueryString.Count==2)
+				// At least two query parameters are expected, read by position: category id, then
+				// menu id. Fewer gives 0.
+				if (Request.QueryString.Count>=2)
 					return Convert.ToInt32(Request.QueryString[0]);
 				else
 					return 0;
@@ -50,7 +50,7 @@ namespace web.User
 		{
 			get
 			{
-				if (Request.QueryString.Count==2)
+				if (Request.QueryString.Count>=2)
 					return Convert.ToInt32(Request.QueryString[1]);
 				else
 					return 0;
@@ -327,7 +327,7 @@ namespace web.User
 			{
 				DataAccess.GetData go = new DataAccess.GetData();
 				DataSet infoDs = new DataSet();
-				infoDs = go.AdByPkId(pkId,GradeId,GateId);
+				infoDs = go.AdByPkId(pkId,GradeId,backGateId);
 				DataRow infoDr = infoDs.Tables["table"].Rows[0];
 				string adUrl;
 				adUrl = infoDr["showUrl"].ToString();
