@@ -200,7 +200,7 @@ namespace web.User
 		{
 			GetData getData = new GetData();
 			DataSet ds = new DataSet();
-			ds = getData.BoardByPkId( pkId ,this.GradeId,this.GateId);
+			ds = getData.BoardByPkId( pkId ,this.GradeId,this.backGateId);
 			DataRow dr = ds.Tables["table"].Rows[0];
 			string boardCon=dr["boardContent"].ToString();
 			
