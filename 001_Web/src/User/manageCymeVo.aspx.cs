@@ -341,6 +341,12 @@ namespace web.User
                 {
                     ds.WriteXml(filePath + "users.xml", XmlWriteMode.WriteSchema);
                 }
+                else
+                {
+                    Response.Write("<html><head><script>alert('对不起,您提交的信息有误,请完善后重新提交!'); history.go(-1);</script></head></html>");
+                    Response.End();
+                    return;
+                }
             }
 
             CymeVo _CymeVo = new CymeVo();
@@ -459,16 +465,16 @@ namespace web.User
                         if (user.IsSubmit == true)
                         {
                             fileName = user.SchoolName + "." + _CymeVo.FileExtension;
-                            filesList.Add(fileName);
+                            filesList.Add(filesPath + fileName);
                         }
                     }
-                    Directory.SetCurrentDirectory(filesPath);
-                    using (ZipOutputStream stream = new ZipOutputStream(File.Create(filesPath + _CymeVo.Title + ".zip")))
+                    string zipPath = filesPath + string.Join("_", _CymeVo.Title.Split(Path.GetInvalidFileNameChars())) + ".zip";
+                    using (ZipOutputStream stream = new ZipOutputStream(File.Create(zipPath)))
                     {
                         Compression(filesList, stream);
                         stream.Finish();
                         stream.Close();
-                        Download(filesPath + _CymeVo.Title + ".zip");
+                        Download(zipPath);
                     }
                     return;
                 }
@@ -508,7 +514,7 @@ namespace web.User
                 length = 1024 * 1024L;
                 position = 0L;
                 FileStream fileStream = File.OpenRead(str);
-                ZipEntry entry = new ZipEntry(str);
+                ZipEntry entry = new ZipEntry(Path.GetFileName(str));
                 entry.DateTime = DateTime.Now;
                 entry.Size = fileStream.Length;
                 stream.PutNextEntry(entry);
