@@ -224,9 +224,9 @@ namespace web.User
 		{
 			GetData dataGet=new GetData();
 			DataSet ds=new DataSet();
-            // The row is reloaded under the current user's grade and gate. The query must return
+            // The row is reloaded under the current user's grade. The query must return
             // at least one row, or Rows[0] throws.
-            ds = dataGet.IncludePageByPkId(pkId1, GradeId, GateId);//用当前登陆用户的身份级别来限制
+            ds = dataGet.IncludePageByPkId(pkId1, GradeId, backGateId);//用当前登陆用户的身份级别来限制
 			DataRow dr=ds.Tables["table"].Rows[0];
 			dr["passed"]=pagep1;
 			dr["gradeId"]=gradeId1;
@@ -276,8 +276,8 @@ namespace web.User
 			{
 				int returnValue;
 				// The two query values are read by position, bigClassId first and menuId second.
-				// Any other count gives 0 and leads to the redirect in Page_Load.
-				if(Request.QueryString.Count==2)
+				// Fewer values give 0 and lead to the redirect in Page_Load.
+				if(Request.QueryString.Count>=2)
 				{
 					returnValue = Convert.ToInt32(Request.QueryString[0]);					
 				}
@@ -293,7 +293,7 @@ namespace web.User
 			get
 			{
 				int returnValue;
-				if(Request.QueryString.Count==2)
+				if(Request.QueryString.Count>=2)
 				{
 					returnValue = Convert.ToInt32(Request.QueryString[1]);
 					
@@ -365,7 +365,7 @@ namespace web.User
 		{
 			get
 			{
-				return PathPrefix + "user/managePeople.aspx?bigClassId=" + bigClassId+"&menuId="+menuId;
+				return PathPrefix + "user/manageIncludePage.aspx?bigClassId=" + bigClassId+"&menuId="+menuId;
 			}
 		}
 		#endregion
