@@ -244,6 +244,8 @@ namespace web.User
 
         protected void save_Click(object sender, System.EventArgs e)
         {
+            if(!canManage)
+                return;
             Int32 pkId;
             Int32 ordering;
             Int32 gradeId;
