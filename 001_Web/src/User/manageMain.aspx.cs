@@ -27,6 +27,8 @@ namespace web.User
             if (string.IsNullOrEmpty(UserName))//如果没有相应的session或cookie值时，应转入登录页
             {
                 Response.Write("<script>alert(\"对不起，您还没有登录或登录已超时！\");location='login.aspx'</script>");
+                Response.End();
+                return;
             }
             if (!Page.IsPostBack)
             {
