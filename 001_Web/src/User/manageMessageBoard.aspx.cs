@@ -38,7 +38,7 @@ namespace web.User
 		{
 			ret = Request.Url.ToString();
             
-			if ( menuId != 0 && Authority == "" )
+			if ( menuId != 0 && Authority != FormsAuthentication.HashPasswordForStoringInConfigFile("hasEditRightsOn" + bigClassId, "MD5") )
 			{
 				authorizationUser(menuId,ref canManage);
 			}
@@ -344,7 +344,7 @@ namespace web.User
 		{
 			GetData	getData = new GetData();
 			DataSet ds = new DataSet();
-			ds = getData.MessageBoardByPkId( pkId , GradeId, GateId );
+			ds = getData.MessageBoardByPkId( pkId , GradeId, backGateId );
 			DataRow dr = ds.Tables["table"].Rows[0];					//检索数据
 			String content		=	dr["content"].ToString();						//文本内容
 			
@@ -501,7 +501,8 @@ namespace web.User
 				return PathPrefix + "user/manageMessageBoard.aspx?bigClassId=" 
 					+ bigClassId 
 					+ "&menuId=" 
-					+ menuId;
+					+ menuId
+					+ (Authority != "" ? "&authority=" + Server.UrlEncode(Authority) + "&accountName=" + Server.UrlEncode(AccountName) : "");
 			} 
 		}
 
