@@ -154,6 +154,8 @@ namespace web.User
 
         protected void save_Click(object sender, EventArgs e)
         {
+            if (!canManage)
+                return;
             int pkId;
             int pass;
             int isTop;
