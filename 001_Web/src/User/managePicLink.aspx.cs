@@ -59,7 +59,7 @@ namespace web.User
             {
                 DataAccess.GetData data = new DataAccess.GetData();
                 DataSet set = new DataSet();
-                set = data.LinkByPkId(pkId, GradeId, GateId);
+                set = data.LinkByPkId(pkId, GradeId, backGateId);
                 DataRow dr = set.Tables["table"].Rows[0];
                 string sPic = dr["pic"].ToString();
                 new DataAccess.DeleteData().Link(pkId);
@@ -132,7 +132,7 @@ namespace web.User
             {
                 if (IsOuterLink(view2[2].ToString()))
                 {
-                    view2[2] = "<IMG onload='javascript:if(this.width>screen.width-333)this.width=screen.width-333' src='" + view2[2].ToString() + "' height=" + Convert.ToInt32(view2[15].ToString()) + " width=" + Convert.ToInt32(view2[0x10].ToString()) + " border=0>";
+                    view2[2] = "<IMG onload='javascript:if(this.width>screen.width-333)this.width=screen.width-333' src='" + HttpUtility.HtmlEncode(view2[2].ToString()).Replace("'", "&#39;") + "' height=" + Convert.ToInt32(view2[15].ToString()) + " width=" + Convert.ToInt32(view2[0x10].ToString()) + " border=0>";
                 }
                 else
                 {
