@@ -279,7 +279,7 @@ namespace web.User
 		{
 			DataAccess.GetData gd=new DataAccess.GetData();
 			DataSet ds=new DataSet();
-			ds=gd.NewsByPkId(pkId,GradeId,GateId);
+			ds=gd.NewsByPkId(pkId,GradeId,backGateId);
 			DataRow dr=ds.Tables["table"].Rows[0];
             DataAccess.DeleteData dd=new DataAccess.DeleteData();
 			string delImages=dr["content"].ToString()+"images/uploadfiles/"+dr["imageName"].ToString();
@@ -439,7 +439,7 @@ namespace web.User
 		{			
 				string searchType = this.SearchTypeSelectBox.SelectedValue;
 				string searchStr = this.SearchStrTextBox.Text.Trim();
-                Response.Redirect(this.PathPrefix + "user/manageNews.aspx?bigClassId=" + bigClassId +
+                Response.Redirect(this.PathPrefix + "user/managePicNews2.aspx?bigClassId=" + bigClassId +
 					"&menuId="+menuId+"&searchType="+searchType+"&searchStr="+HttpUtility.UrlEncodeUnicode(searchStr));			
 		}
 
