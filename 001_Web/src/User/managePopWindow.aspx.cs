@@ -41,7 +41,9 @@ namespace web.User
         {
             get
             {
-                if (Request.QueryString.Count == 1)
+                if (Request.QueryString["menuId"] != null)
+                    return Convert.ToInt32(Request.QueryString["menuId"]);
+                else if (Request.QueryString.Count == 1)
                     return Convert.ToInt32(Request.QueryString[0]);
                 else
                     return 0;
@@ -203,6 +205,11 @@ namespace web.User
 			int cur, isTop, grade, pass, gate, popDay, order;
 			bool isDel;
 
+			if(!canManage)
+			{
+				return;
+			}
+
 			string delNews = "";
 			string title;
 
@@ -259,7 +266,7 @@ namespace web.User
 		{
 			DataAccess.GetData g = new DataAccess.GetData();
 			DataSet ds = new DataSet();
-			ds = g.PopWindowByPkId(pkId,GradeId,GateId);
+			ds = g.PopWindowByPkId(pkId,GradeId,backGateId);
 			DataRow r = ds.Tables["table"].Rows[0];
 			string image = r["content"].ToString();
 			DataAccess.DeleteData d = new DeleteData();
