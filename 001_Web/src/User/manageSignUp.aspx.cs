@@ -102,6 +102,10 @@ namespace web.User
         /// <param name="e"></param>
         protected void btnGenerate_Click(object sender, System.EventArgs e)
         {
+            if (!canManage)
+            {
+                return;
+            }
             CheckSignUpRelation();
             SignUpBuild signUpBuild = new SignUpBuild(tableName);
             bool isSucceed = signUpBuild.BuildSignUpTable();
@@ -241,6 +245,7 @@ namespace web.User
                         break;
                 }
                 btnEdit.Enabled = canManage;
+                btnDel.Enabled = canManage;
                 if (btnDel.Enabled)
                 {
                     confirm(btnDel, "你确定要删除“" + selectItem.Cells[1].Text + "”字段吗？");
@@ -319,6 +324,10 @@ namespace web.User
         /// <param name="name">栏目名称</param>
         private void delRow(int pkId, string name)
         {
+            if (!canManage)
+            {
+                return;
+            }
             DataAccess.DeleteData myData = new DataAccess.DeleteData();
             myData.SignUpBuildFieldByPkId(pkId);
             SetOperationLog("自定义表单管理：删除字段", "操作成功", "删除字段：" + name);
