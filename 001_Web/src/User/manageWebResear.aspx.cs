@@ -191,9 +191,9 @@ namespace web.User
 			catch(Exception ex)
 			{
 				SetOperationLog("问卷调查管理："+(pkId==0?"添加":"修改")+"主题","操作失败",ex.Message);
-				// On failure the success alert is skipped and the error is only logged; the caller
-				// gets no exception, so it goes on and logs success as well.
-				return ;
+				// On failure the success alert is skipped and the error is logged, then passed on
+				// to the caller, which logs its own failure and stops.
+				throw;
 			}
 			string success="<script>alert(\"调查主题"+(pkId==0? "添加": "修改")+"成功！\")</script>";
 			Response.Write(success);
