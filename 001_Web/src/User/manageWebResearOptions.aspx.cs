@@ -382,8 +382,10 @@ namespace web.User
                                     ddlIsPic.SelectedValue = "1";
 
                                     UploadImages.Visible = true;
-                                    height.Text = Convert.ToString(getHeight(e.Item.Cells[1].Text.ToString().Trim()));
-                                    width.Text = Convert.ToString(getWidth(e.Item.Cells[1].Text.ToString().Trim()));
+                                    int imageHeight = getHeight(e.Item.Cells[1].Text.ToString().Trim());
+                                    int imageWidth = getWidth(e.Item.Cells[1].Text.ToString().Trim());
+                                    height.Text = imageHeight == 0 ? "" : Convert.ToString(imageHeight);
+                                    width.Text = imageWidth == 0 ? "" : Convert.ToString(imageWidth);
                                     pho.InnerHtml = e.Item.Cells[1].Text.ToString();
                                     imageName.Value = Convert.ToString(getImagePath(e.Item.Cells[1].Text.ToString().Trim()));
                                     break;
@@ -601,7 +603,8 @@ namespace web.User
             string str1 = imagesrc[1];
          
             string[] arrSrc = str1.Split(' ');
-            int getheight = Convert.ToInt32(arrSrc[0].ToString().Trim());
+            string value = arrSrc[0].ToString().Trim();
+            int getheight = value.Length == 0 ? 0 : Convert.ToInt32(value);
 
             return getheight;
         }
@@ -618,7 +621,8 @@ namespace web.User
             string str1 = imagesrc[2];
            
             string[] arrSrc = str1.Split(' ');
-            int getheight = Convert.ToInt32(arrSrc[0].ToString().Trim());
+            string value = arrSrc[0].ToString().Trim();
+            int getheight = value.Length == 0 ? 0 : Convert.ToInt32(value);
 
             return getheight;
 
