@@ -463,7 +463,7 @@ namespace web.User
         {
             DataAccess.GetData read = new DataAccess.GetData();
             DataSet ds = new DataSet();
-            ds = read.MessageBoardByPkId(pkId, GradeId, GateId);
+            ds = read.MessageBoardByPkId(pkId, GradeId, backGateId);
             DataRow dr = ds.Tables["table"].Rows[0];
 
             string fcontent = dr["content"].ToString();
@@ -505,6 +505,11 @@ namespace web.User
 
         protected void MoveSaveButton_Click(object sender, EventArgs e)
         {
+            if (MenuPurviewData == null || MenuPurviewData.CanDelete != true)
+            {
+                Response.Write("<script>alert('对不起,您没有权限进行此操作!');history.go(-1);</script>");
+                return;
+            }
             int pkId;
             bool del;
             int targetBigClassID = 0;
