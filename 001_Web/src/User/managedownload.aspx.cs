@@ -21,9 +21,9 @@ namespace web.User
 	{
         protected HtmlForm form1;
 
-        protected static int questionnaireSpecialId=0;
-        protected static int recordCount=0;
-        protected static int pageCount=0;
+        protected int questionnaireSpecialId=0;
+        protected int recordCount=0;
+        protected int pageCount=0;
         protected menuout MenuBack1;
 
         protected DataList menuNav;
@@ -48,16 +48,16 @@ namespace web.User
         protected int menuNum=0;
         public DataView dv;
         bool canManage=false;
-        protected static string SearchStr ;
+        protected string SearchStr ;
 
         protected string gradeselected;
         protected string subjectselected;
         protected string autotypeselected;
        
 
-        protected static string GradeShow;
-        protected static string SubjectShow;
-        protected static string AutoTypeShow;
+        protected string GradeShow;
+        protected string SubjectShow;
+        protected string AutoTypeShow;
         
 		
 		protected void Page_Load(object sender, System.EventArgs e)
@@ -67,11 +67,13 @@ namespace web.User
             
             authorizationUser(menuId,ref canManage);
             delRubbishFiles();
+            SearchStr="ResourceList.pkId = ResourceClick.ResourceId and DownloadSpecialId=" + this.bigClassId;
+            if(IsPostBack && ViewState["pageCount"]!=null)
+                pageCount=(int)ViewState["pageCount"];
             if(!IsPostBack)
             {
                 if(this.bigClassId!=0)
                 {
-                    SearchStr="ResourceList.pkId = ResourceClick.ResourceId and DownloadSpecialId=" + this.bigClassId;
                     this.menuNavDataBind();
                     this.linkGridDataBind();
                 }
@@ -109,6 +111,7 @@ namespace web.User
             GetData GD=new GetData();
             ds=GD.DownloadFileListBypkId(SearchStr,linkGrid.CurrentPageIndex+1,17,ref recordCount,ref pageCount);
             Totalpage.Text=pageCount+"";
+            ViewState["pageCount"]=pageCount;
             rowcount.Text=recordCount+"";
             foreach(DataRow dr in ds.Tables[0].Rows)
             {
