@@ -679,7 +679,7 @@ namespace web.User
             resultFormatList = "fieldlist = [";
             for (int i = 0; i < rs.Length; i++)
             {
-                resultFormatList = resultFormatList + "{fieldName:\"" + rf[i, 0] + "\",width:\"" + rf[i, 1] + "\",wrap:\"" + rf[i, 2] + "\",fontColor:\"" + rf[i, 3] + "\",backgroundColor:\"" + rf[i, 4] + "\",fontSize:\"" + rf[i, 5] + "\",format:\"" + rf[i, 6] + "\"}";
+                resultFormatList = resultFormatList + "{fieldName:\"" + JsEncode(rf[i, 0]) + "\",width:\"" + JsEncode(rf[i, 1]) + "\",wrap:\"" + JsEncode(rf[i, 2]) + "\",fontColor:\"" + JsEncode(rf[i, 3]) + "\",backgroundColor:\"" + JsEncode(rf[i, 4]) + "\",fontSize:\"" + JsEncode(rf[i, 5]) + "\",format:\"" + JsEncode(rf[i, 6]) + "\"}";
                 if (i != rs.Length - 1)
                     resultFormatList += ",";
             }
@@ -688,6 +688,21 @@ namespace web.User
 
             string jsString = "<script language=\"javascript\" type=\"text/javascript\">" + resultFormatList + "</script>";
             Page.ClientScript.RegisterStartupScript(this.GetType(), "resultformat", jsString);
+        }
+
+        private static string JsEncode(string s)
+        {
+            if (s == null)
+                return "";
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (char c in s)
+            {
+                if (c == '"' || c == '\\' || c == '\'' || c == '<' || c == '>' || c == '&' || c < ' ' || c == '\u2028' || c == '\u2029')
+                    sb.Append("\\u" + ((int)c).ToString("x4"));
+                else
+                    sb.Append(c);
+            }
+            return sb.ToString();
         }
 
         protected void ResultFormatSaveButton_Click(object sender, EventArgs e)
