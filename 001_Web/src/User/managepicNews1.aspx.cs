@@ -296,7 +296,7 @@ namespace web.User
         {
             DataAccess.GetData news = new DataAccess.GetData();
             DataSet ds = new DataSet();
-            ds = news.NewsByPkId(pkId, GradeId, this.GateId);
+            ds = news.NewsByPkId(pkId, GradeId, backGateId);
             DataRow row;
             row = ds.Tables["table"].Rows[0];
             string imagePath = row["content"].ToString() + "images/uploadfiles/" + row["imageName"].ToString();
@@ -464,7 +464,7 @@ namespace web.User
         {
             string stype = this.SearchTypeSelectBox.SelectedValue;
             string sstr = this.SearchStrTextBox.Text.Trim();
-            Response.Redirect(PathPrefix + "user/manageNews.aspx?" + "bigClassId=" + this.bigClassId + "&menuId=" + this.menuId + "&searchType=" + stype + "&searchStr=" + System.Web.HttpUtility.UrlEncodeUnicode(sstr));
+            Response.Redirect(PathPrefix + "user/managePicNews1.aspx?" + "bigClassId=" + this.bigClassId + "&menuId=" + this.menuId + "&searchType=" + stype + "&searchStr=" + System.Web.HttpUtility.UrlEncodeUnicode(sstr));
         }
 
         //搜索信息 添加 和 当前页值
