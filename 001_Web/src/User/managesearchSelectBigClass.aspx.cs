@@ -17,18 +17,20 @@ namespace web.User
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            bool canEdit = true;
             if (menuId != -1)
             {
-                bool canEdit = true;
                 authorizationUser(menuId, ref canEdit);
             }
 
             if (!IsPostBack)
             {
-                bigClassId = Convert.ToInt32(Session["bigClassId"].ToString());
+                bigClassId = Convert.ToInt32(Session["bigClassId"] ?? Request.QueryString["bigClassId"]);
                 Session.Remove("bigClassId");
                 initSelect();
             }
+            if (!canEdit)
+                Submit.Enabled = false;
         }
 
         private void initSelect()
