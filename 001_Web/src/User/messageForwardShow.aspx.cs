@@ -171,7 +171,7 @@ namespace web.User
                 }
             }
             SetOperationLog("留言本管理：保存删除", "操作成功", "保存删除：" + tempLog);
-            string s = "messageForwardShow.aspx?type=" + bigClassId + "&menuId=" + menuId;
+            string s = "messageForwardShow.aspx?type=" + bigClassId + "&menuId=" + menuId + "&authority=" + Authority + "&accountName=" + Server.UrlEncode(AccountName) + "&userId=" + AccountID;
             Response.Redirect(s);
         }
 
@@ -215,7 +215,7 @@ namespace web.User
         {
             DataAccess.GetData gd = new DataAccess.GetData();
             DataSet ds = new DataSet();
-            ds = gd.MessageBoardByPkId(pkId, GradeId, GateId);
+            ds = gd.MessageBoardByPkId(pkId, GradeId, backGateId);
             DataRow row = ds.Tables["table"].Rows[0];
             string content = row["content"].ToString();
             DataAccess.DeleteData dd = new DataAccess.DeleteData();
