@@ -188,7 +188,7 @@ namespace web.User
 			}
 
 			SetOperationLog("留言本管理：保存删除","操作成功","保存删除：" + str);
-			string req="messageForwardShow.aspx?type="+this.bigClassId + "&menuId="+this.menuId;
+			string req=this.Request.Url.ToString();
 			Response.Redirect(req);
 		}
 
@@ -211,7 +211,7 @@ namespace web.User
 		{
 			GetData getData=new GetData();
 			DataSet ds=new DataSet();
-			ds=getData.MessageBoardByPkId(pkId,GradeId,GateId);
+			ds=getData.MessageBoardByPkId(pkId,GradeId,backGateId);
 			DataRow myRow=ds.Tables["table"].Rows[0];
 			string content=myRow["content"].ToString();
 			DeleteData deleteData=new DeleteData();
