@@ -159,6 +159,7 @@ namespace web.User
             row["copyFromLink"] = this.copyFromLink.Text.Trim();
             row["about"] = this.about.Text.Trim();
             row["pageType"] = Convert.ToInt32(this.pageType.SelectedValue);
+            row["bigClassId"] = Convert.ToInt32(this.contributeClass.SelectedValue);
             row["autoPageCharNum"] = Convert.ToInt32(this.autoPageCharNum.Text.Trim());
             //正文替换
             row["content"] = this.ConvertUrl (this.content1.Value);
