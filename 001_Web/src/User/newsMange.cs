@@ -349,10 +349,20 @@ namespace web.User {
           bool del;
           int tmp1 = 0;
           int tmp2 = 0;
+          if(!canManage || !MenuPurviewData.CanDelete) {
+              this.Response.Write("<script>alert('对不起,您没有权限执行此操作!');history.go(-1);</script>");
+              return;
+          }
           bool r1 = Int32.TryParse(MoveTargetBigClassID.Value.Trim(), out tmp1);
           bool r2 = Int32.TryParse(MoveTargetMenuID.Value.Trim(), out tmp2);
           if(!r1 || !r2) {
               this.Response.Write("<script>alert('对不起,您没有选择正确的目标栏目!');history.go(-1);</script>");
+              return;
+          }
+          bool targetCanManage = false;
+          authorizationUser(tmp2, ref targetCanManage);
+          if(!targetCanManage) {
+              this.Response.Write("<script>alert('对不起,您没有权限执行此操作!');history.go(-1);</script>");
               return;
           }
           
