@@ -143,6 +143,10 @@ namespace web.User
 		#region	按钮
 		protected void ok_Click(object sender, System.EventArgs e)
 		{
+			if( !Page.IsValid )
+			{
+				return;
+			}
 			#region 验证码检查
 			string rand = (string)Session["verifycode"];
 			if(rand==null || rand=="")
@@ -192,11 +196,19 @@ namespace web.User
 			dr["networkTest"] =0;
 			dr["Auditing"] =0;
 			dr["manageAll"] = 0 ;
-			string bornStr = born2.SelectedItem.Text.Trim()+"/"+born3.SelectedItem.Value+"/"+born1.SelectedItem.Value;
-			dr["born"] = Convert.ToDateTime(bornStr);
+			int bornYear = Convert.ToInt32(born1.SelectedItem.Value);
+			int bornMonth = Convert.ToInt32(born2.SelectedItem.Value);
+			int bornDay = Convert.ToInt32(born3.SelectedItem.Value);
+			if( bornDay > DateTime.DaysInMonth(bornYear, bornMonth) )
+			{
+				this.alert("出生日期无效!");
+				return;
+			}
+			dr["born"] = new DateTime(bornYear, bornMonth, bornDay);
 			dr["isCalderoUser"]=1;
 			dr["isDel"]=0;
 			modifyData.users( dr );
+			Session["verifycode"] = webBase.ConvertString.RndString(5);
 			RubbishFileNames="";
 			this.regPanel.Visible = false;
 			this.okPanel.Visible = true;
