@@ -79,6 +79,7 @@ namespace web.WebResear
 
         protected void ViewCake_Click(object sender, EventArgs e)
         {
+            bigClassId = Convert.ToInt32(Request["bigClassPkId"].ToString());
             Session["bigClassPkId"] = bigClassId;
             Response.Redirect("WebResearResultCakeView.aspx?bigClassPkId=" + bigClassId);
         }
