@@ -277,6 +277,7 @@ namespace Web
 							Session["verifycode"]=ConvertString.RndString(5); 
 							return;
 						}	
+						Session["verifycode"]=ConvertString.RndString(5); 
 					}
 				}				
 			}

@@ -83,6 +83,11 @@ namespace web.WebResear
             string[] sip_array;
             char[] a0Split = { '.' };
             sip_array = SIP.Split(a0Split);
+            if ( sip_array.Length != 4 )
+            {
+                byte[] b = System.Net.IPAddress.Parse( SIP ).GetAddressBytes();
+                return BitConverter.ToInt64( b, 0 ) ^ BitConverter.ToInt64( b, 8 );
+            }
             ip_long = Convert.ToInt32(sip_array[0]) * ip_x1 + Convert.ToInt32(sip_array[1]) * ip_x2 + Convert.ToInt32(sip_array[2]) * ip_x3 + Convert.ToInt32(sip_array[3]) * ip_x4;
             return ip_long;
         }
@@ -261,11 +266,11 @@ namespace web.WebResear
                 }
                 if ( IsVerify == 1 )
                 {
-                    if ( IsFirstClick == 0 )
+                    if ( ViewState[ "IsFirstClick" ] == null )
                     {
                         VoteInfo.Text = "提交此投票需要验证码";
                         verify.Visible = true;
-                        IsFirstClick = 1;
+                        ViewState[ "IsFirstClick" ] = 1;
                         return;
                     }
                     else
@@ -283,12 +288,14 @@ namespace web.WebResear
                             Session[ "verifycode" ] = ConvertString.RndString( 5 );
                             return;
                         }
+                        Session[ "verifycode" ] = ConvertString.RndString( 5 );
                     }
                 }
                 else
                     verify.Visible = false;
                 DeleteData deleteAnswer = new DeleteData();
-                deleteAnswer.WebResearAnswerByResearIdAndUserName( bigClassPkId, userName );
+                if ( userName != "" )
+                    deleteAnswer.WebResearAnswerByResearIdAndUserName( bigClassPkId, userName );
                 i = 0;
                 foreach ( DataRow dataRow in dsQuestion.Tables[ "tb_question" ].Rows )
                 {
