@@ -17,7 +17,8 @@ namespace Web
 
         protected void ViewPole_Click( object sender , EventArgs e )
         {
-            int bigClassId = Convert.ToInt32(Session["bigClassPkId"].ToString());
+            object bigClassPkId = Request.QueryString["bigClassPkId"] ?? Session["bigClassPkId"];
+            int bigClassId = Convert.ToInt32(bigClassPkId);
             Response.Redirect("WebResearResultPole.aspx?bigClassPkId="+bigClassId);
         }
     }
