@@ -47,7 +47,7 @@ namespace Web
 		{
 			if (!IsPostBack)
 			{
-				IsFirstClick=0;
+				ViewState["IsFirstClick"]=0;
 				//获取客户端ID
 				ClientID= Request["ClientID"].ToString();
 				//生成随机数
@@ -253,11 +253,11 @@ namespace Web
 			#region 检查验证码
 			if(IsVerify==1)
 			{
-				if(IsFirstClick==0)//若是第一次点击提交则出来验证码
+				if(Convert.ToInt32(ViewState["IsFirstClick"])==0)//若是第一次点击提交则出来验证码
 				{
 					VoteInfo.Text="提交此投票需要验证码";
 					verify.Visible=true;
-					IsFirstClick=1;//一但提交投票，则指定验证码为显示状态
+					ViewState["IsFirstClick"]=1;//一但提交投票，则指定验证码为显示状态
 					return;
 				}
 				else
@@ -380,6 +380,11 @@ namespace Web
 			long z=1000;
 			string ip=IP;
 			string[] strip=ip.Split('.');
+			if(strip.Length!=4)
+			{
+				byte[] b=System.Net.IPAddress.Parse(ip).GetAddressBytes();
+				return BitConverter.ToInt64(b,0)^BitConverter.ToInt64(b,8);
+			}
 
 			result=Convert.ToInt32(strip[0])*x+Convert.ToInt32(strip[1])*y+Convert.ToInt32(strip[2])*z+Convert.ToInt32(strip[3]);
 			return result;
