@@ -345,6 +345,10 @@ namespace web
                     break;
             }
 
+            if (tempStr == "")
+            {
+                return;
+            }
             tempStr = "./Module/" + tempStr + ".ascx";
             Control myControl = this.Page.LoadControl(tempStr);
             parent.Controls.Add(myControl);
