@@ -444,7 +444,7 @@ namespace web
                 try
                 {
                     int id = Convert.ToInt32(Request.QueryString["unitId"].ToString());
-                    if (Session["unitId"].ToString().Trim() == string.Empty || Session["unitId"].ToString().Trim() == "-1") Session["unitId"] = Request.QueryString["unitId"].ToString();
+                    if (Convert.ToString(Session["unitId"]).Trim() == string.Empty || Convert.ToString(Session["unitId"]).Trim() == "-1") Session["unitId"] = Request.QueryString["unitId"].ToString();
                     return id;
                 }
                 catch
