@@ -177,6 +177,7 @@ namespace web
                 bool right = true;
                 if (passed != 1)
                 {
+                    Response.Cache.SetCacheability(HttpCacheability.NoCache);
                     right = false;
                     int tBigClassId = 0;
                     int.TryParse(newsRow["bigClassId"].ToString(), out tBigClassId);
