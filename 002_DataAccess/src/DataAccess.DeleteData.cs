@@ -52,8 +52,14 @@ namespace DataAccess
             param = cmd.Parameters.Add("@name", SqlDbType.VarChar, 50);
             param.Value = name;            
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
         public void SignUpBuildFieldByTableName(string tableName)
         {
@@ -244,8 +250,14 @@ namespace DataAccess
             SqlParameter param = cmd.Parameters.Add("@pkId", SqlDbType.Int);
             param.Value = pkId;
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
         private void DeleteRowForText(string commandText, int pkId)
         {
@@ -255,8 +267,14 @@ namespace DataAccess
             SqlParameter param = cmd.Parameters.Add("@PkId", SqlDbType.Int);
             param.Value = pkId;
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
         private void DeleteRow(string commandText,string str)
         {
@@ -279,8 +297,14 @@ namespace DataAccess
             param.Value = pkId;
             param2.Value = bigClassId;
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
         private void DeleteRow(string commandText, string paramName, int paramValue)
         {
