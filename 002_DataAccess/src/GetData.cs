@@ -1725,7 +1725,7 @@ namespace DataAccess
             return fillDataSet;
         }
         /// <summary>
-        /// The third parameter is output only. Its value is not copied back into paramValue3 here.
+        /// The third parameter is output only. Its value is copied back into paramValue3 after Fill.
         /// </summary>
         public DataSet FillDataSet(string commandText, string paramName1, string paramValue1, string paramName2, int paramValue2,string paramName3,ref int paramValue3)
         {
@@ -1742,6 +1742,7 @@ namespace DataAccess
             sqlParam.Direction = ParameterDirection.Output;
 
             dsCommand.Fill(fillDataSet);
+            paramValue3 = (int)cmdSelect.Parameters[paramName3].Value;
             dsCommand.Dispose();
             return fillDataSet;
         }
