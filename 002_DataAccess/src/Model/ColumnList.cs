@@ -74,13 +74,13 @@ namespace DataAccess.Model
         {
             try
             {
-                // Writes with the schema. A write failure is swallowed, so the caller cannot tell
-                // the file was not saved.
+                // Writes with the schema. A write failure is passed on to the caller, so it can
+                // tell the file was not saved.
                 dtl.WriteXml(filepath, System.Data.XmlWriteMode.WriteSchema);
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -129,8 +129,8 @@ namespace DataAccess.Model
                 dtr["MenuID"] = Convert.ToInt32(dtl.MenuID);
                 dtr["ChannelID"] = Convert.ToInt32(dtl.ChannelID);
                 _dtl.Tables[0].Rows.Add(dtr);
+                Update(_dtl);
             }
-            Update(_dtl);
         }
 
         /// <summary>
@@ -232,8 +232,8 @@ namespace DataAccess.Model
                     if (dsn.Tables[0].Rows[i]["bigClassID"].ToString() == bigClassID.ToString())
                         dsn.Tables[0].Rows[i].Delete();
                 }
+                Update(dsn);
             }
-            Update(dsn);
         }
     }
 }
