@@ -261,6 +261,11 @@ namespace DataAccess.Model
                                 record = item;
                             }
                             result = result.Replace(item.Word,new string('*',item.Word.Length));
+                            foreach (SensitiveWord w in Words)
+                            {
+                                if (w.Level == item.WordLevel && !string.IsNullOrEmpty(w.Word))
+                                    result = result.Replace(w.Word, new string('*', w.Word.Length));
+                            }
                             break;
                         case 3:
                             if (record.WordLevel < 3)
