@@ -77,11 +77,11 @@ namespace DataAccess.Model
             }
             catch
             {
-
+                throw;
             }
 
-            // Application state is replaced after the write attempt whether or not the write
-            // succeeded. Code reading Application["DomainToLayout"] sees this set, and a request
+            // Application state is replaced only after the write succeeded. Code reading
+            // Application["DomainToLayout"] sees this set, and a request
             // context is required.
             System.Web.HttpContext.Current.Application["DomainToLayout"] = dtl;
         }
@@ -108,7 +108,8 @@ namespace DataAccess.Model
                     }
                 }
             }
-            Update(_dtl, path);
+            if (_dtl.Tables.Count > 0)
+                Update(_dtl, path);
         }
 
 
@@ -140,8 +141,9 @@ namespace DataAccess.Model
                 dtr["memo"] = (Object)dtl.Memo;
                 _dtl.Tables[0].Rows.Add(dtr);
             }
-            // This writes even when no table was read.
-            Update(_dtl, path);
+            // This writes only when a table was read.
+            if (_dtl.Tables.Count > 0)
+                Update(_dtl, path);
         }
 
         /// <summary>
@@ -198,7 +200,8 @@ namespace DataAccess.Model
                         dsn.Tables[0].Rows[i].Delete();
                 }
             }
-            Update(dsn, path);
+            if (dsn.Tables.Count > 0)
+                Update(dsn, path);
         }
     }
 }
