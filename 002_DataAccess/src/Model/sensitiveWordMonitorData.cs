@@ -37,15 +37,15 @@ namespace DataAccess.Model
         /// <returns></returns>
         public override string ToString()
         {
-            // The XML is built by hand. Only record Content is HTML-encoded, in the record's own
-            // ToString. The other values go in as they are.
+            // The XML is built by hand. Record Content is HTML-encoded in the record's own
+            // ToString. The other text values are HTML-encoded here.
             StringBuilder sbResult = new StringBuilder();
             sbResult.Append("<?xml version=\"1.0\" encoding=\"utf-8\" ?><SensitiveWordMonitorData>");
-            sbResult.Append(String.Format("<AccountId>{0}</AccountId>", AccountId));
-            sbResult.Append(String.Format("<RemoteIp>{0}</RemoteIp>", RemoteIp));
-            sbResult.Append(String.Format("<CreationTime>{0}</CreationTime>", CreationTime.ToString("yyyy-MM-dd hh:mm:ss")));
-            sbResult.Append(String.Format("<Title>{0}</Title>", Title));
-            sbResult.Append(String.Format("<LinkUrl>{0}</LinkUrl>", LinkUrl));
+            sbResult.Append(String.Format("<AccountId>{0}</AccountId>", HttpUtility.HtmlEncode(AccountId)));
+            sbResult.Append(String.Format("<RemoteIp>{0}</RemoteIp>", HttpUtility.HtmlEncode(RemoteIp)));
+            sbResult.Append(String.Format("<CreationTime>{0}</CreationTime>", CreationTime.ToString("yyyy-MM-dd HH:mm:ss")));
+            sbResult.Append(String.Format("<Title>{0}</Title>", HttpUtility.HtmlEncode(Title)));
+            sbResult.Append(String.Format("<LinkUrl>{0}</LinkUrl>", HttpUtility.HtmlEncode(LinkUrl)));
 
             sbResult.Append("<Records>");
             // SensitiveWordMonitorDataRecords must be set, because a null list throws here. Null
