@@ -28,10 +28,16 @@ namespace DataAccess
         {
             SqlCommand cmd = CreatCommand(procName, null);
             con.Open();
-            cmd.ExecuteNonQuery();
-            // The connection is closed here, not disposed, so the instance can run another
-            // command.
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                // The connection is closed here, not disposed, so the instance can run another
+                // command.
+                con.Close();
+            }
         }
 
         /// <summary>
@@ -45,11 +51,17 @@ namespace DataAccess
             int _count;
             SqlCommand cmd = CreatCommand(procName, param);
             con.Open();
-            cmd.ExecuteNonQuery();
-            // The procedure must declare an output parameter named @count, and the caller must
-            // pass it in param. A NULL or non-int value makes the cast throw.
-            _count =(int) cmd.Parameters["@count"].Value;
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+                // The procedure must declare an output parameter named @count, and the caller must
+                // pass it in param. A NULL or non-int value makes the cast throw.
+                _count =(int) cmd.Parameters["@count"].Value;
+            }
+            finally
+            {
+                con.Close();
+            }
             return _count;
         }
 
@@ -63,8 +75,14 @@ namespace DataAccess
         {
             SqlCommand cmd = CreatCommand(procName, param);
             con.Open();
-            cmd.ExecuteNonQuery();
-            CloseConn();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                CloseConn();
+            }
         }
 
         /// <summary>
@@ -76,8 +94,14 @@ namespace DataAccess
         {
             SqlCommand cmd = CreatCommandForText(procName, param);
             con.Open();
-            cmd.ExecuteNonQuery();
-            CloseConn();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                CloseConn();
+            }
         }
 
         /// <summary>
