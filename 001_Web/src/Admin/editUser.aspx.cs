@@ -270,11 +270,10 @@ namespace web.Admin
             row["photo"] = photo.Text.Trim();
             row["departmentId"] = department.SelectedItem.Value;
             row["company"] = company.Text.Trim();
-            // Built as month/day/year, e.g. "3/14/1970"; Convert.ToDateTime parses with the
-            // current culture, so this order depends on a month-first culture. An impossible date
-            // such as 2/31 throws here.
-            string born = born2.SelectedItem.Text.Trim() + "" + "/" + born3.SelectedItem.Value + "" + "/" + born1.SelectedItem.Value + "";
-            row["born"] = Convert.ToDateTime(born);
+            int bornYear = Convert.ToInt32(born1.SelectedItem.Value);
+            int bornMonth = Convert.ToInt32(born2.SelectedItem.Value);
+            int bornDay = Math.Min(Convert.ToInt32(born3.SelectedItem.Value), DateTime.DaysInMonth(bornYear, bornMonth));
+            row["born"] = new DateTime(bornYear, bornMonth, bornDay);
             row["networkTest"] = networkTest.SelectedIndex;
             row["Auditing"] = Auditing.SelectedIndex;
             row["manageAll"] = manageAll.SelectedIndex;
