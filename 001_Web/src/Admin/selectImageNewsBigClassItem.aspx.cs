@@ -74,8 +74,8 @@ namespace web.Admin
             Regex r = new Regex(",");
             String[] str1 = r.Split(d_name.Value);
             String[] str2 = r.Split(d_value.Value);
-            int size = str1.Length;
-            if (str1[0] == "")
+            int size = str2.Length;
+            if (str2[0] == "")
                 size = 0;
             bool notInTable;
 
