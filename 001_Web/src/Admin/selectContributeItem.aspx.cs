@@ -82,8 +82,8 @@ namespace web.Admin
 			String[] d_nameSet=reg.Split(d_name.Value);
 			String[] d_valueSet=reg.Split(d_value.Value);
 
-			int length = d_nameSet.Length;
-			if(d_nameSet[0] == "")
+			int length = d_valueSet.Length;
+			if(d_valueSet[0] == "")
 			{length = 0;}
 
 			
