@@ -86,8 +86,8 @@ namespace web.Admin
             Regex r = new Regex(",");  // 定义一个Regex对象实例
             string[] temp = r.Split(d_name.Value.ToString()); // 拆分字符串
             string[] tempValue = r.Split(d_value.Value.ToString());
-            int len = temp.Length;
-            if (temp[0] == "") len = 0;
+            int len = tempValue.Length;
+            if (tempValue[0] == "") len = 0;
             //删除
             Boolean isExist;
             foreach (DataRowView row in dv)
