@@ -134,8 +134,8 @@ namespace web.Admin
       Regex reg = new Regex(",");
       string[] name = reg.Split(d_name.Value);
       string[] bigClassId = reg.Split(d_value.Value);
-      int count = name.Length;
-      if (name[0] == "")
+      int count = bigClassId.Length;
+      if (bigClassId[0] == "")
       {
         count = 0;
       }
