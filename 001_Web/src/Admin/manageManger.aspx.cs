@@ -85,7 +85,7 @@ namespace web.Admin
 		private string popAccredit(int pkId, string name)
 		{
 			string Result;
-			Result = "javascript:ShowDialog(" + pkId + ",'" + name + "');return false;";
+			Result = "javascript:ShowDialog(" + pkId + ",'" + HttpUtility.JavaScriptStringEncode(name) + "');return false;";
 			return Result;
 		}
 
