@@ -46,6 +46,7 @@ namespace web.Admin
 			if ( Page.IsPostBack && Page.IsValid )
 			{
 				string vcode = (string) Session["verifycode"];
+				Session["verifycode"] = ConvertString.RndString(5);
 				if ( vcode == null || vcode == "" )
 				{
 					Label1.Text = "<a href=?>" + "验证码已过期，请重新登录" + "</a>";
