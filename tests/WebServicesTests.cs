@@ -143,16 +143,25 @@ namespace Tests
             Assert.Contains("<string>0</string>", Soap(visitor, "LoginService.asmx", "CheckAdminIsLogin", Tempuri));
             string code = PictureCode.Read(visitor.GetBytes("Admin/verifyImg.aspx"));
             Assert.Contains(">2<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "admin", "verifyCode", "zzzzz"));
-            for (int i = 0; i < 2 && Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "wrong", "verifyCode", code).Contains(">2<"); i++)
-            {
-                code = PictureCode.Read(visitor.GetBytes("Admin/verifyImg.aspx"));     // misread: a new picture
-            }
-            Assert.Contains(">3<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "wrong", "verifyCode", code));
-            Assert.Contains(">1<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "admin", "verifyCode", code));
+            Assert.Contains(">0<", Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", "admin", "verifyCode", code));   // a code is read once
+            Assert.Contains(">3<", AdminLogin(visitor, "wrong"));
+            Assert.Contains(">1<", AdminLogin(visitor, "admin"));
             Assert.Contains("<string>1</string><string>admin</string>", Soap(visitor, "LoginService.asmx", "CheckAdminIsLogin", Tempuri));
             Assert.Equal("{\"d\":[{\"PkId\":3001,\"Name\":\"zhangsan\"}]}",
                 visitor.Send("Service/LoginService.asmx/GetUserByFilter", "application/json; charset=utf-8", "{\"searchName\":\"zhangs\"}", null));
             Assert.Contains("<UserName>school2</UserName><FullName>第二中学</FullName>", Soap(visitor, "LoginService.asmx", "GetUserTrueNameByFilter", Tempuri, "searchName", "第二中"));
+        }
+
+        // CheckAdminLogin with the code of a new picture, read again while it is misread (answer 2)
+        static string AdminLogin(Site visitor, string password)
+        {
+            string answer = null;
+            for (int i = 0; i < 3 && (answer == null || answer.Contains(">2<")); i++)
+            {
+                answer = Soap(visitor, "LoginService.asmx", "CheckAdminLogin", Tempuri, "userName", "admin", "userPwd", password,
+                    "verifyCode", PictureCode.Read(visitor.GetBytes("Admin/verifyImg.aspx")));
+            }
+            return answer;
         }
 
         [Fact]

@@ -103,6 +103,7 @@ namespace Web.Service
         {
             int result = 1;
             string rand = ( string )Session["verifycode"];
+            Session.Remove("verifycode");
             if ( rand == null || rand == "" )
             {
                 result = 0;
