@@ -276,7 +276,6 @@ namespace web.User
 		{
 			GetData gd=new GetData();
 			DataSet ds=new DataSet();
-			// The row is loaded with backGateId here, while delRow uses GateId.
 			ds=gd.BoardByPkId(pkId, GradeId, backGateId);
 			DataRow dr=ds.Tables["table"].Rows[0];
 			dr["passed"]=pass;
@@ -294,7 +293,7 @@ namespace web.User
 			DataSet ds=new DataSet();
 			// The content is read before deleting so the files it references can be cleaned up
 			// afterwards.
-			ds=gd.BoardByPkId(pkId, GradeId, GateId);
+			ds=gd.BoardByPkId(pkId, GradeId, backGateId);
 			DataRow dr=ds.Tables["table"].Rows[0];
 			string content=dr["boardContent"].ToString();
 			DeleteData dd=new DeleteData();
