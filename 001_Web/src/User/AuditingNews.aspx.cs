@@ -251,7 +251,7 @@ namespace web.User
         {
             GetData gd = new GetData();
             DataSet set1 = new DataSet();
-            set1 = gd.NewsByPkId(pkId, GradeId, GateId);
+            set1 = gd.NewsByPkId(pkId, GradeId, backGateId);
             try
             {
                 DataRow dr = set1.Tables["table"].Rows[0];
