@@ -321,7 +321,7 @@ namespace web.User
             string content;
             GetData al = new GetData();
             DataSet ds = new DataSet();
-            ds = al.NewsByPkId(pkId, GradeId, GateId);
+            ds = al.NewsByPkId(pkId, GradeId, backGateId);
             // The content is read before the delete because the file cleanup below needs it after
             // the row is gone.
             DataRow row = ds.Tables["table"].Rows[0];
