@@ -292,7 +292,7 @@ namespace web.User
         {
             GetData GetUploadPath=new GetData();
             DataSet ds=new DataSet();
-            ds=GetUploadPath.MessageBoardByPkId(pkId,GradeId,GateId);
+            ds=GetUploadPath.MessageBoardByPkId(pkId,GradeId,backGateId);
             DataRow dr=ds.Tables["table"].Rows[0];
             string body=dr["content"].ToString();
             DeleteData del=new DeleteData();
