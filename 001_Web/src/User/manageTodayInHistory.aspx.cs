@@ -259,7 +259,7 @@ namespace web.User {
 		private void delRow(int pkId) {
 			DataAccess.GetData getData = new DataAccess.GetData();
 			DataSet newsDs = new DataSet();
-			newsDs = getData.NewsByPkId(pkId, GradeId, GateId);
+			newsDs = getData.NewsByPkId(pkId, GradeId, backGateId);
 			DataRow dr = newsDs.Tables["table"].Rows[0];
 			string allContentString = dr["content"].ToString();
 			DataAccess.DeleteData deleteData = new DataAccess.DeleteData();
