@@ -318,7 +318,7 @@ namespace web.User
 		{
 			GetData get=new GetData();
 			DataSet ds=new DataSet();
-			ds=get.NewsByPkId(pkId,GradeId,GateId);
+			ds=get.NewsByPkId(pkId,GradeId,backGateId);
 			DataRow row=ds.Tables["table"].Rows[0];
             string filePath = row["content"].ToString() + "images/uploadfiles/" + row["imageName"].ToString();
 
