@@ -370,7 +370,7 @@ namespace web.User
 		{
 			DataAccess.GetData g = new DataAccess.GetData();
 			DataSet ds = new DataSet();
-			ds = g.NewsByPkId(pkId,GradeId,GateId);
+			ds = g.NewsByPkId(pkId,GradeId,backGateId);
 			DataRow r = ds.Tables["table"].Rows[0];
 			string image = r["content"].ToString() + "images/uploadfiles/" + r["imageName"].ToString();
 			
@@ -455,6 +455,12 @@ namespace web.User
             if (isTargetBigClassID == false || isTargetMenuID == false)
             {
                 Response.Write("<script>alert('对不起,您没有选择正确的目标栏目!');history.go(-1);</script>");
+                return;
+            }
+            PurviewData target = GetMenuPurviewData(targetMenuID);
+            if (target == null || !target.CanAdd)
+            {
+                Response.Write("<script>alert('对不起,您没有权限执行此操作!');history.go(-1);</script>");
                 return;
             }
 
