@@ -488,6 +488,12 @@ namespace web.User
 				Response.Write("<script>alert('对不起,您没有选择正确的目标栏目!');history.go(-1);</script>");
 				return;
 			}
+			PurviewData target = GetMenuPurviewData(iTarMenuID);
+			if (target == null || !target.CanAdd)
+			{
+				Response.Write("<script>alert('对不起,您没有权限执行此操作!');history.go(-1);</script>");
+				return;
+			}
 
 			string ops = "";
 			bool check;
