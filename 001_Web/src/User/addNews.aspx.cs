@@ -441,6 +441,7 @@ namespace web.User
                 if (pointValue < 0)
                 {
                     alert("必须大于等于零!");
+                    return;
                 }
             }
             catch
@@ -454,6 +455,7 @@ namespace web.User
                 if (charValue < 1000)
                 {
                     alert("必须大于1000!");
+                    return;
                 }
             }
             catch
