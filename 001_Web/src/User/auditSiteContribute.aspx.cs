@@ -219,6 +219,7 @@ namespace web.User
 				if(userMaxChar<1000)
 				{
 					alert("必须大于1000!");
+					return;
 				}
 			}
 			catch
