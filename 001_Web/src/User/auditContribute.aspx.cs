@@ -300,6 +300,21 @@ namespace web.User
             }
 
 
+            if (StateRadioButtonList.SelectedValue == "1")
+            {
+                if (useListTitle.Checked && checkListTitle(listTitle.Value.Trim()) == "")
+                {
+                    alert("使用列表标题时不能为空!");
+                    Response.Write("<script>history.back()</script>");
+                    Response.End();
+                }
+                if (useSubHeading.Checked && subheading.Text.Trim() == "")
+                {
+                    alert("使用副标题选中时，副标题不能为空！");
+                    Response.Write("<script>history.back()</script>");
+                    Response.End();
+                }
+            }
             md.contribute(row);
 
             if (StateRadioButtonList.SelectedValue == "1")//通过
