@@ -607,7 +607,7 @@ namespace web.Module {
 
 					string[] anySqlStr=SqlStr.Split('|');
 					foreach(string ss in anySqlStr) {
-						if(System.Web.HttpUtility.UrlDecode(Str).IndexOf(ss.Trim())>=0) {
+						if(System.Web.HttpUtility.UrlDecode(Str).IndexOf(ss)>=0) {
 							ReturnValue=false;
 							outStr=ss;
 							break;
