@@ -59,7 +59,7 @@ namespace web.Module
 			DataSet myData=new DataSet();
 
 			int count=0;//记录数
-            myData = myGetData.GetContributesByUserId(CurrentPage, webBase.Config.pageSize, this.GradeId, this.GateId, unitId, ref count);//取得数据集
+            myData = myGetData.GetContributesByUserId(CurrentPage, PageSize, this.GradeId, this.GateId, unitId, ref count);//取得数据集
             //固定查询条件“推荐单位=当前单位”
             Session["unitId"] = -1;
 			//相关设置
@@ -67,7 +67,7 @@ namespace web.Module
 			dv.Table=myData.Tables["table"];
 			newsGrid.DataSource=dv;		
 			newsGrid.DataBind();
-			turnOverPage(CurrentPage,count,Convert.ToInt32(webBase.Config.pageSize),url,lblPage);
+			turnOverPage(CurrentPage,count,PageSize,url,lblPage);
 			int j=0;//数据行号
 			int ii=dv.Count;
             if (ii == num && PageSize == 0 && layoutTemplateId != 0 && topMoreInfoImageVar != "")
