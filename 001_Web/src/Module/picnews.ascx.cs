@@ -104,7 +104,7 @@ namespace web.Module
 				
 				if(drv["imageName"].ToString()!="")
 				{
-					drv["imageName"]="<a target=_blank href="+PathPrefix+"newsInfo.aspx?pkId="+drv["pkId"].ToString()+" title=\""+drv["intactTitle"].ToString()+"\" >"+tempString+"</a>";
+					drv["imageName"]="<a target=_blank href="+PathPrefix+"newsInfo.aspx?pkId="+drv["pkId"].ToString()+" title=\""+HttpUtility.HtmlEncode(drv["intactTitle"].ToString())+"\" >"+tempString+"</a>";
 				}
 
 				//缩略标题
