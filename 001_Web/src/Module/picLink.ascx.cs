@@ -65,7 +65,7 @@ namespace web.Module
                 string searchValue;
                 if (IsOuterLink(view3[2].ToString()))
                 {
-                    searchValue = "<IMG onload='javascript:if(this.width>screen.width-333)this.width=screen.width-333' src='" + view3[2].ToString() + "' height=" + Convert.ToInt32(view3[15].ToString()) + " width=" + Convert.ToInt32(view3[0x10].ToString()) + " border=0>";
+                    searchValue = "<IMG onload='javascript:if(this.width>screen.width-333)this.width=screen.width-333' src='" + HttpUtility.HtmlAttributeEncode(view3[2].ToString()) + "' height=" + Convert.ToInt32(view3[15].ToString()) + " width=" + Convert.ToInt32(view3[0x10].ToString()) + " border=0>";
                 }
                 else
                 {
