@@ -24,7 +24,7 @@ namespace Web
         }
         protected void Init()
         {
-            bigClassId =System.Convert.ToInt32(Session["bigClassPkId"].ToString());
+            bigClassId =System.Convert.ToInt32(Session["bigClassPkId"]);
             ShowResult(bigClassId);
         }
 
