@@ -456,6 +456,8 @@ namespace Web
             long tenmillion = 1000000;
             long hundredthousand = 1000;
             string[] numip = IP.Split('.');
+            if (numip.Length != 4)
+                return 0;
             ipnum = Convert.ToInt32(numip[0]) * hundredmillion + Convert.ToInt32(numip[1]) * tenmillion + Convert.ToInt32(numip[2]) * hundredthousand + Convert.ToInt32(numip[3]);
             return ipnum;
         }
