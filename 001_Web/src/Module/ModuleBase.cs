@@ -292,7 +292,7 @@ namespace web.Module
 					appname="";	
 				}
 				string webUri;
-				if(webPort==80)
+				if(this.Context.Request.Url.IsDefaultPort)
 				{
 					webUri=this.Context.Request.Url.Host+appname;
 				}
@@ -301,7 +301,7 @@ namespace web.Module
 					webUri=this.Context.Request.Url.Host+":"+webPort.ToString()+appname;
 				}
 
-				string _connectString="http://"+webUri+"/";
+				string _connectString=this.Context.Request.Url.Scheme+"://"+webUri+"/";
 				return _connectString; 
 
 			}
