@@ -294,7 +294,7 @@ namespace web.Service
                 }
                 string url;
 
-                if (port == 80)
+                if (HttpContext.Current.Request.Url.IsDefaultPort)
                 {
                     url = HttpContext.Current.Request.Url.Host + path;
                 }
@@ -304,7 +304,7 @@ namespace web.Service
                 }
                 string root = url + "/";
                 root = root.Replace("//", "/");
-                root = "http://" + root;
+                root = HttpContext.Current.Request.Url.Scheme + "://" + root;
                 return root;
             }
         }
