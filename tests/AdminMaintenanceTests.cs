@@ -381,8 +381,17 @@ namespace Tests
 
             int pkId = Convert.ToInt32(Regex.Match(site.Html, "<td>(\\d+)</td><td>XueHao8001</td>").Groups[1].Value);
             Assert.Contains("一年级|二年级", site.Get("Admin/FieldView.aspx?PkId=" + pkId));
+            // an edit left open, the page opened again: 添 加 adds the new field beside the old one
             site.Get("Admin/ManageSignUpField.aspx");
-            site.PostBack("Admin/ManageSignUpField.aspx", "__EVENTTARGET", AdminSiteTests.Target(site.Html, "XueHao8001", "btnDel"), "__EVENTARGUMENT", "");
+            site.PostBack("Admin/ManageSignUpField.aspx", "__EVENTTARGET", AdminSiteTests.Target(site.Html, "XueHao8001", "btnEdit"), "__EVENTARGUMENT", "");
+            site.Get("Admin/ManageSignUpField.aspx");
+            field[3] = "varchar";
+            Assert.Contains("XueHao8001", site.PostBack("Admin/ManageSignUpField.aspx", field));
+            foreach (string name in new[] { "XueHao8001", "KeCheng8001" })
+            {
+                site.Get("Admin/ManageSignUpField.aspx");
+                site.PostBack("Admin/ManageSignUpField.aspx", "__EVENTTARGET", AdminSiteTests.Target(site.Html, name, "btnDel"), "__EVENTARGUMENT", "");
+            }
             Assert.DoesNotContain("XueHao8001", site.Get("Admin/ManageSignUpField.aspx"));
         }
 

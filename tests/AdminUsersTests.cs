@@ -92,22 +92,63 @@ namespace Tests
             {
                 Site site = AdminSession.SignIn();
                 site.Get("Admin/UnitManage.aspx");
-                site.PostBack("Admin/UnitManage.aspx", "name", "职业学校", "ok", "添加");
+                site.PostBack("Admin/UnitManage.aspx", "name", "特教学校", "ok", "添加");                   // type 3
+                site.PostBack("Admin/UnitManage.aspx", "name", "职业学校", "ok", "添加");                   // type 4
                 Assert.Contains("名称已存在", site.PostBack("Admin/UnitManage.aspx", "name", "职业学校", "ok", "添加"));
-                site.Get("Admin/UnitDetail.aspx?Id=3");
-                Assert.Contains("第一职校", site.PostBack("Admin/UnitDetail.aspx?Id=3", "name", "第一职校", "ok", "添加"));
+                site.PostBack("Admin/UnitManage.aspx", "__EVENTTARGET", "grid1$ctl03$del", "__EVENTARGUMENT", "");   // type 3, empty
+                site.Get("Admin/UnitDetail.aspx?Id=4");
+                Assert.Contains("第一职校", site.PostBack("Admin/UnitDetail.aspx?Id=4", "name", "第一职校", "ok", "添加"));
 
                 site.Get("Admin/UnitManage.aspx");
                 string html = site.PostBack("Admin/UnitManage.aspx", "__EVENTTARGET", "grid1$ctl03$del", "__EVENTARGUMENT", "");
                 Assert.Contains("此单位类别下包含相关信息", html);                             // a type with units
-                site.Get("Admin/UnitDetail.aspx?Id=3");
-                Assert.DoesNotContain("第一职校", site.PostBack("Admin/UnitDetail.aspx?Id=3", "__EVENTTARGET", "grid1$ctl01$del", "__EVENTARGUMENT", ""));
+                site.Get("Admin/UnitDetail.aspx?Id=4");
+                Assert.DoesNotContain("第一职校", site.PostBack("Admin/UnitDetail.aspx?Id=4", "__EVENTTARGET", "grid1$ctl01$del", "__EVENTARGUMENT", ""));
                 site.Get("Admin/UnitManage.aspx");
                 Assert.DoesNotContain("职业学校", site.PostBack("Admin/UnitManage.aspx", "__EVENTTARGET", "grid1$ctl03$del", "__EVENTARGUMENT", ""));
             }
             finally
             {
                 File.WriteAllBytes(file, before);
+            }
+        }
+
+        [Fact]
+        public void AGroupsNoteIsChangedAndItsRightsKept()
+        {
+            try
+            {
+                PageSteps.Run(UpdateGroup, "注册的用户");
+                DataRow group = new GetData().usersGroupByPkId(1).Tables[0].Rows[0];
+                Assert.Equal("注册的用户", group["explain"]);
+                Assert.Equal(1, Convert.ToInt32(group["allowLogin"]));                  // seeded: its users may sign in
+            }
+            finally
+            {
+                DataRow group = new GetData().usersGroupByPkId(1).Tables[0].Rows[0];
+                group["explain"] = "";
+                group["allowLogin"] = 1;
+                new ModifyData().UsersGroup(group);
+            }
+        }
+
+        // Admin/manageUsersGroup.aspx's 更新 after 修改 on 默认用户组 (group 1); the list bound after it finds
+        // no delete buttons in a grid without the page's columns
+        static void UpdateGroup()
+        {
+            web.Admin.manageUsersGroup page = PageSteps.Page<web.Admin.manageUsersGroup>("Admin/manageUsersGroup.aspx", "", true);
+            System.Web.HttpContext.Current.Session["pkId"] = 1;
+            PageSteps.Set(page, "groupDataGrid", new System.Web.UI.WebControls.DataGrid());
+            PageSteps.Set(page, "groupName", new System.Web.UI.WebControls.TextBox() { Text = "默认用户组" });
+            PageSteps.Set(page, "explain", new System.Web.UI.WebControls.TextBox() { Text = PageSteps.Argument });
+            PageSteps.Set(page, "add", new System.Web.UI.WebControls.Button() { Text = "更新" });
+            PageSteps.Set(page, "cancel", new System.Web.UI.WebControls.Button());
+            try
+            {
+                PageSteps.Click(page, "add_Click");
+            }
+            catch (System.Reflection.TargetInvocationException)
+            {
             }
         }
 

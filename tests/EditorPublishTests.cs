@@ -198,23 +198,27 @@ namespace Tests
             string add = editor.Reached.PathAndQuery.TrimStart('/');
             Assert.Contains("输入日期格式不符！", editor.PostBack(add, "intactTitle", history, "happenDate", "10-01", "DescriptTextBox", "x", "ok", "添 加"));
             editor.Get(add);
+            Assert.Contains("输入日期格式不符！", editor.PostBack(add, "intactTitle", history, "happenDate", "2021-02-30", "DescriptTextBox", "x", "ok", "添 加"));
+            editor.Get(add);
             editor.PostBack(add, "intactTitle", history, "happenDate", "1949-10-01", "DescriptTextBox", "开国大典", "ok", "添 加");
             Assert.Contains(history, editor.Get("User/manageTodayInHistory.aspx?type=5008&menuId=5008"));
 
+            int pkId;
             string notice = Unique("放假通知");
             editor.Get("User/manageBoard.aspx?type=5009&menuId=5009");
             editor.PostBack("User/manageBoard.aspx?type=5009&menuId=5009", "ok", "添 加");
             editor.PostBack(editor.Reached.PathAndQuery.TrimStart('/'), "name", notice, "content1", "<p>放假三天</p>", "showDay", "7",
-                "hiddenValue", "5021", "hiddenName", "公告二", "ok", "添 加");
-            Assert.Contains(notice, editor.Get("User/manageBoard.aspx?type=5009&menuId=5009"));
+                "gate", "1", "hiddenValue", "5021", "hiddenName", "公告二", "ok", "添 加");
             Assert.Contains(notice, editor.Get("User/manageBoard.aspx?type=5021&menuId=5021"));
+            string row = Row(editor.Get("User/manageBoard.aspx?type=5009&menuId=5009"), notice, out pkId);
+            editor.PostBack("User/manageBoard.aspx?type=5009&menuId=5009", row + "del", "on", "save", "保 存");   // an intranet notice
+            Assert.DoesNotContain(notice, editor.Get("User/manageBoard.aspx?type=5009&menuId=5009"));
 
             string topic = Unique("讨论");
             editor.Get("User/managediscuss.aspx?type=5003&menuId=5003");
             editor.PostBack("User/managediscuss.aspx?type=5003&menuId=5003", "ok", "添 加");
             editor.PostBack(editor.Reached.PathAndQuery.TrimStart('/'), "intactTitle", topic, "content1", "<p>讨论</p>", "ok", "添 加");
-            int pkId;
-            string row = Row(editor.Get("User/managediscuss.aspx?type=5003&menuId=5003"), topic, out pkId);
+            row = Row(editor.Get("User/managediscuss.aspx?type=5003&menuId=5003"), topic, out pkId);
             editor.PostBack("User/managediscuss.aspx?type=5003&menuId=5003", row + "mustlogin", "on", "save", "保 存");
             Row(editor.Get("User/managediscuss.aspx?type=5003&menuId=5003"), topic, out pkId);
             Assert.Matches("name=\"" + Regex.Escape(row) + "mustlogin\" checked=\"checked\"", editor.Html);

@@ -182,6 +182,9 @@ namespace Tests
             Assert.Contains("33%", visitor.Html);
             Assert.Equal("同一IP不能重复进行投票！", Vote(visitor, "WebResearVote.aspx", "3001=", "*3001|<ID%3001%ID>=<Text%%Text>|*3002||*3003||"));
             Assert.Contains("不满意</span></td><td align=\"right\">1</td>", visitor.Get("WebResearResultPole.aspx?bigClassPkId=3001"));
+            // another visitor answers through the questionnaires' vote page: the earlier anonymous answers stay
+            Assert.Equal("投票成功！", Vote(new Site(), "WebResear/WebResearVote.aspx?IsShowResult=0", "3001=", "*3001|<ID%3001%ID>=<Text%%Text>|*3002||*3003||"));
+            Assert.Contains("不满意</span></td><td align=\"right\">1</td>", visitor.Get("WebResearResultPole.aspx?bigClassPkId=3001"));
         }
 
         [Fact]

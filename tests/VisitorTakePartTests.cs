@@ -149,9 +149,10 @@ namespace Tests
         [Fact]
         public void SensitiveWordsRefuseAPostOrMaskIt()
         {
-            // the monitor is on in the seed; the platform adds two words through Service/SensitiveWordMonitor
+            // the monitor is on in the seed; the platform adds three words through Service/SensitiveWordMonitor
             Words("Insert", "<xml>" + System.Net.WebUtility.HtmlEncode("<SensitiveWords><w><ID>part2w3</ID><Level>3</Level><Word>禁词甲四</Word></w>"
-                + "<w><ID>part2w2</ID><Level>2</Level><Word>屏词乙四</Word></w></SensitiveWords>") + "</xml>");
+                + "<w><ID>part2w2</ID><Level>2</Level><Word>屏词乙四</Word></w><w><ID>part2w1</ID><Level>2</Level><Word>屏词丙四</Word></w>"
+                + "</SensitiveWords>") + "</xml>");
             try
             {
                 string refused = "含禁词甲四的留言" + DateTime.Now.Ticks;
@@ -159,14 +160,15 @@ namespace Tests
                 Assert.Equal(0, Messages(refused).Rows.Count);
 
                 string masked = "含屏词乙四的留言" + DateTime.Now.Ticks;
-                Assert.Contains("success.aspx", Post(masked, "屏词乙四出现在内容里"));
+                Assert.Contains("success.aspx", Post(masked, "屏词乙四和屏词丙四出现在内容里"));
                 DataRow row = Messages(masked.Replace("屏词乙四", "****")).Rows[0];
-                Assert.Equal("****出现在内容里", row["Content"]);
+                Assert.Equal("****和****出现在内容里", row["Content"]);    // every level-2 word, not only the first
             }
             finally
             {
                 Words("Delete", "<id>part2w3</id>");
                 Words("Delete", "<id>part2w2</id>");
+                Words("Delete", "<id>part2w1</id>");
             }
         }
 
