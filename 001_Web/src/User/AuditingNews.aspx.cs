@@ -183,11 +183,7 @@ namespace web.User
                     grade = Convert.ToInt32(((DropDownList)row.FindControl("gradeDrop")).SelectedItem.Value);
                     isTop = Convert.ToInt32(((DropDownList)row.FindControl("isTop")).SelectedItem.Value);
                     gate = Convert.ToInt32(((DropDownList)row.FindControl("gate")).SelectedItem.Value);
-                    try
-                    {
-                        saveRow(pkId, isRecommand, pass, grade, isTop, gate);
-                    }
-                    catch { throw; }
+                    saveRow(pkId, isRecommand, pass, grade, isTop, gate);
                 }
                 if (check)
                 {

@@ -72,16 +72,9 @@ namespace DataAccess.Model
         /// </summary>
         public static void Update(DataSet dtl)
         {
-            try
-            {
-                // Writes with the schema. A write failure is passed on to the caller, so it can
-                // tell the file was not saved.
-                dtl.WriteXml(filepath, System.Data.XmlWriteMode.WriteSchema);
-            }
-            catch
-            {
-                throw;
-            }
+            // Writes with the schema. A write failure is passed on to the caller, so it can
+            // tell the file was not saved.
+            dtl.WriteXml(filepath, System.Data.XmlWriteMode.WriteSchema);
         }
 
         /// <summary>

@@ -71,14 +71,7 @@ namespace DataAccess.Model
         /// </summary>
         public static void Update(DataSet dtl, string path)
         {
-            try
-            {
-                dtl.WriteXml(path, System.Data.XmlWriteMode.WriteSchema);
-            }
-            catch
-            {
-                throw;
-            }
+            dtl.WriteXml(path, System.Data.XmlWriteMode.WriteSchema);
 
             // Application state is replaced only after the write succeeded. Code reading
             // Application["DomainToLayout"] sees this set, and a request
