@@ -204,10 +204,10 @@ namespace web.Module
 		private string showFlag(int isTop, DateTime date, int click, ref int beautifyWidth)
 		{
 			string flag = string.Empty;
-			TimeSpan einBildungsendenDatumOnline = System.DateTime.Now - date;
+			TimeSpan timeSpan = System.DateTime.Now - date;
 			// A news item counts as new only when it is past its date and not older than
 			// Config.showNewHours; a future date never counts.
-			if(einBildungsendenDatumOnline.TotalHours > 0 && einBildungsendenDatumOnline.TotalHours <= Convert.ToDouble(Config.showNewHours) && this.newImageVar!="")
+			if(timeSpan.TotalHours > 0 && timeSpan.TotalHours <= Convert.ToDouble(Config.showNewHours) && this.newImageVar!="")
 			{
 				flag = "<img src=" + this.PathPrefix + "images/subject/newImage/" + this.newImageVar + " border=0>";
 				Size picSize = GetPictureSize(this.PathPrefix + "images/subject/newImage/" + this.newImageVar);
@@ -233,8 +233,8 @@ namespace web.Module
 		private string showFlag(int isTop,DateTime date,int click)
 		{
 			string flag="";
-			TimeSpan einBildungsendenDatumOnline=System.DateTime.Now-date;
-			if(einBildungsendenDatumOnline.TotalHours>0 && einBildungsendenDatumOnline.TotalHours<=Convert.ToDouble(Config.showNewHours))
+			TimeSpan timeSpan=System.DateTime.Now-date;
+			if(timeSpan.TotalHours>0 && timeSpan.TotalHours<=Convert.ToDouble(Config.showNewHours))
 			{
 				flag=this.newImageVar;
 				if(flag!="")

@@ -106,11 +106,11 @@ namespace web.Customize.GarneTia
                 {
                     if (u.UserName.ToLower() == this.UserName.ToLower())
                     {
-                        string pathディレクトリ = Server.MapPath("~/images/CymeVo/") + sfw.ID.ToString() + "/";
+                        string filePath = Server.MapPath("~/images/CymeVo/") + sfw.ID.ToString() + "/";
                         string fileExtension = this.AddFile.FileName.Substring(this.AddFile.FileName.LastIndexOf('.') + 1).ToLower();
                         if (fileExtension == sfw.FileExtension.ToLower())
                         {
-                            this.AddFile.SaveAs(pathディレクトリ + u.SchoolName + "." + fileExtension);
+                            this.AddFile.SaveAs(filePath + u.SchoolName + "." + fileExtension);
                             u.IsSubmit = true;
                             u.SubmitTime = DateTime.Now;
                             DataAccess.Model.CymeVo.Update(sfw);
