@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.adfsdf" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="web.Admin.manageBigClass" %>
 <html>
 <head><title>栏目管理</title></head>
 <body>

@@ -15,7 +15,7 @@ namespace web.Admin
 	/// <summary>
     /// bigclass 的摘要说明。
 	/// </summary>
-    public class adfsdf : AdminPageBase
+    public class manageBigClass : AdminPageBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm bigClass;
 		protected System.Web.UI.WebControls.DropDownList ddlTemplate;
