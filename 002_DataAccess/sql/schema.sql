@@ -1156,7 +1156,7 @@ CREATE TABLE UsersInRoles (
 );
 
 
--- area: Flash game scores (db.md "flashGame score"): flashGameAddScores.aspx keeps each player's best
+-- area: Flash game scores: flashGameAddScores.aspx keeps each player's best
 -- score of a game (FlashGameScoreRecord) and adds ranking points to his total (FlashGameScore);
 -- Service/FlashGameGetRankService reads the totals.
 CREATE TABLE FlashGameScoreRecord (
@@ -1177,7 +1177,7 @@ CREATE TABLE FlashGameScore (
     updateTime datetime NULL
 );
 
--- area: web surveys (db.md "webResear" pieces). A questionnaire is a webResearList row of a WebResear
+-- area: web surveys. A questionnaire is a webResearList row of a WebResear
 -- column; webResearTitle holds its settings (bigClassId = the questionnaire's pkId, as
 -- ModifyData.WebResear/WebResearAdd pass it), webResear its questions (questionnaireSpecialId = the
 -- questionnaire), webResearOptions their options. webResearAnswer.IsSaved marks the answers a school
@@ -1208,7 +1208,7 @@ CREATE TABLE webResearTitle (
     IsShowNumber int NULL DEFAULT 0
 );
 
--- area: an information table imported for the info search (User/manageinfoSearch, J065): the graduates
+-- area: an information table imported for the info search (User/manageinfoSearch): the graduates
 -- of a school, queried by Module/infoSearch and shown by Module/infoSearchResult.
 CREATE TABLE infoSearchGraduates (
     pkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -1240,7 +1240,7 @@ CREATE TABLE WebResearSchoolUser (
     IsAdmin int NULL DEFAULT 0
 );
 
--- area: downloads (part2). A resource and its one download counter (the list joins them:
+-- area: downloads. A resource and its one download counter (the list joins them:
 -- ResourceList.pkId = ResourceClick.ResourceId). Only the positions ModifyData.DownloadFile reads are
 -- known (0 pkId, 1 DownloadSpecialId, 2 FileSize, 6 FileName, 7 FilePath, 11 createtime, 12 updatetime,
 -- 14 Grade, 15 Subject, 16 AutoType); the other columns keep them in place.
@@ -1271,7 +1271,7 @@ CREATE TABLE ResourceClick (
     UNIQUE KEY (ResourceId)
 );
 
--- area: sign-up form of the part2 column 4050 (Module/SignUp.ascx), as User/SignUpBuild makes it from its
+-- area: sign-up form of the column 4050 (Module/SignUp.ascx), as User/SignUpBuild makes it from its
 -- fields in signUpBuildField: the key, then one column a field in their order.
 CREATE TABLE SignUp_4050 (
     PkId int NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -93,7 +93,7 @@ INSERT INTO admin (pkId, adminName, fullName, password, allowAllAssign, allowEdi
 VALUES (7001, 'manager', '普通管理员', 'C240642DDEF994358C96DA82C0361A58', 0, 0, 0, 1, 0),
     (7002, 'forbidden', '停用管理员', 'A8DA5DA633D74163B436EA5D98EE67B0', 0, 0, 0, 0, 0),
     (7003, 'auditor', '审核管理员', '175D2E7A63F386554A4DD66E865C3E14', 0, 0, 0, 1, 0);
--- area: visitors take part (2) and the contribution service (part2; keys 4000-4999)
+-- area: visitors take part and the contribution service (keys 4000-4999)
 -- Columns the visitor modules and the services serve.
 INSERT INTO bigClass (pkId, name, templateId, adminId, isSystemItem)
 SELECT 4001, '投稿新闻', pkId, 1, 0 FROM template WHERE code = 'news';
@@ -463,15 +463,15 @@ INSERT INTO CymeVo (PKID, Title, FileName, FileExtension, JoinTime, UserID, BigC
 -- raltania 文章统计: rows written by reader1 (one unpassed) and reader3
 UPDATE news SET usersId = 2001 WHERE pkId IN (2001, 2002, 2005);
 UPDATE news SET usersId = 2003 WHERE pkId IN (2008);
--- area: visitors take part, web services (part1; pkIds 3000-3999)
--- The article layout of part1's articles, surveys and info-search results (newsInfo.aspx): title,
+-- area: visitors take part, web services (pkIds 3000-3999)
+-- The article layout of these articles, surveys and info-search results (newsInfo.aspx): title,
 -- content (or the survey, the discussion, the search result) and comments.
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (3001, '文章布局',
     '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>标题</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>内容</BUTTON></td></tr>\n<tr><td><BUTTON id=DRATAVEL2005>评论</BUTTON></td></tr></table>',
     '', 0, '101?width=760@color=#000000@font=宋体@size=4@bold=1,105?width=760,106?width=760@fontcolor=#000000@backgroundcolor=#FFFFFF@backgroundpic=@height=200', 0, 0, 0, 1, '');
 
--- The list layout ("more" page, moreInfo.aspx) of part1's columns: region 201 shows the column, or the
+-- The list layout ("more" page, moreInfo.aspx) of these columns: region 201 shows the column, or the
 -- search and calendar results.
 INSERT INTO layoutTemplate (pkId, name, template, simple, itemNum, itemName, isArtDesign, layoutTemplateType, isSystem, adminId, bgpic)
 VALUES (3002, '列表布局', '<table width="760"><tr><td><BUTTON id=DRATAVEL2005>列表</BUTTON></td></tr></table>',
@@ -682,7 +682,7 @@ INSERT INTO linkGang (pkId, name, url, passed, userId, updateTime, gradeId, gate
 VALUES (5001, '待审组内链接', 'http://127.0.0.1/', 0, 1000, NOW(), 1, 0, 5012, 5001);
 INSERT INTO messageBoard (pkId, title, checked, author, email, Content, reContent, updateTime, updateIp, MenuId, gradeId, bigClassId, gate)
 VALUES (5001, '待审留言', 0, '访客丙', 'visitor@localhost', '请问开放时间？', '', NOW(), '127.0.0.1', 5019, 1, 5019, 0);
--- area: editors publish (3) (pkIds 6000-6999). The modules 投稿 (Contribute) and 横向搜索
+-- area: editors publish (pkIds 6000-6999). The modules 投稿 (Contribute) and 横向搜索
 -- (SearchHorizontal) with their rights; contribution states are named by canAuditContribute's
 -- itemChinese (0 待审核, 1 审核通过, 2 已投稿, 3 退稿, 4 锁定退稿, 5 未投稿).
 INSERT INTO template (pkId, name, code) VALUES (6001, '投稿', 'Contribute'), (6002, '横向搜索', 'SearchHorizontal');
