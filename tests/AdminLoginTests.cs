@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J075: administrators sign in at Admin/login.aspx with the picture code.</summary>
+    /// <summary>Administrators sign in at Admin/login.aspx with the picture code.</summary>
     public class AdminLoginTests
     {
         [Fact]

@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// J104-J116: backup packages, static and navigation pages, remote images, the editor's uploads and the
+    /// Backup packages, static and navigation pages, remote images, the editor's uploads and the
     /// network disk, registered services, contribution remarks, column associations, the sign-up field
     /// library and the database-log login.
     /// </summary>
@@ -119,7 +119,7 @@ namespace Tests
             }
         }
 
-        // J105: a system template package, uploaded on the backup page, is listed and edited on its own page
+        // a system template package, uploaded on the backup page, is listed and edited on its own page
         [Fact]
         public void SystemTemplatePackageIsUploadedListedAndEdited()
         {
@@ -144,7 +144,7 @@ namespace Tests
         [Fact]
         public void SharedPackageIsFetchedFromTheMainSiteOnce()
         {
-            // J106: the main site's stand-in shares the packages put in .run/sharebackup
+            // the main site's stand-in shares the packages put in .run/sharebackup
             string file = Path.Combine(AdminSiteTests.SiteFolder(), "..", "..", ".run", "sharebackup", "p8001.zip");
             File.WriteAllBytes(file, Package("共享8001"));
             try
@@ -264,7 +264,7 @@ namespace Tests
         [Fact]
         public void ChannelIsWrittenAsAStaticPage()
         {
-            // J107: GenerateDefault.aspx shows the channel (behind the licence's script); its page script puts the
+            // GenerateDefault.aspx shows the channel (behind the licence's script); its page script puts the
             // page as shown into GaldazaHidden, and Button1 writes it between generate/generatehead.txt and generatebottom.txt
             string file = Path.Combine(AdminSiteTests.SiteFolder(), "static8001.htm");
             Site site = new Site();
@@ -289,7 +289,7 @@ namespace Tests
         [Fact]
         public void EditorUploadDrawsTheWatermark()
         {
-            // J110: switched on by the upload settings (read at the administrator's sign-in), which the
+            // switched on by the upload settings (read at the administrator's sign-in), which the
             // upload form takes into its watermarkUseMode
             string folder = Path.Combine(AdminSiteTests.SiteFolder(), "images", "uploadfiles");
             DataRow upload = new GetData().UploadFilesProperty().Tables["table"].Rows[0];
@@ -349,7 +349,7 @@ namespace Tests
             try
             {
                 Assert.Equal(picture, File.ReadAllBytes(Path.Combine(folder, name)));
-                // J111: the network disk's copy comes back into the uploads
+                // the network disk's copy comes back into the uploads
                 // the disk keeps it under the site's application id (SSOConfig.xml) and the account (none here)
                 DataSet sso = new DataSet();
                 sso.ReadXml(Path.Combine(AdminSiteTests.SiteFolder(), "SELTARENLogin", "SSOConfig.xml"));

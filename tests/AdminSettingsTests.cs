@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// J076-J085: the administrators' frame and settings pages. The licence stand-in refuses, so the gates
+    /// The administrators' frame and settings pages. The licence stand-in refuses, so the gates
     /// write their scripts (or, on the super administrator's pages, send everyone to exceedPowers).
     /// </summary>
     public class AdminSettingsTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// J086-J093: administrators build the site visitors read: columns, the menu and channel tree, page
+    /// Administrators build the site visitors read: columns, the menu and channel tree, page
     /// layouts, banners, library templates, menu styles, art frames and the column CSS.
     /// </summary>
     public class AdminSiteTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// J094-J103: users, rights, units, administrators and the log, from the back office. Pages that read the
+    /// Users, rights, units, administrators and the log, from the back office. Pages that read the
     /// refused licence's function string fail, and the super administrator's pages redirect; their steps
     /// are tested through their own calls.
     /// </summary>

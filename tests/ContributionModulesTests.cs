@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The contribution display modules (issue 11): 最新投稿, 投稿统计 and 投稿排行 on the seeded channel
+    /// The contribution display modules: 最新投稿, 投稿统计 and 投稿排行 on the seeded channel
     /// 投稿频道 (menu 9000); the more page's lists (contributeMore, contributorArticles), which the refused
     /// licence closes, through their GetData calls.
     /// </summary>

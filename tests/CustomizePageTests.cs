@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The customer pages under Customize/ and Service/GetXmlFileWithUrl.aspx (issue 21), over the rows of
+    /// The customer pages under Customize/ and Service/GetXmlFileWithUrl.aspx, over the rows of
     /// the 阅读频道 columns.
     /// </summary>
     public class CustomizePageTests

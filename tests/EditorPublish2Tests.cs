@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Editors publish (2): links, link groups, people, ads, embedded pages, pop-up windows, the poll, the
+    /// Editors publish: links, link groups, people, ads, embedded pages, pop-up windows, the poll, the
     /// message board and its forwarding, in the seeded channel 编辑测试 (columns 5010-5020; 266525 a
     /// message board of the customer's ids, whose forwards go to the SMS platform's stand-in too).
     /// </summary>
@@ -29,7 +29,7 @@ namespace Tests
             return editor.PostBack(editor.Reached.PathAndQuery.TrimStart('/'), all);
         }
 
-        // J048-J053: each add page stores its item, which its list then shows (a text link, once passed, in
+        // each add page stores its item, which its list then shows (a text link, once passed, in
         // the channel too); a picture link needs its picture
         [Fact]
         public void LinksGroupsPeopleAdsAndEmbeddedPagesAreStored()
@@ -71,7 +71,7 @@ namespace Tests
             Assert.Contains(name, editor.Get("User/manageIncludePage.aspx?type=5015&menuId=5015"));
         }
 
-        // J054: a passed pop-up window is opened by the home page
+        // a passed pop-up window is opened by the home page
         [Fact]
         public void PassedPopUpWindowOpensOnTheHomePage()
         {
@@ -86,7 +86,7 @@ namespace Tests
             Assert.Contains("popwindow.aspx?pkId=" + pkId + "\"", new Site().Get("index.aspx"));
         }
 
-        // J056: the poll needs a subject; options are added; the same subject keeps the counts, a new one
+        // the poll needs a subject; options are added; the same subject keeps the counts, a new one
         // starts them again
         [Fact]
         public void PollOptionsAndANewSubjectResetTheCounts()
@@ -111,7 +111,7 @@ namespace Tests
             Assert.Contains("<td>" + first + "</td><td>0</td>", editor.Get(poll));
         }
 
-        // J058, J059: a reply is mailed to the poster; a forward needs a user (found by name), is listed for
+        // a reply is mailed to the poster; a forward needs a user (found by name), is listed for
         // him and goes to the SMS platform for the customer's columns (which refuses a forward to nobody)
         [Fact]
         public void ReplyIsMailedAndForwardIsRecorded()
@@ -151,7 +151,7 @@ namespace Tests
             Assert.Contains("请转教务处", editor.Get("User/messageForwardShow.aspx?type=266525&menuId=5023&userId=1001&accountName=editor&authority=" + authority));
         }
 
-        // J057: a survey, its settings (a subject is required), a question and its options
+        // a survey, its settings (a subject is required), a question and its options
         [Fact]
         public void SurveyIsBuiltWithQuestionsAndOptions()
         {
@@ -180,7 +180,7 @@ namespace Tests
             Assert.Matches("<td>食堂满意吗</td><td>2</td>", editor.Get(questions));
         }
 
-        // J055: a resource is added with its grade, subject and type, and listed with its counter
+        // a resource is added with its grade, subject and type, and listed with its counter
         [Fact]
         public void DownloadResourceIsListedInItsColumn()
         {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Editors publish (3): contributions, sign-up forms, imported tables, module settings, applications,
+    /// Editors publish: contributions, sign-up forms, imported tables, module settings, applications,
     /// research tasks, file delivery, link menus, own search, statistics, moving and duplicating.
     /// The seed gives the channel 编辑测试二 (menu 6000) with one column of each module.
     /// </summary>
@@ -26,7 +26,7 @@ namespace Tests
             get { return editor ?? (editor = EditorSession.SignIn()); }
         }
 
-        // J072: the articles of November the seed has audited by admin, counted by auditor and by unit
+        // the articles of November the seed has audited by admin, counted by auditor and by unit
         [Fact]
         public void StatisticsCountTheSeededArticles()
         {
@@ -41,7 +41,7 @@ namespace Tests
             Assert.Contains("<span id=\"news_count\">3</span>", html);
         }
 
-        // J072: a search goes to the customer's page with the unit ids of the unit type; a span with no
+        // a search goes to the customer's page with the unit ids of the unit type; a span with no
         // article says so; the export is an .xls of the detail rows
         [Fact]
         public void StatisticsSearchEmptySpanAndExport()
@@ -107,7 +107,7 @@ namespace Tests
             return l.ToArray();
         }
 
-        // J060, J061: admin contributes in 投稿箱 (6001); as auditor of 投稿审核 (6002) he passes a contribution,
+        // admin contributes in 投稿箱 (6001); as auditor of 投稿审核 (6002) he passes a contribution,
         // which becomes an article of its target column that a visitor reads
         [Fact]
         public void ContributionIsSubmittedAuditedAndShown()
@@ -130,7 +130,7 @@ namespace Tests
             Assert.Contains("校园开放日见闻的正文。", new Site().Get("newsInfo.aspx?pkId=" + newsId));
         }
 
-        // J060, J061: what the contribution pages refuse
+        // what the contribution pages refuse
         [Fact]
         public void ContributionRefusals()
         {
@@ -153,7 +153,7 @@ namespace Tests
             Assert.Contains("内容过短，请补充后再投。", site.Get("User/viewAuditRemark.aspx?pkId=6003"));
         }
 
-        // J062: a sub-site's contribution passed into this site's column; refusing one needs a remark
+        // a sub-site's contribution passed into this site's column; refusing one needs a remark
         [Fact]
         public void SiteContributionIsAuditedIntoTheColumn()
         {
@@ -171,7 +171,7 @@ namespace Tests
             Assert.Equal("分校科技周", new GetData().NewsByPkId((int)row["newsId"], 1, -1).Tables[0].Rows[0]["intactTitle"]);
         }
 
-        // J063, J064: the editor designs a form from the field library (the table itself is made after a
+        // the editor designs a form from the field library (the table itself is made after a
         // check through SQLOLEDB, which Mono lacks); a visitor signs up on the seeded form, and the editor
         // exports its records to an .xls that is downloaded once
         [Fact]
@@ -215,7 +215,7 @@ namespace Tests
             Assert.Equal("文件不存在，请重新导出！", Alert(site.Get("User/Down.aspx?path=Backup&fileName=自定义表数据.xls")));
         }
 
-        // J065: the query settings of the imported table are saved; a file that is not .xls is refused
+        // the query settings of the imported table are saved; a file that is not .xls is refused
         // (an .xls is read through OLE DB Jet, which Mono lacks: the steps after it are tested below)
         [Fact]
         public void ImportedTableQueryIsConfigured()
@@ -237,7 +237,7 @@ namespace Tests
             Assert.Equal("导入的数据必须是Excel表格!", Alert(Upload(site, page, "ExcelFile", "scores.txt", Encoding.UTF8.GetBytes("a,b"), "ImportSaveButton", "导入")));
         }
 
-        // J065: after the Excel read, the import makes its table with the page's statement, copies the rows in
+        // after the Excel read, the import makes its table with the page's statement, copies the rows in
         // (SqlBulkCopy) and keeps the table among the dynamic tables
         [Fact]
         public void ImportedRowsAreCopiedIntoTheNewTable()
@@ -269,7 +269,7 @@ namespace Tests
             }
         }
 
-        // J066: the columns a search module offers are chosen in the picker the settings page opens
+        // the columns a search module offers are chosen in the picker the settings page opens
         [Fact]
         public void SearchModuleColumnsAreChosen()
         {
@@ -284,7 +284,7 @@ namespace Tests
             Assert.Equal("/user/manageInfos.aspx", site.Reached.AbsolutePath);
         }
 
-        // J067: an application is corrected, another deleted, and the list exported
+        // an application is corrected, another deleted, and the list exported
         [Fact]
         public void ApplicationsAreEditedDeletedAndExported()
         {
@@ -317,7 +317,7 @@ namespace Tests
             return Regex.Matches(html.Substring(0, html.IndexOf(text)), "Edit\\$\\d+").Count;
         }
 
-        // J068: a project is added (a title is required), listed, and its first step keeps at most three
+        // a project is added (a title is required), listed, and its first step keeps at most three
         // expected results
         [Fact]
         public void TaskIsCreatedAndListed()
@@ -341,7 +341,7 @@ namespace Tests
             Assert.Contains("对不起,预期最终成果限选三项!", site.PostBack("User/" + step1, first.ToArray()));
         }
 
-        // J068: the view step shows the task through Module/TaskDetail, its expected result (8) ticked
+        // the view step shows the task through Module/TaskDetail, its expected result (8) ticked
         [Fact]
         public void TaskIsViewed()
         {
@@ -351,7 +351,7 @@ namespace Tests
             Assert.Contains("checked=\"checked\" value=\"8\"", html);
         }
 
-        // J069: a file goes to the user list of images/CymeVo/users.xml; only .doc and .xls are sent; only
+        // a file goes to the user list of images/CymeVo/users.xml; only .doc and .xls are sent; only
         // the sender may delete it (which removes its files)
         [Fact]
         public void FileIsDeliveredToTheUserList()
@@ -374,7 +374,7 @@ namespace Tests
             Assert.Contains("删除成功!", site.Get("User/manageCymeVo.aspx?ac=delete&id=" + sent.ID + "&bigClassID=6012&menuID=6012"));
         }
 
-        // J070, J071, J073, J074: a link menu renamed; own search by title; the move dialog lists the
+        // a link menu renamed; own search by title; the move dialog lists the
         // columns of the same module the editor may add to; the duplicate picker's service lists the columns
         [Fact]
         public void LinkMenuOwnSearchMoveAndDuplicateTargets()

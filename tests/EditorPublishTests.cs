@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Editors publish (1): the audit queue, news and its list, comments, discussions, picture, media and
+    /// Editors publish: the audit queue, news and its list, comments, discussions, picture, media and
     /// today-in-history news, announcements. The seed gives the channel 编辑测试 (menu 5000) with one
     /// column of each module (bigClass and menu 5001-5021; 5002 a second news column), all assigned to
     /// the editor admin, whose new items wait for audit; article 5001 has comments 5001 (waiting) and 5002.
@@ -44,8 +44,8 @@ namespace Tests
             return editor.PostBack(editor.Reached.PathAndQuery.TrimStart('/'), all);
         }
 
-        // J038, J039: an article waits for audit, a visitor may not read it; passed in the list, it is read
-        // (J006: here in 江北教育动态, 112, the column the news summary box of 阅读频道 reads)
+        // an article waits for audit, a visitor may not read it; passed in the list, it is read
+        // (here in 江北教育动态, 112, the column the news summary box of 阅读频道 reads)
         [Fact]
         public void ArticleAddedThenPassedIsReadByVisitors()
         {
@@ -63,7 +63,7 @@ namespace Tests
             Assert.Contains(title, new Site().Get("index.aspx?pkId=2000"));
         }
 
-        // J038: related words may not hold punctuation (checked before anything is saved)
+        // related words may not hold punctuation (checked before anything is saved)
         [Fact]
         public void AddPageRefusesPunctuationInRelatedWords()
         {
@@ -74,7 +74,7 @@ namespace Tests
             Assert.DoesNotContain(title, editor.Get("User/manageNews.aspx?type=5001&menuId=5001"));
         }
 
-        // J037: a waiting article is in the audit queue until it is passed there
+        // a waiting article is in the audit queue until it is passed there
         [Fact]
         public void AuditQueueShrinksAsItemsPass()
         {
@@ -90,7 +90,7 @@ namespace Tests
             Assert.DoesNotContain(title, editor.Get("User/AuditingNews.aspx"));
         }
 
-        // J046: a comment passed, another removed; an article the editor has no rights on is refused
+        // a comment passed, another removed; an article the editor has no rights on is refused
         [Fact]
         public void CommentsArePassedAndRemoved()
         {
@@ -108,7 +108,7 @@ namespace Tests
             Assert.Contains("对不起,您无权查看此信息的评论!", editor.Get("User/manageReview.aspx?newsId=999999"));
         }
 
-        // J039: moving needs a target column; then the article is listed in the target
+        // moving needs a target column; then the article is listed in the target
         [Fact]
         public void ArticlesMoveToTheChosenColumn()
         {
@@ -157,7 +157,7 @@ namespace Tests
             return new Site().Get("index.aspx?pkId=5000");
         }
 
-        // J044, J045: a media item and a today-in-history item (of this day) passed in their lists show
+        // a media item and a today-in-history item (of this day) passed in their lists show
         // in the channel's boxes
         [Fact]
         public void PassedMediaNewsShowsInTheChannel()
@@ -175,7 +175,7 @@ namespace Tests
                 "happenDate", DateTime.Now.AddYears(-40).ToString("yyyy-MM-dd"), "DescriptTextBox", "x"));
         }
 
-        // J040-J045, J047: discussions, picture news, media news, today in history and announcements are
+        // discussions, picture news, media news, today in history and announcements are
         // stored by their add pages and listed by their lists; an announcement copied to another column
         [Fact]
         public void OtherKindsOfArticlesAreStoredAndListed()

@@ -87,7 +87,7 @@ namespace Tests
                 "menuID", menuID.ToString(), "id", id.ToString());
         }
 
-        // J162: Tasks.asmx (SOAP) shows a task to the column's manager and to its owner only
+        // Tasks.asmx (SOAP) shows a task to the column's manager and to its owner only
         [Fact]
         public void TheTaskServiceShowsATaskToItsOwnerAndTheColumnsManager()
         {

@@ -8,8 +8,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Visitors take part (issue 12): comments, discussions, search, the news calendar, info search,
-    /// polls, web surveys, the school questionnaire and the survey registration, on part1's seeded
+    /// Visitors take part: comments, discussions, search, the news calendar, info search,
+    /// polls, web surveys, the school questionnaire and the survey registration, on the seeded
     /// channel (index.aspx?pkId=3000), articles 3001-3004 and topics 3011-3012.
     /// </summary>
     public class VisitorJoinsInTests

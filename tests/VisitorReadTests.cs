@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// A visitor reads the site (issue 11): the seeded channel 阅读频道 (menu 2000) with a column of each
+    /// A visitor reads the site: the seeded channel 阅读频道 (menu 2000) with a column of each
     /// display module, its more pages, articles, RSS, pop-ups, people, page tools and error pages.
     /// </summary>
     public class VisitorReadTests
@@ -41,7 +41,7 @@ namespace Tests
             Assert.Contains("/Images/UpLoadFiles/read0.jpg", html);
             visitor.Get("Images/UpLoadFiles/read0.jpg");
             Assert.Equal(200, visitor.Status);
-            // the module of the layout's domain page is the same (J003)
+            // the module of the layout's domain page is the same
             Assert.Contains("读者图片新闻一", new Site().Get("DomainIndex.aspx?pkId=2000"));
         }
 

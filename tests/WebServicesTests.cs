@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Web services (1) (issue 22): SOAP 1.1 and JSON calls to Service/*.asmx on part1's seed (the
+    /// Web services: SOAP 1.1 and JSON calls to Service/*.asmx on the seed (the
     /// portal PortalA allowed for ArticleInput into the column 3001, the visitor zhangsan, the Flash game
     /// 1, the messages forwarded to zhangsan, the school accounts).
     /// </summary>
@@ -104,7 +104,7 @@ namespace Tests
             Assert.Equal("<GetForwardMessagesByAccountIdResult />", Soap(site, "ForwardMessageService.asmx", "GetForwardMessagesByAccountId", Tempuri, "AccountName", "nobody", "Status", "0"));
         }
 
-        // J155: only the rows of templates 32 and 63 (school1's 局长信箱) carry a link; it opens the forwarded
+        // only the rows of templates 32 and 63 (school1's 局长信箱) carry a link; it opens the forwarded
         // messages at Customize/torsanex/, which lead on to the unanswered ones and to the reply
         [Fact]
         public void OnlyACustomersColumnLinksToItsForwardedMessagesAndTheirReply()
