@@ -25,10 +25,6 @@ namespace Web
 		protected int questionNum;//问题数量
 		protected int optionNum;//选项数量
 		protected string ClientID;
-		/// <summary>
-		/// 提交投票第一次
-		/// </summary>
-		protected static int IsFirstClick;
 		#region Web 窗体设计器生成的代码
 
 		protected System.Web.UI.HtmlControls.HtmlForm form1;

@@ -23,7 +23,6 @@ namespace web.WebResear
         protected int restrictMode;
         protected int restrictObject;
         protected int restrictTime;
-        protected static int IsFirstClick;
         protected string VerifyCode;
         protected DateTime generateDate;
         protected string ClientID;
@@ -96,7 +95,6 @@ namespace web.WebResear
         {
             if ( !IsPostBack )
             {
-                IsFirstClick = 0;
                 ClientID = Request[ "ClientID" ].ToString();
                 Session[ "verifycode" ] = ConvertString.RndString( 5 );
                 Response.Write( "<html><head></head><body>正在提交，请耐心等候！</body></html>" );
