@@ -109,6 +109,12 @@ namespace Tests
             site.Get("Admin/Backup/ShowRemark.aspx?pkId=" + pkId + "&edit=true");
             Assert.Contains("添加说明成功", site.PostBack("Admin/Backup/ShowRemark.aspx?pkId=" + pkId + "&edit=true", "RemarkTextBox", "说明8001", "UpdateButton", "保存"));
             Assert.Contains("说明8001", site.Get("Admin/Backup/ShowRemark.aspx?pkId=" + pkId));
+            foreach (string page in new string[] { "ShowRemark.aspx?pkId=" + pkId + "&edit=true", "showInfo.aspx?pkId=" + pkId })
+            {
+                Site visitor = new Site();
+                Assert.DoesNotContain("8001", visitor.Get("Admin/Backup/" + page));
+                Assert.Contains("exceedPowers", visitor.Reached.AbsolutePath);
+            }
             Assert.Equal(package, site.GetBytes("Admin/Backup/down.aspx?pkId=" + pkId));
 
             foreach (string name in new string[] { "备份8001", "远程8001" })

@@ -12,7 +12,7 @@ namespace web.Admin.Backup
 	/// <summary>
 	/// ShowRemark 的摘要说明。
 	/// </summary>
-	public class ShowRemark : System.Web.UI.Page
+	public class ShowRemark : AdminPageBase
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm Form1;
 		protected System.Web.UI.WebControls.Label info;
@@ -23,6 +23,11 @@ namespace web.Admin.Backup
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+			authorizationAdmin ();
+			if (BackupAssign==0)
+			{
+				Response.Redirect("../exceedPowers .htm");
+			}
 			if(!this.Page.IsPostBack)
 			{
 				init(IsEdit);

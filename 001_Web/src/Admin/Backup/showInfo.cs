@@ -13,7 +13,7 @@ namespace web.Admin.Backup
 	/// <summary>
 	/// showInfo 的摘要说明。
 	/// </summary>
-	public class showInfo : System.Web.UI.Page
+	public class showInfo : AdminPageBase
 	{
 		#region WebControl Objects
 		protected System.Web.UI.HtmlControls.HtmlForm Form1;
@@ -23,6 +23,11 @@ namespace web.Admin.Backup
 		#region 页面初始化
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+			authorizationAdmin ();
+			if (BackupAssign==0)
+			{
+				Response.Redirect("../exceedPowers .htm");
+			}
 			try
 			{
 				DataAccess.GetData backupInfo=new DataAccess.GetData();
