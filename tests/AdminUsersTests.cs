@@ -161,6 +161,11 @@ namespace Tests
             string reading = System.Text.RegularExpressions.Regex.Match(site.Html, "name=\"(assign\\$[0-9]+)\" value=\"2000\"").Groups[1].Value;
             Assert.Contains("授权成功！", site.PostBack(page, "assign$1", "1", reading, "2000", "ok", "授权"));   // 首页, 阅读频道
             Assert.Equal(2, new GetData().Accredit(7003).Tables[0].Rows.Count);
+            foreach (Site refused in new Site[] { new Site(), AdminSession.SignIn("manager", "manager1") })   // a visitor, an administrator without admin's rights
+            {
+                refused.Get(page);
+                Assert.Contains("exceedPowers", refused.Reached.AbsolutePath);
+            }
 
             Site auditor = AdminSession.SignIn("auditor", "auditor1");
             auditor.Get("Admin/editManager.aspx");

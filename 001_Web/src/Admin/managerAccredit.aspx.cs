@@ -68,6 +68,12 @@ namespace web.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            //只有 admin 和具有 admin 权限的管理员可以授权，同 manageManger.aspx
+            CheckSession();
+            if (AdminName != "admin" && IsEqualAdmin != 1)
+            {
+                Response.Redirect("exceedPowers .htm");
+            }
             if (!IsPostBack)
             {
                 assignDataBind();
