@@ -138,6 +138,11 @@ namespace Tests
             Assert.Contains("北京大学", html);
             Assert.Contains("复旦大学", html);
             Assert.DoesNotContain("参军", html);
+            // both boxes filled: the terms are joined as InfoSearch_Click joins them
+            visitor.Cookies.Add(site, new System.Net.Cookie("condition", WebUtility.UrlEncode("姓名 LIKE '%张%' AND 班级 = '高三(1)班'")));
+            html = visitor.Get("newsInfo.aspx?pkId=0&template=infosearch");
+            Assert.Contains("北京大学", html);
+            Assert.DoesNotContain("复旦大学", html);
             visitor.Cookies.Add(site, new System.Net.Cookie("condition", WebUtility.UrlEncode("姓名 = '王五'")));
             Assert.Contains("对不起，相关数据不存在！", visitor.Get("newsInfo.aspx?pkId=0&template=infosearch"));
         }

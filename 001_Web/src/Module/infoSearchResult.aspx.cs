@@ -16,6 +16,7 @@ namespace web.Module
         protected System.Web.UI.WebControls.GridView SearchResult;
         //数据源，过滤条件
         private string condition;
+        private SqlParameter[] conditionParameters;
         private string result;
         private string[,] resultformat;
         private string menuname;
@@ -62,7 +63,7 @@ namespace web.Module
             DataSet ds = new DataSet();
             try
             {
-                ds = operateSql.ExecuteDataSet(operateSql.SQLCON, CommandType.Text, sqlStr, (SqlParameter[])null, "table0");
+                ds = operateSql.ExecuteDataSet(operateSql.SQLCON, CommandType.Text, sqlStr, conditionParameters, "table0");
             }
             catch
             {
@@ -100,6 +101,20 @@ namespace web.Module
             Common.Des Des = new Common.Des();
             System.Web.HttpCookie conditionCookie = Request.Cookies.Get("condition");
             condition = conditionCookie == null ? "" : CheckCondition(System.Web.HttpUtility.UrlDecode(conditionCookie.Value.Trim()));
+            //条件中的值作为参数传入，其余只能是“字段 关系 @参数”以 and、or 相连
+            System.Text.RegularExpressions.MatchCollection values = System.Text.RegularExpressions.Regex.Matches(condition, "'([^']*)'");
+            conditionParameters = new SqlParameter[values.Count];
+            for (int i = values.Count - 1; i >= 0; i--)
+            {
+                conditionParameters[i] = new SqlParameter("@p" + i, values[i].Groups[1].Value);
+                condition = condition.Remove(values[i].Index, values[i].Length).Insert(values[i].Index, "@p" + i);
+            }
+            string term = @"\w+\s*(=|like|>=?|<=?)\s*@p\d+";
+            if (!System.Text.RegularExpressions.Regex.IsMatch(condition, @"^\s*" + term + @"(\s+(and|or)\s+" + term + @")*\s*$"))
+            {
+                condition = "";
+                conditionParameters = new SqlParameter[0];
+            }
             result = Des.Decrypto(System.Web.HttpUtility.UrlDecode(Request.Cookies.Get("result").Value.Trim()));
             if (string.IsNullOrEmpty(condition))
             {
