@@ -116,6 +116,8 @@ namespace Tests
 
             Assert.Equal("/admin/manageSystem.aspx", site.Reached.AbsolutePath);
             Assert.Equal("{\"d\":[\"1\",\"admin\"]}", MemberSignInTests.Call(site, "CheckAdminIsLogin", "{}"));   // the administrator's session
+            Assert.Equal("adminName=admin&password=21232F297A57A5A743894A0E4A801FC3",   // MD5 of "admin", as Admin/login.aspx keeps it
+                site.Cookies.GetCookies(new Uri(Site.Url("SELTARENLogin/")))["newsMember"].Value);
         }
 
         [Fact]

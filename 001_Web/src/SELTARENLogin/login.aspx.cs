@@ -202,7 +202,7 @@ namespace web.SELTARENLogin
                     newsMemberCookie1.HttpOnly = true;
                     newsMemberCookie1.Secure = Request.IsSecureConnection;
                     newsMemberCookie1["adminName"] = user.loginName;   //用户名
-                    newsMemberCookie1["password"] = user.password;     //密码
+                    newsMemberCookie1["password"] = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(Convert.ToString(user.password), "MD5");     //密码（MD5，同 Admin/login.aspx）
                     Response.Cookies.Add(newsMemberCookie1);
 
                     HttpCookie newsAdminCookie = new HttpCookie("newsAdmin");
