@@ -309,6 +309,9 @@ namespace Tests
                 sheet = new HSSFWorkbook(xls).GetSheetAt(0);
             }
             Assert.Equal("UnitName", sheet.GetRow(0).GetCell(1).StringCellValue);
+            Site visitor = new Site();
+            visitor.Get("images/Uploadfiles/UserApply.xls");
+            Assert.Equal(404, visitor.Status);
         }
 
         /// <summary>The index of the grid row showing text.</summary>

@@ -317,6 +317,9 @@ namespace web.User
             Response.ContentType = "application/ms-excel";
             //输出文件 
             Response.TransmitFile(FileInfo.FullName);
+            Response.Flush();
+            //导出文件发送后删除，不留在公开目录中
+            FileInfo.Delete();
             Response.End();
             Response.Write("<script>window.close();</script>");
 
