@@ -213,6 +213,17 @@ namespace Tests
             for (int i = 1; i <= sheet.LastRowNum; i++) found |= sheet.GetRow(i).GetCell(1).StringCellValue == "赵小红";
             Assert.True(found);
             Assert.Equal("文件不存在，请重新导出！", Alert(site.Get("User/Down.aspx?path=Backup&fileName=自定义表数据.xls")));
+            string other = Path.Combine(AdminSiteTests.SiteFolder(), "images", "t8001.txt");
+            File.WriteAllText(other, "8001");
+            try
+            {
+                Assert.Equal("文件不存在，请重新导出！", Alert(site.Get("User/Down.aspx?path=images&fileName=t8001.txt")));
+                Assert.True(File.Exists(other));
+            }
+            finally
+            {
+                File.Delete(other);
+            }
         }
 
         // the query settings of the imported table are saved; a file that is not .xls is refused

@@ -58,7 +58,9 @@ public class User_Down : UserPageBase
        string path = Server.MapPath("~/" + filePath + "/" + fileName);
        
         
-           if (!File.Exists(path)) {
+           //只发送导出目录 Backup 中的文件
+           if (!File.Exists(path) || fileName.IndexOfAny(new char[] { '/', '\\' }) >= 0
+               || !string.Equals(System.IO.Path.GetDirectoryName(path), Server.MapPath("~/Backup").TrimEnd('/', '\\'), StringComparison.OrdinalIgnoreCase)) {
                alert("文件不存在，请重新导出！");
                 Response.Write("<script>window.close();</script>");
                 return;
