@@ -257,8 +257,13 @@ namespace Tests
             Assert.DoesNotContain("第一周：选书。", paged);
             Assert.Contains("ShwContribute.aspx?pkId=4002&pageIndex=1", paged);
             Assert.Contains("运动会于周五举行。", new Site().Get("ShowContribute.aspx?pkId=4001"));
-            Assert.Contains("请补充第三周安排。", new Site().Get("User/viewAuditRemark.aspx?pkId=4002"));
-            Assert.Contains("请附上照片。", new Site().Get("User/viewSiteAuditRemark.aspx?pkId=4001"));
+            foreach (string remark in new string[] { "User/viewAuditRemark.aspx?pkId=4002", "User/viewSiteAuditRemark.aspx?pkId=4001" })
+            {
+                Site visitor = new Site();
+                visitor.Get(remark);
+                Assert.Equal("/User/login.aspx", visitor.Reached.AbsolutePath);
+            }
+            Assert.Contains("请附上照片。", EditorSession.SignIn().Get("User/viewSiteAuditRemark.aspx?pkId=4001"));
         }
     }
 }

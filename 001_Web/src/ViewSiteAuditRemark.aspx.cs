@@ -14,6 +14,10 @@ public class User_viewSiteAuditRemark : web.User.UserPageBase
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (this.UserId == 0)
+        {
+            this.Response.Redirect("~/User/login.aspx");
+        }
         if (!this.Page.IsPostBack)
         {
             init();

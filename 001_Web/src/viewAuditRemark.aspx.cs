@@ -15,6 +15,10 @@ public class User_viewAuditRemark : web.User.UserPageBase
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (this.UserId == 0)
+        {
+            this.Response.Redirect("~/User/login.aspx");
+        }
         if (!Page.IsPostBack)
         {
             init();
