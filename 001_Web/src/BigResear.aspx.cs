@@ -71,7 +71,7 @@ namespace web
             #endregion
 
             #region 初始化
-                if (Request.QueryString["pkId"] != null)
+                if (Request.QueryString["pkId"] != null && Request.QueryString["pkId"] == Convert.ToString(Session["BigResearPkId"]))//只显示本人验证过的问卷
                 {
                     DataSet DS = new DataSet();
                     DataAccess.GetData GD1 = new DataAccess.GetData();
@@ -100,7 +100,7 @@ namespace web
         {
             try
             {
-                if (Request.QueryString["pkId"] != null)//如果问卷已存在
+                if (Request.QueryString["pkId"] != null && Request.QueryString["pkId"] == Convert.ToString(Session["BigResearPkId"]))//如果问卷已存在（本人验证过）
                 {
                     this.SetAllInfo(false);
                 }

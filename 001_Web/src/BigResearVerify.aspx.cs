@@ -27,6 +27,7 @@ namespace web
             dataSet = getData.BigResearVerify(Phone.Value);
             if (dataSet.Tables[0].Rows.Count > 0)
             {
+                Session["BigResearPkId"] = dataSet.Tables[0].Rows[0]["pkId"].ToString();
                 Response.Redirect("BigResear.aspx?pkId=" + dataSet.Tables[0].Rows[0]["pkId"].ToString());
             }
             else
