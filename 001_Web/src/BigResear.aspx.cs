@@ -71,7 +71,7 @@ namespace web
             #endregion
 
             #region 初始化
-                if (Request.QueryString["pkId"] != null && Request.QueryString["pkId"] == Convert.ToString(Session["BigResearPkId"]))//只显示本人验证过的问卷
+                if (IsVerifiedPkId)//只显示本人验证过的问卷
                 {
                     DataSet DS = new DataSet();
                     DataAccess.GetData GD1 = new DataAccess.GetData();
@@ -100,7 +100,7 @@ namespace web
         {
             try
             {
-                if (Request.QueryString["pkId"] != null && Request.QueryString["pkId"] == Convert.ToString(Session["BigResearPkId"]))//如果问卷已存在（本人验证过）
+                if (IsVerifiedPkId)//如果问卷已存在（本人验证过）
                 {
                     this.SetAllInfo(false);
                 }
@@ -117,6 +117,12 @@ namespace web
             {
                 Response.Write("<script>alert('对不起，提交过程发生错误：" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');</script>");
             }
+        }
+
+        //地址中的问卷是本次会话在 BigResearVerify 用电话找到的
+        private bool IsVerifiedPkId
+        {
+            get { return Request.QueryString["pkId"] != null && Request.QueryString["pkId"] == Convert.ToString(Session["BigResearPkId"]); }
         }
 
         protected static void ShowMessage(System.Web.UI.Page page, string scriptKey, string message)
