@@ -54,14 +54,17 @@ namespace Tests
 
         // a package as Admin/Backup/operate.aspx makes one: privilio.ini (sn, versionId, the unit's
         // information, the backup type) and the tables' XML under Images/DataBase; with privilio, a
-        // system template package as operateSys.aspx makes one (its unit, no type, the encrypted last line)
+        // system template package as operateSys.aspx makes one (its unit, no type, the encrypted last line); the
+        // unit's columns filled to their 100 characters, so the file is longer than one read of 2048 bytes
         static byte[] Package(string name, string privilio = null)
         {
             MemoryStream zip = new MemoryStream();
             ZipOutputStream s = new ZipOutputStream(zip);
             s.PutNextEntry(new ZipEntry("Images/privilio.ini"));
-            byte[] ini = Encoding.UTF8.GetBytes("sn=galvador\r\nversionId=v1.0\r\nsiteName=本机测试网站\r\nsiteUrl=http://localhost/\r\nunitName="
-                + (privilio == null ? "本机测试单位\r\nbackupType=数据备份" : "浙大网络系统模板包") + "\r\n创建压缩包名称=" + name + "\r\n压缩包创建时间=2026-12-13 10:00:00\r\n"
+            string unit = "";
+            foreach (string column in new string[] { "unitAddress", "Phone", "mailName", "mail", "copyright", "version" }) unit += column + "=" + new string('长', 100) + "\r\n";
+            byte[] ini = Encoding.UTF8.GetBytes("sn=galvador\r\nversionId=v1.0\r\nsiteName=" + new string('网', 100) + "\r\nsiteUrl=http://localhost/\r\nunitName="
+                + (privilio == null ? "本机测试单位\r\n" + unit + "backupType=数据备份" : "浙大网络系统模板包\r\n" + unit.TrimEnd()) + "\r\n创建压缩包名称=" + name + "\r\n压缩包创建时间=2026-12-13 10:00:00\r\n"
                 + (privilio == null ? "" : "privilio=" + new SystemFramework.des().Encrypto(privilio) + "\r\n"));
             s.Write(ini, 0, ini.Length);
             s.PutNextEntry(new ZipEntry("Images/DataBase/DynamicTable.xml"));
@@ -271,14 +274,19 @@ namespace Tests
         public void ChannelIsWrittenAsAStaticPage()
         {
             // GenerateDefault.aspx shows the channel (behind the licence's script); its page script puts the
-            // page as shown into GaldazaHidden, and Button1 writes it between generate/generatehead.txt and generatebottom.txt
+            // page as shown into GaldazaHidden, and Button1 writes it between generate/generatehead.txt and generatebottom.txt;
+            // only for the administrator that Admin/generate.aspx lets in
             string file = Path.Combine(AdminSiteTests.SiteFolder(), "static8001.htm");
-            Site site = new Site();
+            Site site = AdminSiteTests.SignIn();
             string url = "GenerateDefault.aspx?pkId=1&filename=static8001";
             string body = Regex.Match(site.Get(url), "<body>(.*)</body>", RegexOptions.Singleline).Groups[1].Value;
             Assert.Contains("<title>本机测试单位－首页</title>", site.Html);
             try
             {
+                Site visitor = new Site();
+                visitor.Get(url);
+                visitor.PostBack(url, "GaldazaHidden", body, "Button1", "生成");
+                Assert.False(File.Exists(file));
                 site.PostBack(url, "GaldazaHidden", body, "Button1", "生成");
                 string page = new Site().Get("static8001.htm");
                 Assert.StartsWith("<html>", page);

@@ -333,19 +333,21 @@ namespace web.Admin
 
                                 int size = 2048;
                                 byte[] data = new byte[2048];
+                                MemoryStream info = new MemoryStream();
                                 while (true)
                                 {
                                     size = s.Read(data, 0, data.Length);
                                     if (size > 0)
                                     {
-                                        System.Text.Encoding utf8 = System.Text.Encoding.UTF8;
-                                        privilioDes=utf8.GetString(data,0,2048);
+                                        info.Write(data, 0, size);
                                     }
                                     else
                                     {
                                         break;
                                     }
                                 }
+                                System.Text.Encoding utf8 = System.Text.Encoding.UTF8;
+                                privilioDes=utf8.GetString(info.ToArray());
                                 break;
                             }
                             catch

@@ -1752,19 +1752,21 @@ namespace web.Admin
 							{
 								int size = 2048;
 								byte[] data = new byte[2048];
+								MemoryStream info = new MemoryStream();
 								while (true) 
 								{
 									size = s.Read(data, 0, data.Length);
 									if (size > 0) 
 									{
-										System.Text.Encoding a1 =  System.Text.Encoding.UTF8;
-										privilioInfo = a1.GetString(data, 0, 2048);
+										info.Write(data, 0, size);
 									}
 									else 
 									{
 										break;
 									}
 								}
+								System.Text.Encoding a1 =  System.Text.Encoding.UTF8;
+								privilioInfo = a1.GetString(info.ToArray());
 								break;
 							}
 							catch

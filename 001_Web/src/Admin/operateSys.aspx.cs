@@ -826,16 +826,18 @@ namespace web.Admin {
               try {
                 int size = 2048;
                 byte[] data = new byte[2048];
+                MemoryStream info = new MemoryStream();
                 while (true) {
                   size = s.Read(data, 0, data.Length);
                   if (size > 0) {
-                    System.Text.Encoding enc = System.Text.Encoding.UTF8;
-                    a = enc.GetString(data, 0, 2048);
+                    info.Write(data, 0, size);
                   }
                   else {
                     break;
                   }
                 }
+                System.Text.Encoding enc = System.Text.Encoding.UTF8;
+                a = enc.GetString(info.ToArray());
                 break;
               }
               catch {
