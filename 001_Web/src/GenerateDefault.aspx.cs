@@ -364,6 +364,11 @@ namespace web
 
         protected void Button1_Click(object sender, EventArgs e)
         {
+            //只有 Admin/generate.aspx 放行的管理员（admin 或具有 admin 权限的用户）才能生成
+            if (Convert.ToString(Session["AdminName"]).ToLower().Trim() != "admin" && Convert.ToString(Session["IsEqualAdmin"]) != "1")
+            {
+                return;
+            }
             //生成静态页面
             CsFile f = new CsFile(Server.MapPath("~/generate/generatehead.txt"));
             f.OpenForRead();
