@@ -147,6 +147,10 @@ namespace Tests
             {
                 PageSteps.Run(SaveSingleSignOn, "");
                 Assert.Contains("<createtime>7001</createtime>", File.ReadAllText(SignInServer.ConfigFile));
+                // with no settings file yet, the form's save writes one
+                File.Delete(SignInServer.ConfigFile);
+                PageSteps.Run(SaveSingleSignOnForm, "");
+                Assert.Contains("<sysid>sys7001</sysid>", File.ReadAllText(SignInServer.ConfigFile));
             }
             finally
             {
@@ -161,6 +165,23 @@ namespace Tests
             DataSet settings = page.LoadSSOConfig();
             settings.Tables[0].Rows[0]["createtime"] = "7001";
             page.SaveSSOConfig(settings);
+        }
+
+        // the form of User/ManageSSOProperty filled in and saved (editSystem)
+        static void SaveSingleSignOnForm()
+        {
+            web.User.ManageSSOProperty page = PageSteps.Page<web.User.ManageSSOProperty>("User/ManageSSOProperty.aspx", "", true);
+            foreach (string box in new string[] { "txtServiceUrl", "ServerTextBox", "syntime", "txtSysId", "txtAppId", "txtAppPwd" })
+            {
+                PageSteps.Set(page, box, new TextBox { Text = box == "txtSysId" ? "sys7001" : "7001" });
+            }
+            foreach (string list in new string[] { "control", "ddlType" })
+            {
+                ListControl choice = list == "control" ? (ListControl)new RadioButtonList() : new DropDownList();
+                choice.Items.Add("0");
+                PageSteps.Set(page, list, choice);
+            }
+            PageSteps.Click(page, "editSystem_Click");
         }
 
         [Fact]

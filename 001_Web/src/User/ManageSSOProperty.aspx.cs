@@ -99,6 +99,16 @@ namespace web.User
 		{
 			//保存时，不能使用旧数据进行覆盖，防止出错
 			DataSet ds=LoadSSOConfig();
+			if(ds==null)
+			{//文件不存在或不是一个数据时，新建只有一个数据的设置
+				ds=new DataSet();
+				ds.Tables.Add("Table");
+				foreach(string column in new string[]{"server","serviceUrl","control","createtime","sysid","appId","appPwd","type"})
+				{
+					ds.Tables[0].Columns.Add(column);
+				}
+				ds.Tables[0].Rows.Add(ds.Tables[0].NewRow());
+			}
 			
 			ds.Tables[0].Rows[0]["serviceUrl"]=txtServiceUrl.Text.Trim();
 			ds.Tables[0].Rows[0]["server"]=ServerTextBox.Text.Trim();
