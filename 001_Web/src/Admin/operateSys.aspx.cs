@@ -186,7 +186,7 @@ namespace web.Admin {
       if (privilioInfo.Equals(string.Empty))
       {
           alert("该数据包已损坏，不能编辑！");
-          Response.Write("<script>location='" + Request.Url.ToString() + "'</script>");
+          Response.Write("<script>location='" + HttpUtility.JavaScriptStringEncode(Request.Url.ToString()) + "'</script>");
           return;
       }
       try
@@ -199,7 +199,7 @@ namespace web.Admin {
       catch
       {
           alert("该数据包已损坏，不能编辑！");
-          Response.Write("<script>location='" + Request.Url.ToString() + "'</script>");
+          Response.Write("<script>location='" + HttpUtility.JavaScriptStringEncode(Request.Url.ToString()) + "'</script>");
       }
     }
     /// <summary>
