@@ -1084,7 +1084,8 @@ namespace web.Admin
 					{
 						continue;
 					}
-					if (!IsInsideFolder(zipedFile, zipedFile + "\\" + theEntry.Name) || !IsInsideFolder(zipedFile, args[1] + theEntry.Name))
+					//备份包只取自 Images 文件夹，恢复时也只写入 Images 文件夹
+					if (!IsInsideFolder(zipedFile, zipedFile + "\\" + theEntry.Name) || !IsInsideFolder(Path.Combine(zipedFile, "Images"), (args[1] + theEntry.Name).Replace('\\', '/')))
 					{
 						continue;
 					}
