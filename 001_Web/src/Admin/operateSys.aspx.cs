@@ -637,7 +637,9 @@ namespace web.Admin {
       try {
         ZipEntry theEntry;
         while ((theEntry = s.GetNextEntry()) != null) {
-          if (!IsInsideFolder(outPathname, outPathname + "\\" + theEntry.Name) || !IsInsideFolder(outPathname, args[1] + theEntry.Name)) {
+          //系统包只取自 Images 文件夹，恢复时也只写入 Images 文件夹，且不写入服务器脚本文件（同 operate.aspx）
+          if (!IsInsideFolder(outPathname, outPathname + "\\" + theEntry.Name) || !IsInsideFolder(Path.Combine(outPathname, "Images"), (args[1] + theEntry.Name).Replace('\\', '/'))
+            || !(new Upload().IsValidFileName(theEntry.Name) || theEntry.Name.IndexOf(".css") >= 0 || theEntry.Name.IndexOf(".ascx") >= 0)) {
             continue;
           }
           string directoryName = outPathname + "\\" + Path.GetDirectoryName(theEntry.Name);
