@@ -105,12 +105,12 @@ namespace web.Module
 				if(rowView["isImageNews"].ToString().Trim()=="1")
 				{
 					this.title.Text=rowView["intactTitle"].ToString();
-					title.Width=Convert.ToInt32(rowView["width"].ToString());
 					title.NavigateUrl = "../newsInfo.aspx?pkId="+rowView["pkId"].ToString();
 					bool isParaExpFlag = false;
 					try 
 					{
 						width=Convert.ToInt32(rowView["width"].ToString());
+						title.Width=width;
 						height=Convert.ToInt32(rowView["height"].ToString());
 						this.image.Text="<a target=_blank href=./newsInfo.aspx?pkId="+rowView["pkId"].ToString()+" >"+ConvertString.htmlString(this.PathPrefix,rowView["imageName"].ToString(),height,width,Config.uploadUploadFiles)+"</a>";
 						// The lead picture's width is also taken from the title width, for example
