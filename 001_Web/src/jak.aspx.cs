@@ -16,8 +16,8 @@ namespace Web
 
 
 
-		protected static int recordCount = 0;                                        
-        protected static int pageCount = 0;
+		protected int recordCount = 0;                                        
+        protected int pageCount = 0;
 
         public string titlePic;
         public int Width;
@@ -38,7 +38,12 @@ namespace Web
         protected string hotImageVar;
         protected int userIntercept;
         protected int interceptNums;
-        protected static string SearchStr;
+        //每个访问者自己的搜索条件
+        protected string SearchStr
+        {
+            get { return Convert.ToString(Session["jakSearchStr"]); }
+            set { Session["jakSearchStr"] = value; }
+        }
 
         protected string gradeselected;
         protected string subjectselected;
@@ -77,6 +82,10 @@ namespace Web
                 SearchStr = "ResourceList.pkId = ResourceClick.ResourceId and DownloadSpecialId=" + bigClassPkId;
                 init();
 
+            }
+            else
+            {
+                pageCount = Convert.ToInt32(ViewState["pageCount"]);
             }
             
         }
@@ -147,6 +156,7 @@ namespace Web
             command1 = gd1.DownloadFileListBypkId(SearchStr, this.newsGrid.CurrentPageIndex + 1, 13, ref recordCount, ref pageCount);
 
             this.Totalpage.Text = Convert.ToString(pageCount);
+            ViewState["pageCount"] = pageCount;
             this.rowcount.Text = Convert.ToString(recordCount);
             DataView myDataView = new DataView();
             myDataView.Table = command1.Tables["table"];
@@ -323,9 +333,9 @@ namespace Web
             autotypeselected = AutoType.SelectedValue;
             SearchStr = "ResourceList.pkId = ResourceClick.ResourceId and DownloadSpecialId=" + bigClassPkId + b + c + d + a;
 
+            newsGrid.CurrentPageIndex = 0;
             init();
 
-            newsGrid.CurrentPageIndex = 0;
             if (recordCount == 0)
             {
                 this.pageindex.Text = "0";
