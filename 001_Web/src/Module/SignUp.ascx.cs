@@ -172,6 +172,9 @@ namespace web.Module
             gvSignUp.DataKeyNames = new string[] { "PkId" };
             gvSignUp.DataBind();
             #region 动态生成控件
+            //水印设置只取本表单的图片上传项，不沿用本会话中别的表单留下的
+            IsAddMark = "";
+            AddMarkField = "";
             foreach (GridViewRow row in gvSignUp.Rows)
             {
                 int allownull = 0;
