@@ -1141,6 +1141,7 @@ namespace web.Admin
 								catch
 								{
 									streamWriter.Close();
+									throw;
 								}
 							}
 						}
@@ -1151,6 +1152,7 @@ namespace web.Admin
 			catch
 			{
 				s.Close();
+				throw;
 			}
 		}
 

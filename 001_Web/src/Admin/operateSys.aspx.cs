@@ -685,6 +685,7 @@ namespace web.Admin {
       }
       catch {
         s.Close();
+        throw;
       }
     }
 
