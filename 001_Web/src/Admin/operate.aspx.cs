@@ -686,7 +686,10 @@ namespace web.Admin
 				this.alert("创建备份信息失败！");
 				return;
 			}
-			this.readXml();
+			if (!this.readXml())
+			{
+				return;
+			}
 			string filename = this.compress(type);
 			this.delXml();
 			this.saveRow(0, this.bannerName.Text.Trim(), filename, type);
@@ -766,7 +769,8 @@ namespace web.Admin
         /// <summary>
         /// 读取xml文件
         /// </summary>
-		private void readXml()
+        /// <returns>数据库是否备份成功</returns>
+		private bool readXml()
 		{
 			OleDbConnection nwDataConn = new OleDbConnection("PROVIDER=SQLOLEDB;" + ApplicationConfiguration.Dsn);
 			try
@@ -793,11 +797,13 @@ namespace web.Admin
 			catch(Exception ex)
 			{
 				alert("备份数据库出错!" + ex.Message.Replace("\\","\\\\"));
+				return false;
 			}
 			finally
 			{
 				nwDataConn.Close();
 			}
+			return true;
 			
 
 		}

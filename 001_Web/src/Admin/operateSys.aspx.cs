@@ -402,7 +402,9 @@ namespace web.Admin {
         this.alert("创建备份信息失败！");
         return;
       }
-      readXml();
+      if (!readXml()) {
+        return;
+      }
       string filename = compress();
       delXml();
       saveRow(0, sysInfo, filename);
@@ -417,7 +419,8 @@ namespace web.Admin {
     /// <summary>
     /// 备份数据库表
     /// </summary>
-    private void readXml() {
+    /// <returns>数据库是否备份成功</returns>
+    private bool readXml() {
       //建立连接到数据库
       System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection("PROVIDER=SQLOLEDB;" + ApplicationConfiguration.Dsn);
       try {
@@ -440,10 +443,12 @@ namespace web.Admin {
       }
       catch (Exception) {
         alert("备份数据库出错!");
+        return false;
       }
       finally {
         connection.Close();
       }
+      return true;
     }
     /// <summary>
     /// 开始压缩文件
