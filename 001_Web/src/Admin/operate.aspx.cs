@@ -1291,7 +1291,10 @@ namespace web.Admin
 					doc.resumeTable();
 				}
 			}
-			catch{}
+			catch(FileNotFoundException)
+			{
+				//数据包中没有动态表文件
+			}
 
 		}
 
