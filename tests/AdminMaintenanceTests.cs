@@ -90,6 +90,9 @@ namespace Tests
             site.Get("Admin/Backup/operate.aspx");
             Assert.Equal("此数据包不是ZDSoft网站生成系统备份数据包或者数据包已经损坏！",
                 Alert(Upload(site, "Admin/Backup/operate.aspx", "uploadfile", "c.zip", Encoding.ASCII.GetBytes("not a zip"), "uploadName", "坏包8001", "upload", "上传")));
+            site.Get("Admin/Backup/operate.aspx");
+            Assert.Equal("此数据包不是ZDSoft网站生成系统备份数据包或者数据包已经损坏！",
+                Alert(Upload(site, "Admin/Backup/operate.aspx", "uploadfile", "e.zip", Package("断行8001\r\n第二行"), "uploadName", "断行8001", "upload", "上传")));
 
             // from a URL on this machine: the network disk's stand-in serves the package
             MemoryStream post = new MemoryStream();

@@ -1820,7 +1820,7 @@ namespace web.Admin
 		{
 			string[] sArray = privilioString.Split('\n');
 			int count = sArray.Length;
-			if (sArray.Length < 2)
+			if (sArray.Length < 5)
 			{
 				return false;
 			}
@@ -1829,6 +1829,10 @@ namespace web.Admin
 			for (int i = 0; i < sArray.Length - 1; i++)
 			{
 				string[] flag = sArray[i].Split('=');
+				if (flag.Length < 2)
+				{
+					return false;
+				}
 				xx[i] = flag[0].TrimStart(new char[0]);
 				yy[i] = flag[1];
 			}
