@@ -410,6 +410,8 @@ namespace Tests
 
             Assert.Contains("{\"PkId\":5002,\"Name\":\"外地新闻\"}", site.Send("Service/LoginService.asmx/GetBigClassBySX", "application/json; charset=utf-8",
                 "{\"templateId\":0,\"searchName\":\"\",\"templates\":\"1,23,36,5\",\"userId\":\"1000\",\"bigclassId\":\"5001\"}", null));
+            Assert.Equal("{\"d\":[]}", site.Send("Service/LoginService.asmx/GetBigClassBySX", "application/json; charset=utf-8",
+                "{\"templateId\":0,\"searchName\":\"\",\"templates\":\"99\",\"userId\":\"1000\",\"bigclassId\":\"5001\"}", null));
         }
 
         /// <summary>Posts the last page's form as multipart/form-data with one file.</summary>

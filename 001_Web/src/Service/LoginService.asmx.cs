@@ -296,6 +296,10 @@ namespace Web.Service
             {
                 bigClassId = bigClassId + bigClassIdSet.Tables[0].Rows[i]["pkId"].ToString() + ",";
             }
+            if (bigClassId == "")
+            {
+                return list;
+            }
             bigClassId = bigClassId.Substring(0, bigClassId.Length - 1);
             int excludedId = System.Convert.ToInt32(bigclassId);
             searchName = EscapeFilterValue(searchName);
