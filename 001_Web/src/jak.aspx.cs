@@ -116,7 +116,7 @@ namespace Web
             string clientip = Request.UserHostAddress;
             long ip = IPtolong(clientip);
             long minip1 = IPtolong("172.16.0.0");
-            long maxip1 = IPtolong("172.31.0.0");
+            long maxip1 = IPtolong("172.31.255.255");
             if (ip > maxip1 || ip < minip1)
             {
                 Response.Write("访问受限");
